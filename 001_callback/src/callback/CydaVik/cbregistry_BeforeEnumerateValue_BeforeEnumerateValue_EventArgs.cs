@@ -1,0 +1,93 @@
+using System;
+using System.Collections;
+
+namespace callback.CydaVik {
+	/// <summary>
+	/// Index and RequestedFields are read-only; a handler can fill in the name, type and data.
+	/// </summary>
+	public class CbregistryBeforeEnumerateValueEventArgs : EventArgs {
+
+		internal String Charset = null;
+
+		internal IntPtr _KeyContext = IntPtr.Zero;
+		public IntPtr KeyContext { get { return _KeyContext; } }
+
+		internal int _Index = (int)0;
+		public int Index { get { return _Index; } }
+
+		internal int _RequestedFields = (int)0;
+		public int RequestedFields { get { return _RequestedFields; } }
+
+		internal String _ValueName = null;
+		public String ValueName { get { return _ValueName; } set { _ValueName = value; } }
+
+		internal int _ValueType = (int)0;
+		public int ValueType { get { return _ValueType; } set { _ValueType = value; } }
+
+		internal long _IntegerValue = 0;
+		public long IntegerValue { get { return _IntegerValue; } set { _IntegerValue = value; } }
+
+		internal String _StringValue = null;
+		public String StringValue { get { return _StringValue; } set { _StringValue = value; } }
+
+		/// <summary>
+		/// BinaryValue and MaxBinaryValueSize are read-only, so a handler can only write into this
+		/// buffer, and BinaryValueSize is the settable byte count within it.
+		/// </summary>
+		internal IntPtr _BinaryValue = IntPtr.Zero;
+		public IntPtr BinaryValue { get { return _BinaryValue; } }
+
+		internal int _MaxBinaryValueSize = (int)0;
+		public int MaxBinaryValueSize { get { return _MaxBinaryValueSize; } }
+
+		internal int _BinaryValueSize = (int)0;
+		public int BinaryValueSize { get { return _BinaryValueSize; } set { _BinaryValueSize = value; } }
+
+		internal bool _Processed = false;
+		public bool Processed { get { return _Processed; } set { _Processed = value; } }
+
+		internal bool _FireAfterEvent = false;
+		public bool FireAfterEvent { get { return _FireAfterEvent; } set { _FireAfterEvent = value; } }
+
+		internal bool _StopFiltering = false;
+		public bool StopFiltering { get { return _StopFiltering; } set { _StopFiltering = value; } }
+
+		internal int _ResultCode = 0;
+		public int ResultCode { get { return _ResultCode; } set { _ResultCode = value; } }
+
+	}
+
+	internal sealed class CbregistryBeforeEnumerateValueEventArgsPool {
+		private ArrayList items;
+		int maxPoolItems = 4;
+
+		public CbregistryBeforeEnumerateValueEventArgsPool() {
+			// Pool holds up to twice the processor count.
+			maxPoolItems = System.Environment.ProcessorCount * 2;
+			items = new ArrayList( maxPoolItems );
+		}
+
+		public CbregistryBeforeEnumerateValueEventArgs Take() {
+			lock (items) {
+				if (items.Count > 0)
+				{
+					// Taken from the tail; earlier values and sizes persist on reuse.
+					CbregistryBeforeEnumerateValueEventArgs r = (CbregistryBeforeEnumerateValueEventArgs)items[ items.Count - 1 ];
+					items.RemoveAt(items.Count - 1);
+					return r;
+				}
+				return new CbregistryBeforeEnumerateValueEventArgs();
+			}
+		}
+
+		public void Return(CbregistryBeforeEnumerateValueEventArgs obj) {
+			lock (items) {
+				// Returns beyond the cap are dropped.
+				if (items.Count < maxPoolItems)
+					items.Add((Object)obj);
+			}
+		}
+
+	}
+
+}
