@@ -122,11 +122,6 @@ namespace CbfFilter
         unsafe void FireBeforeUnlockAllByKey(int cparam, nint* param, int* cbparam);
         unsafe void FireBeforeUnlockSingle(int cparam, nint* param, int* cbparam);
         unsafe void FireBeforeWriteFile(int cparam, nint* param, int* cbparam);
-        /// <summary>
-        /// Raised for requests that pass the filter without the Before and After handling. It is
-        /// declared identically in the volume interface, so one class can satisfy both.
-        /// </summary>
-        unsafe void FireBypassIORequest(int cparam, nint* param, int* cbparam);
         unsafe void FireCleanupContext(int cparam, nint* param, int* cbparam);
         /// <summary>
         /// FireError, FireWorkerThreadCreation and FireWorkerThreadTermination appear with the same
@@ -188,7 +183,6 @@ namespace CbfFilter
         unsafe void FireAfterFilterAttachToVolume(int cparam, nint* param, int* cbparam);
         unsafe void FireAfterFilterDetachFromVolume(int cparam, nint* param, int* cbparam);
         unsafe void FireBeforeFilterAttachToVolume(int cparam, nint* param, int* cbparam);
-        unsafe void FireBypassIORequest(int cparam, nint* param, int* cbparam);
         unsafe void FireError(int cparam, nint* param, int* cbparam);
         unsafe void FireFilterStart(int cparam, nint* param, int* cbparam);
         unsafe void FireFilterStop(int cparam, nint* param, int* cbparam);

@@ -1,0 +1,21 @@
+using System.Text;
+
+namespace CbfsInterop
+{
+    /// <summary>
+    /// Turns text into bytes and back in a named character set, as the event args do with the core's
+    /// encoding name. Without a name it uses ISO-8859-1, the cores' code page off Windows.
+    /// </summary>
+    internal static class ByteCodec
+    {
+        public static Encoding _AO() => Encoding.Latin1;
+
+        public static byte[] _u(string text, string charset) => Named(charset).GetBytes(text);
+
+        public static string _hl(byte[] bytes, string charset) => Named(charset).GetString(bytes);
+
+        public static byte[] _BH(string text) => _AO().GetBytes(text);
+
+        private static Encoding Named(string charset) => string.IsNullOrEmpty(charset) ? _AO() : Encoding.GetEncoding(charset);
+    }
+}

@@ -1,0 +1,6 @@
+internal static class CBCacheExample
+{
+    public static void Run()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+internal static class CBFSExample
+{
+    public static void Run()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+internal static class CbfilterExample
+{
+    public static void Run()
+    {
+    }
+}

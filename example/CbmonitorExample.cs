@@ -1,0 +1,6 @@
+internal static class CbmonitorExample
+{
+    public static void Run()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+internal static class FUSEExample
+{
+    public static void Run()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+internal static class NFSExample
+{
+    public static void Run()
+    {
+    }
+}
