@@ -17,5 +17,23 @@ namespace CbfsInterop
         public static byte[] _BH(string text) => _AO().GetBytes(text);
 
         private static Encoding Named(string charset) => string.IsNullOrEmpty(charset) ? _AO() : Encoding.GetEncoding(charset);
+
+        public static byte[] GetBytes(string text) => _BH(text);
+
+        /// <summary>
+        /// One byte per char: its low byte, as the streams write chars.
+        /// </summary>
+        public static byte[] GetRawBytes(string text)
+        {
+            byte[] bytes = new byte[text.Length];
+            for (int i = 0; i < text.Length; i++)
+                bytes[i] = (byte)text[i];
+            return bytes;
+        }
+
+        /// <summary>
+        /// Paths from System.IO are already .NET strings: the path comes back as it is.
+        /// </summary>
+        public static string ConvertPath(string path) => path;
     }
 }
