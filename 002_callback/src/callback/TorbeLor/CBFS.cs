@@ -144,6 +144,34 @@ public partial class CBFS : System.ComponentModel.Component, CbfsInterop.IWindow
 
   public delegate void OnECPHandler(object sender, CBFSECPEventArgs e);
 
+  [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
+  public unsafe void FireECP(int cparam, System.IntPtr* param, int* cbparam) {
+    if (OnECP == null) return;
+    CBFSECPEventArgs e = cbfsECPEventArgsPool.Take();
+    e.Charset = obj.GetNativeEncodingName();
+    e._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]);
+    // The GUID arrives as a buffer whose byte count is in cbparam[1].
+    e._Guid = new byte[cbparam[1]];
+    System.Runtime.InteropServices.Marshal.Copy(param[1], e._Guid, 0, cbparam[1]);
+    e._ECPValue = param[2] != IntPtr.Zero ? (System.IntPtr)param[2] : System.IntPtr.Zero;
+    e._Length = (int)param[3];
+    e._UserContext = (System.IntPtr)param[4];
+    e._ResultCode = (int)param[5];
+    try {
+      if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) {
+        InvokeEvent(OnECP, e);
+      } else {
+        OnECP(this, e);
+      }
+    } catch (Exception ex_) {
+      CbfsInterop.FuseException ce = new CbfsInterop.FuseException(ex_, -1, "An unhandled error occurred in the ECP event handler: " + ex_.Message);
+      ReportEventError(ce);
+      obj.SetEventError(ce);
+    }
+
+    param[5] = (IntPtr)e._ResultCode;
+    cbfsECPEventArgsPool.Return(e);
+  }
   #endregion
   
   #region EnumerateNamedStreamsEventArgs Implementation
@@ -154,6 +182,43 @@ public partial class CBFS : System.ComponentModel.Component, CbfsInterop.IWindow
 
   public delegate void OnEnumerateNamedStreamsHandler(object sender, CBFSEnumerateNamedStreamsEventArgs e);
 
+  [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
+  public unsafe void FireEnumerateNamedStreams(int cparam, System.IntPtr* param, int* cbparam) {
+    if (OnEnumerateNamedStreams == null) return;
+    CBFSEnumerateNamedStreamsEventArgs e = cbfsEnumerateNamedStreamsEventArgsPool.Take();
+    e.Charset = obj.GetNativeEncodingName();
+    e._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]);
+    e._NamedStreamFound = (int)param[1] != 0;
+    e._StreamName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[2]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[2]);
+    e._StreamSize = System.Runtime.InteropServices.Marshal.ReadInt64(param[3]);
+    e._StreamAllocationSize = System.Runtime.InteropServices.Marshal.ReadInt64(param[4]);
+    e._HandleInfo = System.Runtime.InteropServices.Marshal.ReadInt64(param[5]);
+    e._FileContext = (System.IntPtr)param[6];
+    e._HandleContext = (System.IntPtr)param[7];
+    e._EnumerationContext = (System.IntPtr)param[8];
+    e._ResultCode = (int)param[9];
+    try {
+      if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) {
+        InvokeEvent(OnEnumerateNamedStreams, e);
+      } else {
+        OnEnumerateNamedStreams(this, e);
+      }
+    } catch (Exception ex_) {
+      CbfsInterop.FuseException ce = new CbfsInterop.FuseException(ex_, -1, "An unhandled error occurred in the EnumerateNamedStreams event handler: " + ex_.Message);
+      ReportEventError(ce);
+      obj.SetEventError(ce);
+    }
+
+    param[1] = e._NamedStreamFound ? (IntPtr)1 : IntPtr.Zero;
+    cbparam[2] = StringToSPTRBuf(e._StreamName, param[2], cbparam[2]);
+    System.Runtime.InteropServices.Marshal.WriteInt64(param[3], e._StreamSize);
+    System.Runtime.InteropServices.Marshal.WriteInt64(param[4], e._StreamAllocationSize);
+    param[6] = (System.IntPtr)e._FileContext;
+    param[7] = (System.IntPtr)e._HandleContext;
+    param[8] = (System.IntPtr)e._EnumerationContext;
+    param[9] = (IntPtr)e._ResultCode;
+    cbfsEnumerateNamedStreamsEventArgsPool.Return(e);
+  }
   #endregion
 
   #region ErrorEventArgs Implementation
@@ -590,6 +655,41 @@ public partial class CBFS : System.ComponentModel.Component, CbfsInterop.IWindow
 
   public delegate void OnCreateFileHandler(object sender, CBFSCreateFileEventArgs e);
 
+  [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
+  public unsafe void FireCreateFile(int cparam, System.IntPtr* param, int* cbparam) {
+    if (OnCreateFile == null) return;
+    CBFSCreateFileEventArgs e = cbfsCreateFileEventArgsPool.Take();
+    e.Charset = obj.GetNativeEncodingName();
+    e._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]);
+    e._DesiredAccess = (int)param[1];
+    e._Attributes = (int)param[2];
+    e._ShareMode = (int)param[3];
+    e._NTCreateDisposition = (int)param[4];
+    e._NTDesiredAccess = (int)param[5];
+    e._FileInfo = System.Runtime.InteropServices.Marshal.ReadInt64(param[6]);
+    e._HandleInfo = System.Runtime.InteropServices.Marshal.ReadInt64(param[7]);
+    e._Isolated = (int)param[8] != 0;
+    e._FileContext = (System.IntPtr)param[9];
+    e._HandleContext = (System.IntPtr)param[10];
+    e._ResultCode = (int)param[11];
+    try {
+      if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) {
+        InvokeEvent(OnCreateFile, e);
+      } else {
+        OnCreateFile(this, e);
+      }
+    } catch (Exception ex_) {
+      CbfsInterop.FuseException ce = new CbfsInterop.FuseException(ex_, -1, "An unhandled error occurred in the CreateFile event handler: " + ex_.Message);
+      ReportEventError(ce);
+      obj.SetEventError(ce);
+    }
+
+    param[8] = e._Isolated ? (IntPtr)1 : IntPtr.Zero;
+    param[9] = (System.IntPtr)e._FileContext;
+    param[10] = (System.IntPtr)e._HandleContext;
+    param[11] = (IntPtr)e._ResultCode;
+    cbfsCreateFileEventArgsPool.Return(e);
+  }
   #endregion
   
   #region IsDirectoryEmptyEventArgs Implementation
@@ -600,6 +700,32 @@ public partial class CBFS : System.ComponentModel.Component, CbfsInterop.IWindow
 
   public delegate void OnIsDirectoryEmptyHandler(object sender, CBFSIsDirectoryEmptyEventArgs e);
 
+  [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
+  public unsafe void FireIsDirectoryEmpty(int cparam, System.IntPtr* param, int* cbparam) {
+    if (OnIsDirectoryEmpty == null) return;
+    CBFSIsDirectoryEmptyEventArgs e = cbfsIsDirectoryEmptyEventArgsPool.Take();
+    e.Charset = obj.GetNativeEncodingName();
+    e._DirectoryName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]);
+    e._IsEmpty = (int)param[1] != 0;
+    e._DirectoryContext = (System.IntPtr)param[2];
+    e._ResultCode = (int)param[3];
+    try {
+      if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) {
+        InvokeEvent(OnIsDirectoryEmpty, e);
+      } else {
+        OnIsDirectoryEmpty(this, e);
+      }
+    } catch (Exception ex_) {
+      CbfsInterop.FuseException ce = new CbfsInterop.FuseException(ex_, -1, "An unhandled error occurred in the IsDirectoryEmpty event handler: " + ex_.Message);
+      ReportEventError(ce);
+      obj.SetEventError(ce);
+    }
+
+    param[1] = e._IsEmpty ? (IntPtr)1 : IntPtr.Zero;
+    param[2] = (System.IntPtr)e._DirectoryContext;
+    param[3] = (IntPtr)e._ResultCode;
+    cbfsIsDirectoryEmptyEventArgsPool.Return(e);
+  }
   #endregion
   
   #region EnumerateHardLinksEventArgs Implementation
@@ -610,6 +736,41 @@ public partial class CBFS : System.ComponentModel.Component, CbfsInterop.IWindow
 
   public delegate void OnEnumerateHardLinksHandler(object sender, CBFSEnumerateHardLinksEventArgs e);
 
+  [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
+  public unsafe void FireEnumerateHardLinks(int cparam, System.IntPtr* param, int* cbparam) {
+    if (OnEnumerateHardLinks == null) return;
+    CBFSEnumerateHardLinksEventArgs e = cbfsEnumerateHardLinksEventArgsPool.Take();
+    e.Charset = obj.GetNativeEncodingName();
+    e._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]);
+    e._LinkFound = (int)param[1] != 0;
+    e._LinkName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[2]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[2]);
+    e._ParentId = System.Runtime.InteropServices.Marshal.ReadInt64(param[3]);
+    e._HandleInfo = System.Runtime.InteropServices.Marshal.ReadInt64(param[4]);
+    e._FileContext = (System.IntPtr)param[5];
+    e._HandleContext = (System.IntPtr)param[6];
+    e._EnumerationContext = (System.IntPtr)param[7];
+    e._ResultCode = (int)param[8];
+    try {
+      if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) {
+        InvokeEvent(OnEnumerateHardLinks, e);
+      } else {
+        OnEnumerateHardLinks(this, e);
+      }
+    } catch (Exception ex_) {
+      CbfsInterop.FuseException ce = new CbfsInterop.FuseException(ex_, -1, "An unhandled error occurred in the EnumerateHardLinks event handler: " + ex_.Message);
+      ReportEventError(ce);
+      obj.SetEventError(ce);
+    }
+
+    param[1] = e._LinkFound ? (IntPtr)1 : IntPtr.Zero;
+    cbparam[2] = StringToSPTRBuf(e._LinkName, param[2], cbparam[2]);
+    System.Runtime.InteropServices.Marshal.WriteInt64(param[3], e._ParentId);
+    param[5] = (System.IntPtr)e._FileContext;
+    param[6] = (System.IntPtr)e._HandleContext;
+    param[7] = (System.IntPtr)e._EnumerationContext;
+    param[8] = (IntPtr)e._ResultCode;
+    cbfsEnumerateHardLinksEventArgsPool.Return(e);
+  }
   #endregion
   
   #region CleanupFileEventArgs Implementation
@@ -657,6 +818,35 @@ public partial class CBFS : System.ComponentModel.Component, CbfsInterop.IWindow
 
   public delegate void OnCanFileBeDeletedHandler(object sender, CBFSCanFileBeDeletedEventArgs e);
 
+  [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
+  public unsafe void FireCanFileBeDeleted(int cparam, System.IntPtr* param, int* cbparam) {
+    if (OnCanFileBeDeleted == null) return;
+    CBFSCanFileBeDeletedEventArgs e = cbfsCanFileBeDeletedEventArgsPool.Take();
+    e.Charset = obj.GetNativeEncodingName();
+    e._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]);
+    e._HandleInfo = System.Runtime.InteropServices.Marshal.ReadInt64(param[1]);
+    e._FileContext = (System.IntPtr)param[2];
+    e._HandleContext = (System.IntPtr)param[3];
+    e._CanBeDeleted = (int)param[4] != 0;
+    e._ResultCode = (int)param[5];
+    try {
+      if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) {
+        InvokeEvent(OnCanFileBeDeleted, e);
+      } else {
+        OnCanFileBeDeleted(this, e);
+      }
+    } catch (Exception ex_) {
+      CbfsInterop.FuseException ce = new CbfsInterop.FuseException(ex_, -1, "An unhandled error occurred in the CanFileBeDeleted event handler: " + ex_.Message);
+      ReportEventError(ce);
+      obj.SetEventError(ce);
+    }
+
+    param[2] = (System.IntPtr)e._FileContext;
+    param[3] = (System.IntPtr)e._HandleContext;
+    param[4] = e._CanBeDeleted ? (IntPtr)1 : IntPtr.Zero;
+    param[5] = (IntPtr)e._ResultCode;
+    cbfsCanFileBeDeletedEventArgsPool.Return(e);
+  }
   #endregion
   
   #region CloseFileEventArgs Implementation
@@ -667,6 +857,34 @@ public partial class CBFS : System.ComponentModel.Component, CbfsInterop.IWindow
 
   public delegate void OnCloseFileHandler(object sender, CBFSCloseFileEventArgs e);
 
+  [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
+  public unsafe void FireCloseFile(int cparam, System.IntPtr* param, int* cbparam) {
+    if (OnCloseFile == null) return;
+    CBFSCloseFileEventArgs e = cbfsCloseFileEventArgsPool.Take();
+    e.Charset = obj.GetNativeEncodingName();
+    e._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]);
+    e._PendingDeletion = (int)param[1] != 0;
+    e._HandleInfo = System.Runtime.InteropServices.Marshal.ReadInt64(param[2]);
+    e._FileContext = (System.IntPtr)param[3];
+    e._HandleContext = (System.IntPtr)param[4];
+    e._ResultCode = (int)param[5];
+    try {
+      if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) {
+        InvokeEvent(OnCloseFile, e);
+      } else {
+        OnCloseFile(this, e);
+      }
+    } catch (Exception ex_) {
+      CbfsInterop.FuseException ce = new CbfsInterop.FuseException(ex_, -1, "An unhandled error occurred in the CloseFile event handler: " + ex_.Message);
+      ReportEventError(ce);
+      obj.SetEventError(ce);
+    }
+
+    param[3] = (System.IntPtr)e._FileContext;
+    param[4] = (System.IntPtr)e._HandleContext;
+    param[5] = (IntPtr)e._ResultCode;
+    cbfsCloseFileEventArgsPool.Return(e);
+  }
   #endregion
   
   #region CloseDirectoryEnumerationEventArgs Implementation
@@ -790,6 +1008,42 @@ public partial class CBFS : System.ComponentModel.Component, CbfsInterop.IWindow
 
   public delegate void OnQueryQuotasHandler(object sender, CBFSQueryQuotasEventArgs e);
 
+  [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
+  public unsafe void FireQueryQuotas(int cparam, System.IntPtr* param, int* cbparam) {
+    if (OnQueryQuotas == null) return;
+    CBFSQueryQuotasEventArgs e = cbfsQueryQuotasEventArgsPool.Take();
+    e.Charset = obj.GetNativeEncodingName();
+    e._SID = param[0] != IntPtr.Zero ? (System.IntPtr)param[0] : System.IntPtr.Zero;
+    e._SIDLength = (int)param[1];
+    e._Index = (int)param[2];
+    e._QuotaFound = (int)param[3] != 0;
+    e._QuotaUsed = System.Runtime.InteropServices.Marshal.ReadInt64(param[4]);
+    e._QuotaThreshold = System.Runtime.InteropServices.Marshal.ReadInt64(param[5]);
+    e._QuotaLimit = System.Runtime.InteropServices.Marshal.ReadInt64(param[6]);
+    e._SIDOut = param[7] != IntPtr.Zero ? (System.IntPtr)param[7] : System.IntPtr.Zero;
+    e._SIDOutLength = (int)param[8];
+    e._EnumerationContext = (System.IntPtr)param[9];
+    e._ResultCode = (int)param[10];
+    try {
+      if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) {
+        InvokeEvent(OnQueryQuotas, e);
+      } else {
+        OnQueryQuotas(this, e);
+      }
+    } catch (Exception ex_) {
+      CbfsInterop.FuseException ce = new CbfsInterop.FuseException(ex_, -1, "An unhandled error occurred in the QueryQuotas event handler: " + ex_.Message);
+      ReportEventError(ce);
+      obj.SetEventError(ce);
+    }
+
+    param[3] = e._QuotaFound ? (IntPtr)1 : IntPtr.Zero;
+    System.Runtime.InteropServices.Marshal.WriteInt64(param[4], e._QuotaUsed);
+    System.Runtime.InteropServices.Marshal.WriteInt64(param[5], e._QuotaThreshold);
+    System.Runtime.InteropServices.Marshal.WriteInt64(param[6], e._QuotaLimit);
+    param[9] = (System.IntPtr)e._EnumerationContext;
+    param[10] = (IntPtr)e._ResultCode;
+    cbfsQueryQuotasEventArgsPool.Return(e);
+  }
   #endregion
   
   #region OffloadReadFileEventArgs Implementation
@@ -1008,6 +1262,33 @@ public partial class CBFS : System.ComponentModel.Component, CbfsInterop.IWindow
 
   public delegate void OnGetObjectIdHandler(object sender, CBFSGetObjectIdEventArgs e);
 
+  [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
+  public unsafe void FireGetObjectId(int cparam, System.IntPtr* param, int* cbparam) {
+    if (OnGetObjectId == null) return;
+    CBFSGetObjectIdEventArgs e = cbfsGetObjectIdEventArgsPool.Take();
+    e.Charset = obj.GetNativeEncodingName();
+    e._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]);
+    e._ShouldCreate = (int)param[1] != 0;
+    e._ObjectId = param[2] != IntPtr.Zero ? (System.IntPtr)param[2] : System.IntPtr.Zero;
+    e._ObjectIdLength = (int)param[3];
+    e._ExtendedInformation = param[4] != IntPtr.Zero ? (System.IntPtr)param[4] : System.IntPtr.Zero;
+    e._ExtendedInformationLength = (int)param[5];
+    e._ResultCode = (int)param[6];
+    try {
+      if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) {
+        InvokeEvent(OnGetObjectId, e);
+      } else {
+        OnGetObjectId(this, e);
+      }
+    } catch (Exception ex_) {
+      CbfsInterop.FuseException ce = new CbfsInterop.FuseException(ex_, -1, "An unhandled error occurred in the GetObjectId event handler: " + ex_.Message);
+      ReportEventError(ce);
+      obj.SetEventError(ce);
+    }
+
+    param[6] = (IntPtr)e._ResultCode;
+    cbfsGetObjectIdEventArgsPool.Return(e);
+  }
   #endregion
   
   #region IoctlEventArgs Implementation
@@ -1176,6 +1457,37 @@ public partial class CBFS : System.ComponentModel.Component, CbfsInterop.IWindow
 
   public delegate void OnSetQuotasHandler(object sender, CBFSSetQuotasEventArgs e);
 
+  [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
+  public unsafe void FireSetQuotas(int cparam, System.IntPtr* param, int* cbparam) {
+    if (OnSetQuotas == null) return;
+    CBFSSetQuotasEventArgs e = cbfsSetQuotasEventArgsPool.Take();
+    e.Charset = obj.GetNativeEncodingName();
+    e._SID = param[0] != IntPtr.Zero ? (System.IntPtr)param[0] : System.IntPtr.Zero;
+    e._SIDLength = (int)param[1];
+    e._RemoveQuota = (int)param[2] != 0;
+    e._QuotaFound = (int)param[3] != 0;
+    e._QuotaUsed = System.Runtime.InteropServices.Marshal.ReadInt64(param[4]);
+    e._QuotaThreshold = System.Runtime.InteropServices.Marshal.ReadInt64(param[5]);
+    e._QuotaLimit = System.Runtime.InteropServices.Marshal.ReadInt64(param[6]);
+    e._EnumerationContext = (System.IntPtr)param[7];
+    e._ResultCode = (int)param[8];
+    try {
+      if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) {
+        InvokeEvent(OnSetQuotas, e);
+      } else {
+        OnSetQuotas(this, e);
+      }
+    } catch (Exception ex_) {
+      CbfsInterop.FuseException ce = new CbfsInterop.FuseException(ex_, -1, "An unhandled error occurred in the SetQuotas event handler: " + ex_.Message);
+      ReportEventError(ce);
+      obj.SetEventError(ce);
+    }
+
+    param[3] = e._QuotaFound ? (IntPtr)1 : IntPtr.Zero;
+    param[7] = (System.IntPtr)e._EnumerationContext;
+    param[8] = (IntPtr)e._ResultCode;
+    cbfsSetQuotasEventArgsPool.Return(e);
+  }
   #endregion
   
   #region QueryAllocatedRangesEventArgs Implementation
@@ -1294,6 +1606,73 @@ public partial class CBFS : System.ComponentModel.Component, CbfsInterop.IWindow
 
   public delegate void OnEnumerateDirectoryHandler(object sender, CBFSEnumerateDirectoryEventArgs e);
 
+  [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
+  public unsafe void FireEnumerateDirectory(int cparam, System.IntPtr* param, int* cbparam) {
+    if (OnEnumerateDirectory == null) return;
+    CBFSEnumerateDirectoryEventArgs e = cbfsEnumerateDirectoryEventArgsPool.Take();
+    e.Charset = obj.GetNativeEncodingName();
+    e._DirectoryName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]);
+    e._Mask = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[1]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[1]);
+    e._CaseSensitive = (int)param[2] != 0;
+    e._Restart = (int)param[3] != 0;
+    e._RequestedInfo = (int)param[4];
+    e._FileFound = (int)param[5] != 0;
+    e._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[6]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[6]);
+    e._ShortFileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[7]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[7]);
+    long creationTime = System.Runtime.InteropServices.Marshal.ReadInt64(param[8]);
+    if (creationTime < 0) creationTime = 0;
+    e._CreationTime = System.DateTime.FromFileTimeUtc(creationTime);
+    long lastAccessTime = System.Runtime.InteropServices.Marshal.ReadInt64(param[9]);
+    if (lastAccessTime < 0) lastAccessTime = 0;
+    e._LastAccessTime = System.DateTime.FromFileTimeUtc(lastAccessTime);
+    long lastWriteTime = System.Runtime.InteropServices.Marshal.ReadInt64(param[10]);
+    if (lastWriteTime < 0) lastWriteTime = 0;
+    e._LastWriteTime = System.DateTime.FromFileTimeUtc(lastWriteTime);
+    long changeTime = System.Runtime.InteropServices.Marshal.ReadInt64(param[11]);
+    if (changeTime < 0) changeTime = 0;
+    e._ChangeTime = System.DateTime.FromFileTimeUtc(changeTime);
+    e._Size = System.Runtime.InteropServices.Marshal.ReadInt64(param[12]);
+    e._AllocationSize = System.Runtime.InteropServices.Marshal.ReadInt64(param[13]);
+    e._FileId = System.Runtime.InteropServices.Marshal.ReadInt64(param[14]);
+    e._Attributes = System.Runtime.InteropServices.Marshal.ReadInt64(param[15]);
+    e._ReparseTag = System.Runtime.InteropServices.Marshal.ReadInt64(param[16]);
+    e._EaSize = (int)param[17];
+    e._HandleInfo = System.Runtime.InteropServices.Marshal.ReadInt64(param[18]);
+    e._DirectoryContext = (System.IntPtr)param[19];
+    e._HandleContext = (System.IntPtr)param[20];
+    e._EnumerationContext = (System.IntPtr)param[21];
+    e._ResultCode = (int)param[22];
+    try {
+      if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) {
+        InvokeEvent(OnEnumerateDirectory, e);
+      } else {
+        OnEnumerateDirectory(this, e);
+      }
+    } catch (Exception ex_) {
+      CbfsInterop.FuseException ce = new CbfsInterop.FuseException(ex_, -1, "An unhandled error occurred in the EnumerateDirectory event handler: " + ex_.Message);
+      ReportEventError(ce);
+      obj.SetEventError(ce);
+    }
+
+    param[5] = e._FileFound ? (IntPtr)1 : IntPtr.Zero;
+    cbparam[6] = StringToSPTRBuf(e._FileName, param[6], cbparam[6]);
+    cbparam[7] = StringToSPTRBuf(e._ShortFileName, param[7], cbparam[7]);
+    System.Runtime.InteropServices.Marshal.WriteInt64(param[8], DateTimeToFileTime(e._CreationTime));
+    System.Runtime.InteropServices.Marshal.WriteInt64(param[9], DateTimeToFileTime(e._LastAccessTime));
+    System.Runtime.InteropServices.Marshal.WriteInt64(param[10], DateTimeToFileTime(e._LastWriteTime));
+    System.Runtime.InteropServices.Marshal.WriteInt64(param[11], DateTimeToFileTime(e._ChangeTime));
+    System.Runtime.InteropServices.Marshal.WriteInt64(param[12], e._Size);
+    System.Runtime.InteropServices.Marshal.WriteInt64(param[13], e._AllocationSize);
+    System.Runtime.InteropServices.Marshal.WriteInt64(param[14], e._FileId);
+    System.Runtime.InteropServices.Marshal.WriteInt64(param[15], e._Attributes);
+    System.Runtime.InteropServices.Marshal.WriteInt64(param[16], e._ReparseTag);
+    param[17] = (IntPtr)e._EaSize;
+    param[19] = (System.IntPtr)e._DirectoryContext;
+    param[20] = (System.IntPtr)e._HandleContext;
+    param[21] = (System.IntPtr)e._EnumerationContext;
+    param[22] = (IntPtr)e._ResultCode;
+    cbfsEnumerateDirectoryEventArgsPool.Return(e);
+  }
   #endregion
   
   #region GetVolumeLabelEventArgs Implementation
@@ -1340,6 +1719,67 @@ public partial class CBFS : System.ComponentModel.Component, CbfsInterop.IWindow
 
   public delegate void OnGetFileInfoHandler(object sender, CBFSGetFileInfoEventArgs e);
 
+  [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
+  public unsafe void FireGetFileInfo(int cparam, System.IntPtr* param, int* cbparam) {
+    if (OnGetFileInfo == null) return;
+    CBFSGetFileInfoEventArgs e = cbfsGetFileInfoEventArgsPool.Take();
+    e.Charset = obj.GetNativeEncodingName();
+    e._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]);
+    e._RequestedInfo = (int)param[1];
+    e._FileExists = (int)param[2] != 0;
+    long creationTime = System.Runtime.InteropServices.Marshal.ReadInt64(param[3]);
+    if (creationTime < 0) creationTime = 0;
+    e._CreationTime = System.DateTime.FromFileTimeUtc(creationTime);
+    long lastAccessTime = System.Runtime.InteropServices.Marshal.ReadInt64(param[4]);
+    if (lastAccessTime < 0) lastAccessTime = 0;
+    e._LastAccessTime = System.DateTime.FromFileTimeUtc(lastAccessTime);
+    long lastWriteTime = System.Runtime.InteropServices.Marshal.ReadInt64(param[5]);
+    if (lastWriteTime < 0) lastWriteTime = 0;
+    e._LastWriteTime = System.DateTime.FromFileTimeUtc(lastWriteTime);
+    long changeTime = System.Runtime.InteropServices.Marshal.ReadInt64(param[6]);
+    if (changeTime < 0) changeTime = 0;
+    e._ChangeTime = System.DateTime.FromFileTimeUtc(changeTime);
+    e._Size = System.Runtime.InteropServices.Marshal.ReadInt64(param[7]);
+    e._AllocationSize = System.Runtime.InteropServices.Marshal.ReadInt64(param[8]);
+    e._FileId = System.Runtime.InteropServices.Marshal.ReadInt64(param[9]);
+    e._Attributes = System.Runtime.InteropServices.Marshal.ReadInt64(param[10]);
+    e._ReparseTag = System.Runtime.InteropServices.Marshal.ReadInt64(param[11]);
+    e._HardLinkCount = (int)param[12];
+    e._ShortFileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[13]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[13]);
+    e._RealFileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[14]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[14]);
+    e._EaSize = (int)param[15];
+    e._Isolated = (int)param[16] != 0;
+    e._ResultCode = (int)param[17];
+    try {
+      if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) {
+        InvokeEvent(OnGetFileInfo, e);
+      } else {
+        OnGetFileInfo(this, e);
+      }
+    } catch (Exception ex_) {
+      CbfsInterop.FuseException ce = new CbfsInterop.FuseException(ex_, -1, "An unhandled error occurred in the GetFileInfo event handler: " + ex_.Message);
+      ReportEventError(ce);
+      obj.SetEventError(ce);
+    }
+
+    param[2] = e._FileExists ? (IntPtr)1 : IntPtr.Zero;
+    System.Runtime.InteropServices.Marshal.WriteInt64(param[3], DateTimeToFileTime(e._CreationTime));
+    System.Runtime.InteropServices.Marshal.WriteInt64(param[4], DateTimeToFileTime(e._LastAccessTime));
+    System.Runtime.InteropServices.Marshal.WriteInt64(param[5], DateTimeToFileTime(e._LastWriteTime));
+    System.Runtime.InteropServices.Marshal.WriteInt64(param[6], DateTimeToFileTime(e._ChangeTime));
+    System.Runtime.InteropServices.Marshal.WriteInt64(param[7], e._Size);
+    System.Runtime.InteropServices.Marshal.WriteInt64(param[8], e._AllocationSize);
+    System.Runtime.InteropServices.Marshal.WriteInt64(param[9], e._FileId);
+    System.Runtime.InteropServices.Marshal.WriteInt64(param[10], e._Attributes);
+    System.Runtime.InteropServices.Marshal.WriteInt64(param[11], e._ReparseTag);
+    param[12] = (IntPtr)e._HardLinkCount;
+    cbparam[13] = StringToSPTRBuf(e._ShortFileName, param[13], cbparam[13]);
+    cbparam[14] = StringToSPTRBuf(e._RealFileName, param[14], cbparam[14]);
+    param[15] = (IntPtr)e._EaSize;
+    param[16] = e._Isolated ? (IntPtr)1 : IntPtr.Zero;
+    param[17] = (IntPtr)e._ResultCode;
+    cbfsGetFileInfoEventArgsPool.Return(e);
+  }
   #endregion
   
   #region GetFileNameByFileIdEventArgs Implementation
@@ -1502,6 +1942,42 @@ public partial class CBFS : System.ComponentModel.Component, CbfsInterop.IWindow
 
   public delegate void OnQueryEaHandler(object sender, CBFSQueryEaEventArgs e);
 
+  [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
+  public unsafe void FireQueryEa(int cparam, System.IntPtr* param, int* cbparam) {
+    if (OnQueryEa == null) return;
+    CBFSQueryEaEventArgs e = cbfsQueryEaEventArgsPool.Take();
+    e.Charset = obj.GetNativeEncodingName();
+    e._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]);
+    e._Buffer = param[1] != IntPtr.Zero ? (System.IntPtr)param[1] : System.IntPtr.Zero;
+    e._BufferLength = (int)param[2];
+    e._ReturnSingleEntry = (int)param[3] != 0;
+    e._EaList = param[4] != IntPtr.Zero ? (System.IntPtr)param[4] : System.IntPtr.Zero;
+    e._EaListLength = (int)param[5];
+    e._EaIndex = (int)param[6];
+    e._RestartScan = (int)param[7] != 0;
+    e._LengthReturned = (int)param[8];
+    e._HandleInfo = System.Runtime.InteropServices.Marshal.ReadInt64(param[9]);
+    e._FileContext = (System.IntPtr)param[10];
+    e._HandleContext = (System.IntPtr)param[11];
+    e._ResultCode = (int)param[12];
+    try {
+      if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) {
+        InvokeEvent(OnQueryEa, e);
+      } else {
+        OnQueryEa(this, e);
+      }
+    } catch (Exception ex_) {
+      CbfsInterop.FuseException ce = new CbfsInterop.FuseException(ex_, -1, "An unhandled error occurred in the QueryEa event handler: " + ex_.Message);
+      ReportEventError(ce);
+      obj.SetEventError(ce);
+    }
+
+    param[8] = (IntPtr)e._LengthReturned;
+    param[10] = (System.IntPtr)e._FileContext;
+    param[11] = (System.IntPtr)e._HandleContext;
+    param[12] = (IntPtr)e._ResultCode;
+    cbfsQueryEaEventArgsPool.Return(e);
+  }
   #endregion
   
   #region DeleteFileEventArgs Implementation
@@ -1512,6 +1988,31 @@ public partial class CBFS : System.ComponentModel.Component, CbfsInterop.IWindow
 
   public delegate void OnDeleteFileHandler(object sender, CBFSDeleteFileEventArgs e);
 
+  [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
+  public unsafe void FireDeleteFile(int cparam, System.IntPtr* param, int* cbparam) {
+    if (OnDeleteFile == null) return;
+    CBFSDeleteFileEventArgs e = cbfsDeleteFileEventArgsPool.Take();
+    e.Charset = obj.GetNativeEncodingName();
+    e._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]);
+    e._PosixDeletion = (int)param[1] != 0;
+    e._FileContext = (System.IntPtr)param[2];
+    e._ResultCode = (int)param[3];
+    try {
+      if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) {
+        InvokeEvent(OnDeleteFile, e);
+      } else {
+        OnDeleteFile(this, e);
+      }
+    } catch (Exception ex_) {
+      CbfsInterop.FuseException ce = new CbfsInterop.FuseException(ex_, -1, "An unhandled error occurred in the DeleteFile event handler: " + ex_.Message);
+      ReportEventError(ce);
+      obj.SetEventError(ce);
+    }
+
+    param[2] = (System.IntPtr)e._FileContext;
+    param[3] = (IntPtr)e._ResultCode;
+    cbfsDeleteFileEventArgsPool.Return(e);
+  }
   #endregion
   
   #region RenameOrMoveFileEventArgs Implementation
@@ -1666,6 +2167,33 @@ public partial class CBFS : System.ComponentModel.Component, CbfsInterop.IWindow
 
   public delegate void OnSetObjectIdHandler(object sender, CBFSSetObjectIdEventArgs e);
 
+  [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
+  public unsafe void FireSetObjectId(int cparam, System.IntPtr* param, int* cbparam) {
+    if (OnSetObjectId == null) return;
+    CBFSSetObjectIdEventArgs e = cbfsSetObjectIdEventArgsPool.Take();
+    e.Charset = obj.GetNativeEncodingName();
+    e._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]);
+    e._OnlyExtendedInfo = (int)param[1] != 0;
+    e._ObjectId = param[2] != IntPtr.Zero ? (System.IntPtr)param[2] : System.IntPtr.Zero;
+    e._ObjectIdLength = (int)param[3];
+    e._ExtendedInformation = param[4] != IntPtr.Zero ? (System.IntPtr)param[4] : System.IntPtr.Zero;
+    e._ExtendedInformationLength = (int)param[5];
+    e._ResultCode = (int)param[6];
+    try {
+      if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) {
+        InvokeEvent(OnSetObjectId, e);
+      } else {
+        OnSetObjectId(this, e);
+      }
+    } catch (Exception ex_) {
+      CbfsInterop.FuseException ce = new CbfsInterop.FuseException(ex_, -1, "An unhandled error occurred in the SetObjectId event handler: " + ex_.Message);
+      ReportEventError(ce);
+      obj.SetEventError(ce);
+    }
+
+    param[6] = (IntPtr)e._ResultCode;
+    cbfsSetObjectIdEventArgsPool.Return(e);
+  }
   #endregion
   
   #region SetFileSizeEventArgs Implementation
@@ -1836,6 +2364,38 @@ public partial class CBFS : System.ComponentModel.Component, CbfsInterop.IWindow
 
   public delegate void OnLockFileHandler(object sender, CBFSLockFileEventArgs e);
 
+  [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
+  public unsafe void FireLockFile(int cparam, System.IntPtr* param, int* cbparam) {
+    if (OnLockFile == null) return;
+    CBFSLockFileEventArgs e = cbfsLockFileEventArgsPool.Take();
+    e.Charset = obj.GetNativeEncodingName();
+    e._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]);
+    e._ByteOffset = System.Runtime.InteropServices.Marshal.ReadInt64(param[1]);
+    e._Length = System.Runtime.InteropServices.Marshal.ReadInt64(param[2]);
+    e._Key = (int)param[3];
+    e._ExclusiveLock = (int)param[4] != 0;
+    e._FailImmediately = (int)param[5] != 0;
+    e._HandleInfo = System.Runtime.InteropServices.Marshal.ReadInt64(param[6]);
+    e._FileContext = (System.IntPtr)param[7];
+    e._HandleContext = (System.IntPtr)param[8];
+    e._ResultCode = (int)param[9];
+    try {
+      if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) {
+        InvokeEvent(OnLockFile, e);
+      } else {
+        OnLockFile(this, e);
+      }
+    } catch (Exception ex_) {
+      CbfsInterop.FuseException ce = new CbfsInterop.FuseException(ex_, -1, "An unhandled error occurred in the LockFile event handler: " + ex_.Message);
+      ReportEventError(ce);
+      obj.SetEventError(ce);
+    }
+
+    param[7] = (System.IntPtr)e._FileContext;
+    param[8] = (System.IntPtr)e._HandleContext;
+    param[9] = (IntPtr)e._ResultCode;
+    cbfsLockFileEventArgsPool.Return(e);
+  }
   #endregion
   
   #region GetFileSecurityEventArgs Implementation
@@ -1964,7 +2524,10 @@ public partial class CBFS : System.ComponentModel.Component, CbfsInterop.IWindow
       syncObj = new object();
       // syncObj must exist before the connection is built, because the connection is handed the
       // same lock that InvokeEvent waits on.
-      obj = new CbfsInterop.TorbeLorion(this, syncObj, rtk);
+      // The core refuses a platform it does not run on; that refusal is the component's error and
+      // is not swallowed with the setup errors below.
+      try { obj = new CbfsInterop.TorbeLorion(this, syncObj, rtk); }
+      catch (CbfsInterop.FuseException ex) { throw new TorbeLorException(ex, "CBFS"); }
 
       obj.SetProductName("TorbeLor");
       obj.SetProductVersion("9749");
@@ -2139,6 +2702,26 @@ public partial class CBFS : System.ComponentModel.Component, CbfsInterop.IWindow
       USE_UTF8 = !System.Runtime.InteropServices.RuntimeInformation.IsOSPlatform(System.Runtime.InteropServices.OSPlatform.Windows);
     }
     return USE_UTF8.Value;
+  }
+
+  /// <summary>
+  /// Writes str into a native buffer without a terminator and returns the count written: bytes of
+  /// UTF-8 off Windows, where destLen counts bytes; characters of UTF-16 on Windows, where destLen
+  /// counts characters. A null or empty string or a zero buffer writes nothing and returns 0.
+  /// </summary>
+  static unsafe int StringToSPTRBuf(string str, IntPtr dest, int destLen) {
+    if (String.IsNullOrEmpty(str) || dest == IntPtr.Zero) return 0;
+    if (useUTF8()) {
+      fixed (char* sptr = str) {
+        return System.Text.Encoding.UTF8.GetBytes(sptr, str.Length, (byte*)dest, destLen);
+      }
+    }
+    if (str.Length > destLen)
+      throw new ArgumentException("Cannot marshal string, too large for destination buffer.");
+    fixed (char* sptr = str) {
+      System.Text.Encoding.Unicode.GetBytes(sptr, str.Length, (byte*)dest, destLen * 2);
+      return str.Length;
+    }
   }
 
   /// <summary>
