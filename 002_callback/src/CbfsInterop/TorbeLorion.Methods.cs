@@ -134,7 +134,7 @@ namespace CbfsInterop
 			}
 			args[0] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
 			Marshal.WriteInt64(args[0], value);
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 5 : 10005, 1, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 45 : 10045, 1, args, sizes, null) : 0;
 			if (args[0] != IntPtr.Zero)
 			{
 				Marshal.FreeHGlobal(args[0]);
@@ -153,7 +153,7 @@ namespace CbfsInterop
 			{
 				sizes[i] = 0;
 			}
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 6 : 10006, 0, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 5 : 10005, 0, args, sizes, null) : 0;
 			if (result != 0)
 			{
 				throw new FuseException(result, GetLastErrorText(handle));
@@ -181,7 +181,7 @@ namespace CbfsInterop
 				sizes[i] = 0;
 			}
 			args[0] = Marshal.StringToHGlobalAnsi(name + "\0");
-			int result = handle != IntPtr.Zero ? CallMethod(handle, 7, 1, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, 6, 1, args, sizes, null) : 0;
 			if (args[0] != IntPtr.Zero)
 			{
 				Marshal.FreeHGlobal(args[0]);
@@ -202,7 +202,7 @@ namespace CbfsInterop
 			{
 				sizes[i] = 0;
 			}
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 8 : 10008, 0, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 7 : 10007, 0, args, sizes, null) : 0;
 			if (result != 0)
 			{
 				throw new FuseException(result, GetLastErrorText(handle));
@@ -217,7 +217,7 @@ namespace CbfsInterop
 			{
 				sizes[i] = 0;
 			}
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 9 : 10009, 0, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 8 : 10008, 0, args, sizes, null) : 0;
 			if (result != 0)
 			{
 				throw new FuseException(result, GetLastErrorText(handle));
@@ -233,7 +233,7 @@ namespace CbfsInterop
 				sizes[i] = 0;
 			}
 			args[0] = (IntPtr)(flag ? 1 : 0);
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 10 : 10010, 1, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 9 : 10009, 1, args, sizes, null) : 0;
 			if (result != 0)
 			{
 				throw new FuseException(result, GetLastErrorText(handle));
@@ -249,7 +249,7 @@ namespace CbfsInterop
 				sizes[i] = 0;
 			}
 			args[0] = (IntPtr)(flag ? 1 : 0);
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 11 : 10011, 1, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 10 : 10010, 1, args, sizes, null) : 0;
 			if (result != 0)
 			{
 				throw new FuseException(result, GetLastErrorText(handle));
@@ -264,7 +264,7 @@ namespace CbfsInterop
 			{
 				sizes[i] = 0;
 			}
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 12 : 10012, 0, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 11 : 10011, 0, args, sizes, null) : 0;
 			if (result != 0)
 			{
 				throw new FuseException(result, GetLastErrorText(handle));
@@ -281,7 +281,7 @@ namespace CbfsInterop
 			}
 			args[0] = IsNonWindows() ? Marshal.StringToHGlobalAnsi(text + "\0") : Marshal.StringToHGlobalUni(text + "\0");
 			args[1] = (IntPtr)number;
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 13 : 10013, 2, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 12 : 10012, 2, args, sizes, null) : 0;
 			if (args[0] != IntPtr.Zero)
 			{
 				Marshal.FreeHGlobal(args[0]);
@@ -303,7 +303,7 @@ namespace CbfsInterop
 			args[0] = IsNonWindows() ? Marshal.StringToHGlobalAnsi(first + "\0") : Marshal.StringToHGlobalUni(first + "\0");
 			args[1] = IsNonWindows() ? Marshal.StringToHGlobalAnsi(second + "\0") : Marshal.StringToHGlobalUni(second + "\0");
 			args[2] = (IntPtr)(flag ? 1 : 0);
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 14 : 10014, 3, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 13 : 10013, 3, args, sizes, null) : 0;
 			if (args[0] != IntPtr.Zero)
 			{
 				Marshal.FreeHGlobal(args[0]);
@@ -334,7 +334,7 @@ namespace CbfsInterop
 			args[2] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
 			Marshal.WriteInt64(args[2], second);
 			args[3] = (IntPtr)(flag ? 1 : 0);
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 15 : 10015, 4, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 14 : 10014, 4, args, sizes, null) : 0;
 			if (args[0] != IntPtr.Zero)
 			{
 				Marshal.FreeHGlobal(args[0]);
@@ -363,7 +363,7 @@ namespace CbfsInterop
 			}
 			args[0] = IsNonWindows() ? Marshal.StringToHGlobalAnsi(text + "\0") : Marshal.StringToHGlobalUni(text + "\0");
 			args[1] = (IntPtr)number;
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 16 : 10016, 2, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 15 : 10015, 2, args, sizes, null) : 0;
 			if (args[0] != IntPtr.Zero)
 			{
 				Marshal.FreeHGlobal(args[0]);
@@ -384,7 +384,7 @@ namespace CbfsInterop
 			{
 				sizes[i] = 0;
 			}
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 17 : 10017, 0, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 16 : 10016, 0, args, sizes, null) : 0;
 			if (result != 0)
 			{
 				throw new FuseException(result, GetLastErrorText(handle));
@@ -408,7 +408,7 @@ namespace CbfsInterop
 			}
 			args[0] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
 			Marshal.WriteInt64(args[0], value);
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 18 : 10018, 1, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 17 : 10017, 1, args, sizes, null) : 0;
 			if (args[0] != IntPtr.Zero)
 			{
 				Marshal.FreeHGlobal(args[0]);
@@ -430,7 +430,7 @@ namespace CbfsInterop
 			}
 			args[0] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
 			Marshal.WriteInt64(args[0], value);
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 19 : 10019, 1, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 18 : 10018, 1, args, sizes, null) : 0;
 			if (args[0] != IntPtr.Zero)
 			{
 				Marshal.FreeHGlobal(args[0]);
@@ -456,7 +456,7 @@ namespace CbfsInterop
 			}
 			args[0] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
 			Marshal.WriteInt64(args[0], value);
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 20 : 10020, 1, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 19 : 10019, 1, args, sizes, null) : 0;
 			if (args[0] != IntPtr.Zero)
 			{
 				Marshal.FreeHGlobal(args[0]);
@@ -481,7 +481,7 @@ namespace CbfsInterop
 			long returned = 0L;
 			// 64-bit outputs come back through the final pointer argument and not through an args
 			// slot.
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 21 : 10021, 1, args, sizes, &returned) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 20 : 10020, 1, args, sizes, &returned) : 0;
 			if (args[0] != IntPtr.Zero)
 			{
 				Marshal.FreeHGlobal(args[0]);
@@ -504,7 +504,7 @@ namespace CbfsInterop
 			args[0] = IsNonWindows() ? Marshal.StringToHGlobalAnsi(text + "\0") : Marshal.StringToHGlobalUni(text + "\0");
 			args[1] = (IntPtr)number;
 			long returned = 0L;
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 22 : 10022, 2, args, sizes, &returned) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 21 : 10021, 2, args, sizes, &returned) : 0;
 			if (args[0] != IntPtr.Zero)
 			{
 				Marshal.FreeHGlobal(args[0]);
@@ -524,7 +524,7 @@ namespace CbfsInterop
 			{
 				sizes[i] = 0;
 			}
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 23 : 10023, 0, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 22 : 10022, 0, args, sizes, null) : 0;
 			if (result != 0)
 			{
 				throw new FuseException(result, GetLastErrorText(handle));
@@ -540,7 +540,7 @@ namespace CbfsInterop
 			{
 				sizes[i] = 0;
 			}
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 24 : 10024, 0, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 23 : 10023, 0, args, sizes, null) : 0;
 			if (result != 0)
 			{
 				throw new FuseException(result, GetLastErrorText(handle));
@@ -560,7 +560,7 @@ namespace CbfsInterop
 			{
 				sizes[i] = 0;
 			}
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 25 : 10025, 0, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 24 : 10024, 0, args, sizes, null) : 0;
 			if (result != 0)
 			{
 				throw new FuseException(result, GetLastErrorText(handle));
@@ -577,7 +577,7 @@ namespace CbfsInterop
 				sizes[i] = 0;
 			}
 			long returned = 0L;
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 26 : 10026, 0, args, sizes, &returned) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 25 : 10025, 0, args, sizes, &returned) : 0;
 			if (result != 0)
 			{
 				throw new FuseException(result, GetLastErrorText(handle));
@@ -594,7 +594,7 @@ namespace CbfsInterop
 				sizes[i] = 0;
 			}
 			args[0] = IsNonWindows() ? Marshal.StringToHGlobalAnsi(text + "\0") : Marshal.StringToHGlobalUni(text + "\0");
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 27 : 10027, 1, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 26 : 10026, 1, args, sizes, null) : 0;
 			if (args[0] != IntPtr.Zero)
 			{
 				Marshal.FreeHGlobal(args[0]);
@@ -618,7 +618,7 @@ namespace CbfsInterop
 			args[2] = IsNonWindows() ? Marshal.StringToHGlobalAnsi(third + "\0") : Marshal.StringToHGlobalUni(third + "\0");
 			args[3] = (IntPtr)number;
 			args[4] = (IntPtr)option;
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 28 : 10028, 5, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 27 : 10027, 5, args, sizes, null) : 0;
 			if (args[0] != IntPtr.Zero)
 			{
 				Marshal.FreeHGlobal(args[0]);
@@ -647,7 +647,7 @@ namespace CbfsInterop
 				sizes[i] = 0;
 			}
 			args[0] = IsNonWindows() ? Marshal.StringToHGlobalAnsi(text + "\0") : Marshal.StringToHGlobalUni(text + "\0");
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 29 : 10029, 1, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 28 : 10028, 1, args, sizes, null) : 0;
 			if (args[0] != IntPtr.Zero)
 			{
 				Marshal.FreeHGlobal(args[0]);
@@ -668,7 +668,7 @@ namespace CbfsInterop
 				sizes[i] = 0;
 			}
 			args[0] = IsNonWindows() ? Marshal.StringToHGlobalAnsi(text + "\0") : Marshal.StringToHGlobalUni(text + "\0");
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 30 : 10030, 1, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 29 : 10029, 1, args, sizes, null) : 0;
 			if (args[0] != IntPtr.Zero)
 			{
 				Marshal.FreeHGlobal(args[0]);
@@ -689,7 +689,7 @@ namespace CbfsInterop
 				sizes[i] = 0;
 			}
 			args[0] = context;
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 31 : 10031, 1, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 46 : 10046, 1, args, sizes, null) : 0;
 			if (result != 0)
 			{
 				throw new FuseException(result, GetLastErrorText(handle));
@@ -705,7 +705,7 @@ namespace CbfsInterop
 				sizes[i] = 0;
 			}
 			args[0] = (IntPtr)number;
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 32 : 10032, 1, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 30 : 10030, 1, args, sizes, null) : 0;
 			if (result != 0)
 			{
 				throw new FuseException(result, GetLastErrorText(handle));
@@ -724,7 +724,7 @@ namespace CbfsInterop
 			args[1] = (IntPtr)number;
 			args[2] = IsNonWindows() ? Marshal.StringToHGlobalAnsi(second + "\0") : Marshal.StringToHGlobalUni(second + "\0");
 			args[3] = (IntPtr)(flag ? 1 : 0);
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 33 : 10033, 4, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 31 : 10031, 4, args, sizes, null) : 0;
 			if (args[0] != IntPtr.Zero)
 			{
 				Marshal.FreeHGlobal(args[0]);
@@ -751,7 +751,7 @@ namespace CbfsInterop
 			args[0] = IsNonWindows() ? Marshal.StringToHGlobalAnsi(first + "\0") : Marshal.StringToHGlobalUni(first + "\0");
 			args[1] = IsNonWindows() ? Marshal.StringToHGlobalAnsi(second + "\0") : Marshal.StringToHGlobalUni(second + "\0");
 			args[2] = IsNonWindows() ? Marshal.StringToHGlobalAnsi(third + "\0") : Marshal.StringToHGlobalUni(third + "\0");
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 34 : 10034, 3, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 32 : 10032, 3, args, sizes, null) : 0;
 			if (args[0] != IntPtr.Zero)
 			{
 				Marshal.FreeHGlobal(args[0]);
@@ -779,7 +779,7 @@ namespace CbfsInterop
 			{
 				sizes[i] = 0;
 			}
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 35 : 10035, 0, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 33 : 10033, 0, args, sizes, null) : 0;
 			if (result != 0)
 			{
 				throw new FuseException(result, GetLastErrorText(handle));
@@ -797,7 +797,7 @@ namespace CbfsInterop
 			}
 			args[0] = IsNonWindows() ? Marshal.StringToHGlobalAnsi(text + "\0") : Marshal.StringToHGlobalUni(text + "\0");
 			args[1] = (IntPtr)number;
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 36 : 10036, 2, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 34 : 10034, 2, args, sizes, null) : 0;
 			if (args[0] != IntPtr.Zero)
 			{
 				Marshal.FreeHGlobal(args[0]);
@@ -818,7 +818,7 @@ namespace CbfsInterop
 			}
 			args[0] = IsNonWindows() ? Marshal.StringToHGlobalAnsi(text + "\0") : Marshal.StringToHGlobalUni(text + "\0");
 			args[1] = (IntPtr)number;
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 37 : 10037, 2, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 35 : 10035, 2, args, sizes, null) : 0;
 			if (args[0] != IntPtr.Zero)
 			{
 				Marshal.FreeHGlobal(args[0]);
@@ -843,7 +843,7 @@ namespace CbfsInterop
 			args[2] = (IntPtr)option;
 			args[3] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
 			Marshal.WriteInt64(args[3], size);
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 38 : 10038, 4, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 36 : 10036, 4, args, sizes, null) : 0;
 			if (args[1] != IntPtr.Zero)
 			{
 				Marshal.FreeHGlobal(args[1]);
@@ -866,7 +866,7 @@ namespace CbfsInterop
 			{
 				sizes[i] = 0;
 			}
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 39 : 10039, 0, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 37 : 10037, 0, args, sizes, null) : 0;
 			if (result != 0)
 			{
 				throw new FuseException(result, GetLastErrorText(handle));
@@ -882,7 +882,7 @@ namespace CbfsInterop
 				sizes[i] = 0;
 			}
 			args[0] = (IntPtr)number;
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 40 : 10040, 1, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 38 : 10038, 1, args, sizes, null) : 0;
 			if (result != 0)
 			{
 				throw new FuseException(result, GetLastErrorText(handle));
@@ -902,7 +902,7 @@ namespace CbfsInterop
 			Marshal.WriteInt64(args[0], value);
 			args[1] = IsNonWindows() ? Marshal.StringToHGlobalAnsi(text + "\0") : Marshal.StringToHGlobalUni(text + "\0");
 			args[2] = (IntPtr)number;
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 41 : 10041, 3, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 39 : 10039, 3, args, sizes, null) : 0;
 			if (args[0] != IntPtr.Zero)
 			{
 				Marshal.FreeHGlobal(args[0]);
@@ -927,7 +927,7 @@ namespace CbfsInterop
 				sizes[i] = 0;
 			}
 			args[0] = IsNonWindows() ? Marshal.StringToHGlobalAnsi(text + "\0") : Marshal.StringToHGlobalUni(text + "\0");
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 42 : 10042, 1, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 40 : 10040, 1, args, sizes, null) : 0;
 			if (args[0] != IntPtr.Zero)
 			{
 				Marshal.FreeHGlobal(args[0]);
@@ -950,7 +950,7 @@ namespace CbfsInterop
 			args[1] = (IntPtr)number;
 			args[2] = (IntPtr)(first ? 1 : 0);
 			args[3] = (IntPtr)(second ? 1 : 0);
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 43 : 10043, 4, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 41 : 10041, 4, args, sizes, null) : 0;
 			if (args[0] != IntPtr.Zero)
 			{
 				Marshal.FreeHGlobal(args[0]);
@@ -974,7 +974,7 @@ namespace CbfsInterop
 			args[1] = IsNonWindows() ? Marshal.StringToHGlobalAnsi(second + "\0") : Marshal.StringToHGlobalUni(second + "\0");
 			args[2] = IsNonWindows() ? Marshal.StringToHGlobalAnsi(third + "\0") : Marshal.StringToHGlobalUni(third + "\0");
 			args[3] = (IntPtr)number;
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 44 : 10044, 4, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 42 : 10042, 4, args, sizes, null) : 0;
 			if (args[0] != IntPtr.Zero)
 			{
 				Marshal.FreeHGlobal(args[0]);
@@ -1003,7 +1003,7 @@ namespace CbfsInterop
 				sizes[i] = 0;
 			}
 			args[0] = (IntPtr)(flag ? 1 : 0);
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 45 : 10045, 1, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 43 : 10043, 1, args, sizes, null) : 0;
 			if (result != 0)
 			{
 				throw new FuseException(result, GetLastErrorText(handle));
@@ -1020,7 +1020,7 @@ namespace CbfsInterop
 			}
 			args[0] = IsNonWindows() ? Marshal.StringToHGlobalAnsi(first + "\0") : Marshal.StringToHGlobalUni(first + "\0");
 			args[1] = IsNonWindows() ? Marshal.StringToHGlobalAnsi(second + "\0") : Marshal.StringToHGlobalUni(second + "\0");
-			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 46 : 10046, 2, args, sizes, null) : 0;
+			int result = handle != IntPtr.Zero ? CallMethod(handle, IsNonWindows() ? 44 : 10044, 2, args, sizes, null) : 0;
 			if (args[0] != IntPtr.Zero)
 			{
 				Marshal.FreeHGlobal(args[0]);
