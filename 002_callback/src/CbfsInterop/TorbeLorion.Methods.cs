@@ -5,8 +5,8 @@ namespace CbfsInterop
 {
 	/// <summary>
 	/// The method wrappers and the release of the native object, ported from the v24 copy of this
-	/// core (Cbfs/Nfs/Connect/TorbeLor.cs). The method ids follow the alphabetical order of the
-	/// v26 methods: CloseHandle (5) and ListECPs (31) have no v24 copy and move the later ids up.
+	/// core (Cbfs/Nfs/Connect/TorbeLor.cs), keep that copy's method ids; CloseHandle (45) and
+	/// ListECPs (46), which no copy has, take the next free ids.
 	/// </summary>
 	internal partial class TorbeLorion
 	{
