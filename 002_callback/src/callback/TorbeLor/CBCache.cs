@@ -463,11 +463,44 @@ namespace callback.TorbeLor {
 		[Description("This event fires to report the progress of an operation.")]
 		public event OnProgressHandler OnProgress;
 
-		/// <summary>
-		/// This pool has no matching Fire method in this class.
-		/// </summary>
 		CBCacheProgressEventArgsPool cbcacheProgressEventArgsPool = new CBCacheProgressEventArgsPool();
 
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public unsafe void FireProgress(int cparam, IntPtr *param, int *cbparam) {
+			if (OnProgress != null) {
+				CBCacheProgressEventArgs e = cbcacheProgressEventArgsPool.Take();
+				
+				e.Charset = obj.GetEncodingName();
+
+				e._Operation = (int)param[0];
+
+				e._Current = Marshal.ReadInt64(new IntPtr((long)param[1]));
+
+				e._Total = Marshal.ReadInt64(new IntPtr((long)param[2]));
+
+				e._Interrupt = param[3] != IntPtr.Zero;
+				{
+					try {
+						if (invoker != null && invoker != SynchronizationContext.Current) {
+							InvokeEvent(OnProgress, e);
+						} else {
+							OnProgress(this, e);						
+						}
+					} catch (Exception ex) {
+						FuseException obe = new FuseException(ex, -1, "An unhandled error occurred in the Progress event handler: " + ex.Message);
+						ReportEventError(obe);
+						obj.SetEventError(obe);
+					}
+				}
+				
+				// Postconvert event arguments
+				param[3] = e._Interrupt ? (IntPtr)1 : IntPtr.Zero;
+
+				cbcacheProgressEventArgsPool.Return(e);
+			}
+		}
+
+	
 		#endregion // Progress
 
 
