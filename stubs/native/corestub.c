@@ -2,7 +2,8 @@
  * STAND-IN for the native core libraries (the CydaVik v22 and TorbeLor v26 cores, their drivers and
  * engines), which cannot be had here. It is not the real library: it keeps properties in a typed store,
  * checks method ids and parameter counts, keeps error codes and texts, and lets a host raise an event
- * through the object's sink (CydaVik_FireEvent / TorbeLor_FireEvent). It makes no licence decision.
+ * through the object's sink (CydaVik_FireEvent / TorbeLor_FireEvent) or make its next call fail
+ * (CydaVik_FailNext / TorbeLor_FailNext). It makes no licence decision.
  * Built with cc into libcydavik.so.22.0 and libtorbelor.so.26.0 (see stubs/native/build.sh).
  */
 #include <stdint.h>
@@ -25,6 +26,7 @@ typedef struct {
   entry_t *store;
   int lastCode; char lastText[512];
   int evtCode; char evtText[512];
+  int failCode; char failText[512];
 } obj_t;
 
 /* Properties every component has: code page, licence string, runtime key. */
@@ -36,8 +38,18 @@ static const meth_t filter_meths[] = { {0, 0, 0} };
 
 
 /* ---- CydaVik_CBMonitor tables (from the core's accessors and wrappers) ---- */
-static const prop_t monitor_props[] = { COMMON_PROPS, {0, K_END} };
-static const meth_t monitor_meths[] = { {0, 0, 0} };
+static const prop_t monitor_props[] = { COMMON_PROPS,
+  {1, K_INT}, {2, K_STR},
+  /* filter rules: 3 count, 4-12 the fields of rule [idx] */
+  {3, K_INT}, {4, K_INT}, {5, K_LONG}, {6, K_STR}, {7, K_LONG}, {8, K_LONG}, {9, K_STR}, {10, K_LONG}, {11, K_LONG}, {12, K_LONG},
+  {13, K_INT},
+  /* passthrough rules: 14 count, 15-23 the fields of rule [idx] */
+  {14, K_INT}, {15, K_INT}, {16, K_LONG}, {17, K_STR}, {18, K_LONG}, {19, K_LONG}, {20, K_STR}, {21, K_LONG}, {22, K_LONG}, {23, K_LONG},
+  {24, K_INT}, {25, K_INT}, {26, K_INT}, {27, K_LONG}, {0, K_END} };
+static const meth_t monitor_meths[] = {
+  {2, 2, 0}, {3, 7, 0}, {4, 2, 0}, {5, 7, 0}, {6, 1, 0}, {7, 0, 0}, {8, 0, 0}, {9, 2, 0}, {10, 2, 0}, {11, 3, 0},
+  {12, 1, 0}, {13, 1, 0}, {14, 1, 0}, {15, 0, 0}, {16, 1, 0}, {17, 0, 0}, {18, 0, 0}, {19, 0, 0}, {20, 0, 0}, {21, 3, 0},
+  {22, 0, 0}, {23, 1, 0}, {24, 5, 0}, {25, 1, 0}, {26, 4, 0}, {27, 0, 0}, {28, 1, 0}, {29, 4, 0}, {0, 0, 0} };
 
 
 /* ---- TorbeLor_FUSE tables (from the core's accessors and wrappers) ---- */
@@ -62,6 +74,13 @@ static int fail(obj_t *o, int code, const char *fmt, int id) {
   o->lastCode = code;
   snprintf(o->lastText, sizeof o->lastText, fmt, id);
   return code;
+}
+
+/* A failure the host planted (*_FailNext) makes the next Get/Set/Do fail with its code and text. */
+static int planted(obj_t *o) {
+  if (!o->failCode) return 0;
+  o->lastCode = o->failCode; set_text(o->lastText, o->failText); o->failCode = 0;
+  return o->lastCode;
 }
 
 static int prop_kind(obj_t *o, int id) {
@@ -92,6 +111,7 @@ static int destroy(obj_t *o) {
 
 static intptr_t get(obj_t *o, int id, int idx, intptr_t cb, int64_t *pll) {
   o->lastCode = 0; o->lastText[0] = 0;
+  if (planted(o)) return 0;
   int kind = prop_kind(o, id);
   if (kind == K_END) { fail(o, 87, "Unknown property id %d", id); return 0; }
   entry_t *e = find(o, id, idx, 0);
@@ -105,6 +125,7 @@ static intptr_t get(obj_t *o, int id, int idx, intptr_t cb, int64_t *pll) {
 
 static int set(obj_t *o, int id, int idx, intptr_t val, int cbVal) {
   o->lastCode = 0; o->lastText[0] = 0;
+  if (planted(o)) return o->lastCode;
   int kind = prop_kind(o, id);
   if (kind == K_END) return fail(o, 87, "Unknown property id %d", id);
   entry_t *e = find(o, id, idx, 1);
@@ -123,6 +144,7 @@ static void *open_stream(const char *path);
 
 static int do_method(obj_t *o, int id, int cparam, void **param, int *cbparam, int64_t *pll) {
   o->lastCode = 0; o->lastText[0] = 0;
+  if (planted(o)) return o->lastCode;
   for (const meth_t *m = o->meths; m->id != 0; m++) {
     if (m->id != id) continue;
     if (m->cparam != cparam) return fail(o, 87, "Wrong parameter count for method id %d", id);
@@ -168,6 +190,9 @@ EXPORTS(TorbeLor_CBCache, cache_props, cache_meths)
 /* The host's part: raises an event on an object as the driver would on a file operation. */
 int CydaVik_FireEvent(void *o, int eventId, int cparam, void **param, int *cbparam) { return fire(o, eventId, cparam, param, cbparam); }
 int TorbeLor_FireEvent(void *o, int eventId, int cparam, void **param, int *cbparam) { return fire(o, eventId, cparam, param, cbparam); }
+/* The host's part: makes the object's next Get/Set/Do fail with a code and text, as a native library refuses a call. */
+void CydaVik_FailNext(void *o, int code, const char *text) { ((obj_t *)o)->failCode = code; set_text(((obj_t *)o)->failText, text); }
+void TorbeLor_FailNext(void *o, int code, const char *text) { ((obj_t *)o)->failCode = code; set_text(((obj_t *)o)->failText, text); }
 
 /* Event strings: id 2 stores a copy of the value (narrow for option 1, UTF-16 for option 2) in the slot. */
 static void *evt_str(void *slot, int id, const void *val, int opt) {

@@ -6,14 +6,17 @@ using System.Text;
 using System.Collections.Generic;
 using System.Threading;
 using cbf220__QA;
+using _3M = CbfFilter.NativeEventSink;
+using _vh = cbf220X.oU;
+using FilterException = cbf220X.oT;
 
-namespace CbfFilterInterop {
+namespace cbf220X {
 	/// <summary>
 	/// Binds one native monitor object for the life of this instance. Owns the native handle, the
 	/// GCHandle to itself and the callback delegate, and releases them through Dispose or the
 	/// finalizer.
 	/// </summary>
-	unsafe internal class FilterMonitor : IDisposable {
+	unsafe internal class ov : IDisposable {
 		/// <summary>
 		/// The delegate types mirror the native signatures. Several names share one native entry
 		/// point and differ only in how the return value or arguments are marshalled.
@@ -392,11 +395,11 @@ namespace CbfFilterInterop {
 		/// <summary>
 		/// Only stores the value. Nothing in this class reads ProductName or ConfigValue.
 		/// </summary>
-		public void SetProductName(String name) {
+		public void b(String name) {
 			ProductName = name;
 		}
 
-		public void SetConfigValue(String value) {
+		public void g(String value) {
 			ConfigValue = value;
 		}
 
@@ -434,7 +437,7 @@ namespace CbfFilterInterop {
 		/// A null argument clears the event error by sending code 0. Otherwise the exception's code
 		/// and message become the event error that HandleCallback returns.
 		/// </summary>
-		public void SetError(FilterException error) {
+		public void mD(FilterException error) {
 			if (error == null) SetEventErrorAndCode(handle, 0, null);
 			else SetEventErrorAndCode(handle, error._ye(), error._aL());
 		}
@@ -482,7 +485,7 @@ namespace CbfFilterInterop {
 		private _Kn firstHelper;
 		private _7m secondHelper;
 
-		public FilterMonitor(object sink, object owner, String key) {
+		public ov(object sink, object owner, String key) {
 			// The generic library is probed first, and the result is handed to PlatformDetector.
 			// This runs before the branch below, which picks a set of bindings from what
 			// PlatformDetector reports.
@@ -666,11 +669,11 @@ namespace CbfFilterInterop {
 		/// The finalizer only frees native resources. It passes false because managed objects may
 		/// already have been collected.
 		/// </summary>
-		~FilterMonitor() {
+		~ov() {
 			ReleaseHandle(false);
 		}
 
-		static FilterMonitor() {
+		static ov() {
 		}
 		private static bool? notWindows;
 		/// <summary>
@@ -730,7 +733,7 @@ namespace CbfFilterInterop {
 		internal static unsafe int HandleCallback(nint context, int eventId, int paramCount, nint *args, int *sizes) {
 			// Casting the context back to a GCHandle only works because the constructor passed the
 			// GCHandle itself as the context pointer.
-			FilterMonitor monitor = (FilterMonitor) ((GCHandle) context).Target;
+			ov monitor = (ov) ((GCHandle) context).Target;
 			// When the monitor has been collected or has no event handler, the callback returns 0
 			// without touching the args or sizes arrays.
 			if (monitor == null || monitor.eventSink == null) return 0;
@@ -848,7 +851,7 @@ namespace CbfFilterInterop {
 			return monitor.ReadEventErrorCode(monitor.handle);
 		}
 
-		internal String GetEncodingName() {
+		internal String K() {
 			if (handle == IntPtr.Zero) return null;
 			try {
 				// Property 8000 holds a code page. A value of 0 maps to 28591 on non-Windows
@@ -868,7 +871,7 @@ namespace CbfFilterInterop {
 		/// The getters follow one pattern. They return a default when there is no handle, make the
 		/// native call, then throw if the last error code is nonzero.
 		/// </summary>
-		internal String GetOptionText() {
+		internal String R() {
 			if (handle == IntPtr.Zero) return null;
 			nint result = GetPointer(handle, 8001, 0, 0, null);
 			int code = GetLastErrorCode(handle);
@@ -878,13 +881,13 @@ namespace CbfFilterInterop {
 			return Marshal.PtrToStringAnsi(result);
 		}
 
-		internal void SetOptionText(String value) {
+		internal void mC(String value) {
 			if (handle == IntPtr.Zero) return;
 			int code = SetString(handle, 8001, 0, value, 0);
 			if (code != 0) throw new FilterException(code, GetLastErrorText(handle));
 		}
 
-		internal bool ReadEnabledState() {
+		internal bool I() {
 			if (handle == IntPtr.Zero) return false;
 			bool result = GetBool(handle, 1, 0, 0, null);
 			int code = GetLastErrorCode(handle);
@@ -898,7 +901,7 @@ namespace CbfFilterInterop {
 			if (code != 0) throw new FilterException(code, GetLastErrorText(handle));
 		}
 
-		internal String GetStringProp2() {
+		internal String H() {
 			if (handle == IntPtr.Zero) return "";
 			// On Windows the property id is increased by 10000 and read as UTF-16. Elsewhere the
 			// plain id is read as ANSI. The string getters and setters for properties 6, 9, 17 and
@@ -912,7 +915,7 @@ namespace CbfFilterInterop {
 				return Marshal.PtrToStringAnsi(result);
 		}
 
-		internal void SetStringProp2(String value) {
+		internal void mY(String value) {
 			if (handle == IntPtr.Zero) return;
 			// The setter must use the same id and encoding pair as the getter, or values will not
 			// round-trip.
@@ -1074,7 +1077,7 @@ namespace CbfFilterInterop {
 			if (code != 0) throw new FilterException(code, GetLastErrorText(handle));
 		}
 
-		internal int GetIntProp13() {
+		internal int M() {
 			if (handle == IntPtr.Zero) return 0;
 			int result = GetInteger(handle, 13, 0, 0, null);
 			int code = GetLastErrorCode(handle);
@@ -1082,7 +1085,7 @@ namespace CbfFilterInterop {
 			return result;
 		}
 
-		internal void SetIntProp13(int value) {
+		internal void pO(int value) {
 			if (handle == IntPtr.Zero) return;
 			int code = SetInteger(handle, 13, 0, value, 0);
 			if (code != 0) throw new FilterException(code, GetLastErrorText(handle));
@@ -1240,7 +1243,7 @@ namespace CbfFilterInterop {
 			if (code != 0) throw new FilterException(code, GetLastErrorText(handle));
 		}
 
-		internal bool GetBoolProp24() {
+		internal bool A() {
 			if (handle == IntPtr.Zero) return false;
 			bool result = GetBool(handle, 24, 0, 0, null);
 			int code = GetLastErrorCode(handle);
@@ -1248,13 +1251,13 @@ namespace CbfFilterInterop {
 			return result;
 		}
 
-		internal void SetBoolProp24(bool value) {
+		internal void pI(bool value) {
 			if (handle == IntPtr.Zero) return;
 			int code = SetBool(handle, 24, 0, value, 0);
 			if (code != 0) throw new FilterException(code, GetLastErrorText(handle));
 		}
 
-		internal bool GetBoolProp25() {
+		internal bool E() {
 			if (handle == IntPtr.Zero) return false;
 			bool result = GetBool(handle, 25, 0, 0, null);
 			int code = GetLastErrorCode(handle);
@@ -1262,13 +1265,13 @@ namespace CbfFilterInterop {
 			return result;
 		}
 
-		internal void SetBoolProp25(bool value) {
+		internal void pK(bool value) {
 			if (handle == IntPtr.Zero) return;
 			int code = SetBool(handle, 25, 0, value, 0);
 			if (code != 0) throw new FilterException(code, GetLastErrorText(handle));
 		}
 
-		internal int GetIntProp26() {
+		internal int j() {
 			if (handle == IntPtr.Zero) return 0;
 			// Property 26 uses the GetIntValue and SetIntegerValue bindings instead of GetInteger
 			// and SetInteger. All of them share one native entry point.
@@ -1278,13 +1281,13 @@ namespace CbfFilterInterop {
 			return result;
 		}
 
-		internal void SetIntProp26(int value) {
+		internal void pH(int value) {
 			if (handle == IntPtr.Zero) return;
 			int code = SetIntegerValue(handle, 26, 0, value, 0);
 			if (code != 0) throw new FilterException(code, GetLastErrorText(handle));
 		}
 
-		internal long GetLongProp27() {
+		internal long g() {
 			if (handle == IntPtr.Zero) return 0;
 			long result = 0;
 			GetInt64(handle, 27, 0, 0, &result);
@@ -1293,7 +1296,7 @@ namespace CbfFilterInterop {
 			return result;
 		}
 
-		internal void SetLongProp27(long value) {
+		internal void pC(long value) {
 			if (handle == IntPtr.Zero) return;
 			int code = SetInt64(handle, 27, 0, ref value, 0);
 			if (code != 0) throw new FilterException(code, GetLastErrorText(handle));
@@ -1302,11 +1305,11 @@ namespace CbfFilterInterop {
 		/// <summary>
 		/// The helpers are created once in the constructor and share this monitor.
 		/// </summary>
-		internal _Kn GetFirstHelper() {
+		internal _Kn z() {
 			return firstHelper;
 		}
 
-		internal _7m GetSecondHelper() {
+		internal _7m yl() {
 			return secondHelper;
 		}
 
@@ -1315,7 +1318,7 @@ namespace CbfFilterInterop {
 		/// Strings are ANSI on non-Windows and UTF-16 on Windows, and the method id gains 10000 on
 		/// Windows. In this method, slot 2 holds the result.
 		/// </summary>
-		public bool SetNamedInt64Option(String name, long value) {
+		public bool v(String name, long value) {
 			nint[] args = new nint[3];
 			int[] sizes = new int[3];
 			if (IsNotWindows())
@@ -1349,7 +1352,7 @@ namespace CbfFilterInterop {
 		/// Seven inputs (two strings and five 64-bit values) are passed in slots 0 to 6. The flag
 		/// result is read from slot 7.
 		/// </summary>
-		public bool SetPairWithValues(String first, String second, long value1, long value2, long value3, long value4, long value5) {
+		public bool j(String first, String second, long value1, long value2, long value3, long value4, long value5) {
 			nint[] args = new nint[8];
 			int[] sizes = new int[8];
 			if (IsNotWindows())
@@ -1388,7 +1391,7 @@ namespace CbfFilterInterop {
 			}
 		}
 
-		public bool SetNamedInt64OptionAlt(String name, long value) {
+		public bool g(String name, long value) {
 			nint[] args = new nint[3];
 			int[] sizes = new int[3];
 			if (IsNotWindows())
@@ -1410,7 +1413,7 @@ namespace CbfFilterInterop {
 			}
 		}
 
-		public bool SetPairWithValuesAlt(String first, String second, long value1, long value2, long value3, long value4, long value5) {
+		public bool A(String first, String second, long value1, long value2, long value3, long value4, long value5) {
 			nint[] args = new nint[8];
 			int[] sizes = new int[8];
 			if (IsNotWindows())
@@ -1449,7 +1452,7 @@ namespace CbfFilterInterop {
 			}
 		}
 
-		public String GetConfigText(String setting) {
+		public String pY(String setting) {
 			// The names LastError and LastErrorCode are answered locally, without a native call.
 			if (setting == "LastError") return GetLastErrorText(handle);
 			if (setting == "LastErrorCode") return ReadLastErrorCode(handle) + "";
@@ -1470,7 +1473,7 @@ namespace CbfFilterInterop {
 			}
 		}
 
-		public bool HasNextItem() {
+		public bool yy() {
 			nint[] args = new nint[1];
 			int[] sizes = new int[1];
 			for (int index = 0; index <= 0; index++) {
@@ -1485,7 +1488,7 @@ namespace CbfFilterInterop {
 			}
 		}
 
-		public bool HasPreviousItem() {
+		public bool yv() {
 			nint[] args = new nint[1];
 			int[] sizes = new int[1];
 			for (int index = 0; index <= 0; index++) {
@@ -1499,7 +1502,7 @@ namespace CbfFilterInterop {
 			}
 		}
 
-		public bool CheckNamedInt64(String name, long value) {
+		public bool Q(String name, long value) {
 			nint[] args = new nint[3];
 			int[] sizes = new int[3];
 			if (IsNotWindows())
@@ -1521,7 +1524,7 @@ namespace CbfFilterInterop {
 			}
 		}
 
-		public bool CheckNamedInt64Alt(String name, long value) {
+		public bool c(String name, long value) {
 			nint[] args = new nint[3];
 			int[] sizes = new int[3];
 			if (IsNotWindows())
@@ -1543,7 +1546,7 @@ namespace CbfFilterInterop {
 			}
 		}
 
-		public bool SetStringPairFlag(String first, String second, bool flag) {
+		public bool v(String first, String second, bool flag) {
 			nint[] args = new nint[4];
 			int[] sizes = new int[4];
 			if (IsNotWindows())
@@ -1570,7 +1573,7 @@ namespace CbfFilterInterop {
 			}
 		}
 
-		public String QueryString(String name) {
+		public String pN(String name) {
 			nint[] args = new nint[2];
 			int[] sizes = new int[2];
 			if (IsNotWindows())
@@ -1591,7 +1594,7 @@ namespace CbfFilterInterop {
 			}
 		}
 
-		public int QueryInt(String name) {
+		public int pU(String name) {
 			nint[] args = new nint[2];
 			int[] sizes = new int[2];
 			if (IsNotWindows())
@@ -1611,7 +1614,7 @@ namespace CbfFilterInterop {
 			}
 		}
 
-		public long QueryInt64(String name) {
+		public long pZ(String name) {
 			nint[] args = new nint[2];
 			int[] sizes = new int[2];
 			if (IsNotWindows())
@@ -1632,7 +1635,7 @@ namespace CbfFilterInterop {
 			}
 		}
 
-		public String ReadStringResult() {
+		public String yS() {
 			nint[] args = new nint[1];
 			int[] sizes = new int[1];
 			for (int index = 0; index <= 0; index++) {
@@ -1648,7 +1651,7 @@ namespace CbfFilterInterop {
 			}
 		}
 
-		public String QueryStringAlt(String name) {
+		public String bX(String name) {
 			nint[] args = new nint[2];
 			int[] sizes = new int[2];
 			if (IsNotWindows())
@@ -1669,7 +1672,7 @@ namespace CbfFilterInterop {
 			}
 		}
 
-		public DateTime GetFileTimeUtc() {
+		public DateTime yC() {
 			nint[] args = new nint[1];
 			int[] sizes = new int[1];
 			for (int index = 0; index <= 0; index++) {
@@ -1685,7 +1688,7 @@ namespace CbfFilterInterop {
 			}
 		}
 
-		public int GetHandleValue() {
+		public int yu() {
 			nint[] args = new nint[1];
 			int[] sizes = new int[1];
 			for (int index = 0; index <= 0; index++) {
@@ -1698,7 +1701,7 @@ namespace CbfFilterInterop {
 			}
 		}
 
-		public String GetStringResult() {
+		public String yF() {
 			nint[] args = new nint[1];
 			int[] sizes = new int[1];
 			for (int index = 0; index <= 0; index++) {
@@ -1714,7 +1717,7 @@ namespace CbfFilterInterop {
 			}
 		}
 
-		public int GetHandleCount() {
+		public int yQ() {
 			nint[] args = new nint[1];
 			int[] sizes = new int[1];
 			for (int index = 0; index <= 0; index++) {
@@ -1732,7 +1735,7 @@ namespace CbfFilterInterop {
 		/// text is read back through the same slot. The size goes in and out through a 4-byte
 		/// block. The buffer is passed through unchanged.
 		/// </summary>
-		public void ExchangeBuffer(ref String text, nint buffer, ref int size) {
+		public void z(ref String text, nint buffer, ref int size) {
 			nint[] args = new nint[4];
 			int[] sizes = new int[4];
 			nint textPtr = 0;
@@ -1767,7 +1770,7 @@ namespace CbfFilterInterop {
 			}
 		}
 
-		public String GetStringResultAlt() {
+		public String yK() {
 			nint[] args = new nint[1];
 			int[] sizes = new int[1];
 			for (int index = 0; index <= 0; index++) {
@@ -1783,7 +1786,7 @@ namespace CbfFilterInterop {
 			}
 		}
 
-		public void SendText(String text) {
+		public void bm(String text) {
 			nint[] args = new nint[2];
 			int[] sizes = new int[2];
 			if (IsNotWindows())
@@ -1800,7 +1803,7 @@ namespace CbfFilterInterop {
 			}
 		}
 
-		public bool SetFourStringOptions(String first, String second, String third, String fourth, int flags) {
+		public bool Yj(String first, String second, String third, String fourth, int flags) {
 			nint[] args = new nint[6];
 			int[] sizes = new int[6];
 			if (IsNotWindows())
@@ -1837,7 +1840,7 @@ namespace CbfFilterInterop {
 			}
 		}
 
-		public int GetIntOption(int option) {
+		public int bp(int option) {
 			nint[] args = new nint[2];
 			int[] sizes = new int[2];
 			// The option number is passed by value, and the result is read as the low 32 bits of
@@ -1853,7 +1856,7 @@ namespace CbfFilterInterop {
 			}
 		}
 
-		public bool SetStringWithFlags(String text, int value, bool firstFlag, bool secondFlag) {
+		public bool Y(String text, int value, bool firstFlag, bool secondFlag) {
 			nint[] args = new nint[5];
 			int[] sizes = new int[5];
 			if (IsNotWindows())
@@ -1875,7 +1878,7 @@ namespace CbfFilterInterop {
 			}
 		}
 
-		public void ClearState() {
+		public void yR() {
 			nint[] args = new nint[1];
 			int[] sizes = new int[1];
 			for (int index = 0; index <= 0; index++) {
@@ -1887,7 +1890,7 @@ namespace CbfFilterInterop {
 			}
 		}
 
-		public void SetBoolOption(bool value) {
+		public void bb(bool value) {
 			nint[] args = new nint[2];
 			int[] sizes = new int[2];
 			args[0] = (nint) (value ? 1 : 0);
@@ -1900,7 +1903,7 @@ namespace CbfFilterInterop {
 			}
 		}
 
-		public bool SetStringPairOption(String first, String second, String third, int flags) {
+		public bool p(String first, String second, String third, int flags) {
 			nint[] args = new nint[5];
 			int[] sizes = new int[5];
 			if (IsNotWindows())

@@ -196,9 +196,8 @@ namespace callback.CydaVik {
 		private static bool? USE_UTF8;
 		private static bool useUTF8() {
 			if (USE_UTF8 == null) {
-				// UTF-8 is chosen only when running on Mono and the platform reports Unix or
-				// macOS. Windows under Mono and .NET Framework on Windows both use UTF-16.
-				USE_UTF8 = Type.GetType("Mono.Runtime") != null && (Environment.OSVersion.Platform == PlatformID.Unix || Environment.OSVersion.Platform == PlatformID.MacOSX);
+				// Narrow strings off Windows and UTF-16 on Windows, the same rule the core uses.
+				USE_UTF8 = !RuntimeInformation.IsOSPlatform(OSPlatform.Windows);
 			}
 			return USE_UTF8.Value;
 		}
@@ -221,9 +220,8 @@ namespace callback.CydaVik {
 				CbmonitorAfterFilterAttachToVolumeEventArgs e = cbmonitorAfterFilterAttachToVolumeEventArgsPool.Take();
 
 				e.Charset = obj.K();
-				// Strings from the native side are UTF-8 or ANSI under Mono on Unix or macOS, and
-				// UTF-16 everywhere else. The choice must match the one StringToSPTRBuf makes when
-				// writing strings out.
+				// Strings from the native side are narrow off Windows and UTF-16 on Windows. The
+				// choice must match the one StringToSPTRBuf makes when writing strings out.
 				e._VolumeName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				// Integer values travel inside the pointer-sized slots themselves. The cast to int
 				// keeps only the low 32 bits on 64-bit processes.

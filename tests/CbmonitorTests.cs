@@ -1,0 +1,137 @@
+using System.Runtime.InteropServices;
+using callback.CydaVik;
+using Xunit;
+
+namespace callback.Tests;
+
+public unsafe class CbmonitorTests
+{
+    [DllImport("libcydavik.so.22.0")]
+    private static extern int CydaVik_CBMonitor_Set(IntPtr obj, int id, int idx, IntPtr val, int cbVal);
+
+    [DllImport("libcydavik.so.22.0")]
+    private static extern void CydaVik_FailNext(IntPtr obj, int code, string text);
+
+    private static void PlantInt(IntPtr h, int id, int idx, int v) => CydaVik_CBMonitor_Set(h, id, idx, (IntPtr)v, 0);
+
+    private static void PlantLong(IntPtr h, int id, int idx, long v) => CydaVik_CBMonitor_Set(h, id, idx, (IntPtr)(&v), 0);
+
+    private static void PlantString(IntPtr h, int id, int idx, string v)
+    {
+        IntPtr p = Marshal.StringToHGlobalAnsi(v);
+        CydaVik_CBMonitor_Set(h, id, idx, p, 0);
+        Marshal.FreeHGlobal(p);
+    }
+
+    [Fact]
+    public void PropertiesRoundTripThroughTheNativeSide()
+    {
+        using var m = new Cbmonitor();
+        m.Altitude = "360000";
+        m.FireVolumeEvents = 3;
+        m.ProcessFailedRequests = true;
+        m.Tag = 0x1234_5678_9ABC;
+        m.SerializeEvents = CbmonitorSerializeEvents.seOnOneWorkerThread;
+
+        Assert.Equal("360000", m.Altitude);
+        Assert.Equal(3, m.FireVolumeEvents);
+        Assert.True(m.ProcessFailedRequests);
+        Assert.False(m.ProcessCachedIORequests);
+        Assert.Equal(0x1234_5678_9ABC, m.Tag);
+        Assert.Equal(CbmonitorSerializeEvents.seOnOneWorkerThread, m.SerializeEvents);
+    }
+
+    [Fact]
+    public void RuleListsReadTheRulesTheNativeSideHolds()
+    {
+        using var m = new Cbmonitor();
+        IntPtr h = Native.Handle(m);
+        PlantInt(h, 3, 0, 2);
+        PlantInt(h, 4, 1, 7);
+        PlantLong(h, 5, 1, 1L << 40);
+        PlantString(h, 6, 1, "*.txt");
+        PlantString(h, 9, 1, "ea");
+        PlantLong(h, 12, 1, -5);
+        PlantInt(h, 14, 0, 1);
+        PlantString(h, 17, 0, "C:\\skip\\*");
+        PlantLong(h, 23, 0, 42);
+
+        FileFilterRule rule = m.FilterRules[1];
+        Assert.Equal(2, m.FilterRules.Count);
+        Assert.Equal(7, rule.GetKind());
+        Assert.Equal(1L << 40, rule.GetOffset());
+        Assert.Equal("*.txt", rule.GetTitle());
+        Assert.Equal("ea", rule.GetPath());
+        Assert.Equal(-5, rule.GetStamp());
+
+        FilePassthroughRule pass = Assert.Single(m.PassthroughRules);
+        Assert.Equal("C:\\skip\\*", pass.GetName());
+        Assert.Equal(42, pass.GetMark());
+    }
+
+    [Fact]
+    public void MethodCallsReachTheNativeSideUnderTheirIdAndCount()
+    {
+        using var m = new Cbmonitor();
+        Assert.NotEqual(IntPtr.Zero, Native.Handle(m));
+        // The stand-in refuses an unknown id or a wrong parameter count, so these only pass when both are right.
+        Assert.False(m.AddFilterRuleEx("*.log", "", 1, 0, 100, 0, 0));
+        Assert.False(m.Install("a.cab", "{guid}", "", "", 0));
+    }
+
+    [Fact]
+    public void EventReachesTheHandlerAndItsAnswerIsWrittenBack()
+    {
+        using var m = new Cbmonitor();
+        CbmonitorNotifyEnumerateDirectoryEventArgs? seen = null;
+        m.OnNotifyEnumerateDirectory += (s, e) => { seen = e; e.ResultCode = 5; };
+        long created = new DateTime(2020, 1, 2, 3, 4, 5, DateTimeKind.Utc).ToFileTimeUtc();
+        long size = 5L << 33, fileId = -2;
+        IntPtr* p = stackalloc IntPtr[14];
+        int* cb = stackalloc int[14];
+        p[0] = Marshal.StringToHGlobalAnsi("/data");
+        p[1] = 1; p[2] = 4;
+        p[3] = Marshal.StringToHGlobalAnsi("notes.txt");
+        p[4] = p[5] = p[6] = p[7] = (IntPtr)(&created);
+        p[8] = p[9] = (IntPtr)(&size);
+        p[10] = (IntPtr)(&fileId);
+        p[11] = 0x20; p[12] = 0; p[13] = 0;
+
+        int rc = Native.CydaVik_FireEvent(Native.Handle(m), 14, 14, p, cb);
+        Marshal.FreeHGlobal(p[0]);
+        Marshal.FreeHGlobal(p[3]);
+
+        Assert.Equal(0, rc);
+        Assert.NotNull(seen);
+        Assert.Equal("/data", seen!.DirectoryName);
+        Assert.Equal("notes.txt", seen.FileName);
+        Assert.Equal(4, seen.Index);
+        Assert.Equal(new DateTime(2020, 1, 2, 3, 4, 5, DateTimeKind.Utc), seen.CreationTime);
+        Assert.Equal(5L << 33, seen.Size);
+        Assert.Equal(-2, seen.FileId);
+        Assert.Equal((IntPtr)5, p[13]);
+    }
+
+    [Fact]
+    public void HandlerExceptionBecomesTheEventErrorCode()
+    {
+        using var m = new Cbmonitor();
+        m.OnFilterStart += (s, e) => throw new InvalidOperationException("boom");
+        IntPtr* p = stackalloc IntPtr[1];
+        int* cb = stackalloc int[1];
+        p[0] = 0;
+
+        Assert.Equal(-1, Native.CydaVik_FireEvent(Native.Handle(m), 5, 1, p, cb));
+    }
+
+    [Fact]
+    public void NativeErrorBecomesCbmonitorExceptionWithCodeAndText()
+    {
+        using var m = new Cbmonitor();
+        CydaVik_FailNext(Native.Handle(m), 1077, "driver not installed");
+
+        var ex = Assert.Throws<CydaVikCbmonitorException>(() => m.StartFilter());
+        Assert.Equal(1077, ex.Code);
+        Assert.Equal("driver not installed", ex.Message);
+    }
+}
