@@ -83,7 +83,7 @@ public unsafe class CbmonitorTests
     public void EventReachesTheHandlerAndItsAnswerIsWrittenBack()
     {
         using var m = new Cbmonitor();
-        CbmonitorNotifyEnumerateDirectoryEventArgs? seen = null;
+        CbmonitorNotifyEnumerateDirectoryEventArgs seen = null;
         m.OnNotifyEnumerateDirectory += (s, e) => { seen = e; e.ResultCode = 5; };
         long created = new DateTime(2020, 1, 2, 3, 4, 5, DateTimeKind.Utc).ToFileTimeUtc();
         long size = 5L << 33, fileId = -2;
@@ -103,7 +103,7 @@ public unsafe class CbmonitorTests
 
         Assert.Equal(0, rc);
         Assert.NotNull(seen);
-        Assert.Equal("/data", seen!.DirectoryName);
+        Assert.Equal("/data", seen.DirectoryName);
         Assert.Equal("notes.txt", seen.FileName);
         Assert.Equal(4, seen.Index);
         Assert.Equal(new DateTime(2020, 1, 2, 3, 4, 5, DateTimeKind.Utc), seen.CreationTime);
