@@ -1,4 +1,5 @@
-using FilterRules;
+using PlatformChecks = cbf220__QA.PlatformDetector;
+using RegistryException = cbf220X.oT;
 using System;
 using System.Runtime.InteropServices;
 namespace CbfFilter {
@@ -16,7 +17,7 @@ namespace CbfFilter {
         /// Every platform binds the same CydaVik_Stream entry point; only the library name
         /// differs.
         /// </summary>
-        private const string WindowsLibrary = "cydavik24";
+        private const string WindowsLibrary = "cydavik22";
         /// <summary>
         /// The four overloads differ only in the type of the result pointer, so one native export
         /// can return a pointer, bool, int or long.
@@ -33,7 +34,7 @@ namespace CbfFilter {
         [DllImport(NativeStreamHandle.WindowsLibrary, CallingConvention = CallingConvention.StdCall, 
         CharSet = CharSet.Ansi, EntryPoint = "CydaVik_Stream")]
         private unsafe static extern int WinInvokeLong(IntPtr p0, int p1, IntPtr* p2, long* p3);
-        private const string LinuxLibrary = "libcydavik.so.24.0";
+        private const string LinuxLibrary = "libcydavik.so.22.0";
         [DllImport(NativeStreamHandle.LinuxLibrary, CallingConvention = CallingConvention.StdCall, 
         CharSet = CharSet.Ansi, EntryPoint = "CydaVik_Stream")]
         private unsafe static extern int LinuxInvokeIntPtr(IntPtr p0, int p1, IntPtr* p2, IntPtr p3);
@@ -46,7 +47,7 @@ namespace CbfFilter {
         [DllImport(NativeStreamHandle.LinuxLibrary, CallingConvention = CallingConvention.StdCall, 
         CharSet = CharSet.Ansi, EntryPoint = "CydaVik_Stream")]
         private unsafe static extern int LinuxInvokeLong(IntPtr p0, int p1, IntPtr* p2, long* p3);
-        private const string AndroidLibrary = "libcydavik.24.0.so";
+        private const string AndroidLibrary = "cydavik";
         [DllImport(NativeStreamHandle.AndroidLibrary, CallingConvention = CallingConvention.StdCall, 
         CharSet = CharSet.Ansi, EntryPoint = "CydaVik_Stream")]
         private unsafe static extern int AndroidInvokeIntPtr(IntPtr p0, int p1, IntPtr* p2, IntPtr p3);
@@ -59,7 +60,7 @@ namespace CbfFilter {
         [DllImport(NativeStreamHandle.AndroidLibrary, CallingConvention = CallingConvention.StdCall, 
         CharSet = CharSet.Ansi, EntryPoint = "CydaVik_Stream")]
         private unsafe static extern int AndroidInvokeLong(IntPtr p0, int p1, IntPtr* p2, long* p3);
-        private const string MacLibrary = "libcydavik.24.0.dylib";
+        private const string MacLibrary = "libcydavik.22.0.dylib";
         [DllImport(NativeStreamHandle.MacLibrary, CallingConvention = CallingConvention.StdCall, 
         CharSet = CharSet.Ansi, EntryPoint = "CydaVik_Stream")]
         private unsafe static extern int MacInvokeIntPtr(IntPtr p0, int p1, IntPtr* p2, IntPtr p3);
@@ -111,8 +112,8 @@ namespace CbfFilter {
         public unsafe delegate int LongInvokeDelegate(IntPtr pStream, int op, IntPtr* param, long* retVal);
         public unsafe delegate int IntInvokeDelegate(IntPtr pStream, int op, IntPtr* param, int* retVal);
         /// <summary>
-        /// Platform checks run in order; anything not matched as Linux, Android, Mac or iOS falls
-        /// back to the Windows library.
+        /// Platform checks run in order; anything not matched as Linux, the generic library, Mac or
+        /// the statically linked library falls back to the Windows library.
         /// </summary>
         protected unsafe NativeStreamHandle(IntPtr handle) {
             if (PlatformChecks.IsLinux()) {
@@ -121,7 +122,7 @@ namespace CbfFilter {
                 IntInvoker = new IntInvokeDelegate(LinuxInvokeInt);
                 LongInvoker = new LongInvokeDelegate(LinuxInvokeLong);
             }
-            else if (PlatformChecks.IsAndroid()) {
+            else if (PlatformChecks.IsGeneric()) {
                 IntPtrInvoker = new IntPtrInvokeDelegate(AndroidInvokeIntPtr);
                 BoolInvoker = new BoolInvokeDelegate(AndroidInvokeBool);
                 IntInvoker = new IntInvokeDelegate(AndroidInvokeInt);
@@ -133,7 +134,7 @@ namespace CbfFilter {
                 IntInvoker = new IntInvokeDelegate(MacInvokeInt);
                 LongInvoker = new LongInvokeDelegate(MacInvokeLong);
             }
-            else if (PlatformChecks.IsIos()) {
+            else if (PlatformChecks.IsStaticLink()) {
                 IntPtrInvoker = new IntPtrInvokeDelegate(InternalInvokeIntPtr);
                 BoolInvoker = new BoolInvokeDelegate(InternalInvokeBool);
                 IntInvoker = new IntInvokeDelegate(InternalInvokeInt);

@@ -4,9 +4,14 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
+using cbf220__QA;
+using EventSink = CbfFilter.NativeEventSink;
+using IFilterEvents = cbf220X.oX;
+using FilterException = cbf220X.oT;
+using FilterObject = CbfFilter.DefaultNativeStreamHandle;
 
 namespace App.RecordLists {
-	internal partial class FilterHandle : IDisposable {
+	internal unsafe partial class FilterHandle : IDisposable {
 		// Delegates
 
 		public unsafe delegate nint CreateFilterDelegate(EventSink pSink, nint pContext, string lpOemKey, int opts);
@@ -77,7 +82,6 @@ namespace App.RecordLists {
 		private VolumeEvents volumeEvents;
 		private StreamEvents streamEvents;
 		private ProcessEvents processEvents;
-		private DirectoryEvents directoryEvents;
 		/// <summary>
 		/// Kept in a field so the callback delegate cannot be collected while native code still
 		/// holds it.
@@ -86,11 +90,13 @@ namespace App.RecordLists {
 		private bool raiseErrors = true;
 
 		/// <summary>
-		/// The library names for Windows and Linux are decorated by the runtime at load time.
-		/// "__Internal" binds to symbols linked into the iOS app.
+		/// The same entry points are declared once per library name. "__Internal" binds to
+		/// symbols linked into the main executable.
 		/// </summary>
-		private const string WindowsLibrary = "cydavik24";
-		private const string LinuxLibrary = "libcydavik.24.0.so";
+		private const string WindowsLibrary = "cydavik22";
+		private const string LinuxLibrary = "libcydavik.so.22.0";
+		private const string GenericLibrary = "cydavik";
+		private const string MacLibrary = "libcydavik.22.0.dylib";
 		private const string IosLibrary = "__Internal";
 
 		// Native imports (Windows)
@@ -153,8 +159,181 @@ namespace App.RecordLists {
 		private static extern int WinSetEventErrorAndCode(nint pObj, int code, string message);
 
 		// Native imports (Linux)
+		[DllImport(LinuxLibrary, EntryPoint = "CydaVik_CBFilter_Create", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern nint LinuxCreate(
+			EventSink pSink,
+			nint lpSink,
+			string lpOemKey,
+			int opts
+		);
+		[DllImport(LinuxLibrary, EntryPoint = "CydaVik_CBFilter_Destroy", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int LinuxDestroy(nint pObj);
+		[DllImport(LinuxLibrary, EntryPoint = "CydaVik_CBFilter_CheckIndex", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int LinuxCheckIndex(nint pObj, int propid, int arridx);
+		[DllImport(LinuxLibrary, EntryPoint = "CydaVik_CBFilter_Get", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern unsafe int LinuxGetInt(nint pObj, int propid, int arridx, int iIgnore, long* pllIgnore);
+		[DllImport(LinuxLibrary, EntryPoint = "CydaVik_CBFilter_Get", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern unsafe int LinuxGetBoolInt(nint pObj, int propid, int arridx, int iIgnore, long* pllIgnore);
+		[DllImport(LinuxLibrary, EntryPoint = "CydaVik_CBFilter_Get", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern unsafe nint LinuxGetInt64(nint pObj, int propid, int arridx, int iIgnore, long* pllIgnore);
+		[DllImport(LinuxLibrary, EntryPoint = "CydaVik_CBFilter_Get", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern unsafe bool LinuxGetBool(nint pObj, int propid, int arridx, int iIgnore, long* pllIgnore);
+		[DllImport(LinuxLibrary, EntryPoint = "CydaVik_CBFilter_Get", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern unsafe nint LinuxGetString(nint pObj, int propid, int arridx, int iIgnore, long* pllIgnore);
+		[DllImport(LinuxLibrary, EntryPoint = "CydaVik_CBFilter_Get", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
+		private static extern unsafe nint LinuxGetUnicodeString(nint pObj, int propid, int arridx, int iIgnore, long* pllIgnore);
+		[DllImport(LinuxLibrary, EntryPoint = "CydaVik_CBFilter_Get", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern unsafe nint LinuxGetBuffer(nint pObj, int propid, int arridx, int* pcbVal, long* pllIgnore);
+		[DllImport(LinuxLibrary, EntryPoint = "CydaVik_CBFilter_Set", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int LinuxSetInt(nint pObj, int propid, int arridx, int val, int cbVal);
+		[DllImport(LinuxLibrary, EntryPoint = "CydaVik_CBFilter_Set", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int LinuxSetIntValue(nint pObj, int propid, int arridx, int val, int cbVal);
+		[DllImport(LinuxLibrary, EntryPoint = "CydaVik_CBFilter_Set", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int LinuxSetInt64(nint pObj, int propid, int arridx, ref long val, int cbVal);
+		[DllImport(LinuxLibrary, EntryPoint = "CydaVik_CBFilter_Set", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int LinuxSetBool(nint pObj, int propid, int arridx, bool val, int cbVal);
 		[DllImport(LinuxLibrary, EntryPoint = "CydaVik_CBFilter_Set", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
 		private static extern int LinuxSetString(nint pObj, int propid, int arridx, string val, int cbVal);
+		[DllImport(LinuxLibrary, EntryPoint = "CydaVik_CBFilter_Set", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
+		private static extern int LinuxSetUnicodeString(nint pObj, int propid, int arridx, string val, int cbVal);
+		[DllImport(LinuxLibrary, EntryPoint = "CydaVik_CBFilter_Set", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int LinuxSetPointer(nint pObj, int propid, int arridx, nint val, int cbVal);
+		[DllImport(LinuxLibrary, EntryPoint = "CydaVik_CBFilter_Do", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern unsafe int LinuxDo(nint pObj, int methid, int cparam, nint* param, int* cbparam, long* pllVal);
+		[DllImport(LinuxLibrary, EntryPoint = "CydaVik_EvtStr", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern nint LinuxEvtStr(nint pEvtStr, int id, string pVal, int opt);
+		[DllImport(LinuxLibrary, EntryPoint = "CydaVik_EvtStr", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
+		private static extern nint LinuxEvtStrUnicode(nint pEvtStr, int id, string pVal, int opt);
+		[DllImport(LinuxLibrary, EntryPoint = "CydaVik_CBFilter_GetLastErrorCode", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int LinuxGetLastErrorCode(nint pObj);
+		[DllImport(LinuxLibrary, EntryPoint = "CydaVik_CBFilter_GetLastError", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern nint LinuxGetLastError(nint pObj);
+		[DllImport(LinuxLibrary, EntryPoint = "CydaVik_CBFilter_SetLastErrorAndCode", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int LinuxSetLastErrorAndCode(nint pObj, int code, string message);
+		[DllImport(LinuxLibrary, EntryPoint = "CydaVik_CBFilter_GetEventErrorCode", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int LinuxGetEventErrorCode(nint pObj);
+		[DllImport(LinuxLibrary, EntryPoint = "CydaVik_CBFilter_GetEventError", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern nint LinuxGetEventError(nint pObj);
+		[DllImport(LinuxLibrary, EntryPoint = "CydaVik_CBFilter_SetEventErrorAndCode", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int LinuxSetEventErrorAndCode(nint pObj, int code, string message);
+
+		// Native imports (Generic)
+		[DllImport(GenericLibrary, EntryPoint = "CydaVik_CBFilter_Create", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern nint GenericCreate(
+			EventSink pSink,
+			nint lpSink,
+			string lpOemKey,
+			int opts
+		);
+		[DllImport(GenericLibrary, EntryPoint = "CydaVik_CBFilter_Destroy", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int GenericDestroy(nint pObj);
+		[DllImport(GenericLibrary, EntryPoint = "CydaVik_CBFilter_CheckIndex", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int GenericCheckIndex(nint pObj, int propid, int arridx);
+		[DllImport(GenericLibrary, EntryPoint = "CydaVik_CBFilter_Get", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern unsafe int GenericGetInt(nint pObj, int propid, int arridx, int iIgnore, long* pllIgnore);
+		[DllImport(GenericLibrary, EntryPoint = "CydaVik_CBFilter_Get", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern unsafe int GenericGetBoolInt(nint pObj, int propid, int arridx, int iIgnore, long* pllIgnore);
+		[DllImport(GenericLibrary, EntryPoint = "CydaVik_CBFilter_Get", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern unsafe nint GenericGetInt64(nint pObj, int propid, int arridx, int iIgnore, long* pllIgnore);
+		[DllImport(GenericLibrary, EntryPoint = "CydaVik_CBFilter_Get", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern unsafe bool GenericGetBool(nint pObj, int propid, int arridx, int iIgnore, long* pllIgnore);
+		[DllImport(GenericLibrary, EntryPoint = "CydaVik_CBFilter_Get", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern unsafe nint GenericGetString(nint pObj, int propid, int arridx, int iIgnore, long* pllIgnore);
+		[DllImport(GenericLibrary, EntryPoint = "CydaVik_CBFilter_Get", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
+		private static extern unsafe nint GenericGetUnicodeString(nint pObj, int propid, int arridx, int iIgnore, long* pllIgnore);
+		[DllImport(GenericLibrary, EntryPoint = "CydaVik_CBFilter_Get", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern unsafe nint GenericGetBuffer(nint pObj, int propid, int arridx, int* pcbVal, long* pllIgnore);
+		[DllImport(GenericLibrary, EntryPoint = "CydaVik_CBFilter_Set", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int GenericSetInt(nint pObj, int propid, int arridx, int val, int cbVal);
+		[DllImport(GenericLibrary, EntryPoint = "CydaVik_CBFilter_Set", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int GenericSetIntValue(nint pObj, int propid, int arridx, int val, int cbVal);
+		[DllImport(GenericLibrary, EntryPoint = "CydaVik_CBFilter_Set", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int GenericSetInt64(nint pObj, int propid, int arridx, ref long val, int cbVal);
+		[DllImport(GenericLibrary, EntryPoint = "CydaVik_CBFilter_Set", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int GenericSetBool(nint pObj, int propid, int arridx, bool val, int cbVal);
+		[DllImport(GenericLibrary, EntryPoint = "CydaVik_CBFilter_Set", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int GenericSetString(nint pObj, int propid, int arridx, string val, int cbVal);
+		[DllImport(GenericLibrary, EntryPoint = "CydaVik_CBFilter_Set", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
+		private static extern int GenericSetUnicodeString(nint pObj, int propid, int arridx, string val, int cbVal);
+		[DllImport(GenericLibrary, EntryPoint = "CydaVik_CBFilter_Set", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int GenericSetPointer(nint pObj, int propid, int arridx, nint val, int cbVal);
+		[DllImport(GenericLibrary, EntryPoint = "CydaVik_CBFilter_Do", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern unsafe int GenericDo(nint pObj, int methid, int cparam, nint* param, int* cbparam, long* pllVal);
+		[DllImport(GenericLibrary, EntryPoint = "CydaVik_EvtStr", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern nint GenericEvtStr(nint pEvtStr, int id, string pVal, int opt);
+		[DllImport(GenericLibrary, EntryPoint = "CydaVik_EvtStr", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
+		private static extern nint GenericEvtStrUnicode(nint pEvtStr, int id, string pVal, int opt);
+		[DllImport(GenericLibrary, EntryPoint = "CydaVik_CBFilter_GetLastErrorCode", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int GenericGetLastErrorCode(nint pObj);
+		[DllImport(GenericLibrary, EntryPoint = "CydaVik_CBFilter_GetLastError", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern nint GenericGetLastError(nint pObj);
+		[DllImport(GenericLibrary, EntryPoint = "CydaVik_CBFilter_SetLastErrorAndCode", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int GenericSetLastErrorAndCode(nint pObj, int code, string message);
+		[DllImport(GenericLibrary, EntryPoint = "CydaVik_CBFilter_GetEventErrorCode", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int GenericGetEventErrorCode(nint pObj);
+		[DllImport(GenericLibrary, EntryPoint = "CydaVik_CBFilter_GetEventError", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern nint GenericGetEventError(nint pObj);
+		[DllImport(GenericLibrary, EntryPoint = "CydaVik_CBFilter_SetEventErrorAndCode", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int GenericSetEventErrorAndCode(nint pObj, int code, string message);
+
+		// Native imports (Mac)
+		[DllImport(MacLibrary, EntryPoint = "CydaVik_CBFilter_Create", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern nint MacCreate(
+			EventSink pSink,
+			nint lpSink,
+			string lpOemKey,
+			int opts
+		);
+		[DllImport(MacLibrary, EntryPoint = "CydaVik_CBFilter_Destroy", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int MacDestroy(nint pObj);
+		[DllImport(MacLibrary, EntryPoint = "CydaVik_CBFilter_CheckIndex", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int MacCheckIndex(nint pObj, int propid, int arridx);
+		[DllImport(MacLibrary, EntryPoint = "CydaVik_CBFilter_Get", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern unsafe int MacGetInt(nint pObj, int propid, int arridx, int iIgnore, long* pllIgnore);
+		[DllImport(MacLibrary, EntryPoint = "CydaVik_CBFilter_Get", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern unsafe int MacGetBoolInt(nint pObj, int propid, int arridx, int iIgnore, long* pllIgnore);
+		[DllImport(MacLibrary, EntryPoint = "CydaVik_CBFilter_Get", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern unsafe nint MacGetInt64(nint pObj, int propid, int arridx, int iIgnore, long* pllIgnore);
+		[DllImport(MacLibrary, EntryPoint = "CydaVik_CBFilter_Get", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern unsafe bool MacGetBool(nint pObj, int propid, int arridx, int iIgnore, long* pllIgnore);
+		[DllImport(MacLibrary, EntryPoint = "CydaVik_CBFilter_Get", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern unsafe nint MacGetString(nint pObj, int propid, int arridx, int iIgnore, long* pllIgnore);
+		[DllImport(MacLibrary, EntryPoint = "CydaVik_CBFilter_Get", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
+		private static extern unsafe nint MacGetUnicodeString(nint pObj, int propid, int arridx, int iIgnore, long* pllIgnore);
+		[DllImport(MacLibrary, EntryPoint = "CydaVik_CBFilter_Get", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern unsafe nint MacGetBuffer(nint pObj, int propid, int arridx, int* pcbVal, long* pllIgnore);
+		[DllImport(MacLibrary, EntryPoint = "CydaVik_CBFilter_Set", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int MacSetInt(nint pObj, int propid, int arridx, int val, int cbVal);
+		[DllImport(MacLibrary, EntryPoint = "CydaVik_CBFilter_Set", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int MacSetIntValue(nint pObj, int propid, int arridx, int val, int cbVal);
+		[DllImport(MacLibrary, EntryPoint = "CydaVik_CBFilter_Set", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int MacSetInt64(nint pObj, int propid, int arridx, ref long val, int cbVal);
+		[DllImport(MacLibrary, EntryPoint = "CydaVik_CBFilter_Set", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int MacSetBool(nint pObj, int propid, int arridx, bool val, int cbVal);
+		[DllImport(MacLibrary, EntryPoint = "CydaVik_CBFilter_Set", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int MacSetString(nint pObj, int propid, int arridx, string val, int cbVal);
+		[DllImport(MacLibrary, EntryPoint = "CydaVik_CBFilter_Set", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
+		private static extern int MacSetUnicodeString(nint pObj, int propid, int arridx, string val, int cbVal);
+		[DllImport(MacLibrary, EntryPoint = "CydaVik_CBFilter_Set", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int MacSetPointer(nint pObj, int propid, int arridx, nint val, int cbVal);
+		[DllImport(MacLibrary, EntryPoint = "CydaVik_CBFilter_Do", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern unsafe int MacDo(nint pObj, int methid, int cparam, nint* param, int* cbparam, long* pllVal);
+		[DllImport(MacLibrary, EntryPoint = "CydaVik_EvtStr", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern nint MacEvtStr(nint pEvtStr, int id, string pVal, int opt);
+		[DllImport(MacLibrary, EntryPoint = "CydaVik_EvtStr", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
+		private static extern nint MacEvtStrUnicode(nint pEvtStr, int id, string pVal, int opt);
+		[DllImport(MacLibrary, EntryPoint = "CydaVik_CBFilter_GetLastErrorCode", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int MacGetLastErrorCode(nint pObj);
+		[DllImport(MacLibrary, EntryPoint = "CydaVik_CBFilter_GetLastError", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern nint MacGetLastError(nint pObj);
+		[DllImport(MacLibrary, EntryPoint = "CydaVik_CBFilter_SetLastErrorAndCode", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int MacSetLastErrorAndCode(nint pObj, int code, string message);
+		[DllImport(MacLibrary, EntryPoint = "CydaVik_CBFilter_GetEventErrorCode", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int MacGetEventErrorCode(nint pObj);
+		[DllImport(MacLibrary, EntryPoint = "CydaVik_CBFilter_GetEventError", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern nint MacGetEventError(nint pObj);
+		[DllImport(MacLibrary, EntryPoint = "CydaVik_CBFilter_SetEventErrorAndCode", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+		private static extern int MacSetEventErrorAndCode(nint pObj, int code, string message);
 
 		// Native imports (iOS)
 		[DllImport(IosLibrary, EntryPoint = "CydaVik_CBFilter_Create", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
@@ -276,7 +455,7 @@ namespace App.RecordLists {
 		/// A null argument clears the pending event error by setting code 0 with no message.
 		/// FilterCallback returns this code to the native side.
 		/// </summary>
-		public void SetPendingError(FilterException error) {
+		public void Jr(FilterException error) {
 			if (error == null) {
 				SetErrorHandler(handle, 0, null);
 			} else {
@@ -315,26 +494,93 @@ namespace App.RecordLists {
 		// Constructors
 
 		public unsafe FilterHandle(object eventTarget, object context, string runtimeKey) {
-			// The first construction decides the platform kind. It probes whether the Linux
-			// library can be loaded and picks Android if it can, otherwise Java.
-			if (cbf240__E.PlatformGuard.NeedsDetection()) {
-				cbf240__E.PlatformGuard.SetKind(HasLinuxLibrary() ? cbf240__E.PlatformGuard.PlatformKind.Android : cbf240__E.PlatformGuard.PlatformKind.Java);
-			}
-			
-			if (cbf240__E.PlatformGuard.IsLinux())
-				throw new FilterException(-1, "Fatal error: CBFilter is not available on Linux");
-
-			if (cbf240__E.PlatformGuard.IsAndroid())
-				throw new FilterException(-1, "Fatal error: CBFilter is not available on Android");
-
-			// The iOS branch binds the statically linked "__Internal" entry points. Every other
-			// platform that gets past the checks uses the Windows library.
-			if (cbf240__E.PlatformGuard.IsIos()) {
-				if (cbf240__E.PlatformGuard.IsIos())
-					throw new FilterException(-1, "Fatal error: CBFilter is not available on iOS");
-				if (cbf240__E.PlatformGuard.IsMacCatalyst())
-					throw new FilterException(-1, "Fatal error: CBFilter is not available with macOS Catalyst API");
-	    
+			// The first construction decides the platform kind. It probes whether the generic
+			// library can be loaded.
+			if (PlatformDetector._4E()) PlatformDetector._IO(IsGenericLibraryAvailable() ? PlatformDetector.PlatformKind.En : PlatformDetector.PlatformKind.En_LIB);
+			// The Linux, generic, macOS and statically linked ("__Internal") sets are tried in
+			// turn; any other platform uses the Windows library.
+			if (PlatformDetector._is()) {
+				CreateFilter = LinuxCreate;
+				DestroyFilter = LinuxDestroy;
+				CheckIndex = LinuxCheckIndex;
+				GetIntValue = LinuxGetInt;
+				GetBoolValue = LinuxGetBoolInt;
+				GetInt64Value = LinuxGetInt64;
+				GetBoolFlag = LinuxGetBool;
+				GetStringPtr = LinuxGetString;
+				GetUnicodeString = LinuxGetUnicodeString;
+				GetBuffer = LinuxGetBuffer;
+				SetInt = LinuxSetInt;
+				SetIntValue = LinuxSetIntValue;
+				SetInt64 = LinuxSetInt64;
+				SetBool = LinuxSetBool;
+				SetStringValue = LinuxSetString;
+				SetUnicodeString = LinuxSetUnicodeString;
+				SetPointer = LinuxSetPointer;
+				Execute = LinuxDo;
+				EvtStrAnsi = LinuxEvtStr;
+				EvtStrUnicode = LinuxEvtStrUnicode;
+				GetLastErrorCode = LinuxGetLastErrorCode;
+				GetLastError = LinuxGetLastError;
+				SetLastError = LinuxSetLastErrorAndCode;
+				GetEventErrorCode = LinuxGetEventErrorCode;
+				GetEventError = LinuxGetEventError;
+				SetErrorHandler = LinuxSetEventErrorAndCode;
+			} else if (PlatformDetector._ae()) {
+				CreateFilter = GenericCreate;
+				DestroyFilter = GenericDestroy;
+				CheckIndex = GenericCheckIndex;
+				GetIntValue = GenericGetInt;
+				GetBoolValue = GenericGetBoolInt;
+				GetInt64Value = GenericGetInt64;
+				GetBoolFlag = GenericGetBool;
+				GetStringPtr = GenericGetString;
+				GetUnicodeString = GenericGetUnicodeString;
+				GetBuffer = GenericGetBuffer;
+				SetInt = GenericSetInt;
+				SetIntValue = GenericSetIntValue;
+				SetInt64 = GenericSetInt64;
+				SetBool = GenericSetBool;
+				SetStringValue = GenericSetString;
+				SetUnicodeString = GenericSetUnicodeString;
+				SetPointer = GenericSetPointer;
+				Execute = GenericDo;
+				EvtStrAnsi = GenericEvtStr;
+				EvtStrUnicode = GenericEvtStrUnicode;
+				GetLastErrorCode = GenericGetLastErrorCode;
+				GetLastError = GenericGetLastError;
+				SetLastError = GenericSetLastErrorAndCode;
+				GetEventErrorCode = GenericGetEventErrorCode;
+				GetEventError = GenericGetEventError;
+				SetErrorHandler = GenericSetEventErrorAndCode;
+			} else if (PlatformDetector._8r()) {
+				CreateFilter = MacCreate;
+				DestroyFilter = MacDestroy;
+				CheckIndex = MacCheckIndex;
+				GetIntValue = MacGetInt;
+				GetBoolValue = MacGetBoolInt;
+				GetInt64Value = MacGetInt64;
+				GetBoolFlag = MacGetBool;
+				GetStringPtr = MacGetString;
+				GetUnicodeString = MacGetUnicodeString;
+				GetBuffer = MacGetBuffer;
+				SetInt = MacSetInt;
+				SetIntValue = MacSetIntValue;
+				SetInt64 = MacSetInt64;
+				SetBool = MacSetBool;
+				SetStringValue = MacSetString;
+				SetUnicodeString = MacSetUnicodeString;
+				SetPointer = MacSetPointer;
+				Execute = MacDo;
+				EvtStrAnsi = MacEvtStr;
+				EvtStrUnicode = MacEvtStrUnicode;
+				GetLastErrorCode = MacGetLastErrorCode;
+				GetLastError = MacGetLastError;
+				SetLastError = MacSetLastErrorAndCode;
+				GetEventErrorCode = MacGetEventErrorCode;
+				GetEventError = MacGetEventError;
+				SetErrorHandler = MacSetEventErrorAndCode;
+			} else if (PlatformDetector._zC()) {
 				CreateFilter = IosCreate;
 				DestroyFilter = IosDestroy;
 				CheckIndex = IosCheckIndex;
@@ -362,9 +608,6 @@ namespace App.RecordLists {
 				GetEventError = IosGetEventError;
 				SetErrorHandler = IosSetEventErrorAndCode;
 			} else {
-				if (cbf240__E.PlatformGuard.IsMacOS() || cbf240__E.PlatformGuard.IsMacCatalyst())
-					throw new FilterException(-1, "Fatal error: CBFilter is not available on macOS");
-	    
 				CreateFilter = WinCreate;
 				DestroyFilter = WinDestroy;
 				CheckIndex = WinCheckIndex;
@@ -412,7 +655,6 @@ namespace App.RecordLists {
 			volumeEvents = new VolumeEvents(this);
 			streamEvents = new StreamEvents(this);
 			processEvents = new ProcessEvents(this);
-			directoryEvents = new DirectoryEvents(this);
 		}
 
 		/// <summary>
@@ -598,9 +840,6 @@ namespace App.RecordLists {
 				case 40: obj.events.FireBeforeDeleteReparsePoint(paramCount, parameters, sizes); break;
 				case 41: obj.events.FireBeforeEnumerateDirectory(paramCount, parameters, sizes); break;
 				case 42: obj.events.FireBeforeFilterAttachToVolume(paramCount, parameters, sizes); break;
-				// Tries to call a Linux-only export with a zero object. Only DllNotFoundException
-				// counts as "library absent". Any other exception means the library was loaded, so
-				// the result is true.
 				case 43: obj.events.FireBeforeFsctl(paramCount, parameters, sizes); break;
 				case 44: obj.events.FireBeforeGetFileSecurity(paramCount, parameters, sizes); break;
 				case 45: obj.events.FireBeforeGetReparsePoint(paramCount, parameters, sizes); break;
@@ -622,47 +861,46 @@ namespace App.RecordLists {
 				case 61: obj.events.FireBeforeUnlockAllByKey(paramCount, parameters, sizes); break;
 				case 62: obj.events.FireBeforeUnlockSingle(paramCount, parameters, sizes); break;
 				case 63: obj.events.FireBeforeWriteFile(paramCount, parameters, sizes); break;
-				case 64: obj.events.FireBypassIORequest(paramCount, parameters, sizes); break;
-				case 65: obj.events.FireCleanupContext(paramCount, parameters, sizes); break;
-				case 66: obj.events.FireError(paramCount, parameters, sizes); break;
-				case 67: obj.events.FireFilterStart(paramCount, parameters, sizes); break;
-				case 68: obj.events.FireFilterStop(paramCount, parameters, sizes); break;
-				case 69: obj.events.FireNotifyCanFileBeDeleted(paramCount, parameters, sizes); break;
-				case 70: obj.events.FireNotifyCleanupFile(paramCount, parameters, sizes); break;
-				case 71: obj.events.FireNotifyCloseFile(paramCount, parameters, sizes); break;
-				case 72: obj.events.FireNotifyCreateFile(paramCount, parameters, sizes); break;
-				case 73: obj.events.FireNotifyCreateHardLink(paramCount, parameters, sizes); break;
-				case 74: obj.events.FireNotifyDeleteFile(paramCount, parameters, sizes); break;
-				case 75: obj.events.FireNotifyDeleteReparsePoint(paramCount, parameters, sizes); break;
-				case 76: obj.events.FireNotifyEnumerateDirectory(paramCount, parameters, sizes); break;
-				case 77: obj.events.FireNotifyFilterAttachToVolume(paramCount, parameters, sizes); break;
-				case 78: obj.events.FireNotifyFilterDetachFromVolume(paramCount, parameters, sizes); break;
-				case 79: obj.events.FireNotifyFsctl(paramCount, parameters, sizes); break;
-				case 80: obj.events.FireNotifyGetFileSecurity(paramCount, parameters, sizes); break;
-				case 81: obj.events.FireNotifyGetFileSizes(paramCount, parameters, sizes); break;
-				case 82: obj.events.FireNotifyGetReparsePoint(paramCount, parameters, sizes); break;
-				case 83: obj.events.FireNotifyIoctl(paramCount, parameters, sizes); break;
-				case 84: obj.events.FireNotifyLock(paramCount, parameters, sizes); break;
-				case 85: obj.events.FireNotifyOpenFile(paramCount, parameters, sizes); break;
-				case 86: obj.events.FireNotifyQueryEa(paramCount, parameters, sizes); break;
-				case 87: obj.events.FireNotifyQueryFileInfo(paramCount, parameters, sizes); break;
-				case 88: obj.events.FireNotifyReadFile(paramCount, parameters, sizes); break;
-				case 89: obj.events.FireNotifyRenameOrMoveFile(paramCount, parameters, sizes); break;
-				case 90: obj.events.FireNotifySetAllocationSize(paramCount, parameters, sizes); break;
-				case 91: obj.events.FireNotifySetEa(paramCount, parameters, sizes); break;
-				case 92: obj.events.FireNotifySetFileAttributes(paramCount, parameters, sizes); break;
-				case 93: obj.events.FireNotifySetFileInfo(paramCount, parameters, sizes); break;
-				case 94: obj.events.FireNotifySetFileSecurity(paramCount, parameters, sizes); break;
-				case 95: obj.events.FireNotifySetFileSize(paramCount, parameters, sizes); break;
-				case 96: obj.events.FireNotifySetReparsePoint(paramCount, parameters, sizes); break;
-				case 97: obj.events.FireNotifyUnlockAll(paramCount, parameters, sizes); break;
-				case 98: obj.events.FireNotifyUnlockAllByKey(paramCount, parameters, sizes); break;
-				case 99: obj.events.FireNotifyUnlockSingle(paramCount, parameters, sizes); break;
-				case 100: obj.events.FireNotifyWriteFile(paramCount, parameters, sizes); break;
-				case 101: obj.events.FireReparseFileName(paramCount, parameters, sizes); break;
-				case 102: obj.events.FireReparseWithTag(paramCount, parameters, sizes); break;
-				case 103: obj.events.FireWorkerThreadCreation(paramCount, parameters, sizes); break;
-				case 104: obj.events.FireWorkerThreadTermination(paramCount, parameters, sizes); break;
+				case 64: obj.events.FireCleanupContext(paramCount, parameters, sizes); break;
+				case 65: obj.events.FireError(paramCount, parameters, sizes); break;
+				case 66: obj.events.FireFilterStart(paramCount, parameters, sizes); break;
+				case 67: obj.events.FireFilterStop(paramCount, parameters, sizes); break;
+				case 68: obj.events.FireNotifyCanFileBeDeleted(paramCount, parameters, sizes); break;
+				case 69: obj.events.FireNotifyCleanupFile(paramCount, parameters, sizes); break;
+				case 70: obj.events.FireNotifyCloseFile(paramCount, parameters, sizes); break;
+				case 71: obj.events.FireNotifyCreateFile(paramCount, parameters, sizes); break;
+				case 72: obj.events.FireNotifyCreateHardLink(paramCount, parameters, sizes); break;
+				case 73: obj.events.FireNotifyDeleteFile(paramCount, parameters, sizes); break;
+				case 74: obj.events.FireNotifyDeleteReparsePoint(paramCount, parameters, sizes); break;
+				case 75: obj.events.FireNotifyEnumerateDirectory(paramCount, parameters, sizes); break;
+				case 76: obj.events.FireNotifyFilterAttachToVolume(paramCount, parameters, sizes); break;
+				case 77: obj.events.FireNotifyFilterDetachFromVolume(paramCount, parameters, sizes); break;
+				case 78: obj.events.FireNotifyFsctl(paramCount, parameters, sizes); break;
+				case 79: obj.events.FireNotifyGetFileSecurity(paramCount, parameters, sizes); break;
+				case 80: obj.events.FireNotifyGetFileSizes(paramCount, parameters, sizes); break;
+				case 81: obj.events.FireNotifyGetReparsePoint(paramCount, parameters, sizes); break;
+				case 82: obj.events.FireNotifyIoctl(paramCount, parameters, sizes); break;
+				case 83: obj.events.FireNotifyLock(paramCount, parameters, sizes); break;
+				case 84: obj.events.FireNotifyOpenFile(paramCount, parameters, sizes); break;
+				case 85: obj.events.FireNotifyQueryEa(paramCount, parameters, sizes); break;
+				case 86: obj.events.FireNotifyQueryFileInfo(paramCount, parameters, sizes); break;
+				case 87: obj.events.FireNotifyReadFile(paramCount, parameters, sizes); break;
+				case 88: obj.events.FireNotifyRenameOrMoveFile(paramCount, parameters, sizes); break;
+				case 89: obj.events.FireNotifySetAllocationSize(paramCount, parameters, sizes); break;
+				case 90: obj.events.FireNotifySetEa(paramCount, parameters, sizes); break;
+				case 91: obj.events.FireNotifySetFileAttributes(paramCount, parameters, sizes); break;
+				case 92: obj.events.FireNotifySetFileInfo(paramCount, parameters, sizes); break;
+				case 93: obj.events.FireNotifySetFileSecurity(paramCount, parameters, sizes); break;
+				case 94: obj.events.FireNotifySetFileSize(paramCount, parameters, sizes); break;
+				case 95: obj.events.FireNotifySetReparsePoint(paramCount, parameters, sizes); break;
+				case 96: obj.events.FireNotifyUnlockAll(paramCount, parameters, sizes); break;
+				case 97: obj.events.FireNotifyUnlockAllByKey(paramCount, parameters, sizes); break;
+				case 98: obj.events.FireNotifyUnlockSingle(paramCount, parameters, sizes); break;
+				case 99: obj.events.FireNotifyWriteFile(paramCount, parameters, sizes); break;
+				case 100: obj.events.FireReparseFileName(paramCount, parameters, sizes); break;
+				case 101: obj.events.FireReparseWithTag(paramCount, parameters, sizes); break;
+				case 102: obj.events.FireWorkerThreadCreation(paramCount, parameters, sizes); break;
+				case 103: obj.events.FireWorkerThreadTermination(paramCount, parameters, sizes); break;
 				// 505 is accepted and ignored, so it falls through to the error-code return like
 				// any other event.
 				case 505:
@@ -678,7 +916,7 @@ namespace App.RecordLists {
 
 		// Property accessors
 
-		internal unsafe string GetCharsetName() {
+		internal unsafe string A() {
 			if (handle == nint.Zero) {
 				return null;
 			}
@@ -723,7 +961,7 @@ namespace App.RecordLists {
 			}
 		}
 
-		internal unsafe bool GetProp1() {
+		internal unsafe bool d() {
 			if (handle == nint.Zero) {
 				return false;
 			}
@@ -749,7 +987,7 @@ namespace App.RecordLists {
 		/// On Windows the string is read through id 10000 plus the base id (here 10002) as UTF-16.
 		/// Elsewhere the base id is read as ANSI. Keep the id offset and the decoder in step.
 		/// </summary>
-		internal unsafe string GetProp2() {
+		internal unsafe string o() {
 			if (handle == nint.Zero) {
 				return "";
 			}
@@ -766,7 +1004,7 @@ namespace App.RecordLists {
 				return Marshal.PtrToStringAnsi(_retVal);
 		}
 
-		internal void SetProp2(string value) {
+		internal void Jd(string value) {
 			if (handle == nint.Zero) {
 				return;
 			}
@@ -845,7 +1083,7 @@ namespace App.RecordLists {
 			}
 		}
 
-		internal unsafe int GetProp6() {
+		internal unsafe int U() {
 			if (handle == nint.Zero) {
 				return 0;
 			}
@@ -857,7 +1095,7 @@ namespace App.RecordLists {
 			return _retVal;
 		}
 
-		internal void SetProp6(int value) {
+		internal void qJ(int value) {
 			if (handle == nint.Zero) {
 				return;
 			}
@@ -1103,7 +1341,7 @@ namespace App.RecordLists {
 			}
 		}
 
-		internal unsafe int GetProp17() {
+		internal unsafe int bx() {
 			if (handle == nint.Zero) {
 				return 0;
 			}
@@ -1115,7 +1353,7 @@ namespace App.RecordLists {
 			return _retVal;
 		}
 
-		internal void SetProp17(int value) {
+		internal void qh(int value) {
 			if (handle == nint.Zero) {
 				return;
 			}
@@ -1147,11 +1385,11 @@ namespace App.RecordLists {
 			}
 		}
 
-		internal unsafe int GetProp19() {
+		internal unsafe int GetProp19(int index) {
 			if (handle == nint.Zero) {
 				return 0;
 			}
-			var _retVal = GetIntValue(handle, 19, 0, 0, null);
+			var _retVal = GetIntValue(handle, 19, index, 0, null);
 			int errorCode = GetLastErrorCode(handle);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
@@ -1159,44 +1397,22 @@ namespace App.RecordLists {
 			return _retVal;
 		}
 
-		internal void SetProp19(int value) {
+		internal void SetProp19(int index, int value) {
 			if (handle == nint.Zero) {
 				return;
 			}
-			int errorCode = SetInt(handle, 19, 0, value, 0);
+			int errorCode = SetInt(handle, 19, index, value, 0);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
 			}
 		}
 
-		internal unsafe int GetProp20(int index) {
-			if (handle == nint.Zero) {
-				return 0;
-			}
-			var _retVal = GetIntValue(handle, 20, index, 0, null);
-			int errorCode = GetLastErrorCode(handle);
-			if (errorCode != 0) {
-				throw new FilterException(errorCode, ReadLastError(handle));
-			}
-			return _retVal;
-		}
-
-		internal void SetProp20(int index, int value) {
-			if (handle == nint.Zero) {
-				return;
-			}
-			int errorCode = SetInt(handle, 20, index, value, 0);
-			if (errorCode != 0) {
-				throw new FilterException(errorCode, ReadLastError(handle));
-			}
-		}
-
-		internal unsafe long GetProp21(int index) {
+		internal unsafe long GetProp20(int index) {
 			if (handle == nint.Zero) {
 				return 0;
 			}
 			long _retVal = 0;
-			GetInt64Value(handle, 21, index, 0, &_retVal);
+			GetInt64Value(handle, 20, index, 0, &_retVal);
 			int errorCode = GetLastErrorCode(handle);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
@@ -1204,21 +1420,21 @@ namespace App.RecordLists {
 			return _retVal;
 		}
 
-		internal void SetProp21(int index, long value) {
+		internal void SetProp20(int index, long value) {
 			if (handle == nint.Zero) {
 				return;
 			}
-			int errorCode = SetInt64(handle, 21, index, ref value, 0);
+			int errorCode = SetInt64(handle, 20, index, ref value, 0);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
 			}
 		}
 
-		internal unsafe string GetProp22(int index) {
+		internal unsafe string GetProp21(int index) {
 			if (handle == nint.Zero) {
 				return "";
 			}
-			var _retVal = IsNonWindows() ? GetStringPtr(handle, 22, index, 0, null) : GetUnicodeString(handle, 10022, index, 0, null);
+			var _retVal = IsNonWindows() ? GetStringPtr(handle, 21, index, 0, null) : GetUnicodeString(handle, 10021, index, 0, null);
 			int errorCode = GetLastErrorCode(handle);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
@@ -1229,11 +1445,34 @@ namespace App.RecordLists {
 				return Marshal.PtrToStringAnsi(_retVal);
 		}
 
-		internal void SetProp22(int index, string value) {
+		internal void SetProp21(int index, string value) {
 			if (handle == nint.Zero) {
 				return;
 			}
-			int errorCode = IsNonWindows() ? SetStringValue(handle, 22, index, value, 0) : SetUnicodeString(handle, 10022, index, value, 0);
+			int errorCode = IsNonWindows() ? SetStringValue(handle, 21, index, value, 0) : SetUnicodeString(handle, 10021, index, value, 0);
+			if (errorCode != 0) {
+				throw new FilterException(errorCode, ReadLastError(handle));
+			}
+		}
+
+		internal unsafe long GetProp22(int index) {
+			if (handle == nint.Zero) {
+				return 0;
+			}
+			long _retVal = 0;
+			GetInt64Value(handle, 22, index, 0, &_retVal);
+			int errorCode = GetLastErrorCode(handle);
+			if (errorCode != 0) {
+				throw new FilterException(errorCode, ReadLastError(handle));
+			}
+			return _retVal;
+		}
+
+		internal void SetProp22(int index, long value) {
+			if (handle == nint.Zero) {
+				return;
+			}
+			int errorCode = SetInt64(handle, 22, index, ref value, 0);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
 			}
@@ -1262,34 +1501,11 @@ namespace App.RecordLists {
 			}
 		}
 
-		internal unsafe long GetProp24(int index) {
-			if (handle == nint.Zero) {
-				return 0;
-			}
-			long _retVal = 0;
-			GetInt64Value(handle, 24, index, 0, &_retVal);
-			int errorCode = GetLastErrorCode(handle);
-			if (errorCode != 0) {
-				throw new FilterException(errorCode, ReadLastError(handle));
-			}
-			return _retVal;
-		}
-
-		internal void SetProp24(int index, long value) {
-			if (handle == nint.Zero) {
-				return;
-			}
-			int errorCode = SetInt64(handle, 24, index, ref value, 0);
-			if (errorCode != 0) {
-				throw new FilterException(errorCode, ReadLastError(handle));
-			}
-		}
-
-		internal unsafe string GetProp25(int index) {
+		internal unsafe string GetProp24(int index) {
 			if (handle == nint.Zero) {
 				return "";
 			}
-			var _retVal = IsNonWindows() ? GetStringPtr(handle, 25, index, 0, null) : GetUnicodeString(handle, 10025, index, 0, null);
+			var _retVal = IsNonWindows() ? GetStringPtr(handle, 24, index, 0, null) : GetUnicodeString(handle, 10024, index, 0, null);
 			int errorCode = GetLastErrorCode(handle);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
@@ -1300,11 +1516,34 @@ namespace App.RecordLists {
 				return Marshal.PtrToStringAnsi(_retVal);
 		}
 
-		internal void SetProp25(int index, string value) {
+		internal void SetProp24(int index, string value) {
 			if (handle == nint.Zero) {
 				return;
 			}
-			int errorCode = IsNonWindows() ? SetStringValue(handle, 25, index, value, 0) : SetUnicodeString(handle, 10025, index, value, 0);
+			int errorCode = IsNonWindows() ? SetStringValue(handle, 24, index, value, 0) : SetUnicodeString(handle, 10024, index, value, 0);
+			if (errorCode != 0) {
+				throw new FilterException(errorCode, ReadLastError(handle));
+			}
+		}
+
+		internal unsafe long GetProp25(int index) {
+			if (handle == nint.Zero) {
+				return 0;
+			}
+			long _retVal = 0;
+			GetInt64Value(handle, 25, index, 0, &_retVal);
+			int errorCode = GetLastErrorCode(handle);
+			if (errorCode != 0) {
+				throw new FilterException(errorCode, ReadLastError(handle));
+			}
+			return _retVal;
+		}
+
+		internal void SetProp25(int index, long value) {
+			if (handle == nint.Zero) {
+				return;
+			}
+			int errorCode = SetInt64(handle, 25, index, ref value, 0);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
 			}
@@ -1356,12 +1595,11 @@ namespace App.RecordLists {
 			}
 		}
 
-		internal unsafe long GetProp28(int index) {
+		internal unsafe bool bJ() {
 			if (handle == nint.Zero) {
-				return 0;
+				return false;
 			}
-			long _retVal = 0;
-			GetInt64Value(handle, 28, index, 0, &_retVal);
+			var _retVal = GetBoolFlag(handle, 28, 0, 0, null);
 			int errorCode = GetLastErrorCode(handle);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
@@ -1369,17 +1607,17 @@ namespace App.RecordLists {
 			return _retVal;
 		}
 
-		internal void SetProp28(int index, long value) {
+		internal void qd(bool value) {
 			if (handle == nint.Zero) {
 				return;
 			}
-			int errorCode = SetInt64(handle, 28, index, ref value, 0);
+			int errorCode = SetBool(handle, 28, 0, value, 0);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
 			}
 		}
 
-		internal unsafe bool GetProp29() {
+		internal unsafe bool bq() {
 			if (handle == nint.Zero) {
 				return false;
 			}
@@ -1391,7 +1629,7 @@ namespace App.RecordLists {
 			return _retVal;
 		}
 
-		internal void SetProp29(bool value) {
+		internal void qL(bool value) {
 			if (handle == nint.Zero) {
 				return;
 			}
@@ -1401,33 +1639,11 @@ namespace App.RecordLists {
 			}
 		}
 
-		internal unsafe bool GetProp30() {
-			if (handle == nint.Zero) {
-				return false;
-			}
-			var _retVal = GetBoolFlag(handle, 30, 0, 0, null);
-			int errorCode = GetLastErrorCode(handle);
-			if (errorCode != 0) {
-				throw new FilterException(errorCode, ReadLastError(handle));
-			}
-			return _retVal;
-		}
-
-		internal void SetProp30(bool value) {
-			if (handle == nint.Zero) {
-				return;
-			}
-			int errorCode = SetBool(handle, 30, 0, value, 0);
-			if (errorCode != 0) {
-				throw new FilterException(errorCode, ReadLastError(handle));
-			}
-		}
-
-		internal unsafe int GetProp31() {
+		internal unsafe int GetProp30() {
 			if (handle == nint.Zero) {
 				return 0;
 			}
-			var _retVal = GetIntValue(handle, 31, 0, 0, null);
+			var _retVal = GetIntValue(handle, 30, 0, 0, null);
 			int errorCode = GetLastErrorCode(handle);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
@@ -1435,11 +1651,36 @@ namespace App.RecordLists {
 			return _retVal;
 		}
 
-		internal void SetProp31(int value) {
+		internal void SetProp30(int value) {
 			if (handle == nint.Zero) {
 				return;
 			}
-			int errorCode = SetInt(handle, 31, 0, value, 0);
+			int errorCode = SetInt(handle, 30, 0, value, 0);
+			if (errorCode != 0) {
+				throw new FilterException(errorCode, ReadLastError(handle));
+			}
+		}
+
+		internal unsafe string GetProp31(int index) {
+			if (handle == nint.Zero) {
+				return "";
+			}
+			var _retVal = IsNonWindows() ? GetStringPtr(handle, 31, index, 0, null) : GetUnicodeString(handle, 10031, index, 0, null);
+			int errorCode = GetLastErrorCode(handle);
+			if (errorCode != 0) {
+				throw new FilterException(errorCode, ReadLastError(handle));
+			}
+			if (!this.IsNonWindows())
+				return Marshal.PtrToStringUni(_retVal);
+			else
+				return Marshal.PtrToStringAnsi(_retVal);
+		}
+
+		internal void SetProp31(int index, string value) {
+			if (handle == nint.Zero) {
+				return;
+			}
+			int errorCode = IsNonWindows() ? SetStringValue(handle, 31, index, value, 0) : SetUnicodeString(handle, 10031, index, value, 0);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
 			}
@@ -1470,40 +1711,15 @@ namespace App.RecordLists {
 			}
 		}
 
-		internal unsafe string GetProp33(int index) {
-			if (handle == nint.Zero) {
-				return "";
-			}
-			var _retVal = IsNonWindows() ? GetStringPtr(handle, 33, index, 0, null) : GetUnicodeString(handle, 10033, index, 0, null);
-			int errorCode = GetLastErrorCode(handle);
-			if (errorCode != 0) {
-				throw new FilterException(errorCode, ReadLastError(handle));
-			}
-			if (!this.IsNonWindows())
-				return Marshal.PtrToStringUni(_retVal);
-			else
-				return Marshal.PtrToStringAnsi(_retVal);
-		}
-
-		internal void SetProp33(int index, string value) {
-			if (handle == nint.Zero) {
-				return;
-			}
-			int errorCode = IsNonWindows() ? SetStringValue(handle, 33, index, value, 0) : SetUnicodeString(handle, 10033, index, value, 0);
-			if (errorCode != 0) {
-				throw new FilterException(errorCode, ReadLastError(handle));
-			}
-		}
-
 		/// <summary>
 		/// Unlike the other int properties, this one reads through the GetBoolValue entry and
 		/// writes through SetIntValue. Both map to the same native Get and Set with an int result.
 		/// </summary>
-		internal unsafe int GetProp34() {
+		internal unsafe int bw() {
 			if (handle == nint.Zero) {
 				return 0;
 			}
-			var _retVal = GetBoolValue(handle, 34, 0, 0, null);
+			var _retVal = GetBoolValue(handle, 33, 0, 0, null);
 			int errorCode = GetLastErrorCode(handle);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
@@ -1511,22 +1727,22 @@ namespace App.RecordLists {
 			return _retVal;
 		}
 
-		internal void SetProp34(int value) {
+		internal void Aq(int value) {
 			if (handle == nint.Zero) {
 				return;
 			}
-			int errorCode = SetIntValue(handle, 34, 0, value, 0);
+			int errorCode = SetIntValue(handle, 33, 0, value, 0);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
 			}
 		}
 
-		internal unsafe long GetProp35() {
+		internal unsafe long bv() {
 			if (handle == nint.Zero) {
 				return 0;
 			}
 			long _retVal = 0;
-			GetInt64Value(handle, 35, 0, 0, &_retVal);
+			GetInt64Value(handle, 34, 0, 0, &_retVal);
 			int errorCode = GetLastErrorCode(handle);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
@@ -1534,260 +1750,47 @@ namespace App.RecordLists {
 			return _retVal;
 		}
 
-		internal void SetProp35(long value) {
+		internal void AA(long value) {
 			if (handle == nint.Zero) {
 				return;
 			}
-			int errorCode = SetInt64(handle, 35, 0, ref value, 0);
+			int errorCode = SetInt64(handle, 34, 0, ref value, 0);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
 			}
 		}
 
-		internal unsafe int GetProp36() {
-			if (handle == nint.Zero) {
-				return 0;
-			}
-			var _retVal = GetIntValue(handle, 36, 0, 0, null);
-			int errorCode = GetLastErrorCode(handle);
-			if (errorCode != 0) {
-				throw new FilterException(errorCode, ReadLastError(handle));
-			}
-			return _retVal;
-		}
-
-		internal void SetProp36(int value) {
-			if (handle == nint.Zero) {
-				return;
-			}
-			int errorCode = SetInt(handle, 36, 0, value, 0);
-			if (errorCode != 0) {
-				throw new FilterException(errorCode, ReadLastError(handle));
-			}
-		}
-
-		internal unsafe int GetProp37(int index) {
-			if (handle == nint.Zero) {
-				return 0;
-			}
-			var _retVal = GetIntValue(handle, 37, index, 0, null);
-			int errorCode = GetLastErrorCode(handle);
-			if (errorCode != 0) {
-				throw new FilterException(errorCode, ReadLastError(handle));
-			}
-			return _retVal;
-		}
-
-		internal void SetProp37(int index, int value) {
-			if (handle == nint.Zero) {
-				return;
-			}
-			int errorCode = SetInt(handle, 37, index, value, 0);
-			if (errorCode != 0) {
-				throw new FilterException(errorCode, ReadLastError(handle));
-			}
-		}
-
-		/// <summary>
-		/// With no native object the result is the FILETIME epoch, 1601-01-01 UTC, not
-		/// DateTime.MinValue.
-		/// </summary>
-		internal unsafe System.DateTime GetProp38(int index) {
-			if (handle == nint.Zero) {
-				return DateTime.FromFileTimeUtc(0);
-			}
-			long _retVal = 0;
-			GetInt64Value(handle, 38, index, 0, &_retVal);
-			int errorCode = GetLastErrorCode(handle);
-			if (errorCode != 0) {
-				throw new FilterException(errorCode, ReadLastError(handle));
-			}
-			return DateTime.FromFileTimeUtc(_retVal);
-		}
-
-		/// <summary>
-		/// The value goes through ToFileTimeValue, so a time before 1601 UTC is stored as 0.
-		/// </summary>
-		internal void SetProp38(int index, System.DateTime value) {
-			if (handle == nint.Zero) {
-				return;
-			}
-			long fileTime = ToFileTimeValue(value);
-			int errorCode = SetInt64(handle, 38, index, ref fileTime, 0);
-			if (errorCode != 0) {
-				throw new FilterException(errorCode, ReadLastError(handle));
-			}
-		}
-
-		internal unsafe System.DateTime GetProp39(int index) {
-			if (handle == nint.Zero) {
-				return DateTime.FromFileTimeUtc(0);
-			}
-			long _retVal = 0;
-			GetInt64Value(handle, 39, index, 0, &_retVal);
-			int errorCode = GetLastErrorCode(handle);
-			if (errorCode != 0) {
-				throw new FilterException(errorCode, ReadLastError(handle));
-			}
-			return DateTime.FromFileTimeUtc(_retVal);
-		}
-
-		internal void SetProp39(int index, System.DateTime value) {
-			if (handle == nint.Zero) {
-				return;
-			}
-			long fileTime = ToFileTimeValue(value);
-			int errorCode = SetInt64(handle, 39, index, ref fileTime, 0);
-			if (errorCode != 0) {
-				throw new FilterException(errorCode, ReadLastError(handle));
-			}
-		}
-
-		internal unsafe System.DateTime GetProp40(int index) {
-			if (handle == nint.Zero) {
-				return DateTime.FromFileTimeUtc(0);
-			}
-			long _retVal = 0;
-			GetInt64Value(handle, 40, index, 0, &_retVal);
-			int errorCode = GetLastErrorCode(handle);
-			if (errorCode != 0) {
-				throw new FilterException(errorCode, ReadLastError(handle));
-			}
-			return DateTime.FromFileTimeUtc(_retVal);
-		}
-
-		internal void SetProp40(int index, System.DateTime value) {
-			if (handle == nint.Zero) {
-				return;
-			}
-			long fileTime = ToFileTimeValue(value);
-			int errorCode = SetInt64(handle, 40, index, ref fileTime, 0);
-			if (errorCode != 0) {
-				throw new FilterException(errorCode, ReadLastError(handle));
-			}
-		}
-
-		internal unsafe System.DateTime GetProp41(int index) {
-			if (handle == nint.Zero) {
-				return DateTime.FromFileTimeUtc(0);
-			}
-			long _retVal = 0;
-			GetInt64Value(handle, 41, index, 0, &_retVal);
-			int errorCode = GetLastErrorCode(handle);
-			if (errorCode != 0) {
-				throw new FilterException(errorCode, ReadLastError(handle));
-			}
-			return DateTime.FromFileTimeUtc(_retVal);
-		}
-
-		internal void SetProp41(int index, System.DateTime value) {
-			if (handle == nint.Zero) {
-				return;
-			}
-			long fileTime = ToFileTimeValue(value);
-			int errorCode = SetInt64(handle, 41, index, ref fileTime, 0);
-			if (errorCode != 0) {
-				throw new FilterException(errorCode, ReadLastError(handle));
-			}
-		}
-
-		internal unsafe string GetProp42(int index) {
-			if (handle == nint.Zero) {
-				return "";
-			}
-			var _retVal = IsNonWindows() ? GetStringPtr(handle, 42, index, 0, null) : GetUnicodeString(handle, 10042, index, 0, null);
-			int errorCode = GetLastErrorCode(handle);
-			if (errorCode != 0) {
-				throw new FilterException(errorCode, ReadLastError(handle));
-			}
-			if (!this.IsNonWindows())
-				return Marshal.PtrToStringUni(_retVal);
-			else
-				return Marshal.PtrToStringAnsi(_retVal);
-		}
-
-		internal void SetProp42(int index, string value) {
-			if (handle == nint.Zero) {
-				return;
-			}
-			int errorCode = IsNonWindows() ? SetStringValue(handle, 42, index, value, 0) : SetUnicodeString(handle, 10042, index, value, 0);
-			if (errorCode != 0) {
-				throw new FilterException(errorCode, ReadLastError(handle));
-			}
-		}
-
-		internal unsafe string GetProp43(int index) {
-			if (handle == nint.Zero) {
-				return "";
-			}
-			var _retVal = IsNonWindows() ? GetStringPtr(handle, 43, index, 0, null) : GetUnicodeString(handle, 10043, index, 0, null);
-			int errorCode = GetLastErrorCode(handle);
-			if (errorCode != 0) {
-				throw new FilterException(errorCode, ReadLastError(handle));
-			}
-			if (!this.IsNonWindows())
-				return Marshal.PtrToStringUni(_retVal);
-			else
-				return Marshal.PtrToStringAnsi(_retVal);
-		}
-
-		internal void SetProp43(int index, string value) {
-			if (handle == nint.Zero) {
-				return;
-			}
-			int errorCode = IsNonWindows() ? SetStringValue(handle, 43, index, value, 0) : SetUnicodeString(handle, 10043, index, value, 0);
-			if (errorCode != 0) {
-				throw new FilterException(errorCode, ReadLastError(handle));
-			}
-		}
-
-		internal unsafe long GetProp44(int index) {
-			if (handle == nint.Zero) {
-				return 0;
-			}
-			long _retVal = 0;
-			GetInt64Value(handle, 44, index, 0, &_retVal);
-			int errorCode = GetLastErrorCode(handle);
-			if (errorCode != 0) {
-				throw new FilterException(errorCode, ReadLastError(handle));
-			}
-			return _retVal;
-		}
-
-		internal void SetProp44(int index, long value) {
-			if (handle == nint.Zero) {
-				return;
-			}
-			int errorCode = SetInt64(handle, 44, index, ref value, 0);
-			if (errorCode != 0) {
-				throw new FilterException(errorCode, ReadLastError(handle));
-			}
-		}
-
-		internal FileEvents GetFileEvents() {
+		internal FileEvents bs() {
 			return fileEvents;
 		}
 
-		internal VolumeEvents GetVolumeEvents() {
+		internal VolumeEvents bm() {
 			return volumeEvents;
 		}
 
-		internal StreamEvents GetStreamEvents() {
+		internal StreamEvents bk() {
 			return streamEvents;
 		}
 
-		internal ProcessEvents GetProcessEvents() {
+		internal ProcessEvents bG() {
 			return processEvents;
-		}
-
-		internal DirectoryEvents GetDirectoryEvents() {
-			return directoryEvents;
 		}
 
 
 		// Public methods
 
-		public unsafe bool AddRule(string mask, int flags, string value) {
+		public unsafe bool AX(int extraBytes) {
+			nint* _params = stackalloc nint[2];
+			int* _paramcb = stackalloc int[2];
+			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
+			_params[0] = extraBytes;
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 2 : 10002, 1, _params, _paramcb, null);
+			if (_ret_code != 0)
+				throw new FilterException(_ret_code, ReadLastError(handle));
+			return _params[1] != nint.Zero;
+		}
+
+		public unsafe bool R(string mask, int flags, string value) {
 			// Four slots for three arguments. _params[3] is filled by the native call with the
 			// boolean result.
 			nint* _params = stackalloc nint[4];
@@ -1800,7 +1803,7 @@ namespace App.RecordLists {
 			_params[2] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(value + "\0") : Marshal.StringToHGlobalUni(value + "\0");
 			// With no native object nothing is called and the code is 0. The result slot is then
 			// read uninitialized.
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 2 : 10002, 3, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 3 : 10003, 3, _params, _paramcb, null);
 			// Only the slots this method allocated are freed. Slot 1 holds the flags value itself,
 			// not memory.
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
@@ -1812,7 +1815,7 @@ namespace App.RecordLists {
 			return _params[3] != nint.Zero;
 		}
 
-		public unsafe bool SetFileTimes(string mask, int flags, long value1, long value2) {
+		public unsafe bool W(string mask, int flags, long value1, long value2) {
 			nint* _params = stackalloc nint[5];
 			int* _paramcb = stackalloc int[5];
 			for (int _p = 0; _p <= 4; _p++) { _paramcb[_p] = 0; }
@@ -1824,7 +1827,7 @@ namespace App.RecordLists {
 			Marshal.WriteInt64(_params[2], value1);
 			_params[3] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
 			Marshal.WriteInt64(_params[3], value2);
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 3 : 10003, 4, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 4 : 10004, 4, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_params[2] != nint.Zero) Marshal.FreeHGlobal(_params[2]);
 			if (_params[3] != nint.Zero) Marshal.FreeHGlobal(_params[3]);
@@ -1837,7 +1840,7 @@ namespace App.RecordLists {
 		/// Nine arguments: two strings, the flags, then six 64-bit values by pointer in slots 3 to
 		/// 8. The result arrives in slot 9.
 		/// </summary>
-		public unsafe bool AddFilterRule(string mask, string secondary, int flags, long value1, long value2, long value3, long value4, long value5, long value6) {
+		public unsafe bool G(string mask, string secondary, int flags, long value1, long value2, long value3, long value4, long value5, long value6) {
 			nint* _params = stackalloc nint[10];
 			int* _paramcb = stackalloc int[10];
 			for (int _p = 0; _p <= 9; _p++) { _paramcb[_p] = 0; }
@@ -1856,7 +1859,7 @@ namespace App.RecordLists {
 			Marshal.WriteInt64(_params[7], value5);
 			_params[8] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
 			Marshal.WriteInt64(_params[8], value6);
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 4 : 10004, 9, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 5 : 10005, 9, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_params[1] != nint.Zero) Marshal.FreeHGlobal(_params[1]);
 			if (_params[3] != nint.Zero) Marshal.FreeHGlobal(_params[3]);
@@ -1870,7 +1873,7 @@ namespace App.RecordLists {
 			return _params[9] != nint.Zero;
 		}
 
-		public unsafe bool SetVolumeTimes(string mask, int flags, long value1, long value2) {
+		public unsafe bool f(string mask, int flags, long value1, long value2) {
 			nint* _params = stackalloc nint[5];
 			int* _paramcb = stackalloc int[5];
 			for (int _p = 0; _p <= 4; _p++) { _paramcb[_p] = 0; }
@@ -1880,7 +1883,7 @@ namespace App.RecordLists {
 			Marshal.WriteInt64(_params[2], value1);
 			_params[3] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
 			Marshal.WriteInt64(_params[3], value2);
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 5 : 10005, 4, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 6 : 10006, 4, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_params[2] != nint.Zero) Marshal.FreeHGlobal(_params[2]);
 			if (_params[3] != nint.Zero) Marshal.FreeHGlobal(_params[3]);
@@ -1889,7 +1892,7 @@ namespace App.RecordLists {
 			return _params[4] != nint.Zero;
 		}
 
-		public unsafe bool SetVolumeRule(string mask, string secondary, int flags, long value1, long value2, long value3, long value4, long value5, long value6) {
+		public unsafe bool p(string mask, string secondary, int flags, long value1, long value2, long value3, long value4, long value5, long value6) {
 			nint* _params = stackalloc nint[10];
 			int* _paramcb = stackalloc int[10];
 			for (int _p = 0; _p <= 9; _p++) { _paramcb[_p] = 0; }
@@ -1908,7 +1911,7 @@ namespace App.RecordLists {
 			Marshal.WriteInt64(_params[7], value5);
 			_params[8] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
 			Marshal.WriteInt64(_params[8], value6);
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 6 : 10006, 9, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 7 : 10007, 9, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_params[1] != nint.Zero) Marshal.FreeHGlobal(_params[1]);
 			if (_params[3] != nint.Zero) Marshal.FreeHGlobal(_params[3]);
@@ -1922,7 +1925,7 @@ namespace App.RecordLists {
 			return _params[9] != nint.Zero;
 		}
 
-		public unsafe bool SetRuleFlags(string first, string second, string third, int flags) {
+		public unsafe bool x(string first, string second, string third, int flags) {
 			nint* _params = stackalloc nint[5];
 			int* _paramcb = stackalloc int[5];
 			for (int _p = 0; _p <= 4; _p++) { _paramcb[_p] = 0; }
@@ -1930,7 +1933,7 @@ namespace App.RecordLists {
 			_params[1] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(second + "\0") : Marshal.StringToHGlobalUni(second + "\0");
 			_params[2] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(third + "\0") : Marshal.StringToHGlobalUni(third + "\0");
 			_params[3] = flags;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 7 : 10007, 4, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 8 : 10008, 4, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_params[1] != nint.Zero) Marshal.FreeHGlobal(_params[1]);
 			if (_params[2] != nint.Zero) Marshal.FreeHGlobal(_params[2]);
@@ -1940,41 +1943,9 @@ namespace App.RecordLists {
 		}
 
 		/// <summary>
-		/// The four times are converted with ToFileTimeValue, so times before 1601 UTC are sent as
-		/// 0. The size goes by pointer, the attributes inline, and the result arrives in slot 7.
-		/// </summary>
-		public unsafe bool SetTimestamps(string path, DateTime creationTime, DateTime lastAccessTime, DateTime lastWriteTime, DateTime changeTime, long size, int attributes) {
-			nint* _params = stackalloc nint[8];
-			int* _paramcb = stackalloc int[8];
-			for (int _p = 0; _p <= 7; _p++) { _paramcb[_p] = 0; }
-			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(path + "\0") : Marshal.StringToHGlobalUni(path + "\0");
-			_params[1] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
-			Marshal.WriteInt64(_params[1], ToFileTimeValue(creationTime));
-			_params[2] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
-			Marshal.WriteInt64(_params[2], ToFileTimeValue(lastAccessTime));
-			_params[3] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
-			Marshal.WriteInt64(_params[3], ToFileTimeValue(lastWriteTime));
-			_params[4] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
-			Marshal.WriteInt64(_params[4], ToFileTimeValue(changeTime));
-			_params[5] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
-			Marshal.WriteInt64(_params[5], size);
-			_params[6] = attributes;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 8 : 10008, 7, _params, _paramcb, null);
-			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
-			if (_params[1] != nint.Zero) Marshal.FreeHGlobal(_params[1]);
-			if (_params[2] != nint.Zero) Marshal.FreeHGlobal(_params[2]);
-			if (_params[3] != nint.Zero) Marshal.FreeHGlobal(_params[3]);
-			if (_params[4] != nint.Zero) Marshal.FreeHGlobal(_params[4]);
-			if (_params[5] != nint.Zero) Marshal.FreeHGlobal(_params[5]);
-			if (_ret_code != 0)
-				throw new FilterException(_ret_code, ReadLastError(handle));
-			return _params[7] != nint.Zero;
-		}
-
-		/// <summary>
 		/// Zero arguments: the one-slot arrays exist only because a pointer must be passed.
 		/// </summary>
-		public unsafe void StartFilter() {
+		public unsafe void bT() {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
@@ -1983,7 +1954,7 @@ namespace App.RecordLists {
 				throw new FilterException(_ret_code, ReadLastError(handle));
 		}
 
-		public unsafe void StopFilter() {
+		public unsafe void bN() {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
@@ -1996,7 +1967,7 @@ namespace App.RecordLists {
 		/// LastError and LastErrorCode are answered locally from the last-error state. Every other
 		/// name is passed to method 11 as ANSI on all platforms and read back as ANSI.
 		/// </summary>
-		public unsafe string GetProperty(string name) {
+		public unsafe string AU(string name) {
 			if (name == "LastError")
 				return ReadLastError(handle);
 			if (name == "LastErrorCode")
@@ -2013,7 +1984,7 @@ namespace App.RecordLists {
 			return Marshal.PtrToStringAnsi(_params[1]);
 		}
 
-		public unsafe void SetProperty(string configuration) {
+		public unsafe void Ag(string configuration) {
 			nint* _params = stackalloc nint[2];
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
@@ -2028,10 +1999,10 @@ namespace App.RecordLists {
 		/// The id comes back in the 64-bit out value, not in a slot, so it is not cut to pointer
 		/// size.
 		/// </summary>
-		public unsafe long AddMountPoint(string name, bool enabled, int value1, int value2, int value3, int value4, bool synchronous, int options) {
-			nint* _params = stackalloc nint[9];
-			int* _paramcb = stackalloc int[9];
-			for (int _p = 0; _p <= 8; _p++) { _paramcb[_p] = 0; }
+		public unsafe long H(string name, bool enabled, int value1, int value2, int value3, int value4, bool synchronous) {
+			nint* _params = stackalloc nint[8];
+			int* _paramcb = stackalloc int[8];
+			for (int _p = 0; _p <= 7; _p++) { _paramcb[_p] = 0; }
 			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(name + "\0") : Marshal.StringToHGlobalUni(name + "\0");
 			// Booleans travel as 1 or 0 in a pointer-sized slot.
 			_params[1] = enabled != false ? 1 : 0;
@@ -2040,9 +2011,8 @@ namespace App.RecordLists {
 			_params[4] = value3;
 			_params[5] = value4;
 			_params[6] = synchronous != false ? 1 : 0;
-			_params[7] = options;
 			long _outVal = 0;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 13 : 10013, 8, _params, _paramcb, &_outVal);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 13 : 10013, 7, _params, _paramcb, &_outVal);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
@@ -2050,35 +2020,34 @@ namespace App.RecordLists {
 		}
 
 		/// <summary>
-		/// context is in/out: it is boxed in slot 7 and read back after the call even when the call
+		/// context is in/out: it is boxed in slot 6 and read back after the call even when the call
 		/// fails, before the error is raised.
 		/// </summary>
-		public unsafe FilterObject GetMountPoint(string name, bool enabled, int value1, int value2, int value3, int value4, int value5, ref long context) {
-			nint* _params = stackalloc nint[9];
-			int* _paramcb = stackalloc int[9];
-			for (int _p = 0; _p <= 8; _p++) { _paramcb[_p] = 0; }
+		public unsafe FilterObject S(string name, bool enabled, int value1, int value2, int value3, int value4, ref long context) {
+			nint* _params = stackalloc nint[8];
+			int* _paramcb = stackalloc int[8];
+			for (int _p = 0; _p <= 7; _p++) { _paramcb[_p] = 0; }
 			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(name + "\0") : Marshal.StringToHGlobalUni(name + "\0");
 			_params[1] = enabled != false ? 1 : 0;
 			_params[2] = value1;
 			_params[3] = value2;
 			_params[4] = value3;
 			_params[5] = value4;
-			_params[6] = value5;
-			_params[7] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
-			Marshal.WriteInt64(_params[7], context);
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 14 : 10014, 8, _params, _paramcb, null);
+			_params[6] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
+			Marshal.WriteInt64(_params[6], context);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 14 : 10014, 7, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
-			// The value is read before slot 7 is freed. Swapping these lines would read freed
+			// The value is read before slot 6 is freed. Swapping these lines would read freed
 			// memory.
-			context = Marshal.ReadInt64(_params[7]);
-			if (_params[7] != nint.Zero) Marshal.FreeHGlobal(_params[7]);
+			context = Marshal.ReadInt64(_params[6]);
+			if (_params[6] != nint.Zero) Marshal.FreeHGlobal(_params[6]);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			// A zero result becomes null rather than a wrapper around a zero pointer.
-			return (_params[8] != nint.Zero) ? new FilterObject(_params[8]) : null;
+			return (_params[7] != nint.Zero) ? new FilterObject(_params[7]) : null;
 		}
 
-		public unsafe void RemoveMountPoint(string name) {
+		public unsafe void AP(string name) {
 			nint* _params = stackalloc nint[2];
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
@@ -2089,17 +2058,24 @@ namespace App.RecordLists {
 				throw new FilterException(_ret_code, ReadLastError(handle));
 		}
 
-		public unsafe bool IsRunning() {
-			nint* _params = stackalloc nint[1];
-			int* _paramcb = stackalloc int[1];
-			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 16 : 10016, 0, _params, _paramcb, null);
+		public unsafe long bR(string name, int value1, int value2, int value3, int value4) {
+			nint* _params = stackalloc nint[6];
+			int* _paramcb = stackalloc int[6];
+			for (int _p = 0; _p <= 5; _p++) { _paramcb[_p] = 0; }
+			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(name + "\0") : Marshal.StringToHGlobalUni(name + "\0");
+			_params[1] = value1;
+			_params[2] = value2;
+			_params[3] = value3;
+			_params[4] = value4;
+			long _outVal = 0;
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 16 : 10016, 5, _params, _paramcb, &_outVal);
+			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
-			return _params[0] != nint.Zero;
+			return _outVal;
 		}
 
-		public unsafe bool IsEnabled() {
+		public unsafe bool bA() {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
@@ -2109,26 +2085,36 @@ namespace App.RecordLists {
 			return _params[0] != nint.Zero;
 		}
 
-		public unsafe bool IsStarted(string name) {
+		public unsafe bool bh() {
+			nint* _params = stackalloc nint[1];
+			int* _paramcb = stackalloc int[1];
+			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 18 : 10018, 0, _params, _paramcb, null);
+			if (_ret_code != 0)
+				throw new FilterException(_ret_code, ReadLastError(handle));
+			return _params[0] != nint.Zero;
+		}
+
+		public unsafe bool As(string name) {
 			nint* _params = stackalloc nint[2];
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
 			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(name + "\0") : Marshal.StringToHGlobalUni(name + "\0");
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 18 : 10018, 1, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 19 : 10019, 1, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			return _params[1] != nint.Zero;
 		}
 
-		public unsafe bool SetRuleValue(string mask, int flags, string value) {
+		public unsafe bool z(string mask, int flags, string value) {
 			nint* _params = stackalloc nint[4];
 			int* _paramcb = stackalloc int[4];
 			for (int _p = 0; _p <= 3; _p++) { _paramcb[_p] = 0; }
 			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(mask + "\0") : Marshal.StringToHGlobalUni(mask + "\0");
 			_params[1] = flags;
 			_params[2] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(value + "\0") : Marshal.StringToHGlobalUni(value + "\0");
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 19 : 10019, 3, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 20 : 10020, 3, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_params[2] != nint.Zero) Marshal.FreeHGlobal(_params[2]);
 			if (_ret_code != 0)
@@ -2136,26 +2122,7 @@ namespace App.RecordLists {
 			return _params[3] != nint.Zero;
 		}
 
-		public unsafe bool SetFileAccess(string mask, int flags, long value1, long value2) {
-			nint* _params = stackalloc nint[5];
-			int* _paramcb = stackalloc int[5];
-			for (int _p = 0; _p <= 4; _p++) { _paramcb[_p] = 0; }
-			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(mask + "\0") : Marshal.StringToHGlobalUni(mask + "\0");
-			_params[1] = flags;
-			_params[2] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
-			Marshal.WriteInt64(_params[2], value1);
-			_params[3] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
-			Marshal.WriteInt64(_params[3], value2);
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 20 : 10020, 4, _params, _paramcb, null);
-			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
-			if (_params[2] != nint.Zero) Marshal.FreeHGlobal(_params[2]);
-			if (_params[3] != nint.Zero) Marshal.FreeHGlobal(_params[3]);
-			if (_ret_code != 0)
-				throw new FilterException(_ret_code, ReadLastError(handle));
-			return _params[4] != nint.Zero;
-		}
-
-		public unsafe bool SetFileAccessTime(string mask, int flags, long value1, long value2) {
+		public unsafe bool c(string mask, int flags, long value1, long value2) {
 			nint* _params = stackalloc nint[5];
 			int* _paramcb = stackalloc int[5];
 			for (int _p = 0; _p <= 4; _p++) { _paramcb[_p] = 0; }
@@ -2174,13 +2141,32 @@ namespace App.RecordLists {
 			return _params[4] != nint.Zero;
 		}
 
-		public unsafe bool RenameFile(string source, string target) {
+		public unsafe bool E(string mask, int flags, long value1, long value2) {
+			nint* _params = stackalloc nint[5];
+			int* _paramcb = stackalloc int[5];
+			for (int _p = 0; _p <= 4; _p++) { _paramcb[_p] = 0; }
+			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(mask + "\0") : Marshal.StringToHGlobalUni(mask + "\0");
+			_params[1] = flags;
+			_params[2] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
+			Marshal.WriteInt64(_params[2], value1);
+			_params[3] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
+			Marshal.WriteInt64(_params[3], value2);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 22 : 10022, 4, _params, _paramcb, null);
+			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
+			if (_params[2] != nint.Zero) Marshal.FreeHGlobal(_params[2]);
+			if (_params[3] != nint.Zero) Marshal.FreeHGlobal(_params[3]);
+			if (_ret_code != 0)
+				throw new FilterException(_ret_code, ReadLastError(handle));
+			return _params[4] != nint.Zero;
+		}
+
+		public unsafe bool d(string source, string target) {
 			nint* _params = stackalloc nint[3];
 			int* _paramcb = stackalloc int[3];
 			for (int _p = 0; _p <= 2; _p++) { _paramcb[_p] = 0; }
 			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(source + "\0") : Marshal.StringToHGlobalUni(source + "\0");
 			_params[1] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(target + "\0") : Marshal.StringToHGlobalUni(target + "\0");
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 22 : 10022, 2, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 23 : 10023, 2, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_params[1] != nint.Zero) Marshal.FreeHGlobal(_params[1]);
 			if (_ret_code != 0)
@@ -2188,14 +2174,14 @@ namespace App.RecordLists {
 			return _params[2] != nint.Zero;
 		}
 
-		public unsafe bool MoveFile(string source, string target, bool replace) {
+		public unsafe bool nE(string source, string target, bool replace) {
 			nint* _params = stackalloc nint[4];
 			int* _paramcb = stackalloc int[4];
 			for (int _p = 0; _p <= 3; _p++) { _paramcb[_p] = 0; }
 			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(source + "\0") : Marshal.StringToHGlobalUni(source + "\0");
 			_params[1] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(target + "\0") : Marshal.StringToHGlobalUni(target + "\0");
 			_params[2] = replace != false ? 1 : 0;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 23 : 10023, 3, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 24 : 10024, 3, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_params[1] != nint.Zero) Marshal.FreeHGlobal(_params[1]);
 			if (_ret_code != 0)
@@ -2203,12 +2189,12 @@ namespace App.RecordLists {
 			return _params[3] != nint.Zero;
 		}
 
-		public unsafe int GetIntProperty(string name) {
+		public unsafe int AV(string name) {
 			nint* _params = stackalloc nint[2];
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
 			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(name + "\0") : Marshal.StringToHGlobalUni(name + "\0");
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 24 : 10024, 1, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 25 : 10025, 1, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
@@ -2217,47 +2203,47 @@ namespace App.RecordLists {
 			return (int)(_params[1].ToInt64() & 0xFFFFFFFF);
 		}
 
-		public unsafe long GetInt64Property(string name) {
+		public unsafe long Ak(string name) {
 			nint* _params = stackalloc nint[2];
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
 			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(name + "\0") : Marshal.StringToHGlobalUni(name + "\0");
 			long _outVal = 0;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 25 : 10025, 1, _params, _paramcb, &_outVal);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 26 : 10026, 1, _params, _paramcb, &_outVal);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			return _outVal;
 		}
 
-		public unsafe string GetStringProperty() {
-			nint* _params = stackalloc nint[1];
-			int* _paramcb = stackalloc int[1];
-			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 26 : 10026, 0, _params, _paramcb, null);
-			if (_ret_code != 0)
-				throw new FilterException(_ret_code, ReadLastError(handle));
-			if (!this.IsNonWindows())
-				return Marshal.PtrToStringUni(_params[0]);
-			else
-				return Marshal.PtrToStringAnsi(_params[0]);
-		}
-
-		public unsafe int GetCount() {
+		public unsafe string bE() {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
 			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 27 : 10027, 0, _params, _paramcb, null);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
-			return (int)(_params[0].ToInt64() & 0xFFFFFFFF);
+			if (!this.IsNonWindows())
+				return Marshal.PtrToStringUni(_params[0]);
+			else
+				return Marshal.PtrToStringAnsi(_params[0]);
 		}
 
-		public unsafe string GetPath() {
+		public unsafe int bd() {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
 			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 28 : 10028, 0, _params, _paramcb, null);
+			if (_ret_code != 0)
+				throw new FilterException(_ret_code, ReadLastError(handle));
+			return (int)(_params[0].ToInt64() & 0xFFFFFFFF);
+		}
+
+		public unsafe string bo() {
+			nint* _params = stackalloc nint[1];
+			int* _paramcb = stackalloc int[1];
+			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 29 : 10029, 0, _params, _paramcb, null);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			if (!this.IsNonWindows())
@@ -2266,28 +2252,17 @@ namespace App.RecordLists {
 				return Marshal.PtrToStringAnsi(_params[0]);
 		}
 
-		public unsafe int GetFlags() {
+		public unsafe int bi() {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 29 : 10029, 0, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 30 : 10030, 0, _params, _paramcb, null);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			return (int)(_params[0].ToInt64() & 0xFFFFFFFF);
 		}
 
-		public unsafe long GetSize() {
-			nint* _params = stackalloc nint[1];
-			int* _paramcb = stackalloc int[1];
-			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
-			long _outVal = 0;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 30 : 10030, 0, _params, _paramcb, &_outVal);
-			if (_ret_code != 0)
-				throw new FilterException(_ret_code, ReadLastError(handle));
-			return _outVal;
-		}
-
-		public unsafe System.DateTime GetDateTime() {
+		public unsafe long bC() {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
@@ -2295,24 +2270,35 @@ namespace App.RecordLists {
 			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 31 : 10031, 0, _params, _paramcb, &_outVal);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
-			return DateTime.FromFileTimeUtc(_outVal);
+			return _outVal;
 		}
 
-		public unsafe int GetAttributes() {
+		public unsafe System.DateTime bp() {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 32 : 10032, 0, _params, _paramcb, null);
+			long _outVal = 0;
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 32 : 10032, 0, _params, _paramcb, &_outVal);
+			if (_ret_code != 0)
+				throw new FilterException(_ret_code, ReadLastError(handle));
+			return DateTime.FromFileTimeUtc(_outVal);
+		}
+
+		public unsafe int bU() {
+			nint* _params = stackalloc nint[1];
+			int* _paramcb = stackalloc int[1];
+			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 33 : 10033, 0, _params, _paramcb, null);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			return (int)(_params[0].ToInt64() & 0xFFFFFFFF);
 		}
 
-		public unsafe string GetName() {
+		public unsafe string br() {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 33 : 10033, 0, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 34 : 10034, 0, _params, _paramcb, null);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			if (!this.IsNonWindows())
@@ -2321,22 +2307,22 @@ namespace App.RecordLists {
 				return Marshal.PtrToStringAnsi(_params[0]);
 		}
 
-		public unsafe int GetKind() {
+		public unsafe int bF() {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 34 : 10034, 0, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 35 : 10035, 0, _params, _paramcb, null);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			return (int)(_params[0].ToInt64() & 0xFFFFFFFF);
 		}
 
-		public unsafe long GetOffset() {
+		public unsafe long bl() {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
 			long _outVal = 0;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 35 : 10035, 0, _params, _paramcb, &_outVal);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 36 : 10036, 0, _params, _paramcb, &_outVal);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			return _outVal;
@@ -2347,7 +2333,7 @@ namespace App.RecordLists {
 		/// pointer, so the native side may replace it. The replaced string is decoded before the
 		/// original copy is freed.
 		/// </summary>
-		public unsafe void GetNamedValue(ref string name, System.IntPtr buffer, ref int size) {
+		public unsafe void nn(ref string name, System.IntPtr buffer, ref int size) {
 			nint* _params = stackalloc nint[4];
 			int* _paramcb = stackalloc int[4];
 			for (int _p = 0; _p <= 3; _p++) { _paramcb[_p] = 0; }
@@ -2357,7 +2343,7 @@ namespace App.RecordLists {
 			_params[1] = buffer;
 			_params[2] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(int)));
 			Marshal.WriteInt32(_params[2], size);
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 36 : 10036, 3, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 37 : 10037, 3, _params, _paramcb, null);
 			// Read straight after the call. When the native side left the cell unchanged, this is
 			// the copy of name passed in.
 			System.IntPtr _retprop = Marshal.ReadIntPtr(_params[0], 0);
@@ -2371,13 +2357,13 @@ namespace App.RecordLists {
 				throw new FilterException(_ret_code, ReadLastError(handle));
 		}
 
-		public unsafe string GetResolvedPath(string path, string context) {
+		public unsafe string C(string path, string context) {
 			nint* _params = stackalloc nint[3];
 			int* _paramcb = stackalloc int[3];
 			for (int _p = 0; _p <= 2; _p++) { _paramcb[_p] = 0; }
 			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(path + "\0") : Marshal.StringToHGlobalUni(path + "\0");
 			_params[1] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(context + "\0") : Marshal.StringToHGlobalUni(context + "\0");
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 37 : 10037, 2, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 38 : 10038, 2, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_params[1] != nint.Zero) Marshal.FreeHGlobal(_params[1]);
 			if (_ret_code != 0)
@@ -2388,11 +2374,11 @@ namespace App.RecordLists {
 				return Marshal.PtrToStringAnsi(_params[2]);
 		}
 
-		public unsafe string GetVolumeName() {
+		public unsafe string bZ() {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 38 : 10038, 0, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 39 : 10039, 0, _params, _paramcb, null);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			if (!this.IsNonWindows())
@@ -2401,133 +2387,65 @@ namespace App.RecordLists {
 				return Marshal.PtrToStringAnsi(_params[0]);
 		}
 
-		public unsafe void ResetVolume(string name) {
+		public unsafe void AY(string name) {
 			nint* _params = stackalloc nint[2];
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
 			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(name + "\0") : Marshal.StringToHGlobalUni(name + "\0");
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 39 : 10039, 1, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 40 : 10040, 1, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 		}
 
-		public unsafe bool AddFilterEntry(string first, string second, string third, string fourth, int flags, string fifth) {
-			nint* _params = stackalloc nint[7];
-			int* _paramcb = stackalloc int[7];
-			for (int _p = 0; _p <= 6; _p++) { _paramcb[_p] = 0; }
+		public unsafe bool bN(string first, string second, string third, string fourth, int flags) {
+			nint* _params = stackalloc nint[6];
+			int* _paramcb = stackalloc int[6];
+			for (int _p = 0; _p <= 5; _p++) { _paramcb[_p] = 0; }
 			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(first + "\0") : Marshal.StringToHGlobalUni(first + "\0");
 			_params[1] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(second + "\0") : Marshal.StringToHGlobalUni(second + "\0");
 			_params[2] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(third + "\0") : Marshal.StringToHGlobalUni(third + "\0");
 			_params[3] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(fourth + "\0") : Marshal.StringToHGlobalUni(fourth + "\0");
 			_params[4] = flags;
-			_params[5] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(fifth + "\0") : Marshal.StringToHGlobalUni(fifth + "\0");
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 40 : 10040, 6, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 41 : 10041, 5, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_params[1] != nint.Zero) Marshal.FreeHGlobal(_params[1]);
 			if (_params[2] != nint.Zero) Marshal.FreeHGlobal(_params[2]);
 			if (_params[3] != nint.Zero) Marshal.FreeHGlobal(_params[3]);
-			if (_params[5] != nint.Zero) Marshal.FreeHGlobal(_params[5]);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
-			return _params[6] != nint.Zero;
+			return _params[5] != nint.Zero;
 		}
 
-		public unsafe bool IsMounted(string name) {
+		public unsafe bool Ah(string name) {
 			nint* _params = stackalloc nint[2];
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
 			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(name + "\0") : Marshal.StringToHGlobalUni(name + "\0");
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 41 : 10041, 1, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 42 : 10042, 1, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			return _params[1] != nint.Zero;
 		}
 
-		public unsafe int GetHandleValue(int id) {
+		public unsafe int Aw(int id) {
 			nint* _params = stackalloc nint[2];
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
 			_params[0] = id;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 42 : 10042, 1, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 43 : 10043, 1, _params, _paramcb, null);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			return (int)(_params[1].ToInt64() & 0xFFFFFFFF);
 		}
 
-		/// <summary>
-		/// The array is pinned so its address stays fixed while native code writes into it.
-		/// _paramcb[1] tells the native side the capacity, which may differ from count.
-		/// </summary>
-		public unsafe void ReadFile(long position, byte[] buffer, int count, ref int bytesRead) {
-			nint* _params = stackalloc nint[5];
-			int* _paramcb = stackalloc int[5];
-			for (int _p = 0; _p <= 4; _p++) { _paramcb[_p] = 0; }
-			_params[0] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
-			Marshal.WriteInt64(_params[0], position);
-			// Pinning comes before the null check, so a null buffer gives a handle whose Free is
-			// still valid.
-			System.Runtime.InteropServices.GCHandle _pbHandle2 = System.Runtime.InteropServices.GCHandle.Alloc(buffer, GCHandleType.Pinned);
-			_params[1] = (buffer != null) ? Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0) : System.IntPtr.Zero;
-			_paramcb[1] = (buffer != null) ? buffer.Length : 0;
-			_params[2] = count;
-			_params[3] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(int)));
-			Marshal.WriteInt32(_params[3], bytesRead);
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 43 : 10043, 4, _params, _paramcb, null);
-			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
-			// The pin is released only after Execute returns. The native side must not keep the
-			// address.
-			_pbHandle2.Free();
-			// bytesRead is in/out and is copied back before the slot is freed.
-			bytesRead = Marshal.ReadInt32(_params[3]);
-			if (_params[3] != nint.Zero) Marshal.FreeHGlobal(_params[3]);
-			if (_ret_code != 0)
-				throw new FilterException(_ret_code, ReadLastError(handle));
-		}
-
-		/// <summary>
-		/// Same as ReadFile, except that count is in slot 1 and the buffer in slot 2.
-		/// </summary>
-		public unsafe void ReadFileAt(long position, int count, byte[] buffer, ref int bytesRead) {
-			nint* _params = stackalloc nint[5];
-			int* _paramcb = stackalloc int[5];
-			for (int _p = 0; _p <= 4; _p++) { _paramcb[_p] = 0; }
-			_params[0] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
-			Marshal.WriteInt64(_params[0], position);
-			_params[1] = count;
-			System.Runtime.InteropServices.GCHandle _pbHandle3 = System.Runtime.InteropServices.GCHandle.Alloc(buffer, GCHandleType.Pinned);
-			_params[2] = (buffer != null) ? Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0) : System.IntPtr.Zero;
-			_paramcb[2] = (buffer != null) ? buffer.Length : 0;
-			_params[3] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(int)));
-			Marshal.WriteInt32(_params[3], bytesRead);
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 44 : 10044, 4, _params, _paramcb, null);
-			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
-			_pbHandle3.Free();
-			bytesRead = Marshal.ReadInt32(_params[3]);
-			if (_params[3] != nint.Zero) Marshal.FreeHGlobal(_params[3]);
-			if (_ret_code != 0)
-				throw new FilterException(_ret_code, ReadLastError(handle));
-		}
-
-		public unsafe bool IsDirectory(string path) {
-			nint* _params = stackalloc nint[2];
-			int* _paramcb = stackalloc int[2];
-			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
-			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(path + "\0") : Marshal.StringToHGlobalUni(path + "\0");
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 45 : 10045, 1, _params, _paramcb, null);
-			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
-			if (_ret_code != 0)
-				throw new FilterException(_ret_code, ReadLastError(handle));
-			return _params[1] != nint.Zero;
-		}
-
-		public unsafe bool IsHandleValid(int id) {
+		public unsafe bool Ac(int id) {
 			nint* _params = stackalloc nint[2];
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
 			_params[0] = id;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 46 : 10046, 1, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 44 : 10044, 1, _params, _paramcb, null);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			return _params[1] != nint.Zero;
@@ -2537,7 +2455,7 @@ namespace App.RecordLists {
 		/// The buffer is pinned only for the duration of the call. Its full length is sent as the
 		/// size, next to count.
 		/// </summary>
-		public unsafe void WriteFile(long position, int count, byte[] buffer) {
+		public unsafe void nc(long position, int count, byte[] buffer) {
 			nint* _params = stackalloc nint[4];
 			int* _paramcb = stackalloc int[4];
 			for (int _p = 0; _p <= 3; _p++) { _paramcb[_p] = 0; }
@@ -2547,24 +2465,7 @@ namespace App.RecordLists {
 			System.Runtime.InteropServices.GCHandle _pbHandle3 = System.Runtime.InteropServices.GCHandle.Alloc(buffer, GCHandleType.Pinned);
 			_params[2] = (buffer != null) ? Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0) : System.IntPtr.Zero;
 			_paramcb[2] = (buffer != null) ? buffer.Length : 0;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 47 : 10047, 3, _params, _paramcb, null);
-			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
-			_pbHandle3.Free();
-			if (_ret_code != 0)
-				throw new FilterException(_ret_code, ReadLastError(handle));
-		}
-
-		public unsafe void WriteFileAt(long position, int count, byte[] buffer) {
-			nint* _params = stackalloc nint[4];
-			int* _paramcb = stackalloc int[4];
-			for (int _p = 0; _p <= 3; _p++) { _paramcb[_p] = 0; }
-			_params[0] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
-			Marshal.WriteInt64(_params[0], position);
-			_params[1] = count;
-			System.Runtime.InteropServices.GCHandle _pbHandle3 = System.Runtime.InteropServices.GCHandle.Alloc(buffer, GCHandleType.Pinned);
-			_params[2] = (buffer != null) ? Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0) : System.IntPtr.Zero;
-			_paramcb[2] = (buffer != null) ? buffer.Length : 0;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 48 : 10048, 3, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 45 : 10045, 3, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			_pbHandle3.Free();
 			if (_ret_code != 0)
@@ -2574,7 +2475,7 @@ namespace App.RecordLists {
 		/// <summary>
 		/// Both arguments are 64-bit and passed by pointer. The boolean result arrives in slot 2.
 		/// </summary>
-		public unsafe bool CopyFile(long source, long target) {
+		public unsafe bool Z(long source, long target) {
 			nint* _params = stackalloc nint[3];
 			int* _paramcb = stackalloc int[3];
 			for (int _p = 0; _p <= 2; _p++) { _paramcb[_p] = 0; }
@@ -2582,7 +2483,7 @@ namespace App.RecordLists {
 			Marshal.WriteInt64(_params[0], source);
 			_params[1] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
 			Marshal.WriteInt64(_params[1], target);
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 49 : 10049, 2, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 46 : 10046, 2, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_params[1] != nint.Zero) Marshal.FreeHGlobal(_params[1]);
 			if (_ret_code != 0)
@@ -2590,7 +2491,7 @@ namespace App.RecordLists {
 			return _params[2] != nint.Zero;
 		}
 
-		public unsafe bool ApplyFilterFlags(string mask, int flags, bool first, bool second) {
+		public unsafe bool h(string mask, int flags, bool first, bool second) {
 			nint* _params = stackalloc nint[5];
 			int* _paramcb = stackalloc int[5];
 			for (int _p = 0; _p <= 4; _p++) { _paramcb[_p] = 0; }
@@ -2598,49 +2499,50 @@ namespace App.RecordLists {
 			_params[1] = flags;
 			_params[2] = first != false ? 1 : 0;
 			_params[3] = second != false ? 1 : 0;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 50 : 10050, 4, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 47 : 10047, 4, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			return _params[4] != nint.Zero;
 		}
 
-		public unsafe void CloseHandle(int id) {
+		public unsafe void AI(int id) {
 			nint* _params = stackalloc nint[2];
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
 			_params[0] = id;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 51 : 10051, 1, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 48 : 10048, 1, _params, _paramcb, null);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 		}
 
-		public unsafe void FlushFilter() {
-			nint* _params = stackalloc nint[1];
-			int* _paramcb = stackalloc int[1];
-			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 52 : 10052, 0, _params, _paramcb, null);
+		public unsafe void AF(bool reserved) {
+			nint* _params = stackalloc nint[2];
+			int* _paramcb = stackalloc int[2];
+			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
+			_params[0] = reserved != false ? 1 : 0;
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 49 : 10049, 1, _params, _paramcb, null);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 		}
 
-		public unsafe bool IsLocked(string path) {
+		public unsafe bool Ar(string path) {
 			nint* _params = stackalloc nint[2];
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
 			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(path + "\0") : Marshal.StringToHGlobalUni(path + "\0");
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 53 : 10053, 1, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 50 : 10050, 1, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			return _params[1] != nint.Zero;
 		}
 
-		public unsafe void ClearCache() {
+		public unsafe void Jx() {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 54 : 10054, 0, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 51 : 10051, 0, _params, _paramcb, null);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 		}
@@ -2648,18 +2550,18 @@ namespace App.RecordLists {
 		/// <summary>
 		/// The flag is passed inline as 1 or 0. The result arrives in slot 1.
 		/// </summary>
-		public unsafe bool SetDebugMode(bool enabled) {
+		public unsafe bool AB(bool enabled) {
 			nint* _params = stackalloc nint[2];
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
 			_params[0] = enabled != false ? 1 : 0;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 55 : 10055, 1, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 52 : 10052, 1, _params, _paramcb, null);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			return _params[1] != nint.Zero;
 		}
 
-		public unsafe bool SetFileFilter(string first, string second, string third, int flags) {
+		public unsafe bool k(string first, string second, string third, int flags) {
 			nint* _params = stackalloc nint[5];
 			int* _paramcb = stackalloc int[5];
 			for (int _p = 0; _p <= 4; _p++) { _paramcb[_p] = 0; }
@@ -2667,7 +2569,7 @@ namespace App.RecordLists {
 			_params[1] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(second + "\0") : Marshal.StringToHGlobalUni(second + "\0");
 			_params[2] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(third + "\0") : Marshal.StringToHGlobalUni(third + "\0");
 			_params[3] = flags;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 56 : 10056, 4, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 53 : 10053, 4, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_params[1] != nint.Zero) Marshal.FreeHGlobal(_params[1]);
 			if (_params[2] != nint.Zero) Marshal.FreeHGlobal(_params[2]);
@@ -2676,39 +2578,16 @@ namespace App.RecordLists {
 			return _params[4] != nint.Zero;
 		}
 
-		public unsafe bool SetFileTimestamps(string path, DateTime creationTime, DateTime lastAccessTime, DateTime lastWriteTime, DateTime changeTime, long size, int attributes) {
-			nint* _params = stackalloc nint[8];
-			int* _paramcb = stackalloc int[8];
-			for (int _p = 0; _p <= 7; _p++) { _paramcb[_p] = 0; }
-			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(path + "\0") : Marshal.StringToHGlobalUni(path + "\0");
-			_params[1] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
-			Marshal.WriteInt64(_params[1], ToFileTimeValue(creationTime));
-			_params[2] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
-			Marshal.WriteInt64(_params[2], ToFileTimeValue(lastAccessTime));
-			_params[3] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
-			Marshal.WriteInt64(_params[3], ToFileTimeValue(lastWriteTime));
-			_params[4] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
-			Marshal.WriteInt64(_params[4], ToFileTimeValue(changeTime));
-			_params[5] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
-			Marshal.WriteInt64(_params[5], size);
-			_params[6] = attributes;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 57 : 10057, 7, _params, _paramcb, null);
-			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
-			if (_params[1] != nint.Zero) Marshal.FreeHGlobal(_params[1]);
-			if (_params[2] != nint.Zero) Marshal.FreeHGlobal(_params[2]);
-			if (_params[3] != nint.Zero) Marshal.FreeHGlobal(_params[3]);
-			if (_params[4] != nint.Zero) Marshal.FreeHGlobal(_params[4]);
-			if (_params[5] != nint.Zero) Marshal.FreeHGlobal(_params[5]);
-			if (_ret_code != 0)
-				throw new FilterException(_ret_code, ReadLastError(handle));
-			return _params[7] != nint.Zero;
-		}
-
 		// Utility Functions
 
-		private bool HasLinuxLibrary() {
+		/// <summary>
+		/// Tries to call a generic-library export with a zero object. Only DllNotFoundException
+		/// counts as "library absent". Any other exception means the library was loaded, so the
+		/// result is true.
+		/// </summary>
+		private bool IsGenericLibraryAvailable() {
 			try {
-				LinuxSetString(nint.Zero, 8007, 0, "", 0);
+				GenericSetString(nint.Zero, 8007, 0, "", 0);
 			} catch (System.DllNotFoundException) {
 				return false;
 			} catch (System.Exception) {

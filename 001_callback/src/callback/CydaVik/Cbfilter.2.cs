@@ -5,7 +5,6 @@ namespace callback.CydaVik
   public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX
   {
 
-    public delegate void OnAfterUnlockAllByKeyHandler(object sender, CbfilterAfterUnlockAllByKeyEventArgs e);
     [System.ComponentModel.Description("This event fires after all locked byte ranges in a file, associated with a particular key, are unlocked.")]
     public event OnAfterUnlockAllByKeyHandler OnAfterUnlockAllByKey {
       add { mf += value; }
@@ -57,7 +56,6 @@ namespace callback.CydaVik
       }
     }
 
-    public delegate void OnAfterUnlockSingleHandler(object sender, CbfilterAfterUnlockSingleEventArgs e);
     [System.ComponentModel.Description("This event fires after a particular locked byte range in a file is unlocked.")]
     public event OnAfterUnlockSingleHandler OnAfterUnlockSingle {
       add { mh += value; }
@@ -98,7 +96,6 @@ namespace callback.CydaVik
       }
     }
 
-    public delegate void OnAfterWriteFileHandler(object sender, CbfilterAfterWriteFileEventArgs e);
     [System.ComponentModel.Description("This event fires after data are written to a file.")]
     public event OnAfterWriteFileHandler OnAfterWriteFile {
       add { mi += value; }
@@ -146,7 +143,6 @@ namespace callback.CydaVik
       }
     }
 
-    public delegate void OnBeforeCanFileBeDeletedHandler(object sender, CbfilterBeforeCanFileBeDeletedEventArgs e);
     [System.ComponentModel.Description("This event fires before the OS attempts to mark a file or directory for deletion or remove such a mark.")]
     public event OnBeforeCanFileBeDeletedHandler OnBeforeCanFileBeDeleted {
       add { mk += value; }
@@ -186,7 +182,6 @@ namespace callback.CydaVik
       }
     }
 
-    public delegate void OnBeforeCleanupFileHandler(object sender, CbfilterBeforeCleanupFileEventArgs e);
     [System.ComponentModel.Description("This event fires before a file or directory handle is closed.")]
     public event OnBeforeCleanupFileHandler OnBeforeCleanupFile {
       add { mq += value; }
@@ -219,7 +214,6 @@ namespace callback.CydaVik
       }
     }
 
-    public delegate void OnBeforeCloseFileHandler(object sender, CbfilterBeforeCloseFileEventArgs e);
     [System.ComponentModel.Description("This event fires before a file or directory is closed.")]
     public event OnBeforeCloseFileHandler OnBeforeCloseFile {
       add { mr += value; }
@@ -252,7 +246,6 @@ namespace callback.CydaVik
       }
     }
 
-    public delegate void OnBeforeCreateFileHandler(object sender, CbfilterBeforeCreateFileEventArgs e);
     [System.ComponentModel.Description("This event fires before a file or directory is created.")]
     public event OnBeforeCreateFileHandler OnBeforeCreateFile {
       add { ms += value; }
@@ -313,7 +306,6 @@ namespace callback.CydaVik
       }
     }
 
-    public delegate void OnBeforeCreateHardLinkHandler(object sender, CbfilterBeforeCreateHardLinkEventArgs e);
     [System.ComponentModel.Description("This event fires before a hard link is created.")]
     public event OnBeforeCreateHardLinkHandler OnBeforeCreateHardLink {
       add { mt += value; }
@@ -353,7 +345,6 @@ namespace callback.CydaVik
       }
     }
 
-    public delegate void OnBeforeDeleteFileHandler(object sender, CbfilterBeforeDeleteFileEventArgs e);
     [System.ComponentModel.Description("This event fires before a file or directory is deleted.")]
     public event OnBeforeDeleteFileHandler OnBeforeDeleteFile {
       add { mu += value; }
@@ -388,7 +379,6 @@ namespace callback.CydaVik
       }
     }
 
-    public delegate void OnBeforeDeleteReparsePointHandler(object sender, CbfilterBeforeDeleteReparsePointEventArgs e);
     [System.ComponentModel.Description("This event fires when the OS wants to delete a reparse point from a file or directory.")]
     public event OnBeforeDeleteReparsePointHandler OnBeforeDeleteReparsePoint {
       add { mw += value; }
