@@ -31,8 +31,19 @@ typedef struct {
 #define COMMON_PROPS {8000, K_INT}, {8001, K_STR}, {8007, K_STR}
 
 /* ---- CydaVik_CBFilter tables (from the core's accessors and wrappers) ---- */
-static const prop_t filter_props[] = { COMMON_PROPS, {0, K_END} };
-static const meth_t filter_meths[] = { {0, 0, 0} };
+static const prop_t filter_props[] = { COMMON_PROPS,
+  {1, K_INT}, {2, K_STR}, {3, K_INT}, {4, K_INT}, {5, K_STR}, {6, K_INT}, {7, K_INT}, {8, K_INT}, {9, K_LONG},
+  {10, K_STR}, {11, K_LONG}, {12, K_LONG}, {13, K_STR}, {14, K_LONG}, {15, K_LONG}, {16, K_LONG}, {17, K_INT},
+  {18, K_INT}, {19, K_INT}, {20, K_LONG}, {21, K_STR}, {22, K_LONG}, {23, K_LONG}, {24, K_STR}, {25, K_LONG},
+  {26, K_LONG}, {27, K_LONG}, {28, K_INT}, {29, K_INT}, {30, K_INT}, {31, K_STR}, {32, K_STR}, {33, K_INT},
+  {34, K_LONG}, {0, K_END} };
+static const meth_t filter_meths[] = {
+  {2, 1, 0}, {3, 3, 0}, {4, 4, 0}, {5, 9, 0}, {6, 4, 0}, {7, 9, 0}, {8, 4, 0}, {9, 0, 0}, {10, 0, 0}, {11, 1, 0},
+  {12, 1, 0}, {13, 7, 0}, {14, 7, A_OPEN_STREAM}, {15, 1, 0}, {16, 5, 0}, {17, 0, 0}, {18, 0, 0}, {19, 1, 0},
+  {20, 3, 0}, {21, 4, 0}, {22, 4, 0}, {23, 2, 0}, {24, 3, 0}, {25, 1, 0}, {26, 1, 0}, {27, 0, 0}, {28, 0, 0},
+  {29, 0, 0}, {30, 0, 0}, {31, 0, 0}, {32, 0, 0}, {33, 0, 0}, {34, 0, 0}, {35, 0, 0}, {36, 0, 0}, {37, 3, 0},
+  {38, 2, 0}, {39, 0, 0}, {40, 1, 0}, {41, 5, 0}, {42, 1, 0}, {43, 1, 0}, {44, 1, 0}, {45, 3, 0}, {46, 2, 0},
+  {47, 4, 0}, {48, 1, 0}, {49, 1, 0}, {50, 1, 0}, {51, 0, 0}, {52, 1, 0}, {53, 4, 0}, {0, 0, 0} };
 
 
 /* ---- CydaVik_CBMonitor tables (from the core's accessors and wrappers) ---- */
@@ -142,7 +153,53 @@ static int fire(obj_t *o, int eventId, int cparam, void **param, int *cbparam) {
 }
 
 /* ---- the stream that CreateFileDirectAsStream hands out (CydaVik_Stream) ---- */
-static void *open_stream(const char *path) { (void)path; return NULL; }
+/* It opens the named file on this machine. Operations: 500 read (param[0] buffer, param[1] count, ret int*
+ * bytes read), 501 write (param[0] buffer, param[1] count), 502 seek (param[0] int64* offset, param[1] origin,
+ * ret int64* new position), 503 flush, 504 close, 506 size (ret int64*), 508 last error (ret char**). */
+typedef struct { FILE *f; char err[512]; } stream_t;
+
+static void *open_stream(const char *path) {
+  FILE *f = path ? fopen(path, "r+b") : NULL;
+  if (!f && path) f = fopen(path, "rb");
+  if (!f) return NULL;
+  stream_t *s = calloc(1, sizeof *s);
+  s->f = f;
+  return s;
+}
+
+static int stream_fail(stream_t *s, const char *what) { snprintf(s->err, sizeof s->err, "%s", what); return 5; }
+
+int CydaVik_Stream(void *p, int op, void **param, void *ret) {
+  stream_t *s = p;
+  if (!s) return 87;
+  if (op != 508) s->err[0] = 0;
+  switch (op) {
+    case 500: {
+      size_t n = fread(param[0], 1, (size_t)(intptr_t)param[1], s->f);
+      if (ret) *(int *)ret = (int)n;
+      return ferror(s->f) ? stream_fail(s, "Cannot read the stream") : 0;
+    }
+    case 501:
+      return fwrite(param[0], 1, (size_t)(intptr_t)param[1], s->f) == (size_t)(intptr_t)param[1] ? 0 : stream_fail(s, "Cannot write the stream");
+    case 502: {
+      int origin = (int)(intptr_t)param[1];
+      if (fseeko(s->f, (off_t)*(int64_t *)param[0], origin == 0 ? SEEK_SET : origin == 1 ? SEEK_CUR : SEEK_END)) return stream_fail(s, "Cannot seek the stream");
+      if (ret) *(int64_t *)ret = (int64_t)ftello(s->f);
+      return 0;
+    }
+    case 503: return fflush(s->f) ? stream_fail(s, "Cannot flush the stream") : 0;
+    case 504: fclose(s->f); free(s); return 0;
+    case 506: {
+      off_t pos = ftello(s->f);
+      fseeko(s->f, 0, SEEK_END);
+      if (ret) *(int64_t *)ret = (int64_t)ftello(s->f);
+      fseeko(s->f, pos, SEEK_SET);
+      return 0;
+    }
+    case 508: if (ret) *(const char **)ret = s->err; return 0;
+    default: snprintf(s->err, sizeof s->err, "Unknown stream operation %d", op); return 87;
+  }
+}
 
 /* ---- exports ---- */
 #define EXPORTS(P, props, meths) \
