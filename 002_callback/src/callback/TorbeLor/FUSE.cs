@@ -221,7 +221,7 @@ namespace callback.TorbeLor
 				FUSEChmodEventArgs e = fuseChmodEventArgsPool.Take();
 				e.Charset = obj.GetEncodingName();
 				e._Path = (useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*(param + 0)) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*(param + 0)));
-				e._FileContext = (long) *(param + 1);
+				e._FileContext = *(param + 1);
 				e._Mode = (int) *(param + 2);
 				e._Result = (int) *(param + 3);
 				try
@@ -252,7 +252,7 @@ namespace callback.TorbeLor
 				FUSEChownEventArgs e = fuseChownEventArgsPool.Take();
 				e.Charset = obj.GetEncodingName();
 				e._Path = (useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*(param + 0)) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*(param + 0)));
-				e._FileContext = (long) *(param + 1);
+				e._FileContext = *(param + 1);
 				e._Uid = (int) *(param + 2);
 				e._Gid = (int) *(param + 3);
 				e._Result = (int) *(param + 4);
@@ -284,10 +284,10 @@ namespace callback.TorbeLor
 				FUSECopyFileRangeEventArgs e = fuseCopyFileRangeEventArgsPool.Take();
 				e.Charset = obj.GetEncodingName();
 				e._PathIn = (useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*(param + 0)) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*(param + 0)));
-				e._FileContextIn = (long) *(param + 1);
+				e._FileContextIn = *(param + 1);
 				e._OffsetIn = System.Runtime.InteropServices.Marshal.ReadInt64(*(param + 2));
 				e._PathOut = (useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*(param + 3)) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*(param + 3)));
-				e._FileContextOut = (long) *(param + 4);
+				e._FileContextOut = *(param + 4);
 				e._OffsetOut = System.Runtime.InteropServices.Marshal.ReadInt64(*(param + 5));
 				e._Size = System.Runtime.InteropServices.Marshal.ReadInt64(*(param + 6));
 				e._Flags = (int) *(param + 7);
@@ -321,7 +321,7 @@ namespace callback.TorbeLor
 				e.Charset = obj.GetEncodingName();
 				e._Path = (useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*(param + 0)) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*(param + 0)));
 				e._Mode = (int) *(param + 1);
-				e._FileContext = (long) *(param + 2);
+				e._FileContext = *(param + 2);
 				e._Result = (int) *(param + 3);
 				try
 				{
@@ -407,7 +407,7 @@ namespace callback.TorbeLor
 				FUSEFAllocateEventArgs e = fuseFAllocateEventArgsPool.Take();
 				e.Charset = obj.GetEncodingName();
 				e._Path = (useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*(param + 0)) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*(param + 0)));
-				e._FileContext = (long) *(param + 1);
+				e._FileContext = *(param + 1);
 				e._Mode = (int) *(param + 2);
 				e._Offset = System.Runtime.InteropServices.Marshal.ReadInt64(*(param + 3));
 				e._Length = System.Runtime.InteropServices.Marshal.ReadInt64(*(param + 4));
@@ -440,7 +440,7 @@ namespace callback.TorbeLor
 				FUSEFlushEventArgs e = fuseFlushEventArgsPool.Take();
 				e.Charset = obj.GetEncodingName();
 				e._Path = (useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*(param + 0)) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*(param + 0)));
-				e._FileContext = (long) *(param + 1);
+				e._FileContext = *(param + 1);
 				e._Result = (int) *(param + 2);
 				try
 				{
@@ -470,7 +470,7 @@ namespace callback.TorbeLor
 				FUSEFSyncEventArgs e = fuseFSyncEventArgsPool.Take();
 				e.Charset = obj.GetEncodingName();
 				e._Path = (useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*(param + 0)) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*(param + 0)));
-				e._FileContext = (long) *(param + 1);
+				e._FileContext = *(param + 1);
 				e._DataSync = (int) *(param + 2);
 				e._Result = (int) *(param + 3);
 				try
@@ -501,7 +501,7 @@ namespace callback.TorbeLor
 				FUSEGetAttrEventArgs e = fuseGetAttrEventArgsPool.Take();
 				e.Charset = obj.GetEncodingName();
 				e._Path = (useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*(param + 0)) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*(param + 0)));
-				e._FileContext = (long) *(param + 1);
+				e._FileContext = *(param + 1);
 				e._Ino = System.Runtime.InteropServices.Marshal.ReadInt64(*(param + 2));
 				e._Mode = (int) *(param + 3);
 				e._Uid = (int) *(param + 4);
@@ -591,7 +591,7 @@ namespace callback.TorbeLor
 				FUSELockEventArgs e = fuseLockEventArgsPool.Take();
 				e.Charset = obj.GetEncodingName();
 				e._Path = (useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*(param + 0)) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*(param + 0)));
-				e._FileContext = (long) *(param + 1);
+				e._FileContext = *(param + 1);
 				e._LockType = (int) *(param + 2);
 				e._LockStart = System.Runtime.InteropServices.Marshal.ReadInt64(*(param + 3));
 				e._LockLen = System.Runtime.InteropServices.Marshal.ReadInt64(*(param + 4));
@@ -650,6 +650,43 @@ namespace callback.TorbeLor
 		public delegate void OnOpenHandler(object sender, FUSEOpenEventArgs e);
 		[Description("This event fires when the OS wants to open a file.")]
 		public event OnOpenHandler OnOpen;
+		[EditorBrowsableAttribute(EditorBrowsableState.Never)]
+		public unsafe void FireOpen(int cparam, IntPtr* param, int* cbparam)
+		{
+			if (OnOpen != null)
+			{
+				FUSEOpenEventArgs e = fuseOpenEventArgsPool.Take();
+				e.Charset = obj.GetEncodingName();
+				// The slots follow the order of the args' properties, as for every sibling event:
+				// Path, Flags, the three flags, FileContext (as in FireCreate) and Result.
+				e._Path = (useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*(param + 0)) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*(param + 0)));
+				e._Flags = (int) *(param + 1);
+				e._DirectIO = (int) *(param + 2) != 0;
+				e._KeepCache = (int) *(param + 3) != 0;
+				e._NonSeekable = (int) *(param + 4) != 0;
+				e._FileContext = *(param + 5);
+				e._Result = (int) *(param + 6);
+				try
+				{
+					if (invoker != null && invoker != SynchronizationContext.Current)
+						InvokeEvent(OnOpen, e);
+					else
+						OnOpen(this, e);
+				}
+				catch (Exception ex)
+				{
+					CbfsInterop.FuseException tmpCBException = new CbfsInterop.FuseException(ex, -1, "An unhandled error occurred in the Open event handler: " + ex.Message);
+					ReportEventError(tmpCBException);
+					obj.SetEventErrorFrom(tmpCBException);
+				}
+				*(param + 2) = (IntPtr) (e._DirectIO ? 1 : 0);
+				*(param + 3) = (IntPtr) (e._KeepCache ? 1 : 0);
+				*(param + 4) = (IntPtr) (e._NonSeekable ? 1 : 0);
+				*(param + 5) = (IntPtr) e._FileContext;
+				*(param + 6) = (IntPtr) e._Result;
+				fuseOpenEventArgsPool.Return(e);
+			}
+		}
 		public delegate void OnReadHandler(object sender, FUSEReadEventArgs e);
 		[Description("This event fires when the OS needs to read data from an open file.")]
 		public event OnReadHandler OnRead;
@@ -661,7 +698,7 @@ namespace callback.TorbeLor
 				FUSEReadEventArgs e = fuseReadEventArgsPool.Take();
 				e.Charset = obj.GetEncodingName();
 				e._Path = (useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*(param + 0)) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*(param + 0)));
-				e._FileContext = (long) *(param + 1);
+				e._FileContext = *(param + 1);
 				// The native buffer address is passed through unchanged, and a null pointer stays
 				// IntPtr.Zero. The handler fills at most Size bytes; nothing here copies or checks
 				// them.
@@ -701,7 +738,7 @@ namespace callback.TorbeLor
 				// value a handler passes to FillDir for each entry.
 				e._FillerContext = System.Runtime.InteropServices.Marshal.ReadInt64(*(param + 1));
 				e._Offset = System.Runtime.InteropServices.Marshal.ReadInt64(*(param + 2));
-				e._EnumerationContext = (long) *(param + 3);
+				e._EnumerationContext = *(param + 3);
 				e._Result = (int) *(param + 4);
 				try
 				{
@@ -732,7 +769,7 @@ namespace callback.TorbeLor
 				FUSEReleaseEventArgs e = fuseReleaseEventArgsPool.Take();
 				e.Charset = obj.GetEncodingName();
 				e._Path = (useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*(param + 0)) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*(param + 0)));
-				e._FileContext = (long) *(param + 1);
+				e._FileContext = *(param + 1);
 				e._Flags = (int) *(param + 2);
 				e._Result = (int) *(param + 3);
 				try
@@ -868,7 +905,7 @@ namespace callback.TorbeLor
 				FUSETruncateEventArgs e = fuseTruncateEventArgsPool.Take();
 				e.Charset = obj.GetEncodingName();
 				e._Path = (useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*(param + 0)) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*(param + 0)));
-				e._FileContext = (long) *(param + 1);
+				e._FileContext = *(param + 1);
 				e._Size = System.Runtime.InteropServices.Marshal.ReadInt64(*(param + 2));
 				e._Result = (int) *(param + 3);
 				try
@@ -928,7 +965,7 @@ namespace callback.TorbeLor
 				FUSEUTimeEventArgs e = fuseUTimeEventArgsPool.Take();
 				e.Charset = obj.GetEncodingName();
 				e._Path = (useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*(param + 0)) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*(param + 0)));
-				e._FileContext = (long) *(param + 1);
+				e._FileContext = *(param + 1);
 				// Negative times are clamped to 0 for the same reason as in FireGetAttr, so the
 				// handler always gets a valid DateTime.
 				long ATime = System.Runtime.InteropServices.Marshal.ReadInt64(*(param + 2));
@@ -960,6 +997,41 @@ namespace callback.TorbeLor
 		public delegate void OnWriteHandler(object sender, FUSEWriteEventArgs e);
 		[Description("This event fires when the OS needs to write data to an open file.")]
 		public event OnWriteHandler OnWrite;
+		[EditorBrowsableAttribute(EditorBrowsableState.Never)]
+		public unsafe void FireWrite(int cparam, IntPtr* param, int* cbparam)
+		{
+			if (OnWrite != null)
+			{
+				FUSEWriteEventArgs e = fuseWriteEventArgsPool.Take();
+				e.Charset = obj.GetEncodingName();
+				// The slots follow the order of the args' properties, as for every sibling event:
+				// Path, FileContext, WritePage, Offset, Buffer, Size and Result.
+				e._Path = (useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*(param + 0)) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*(param + 0)));
+				e._FileContext = *(param + 1);
+				e._WritePage = (int) *(param + 2) != 0;
+				e._Offset = System.Runtime.InteropServices.Marshal.ReadInt64(*(param + 3));
+				// As in FireRead, the native buffer address is passed through unchanged; the
+				// handler reads at most Size bytes from it.
+				e._Buffer = ((IntPtr) (*(param + 4)) != IntPtr.Zero ? new IntPtr((long)(*(param + 4))) : IntPtr.Zero);
+				e._Size = System.Runtime.InteropServices.Marshal.ReadInt64(*(param + 5));
+				e._Result = (int) *(param + 6);
+				try
+				{
+					if (invoker != null && invoker != SynchronizationContext.Current)
+						InvokeEvent(OnWrite, e);
+					else
+						OnWrite(this, e);
+				}
+				catch (Exception ex)
+				{
+					CbfsInterop.FuseException tmpCBException = new CbfsInterop.FuseException(ex, -1, "An unhandled error occurred in the Write event handler: " + ex.Message);
+					ReportEventError(tmpCBException);
+					obj.SetEventErrorFrom(tmpCBException);
+				}
+				*(param + 6) = (IntPtr) e._Result;
+				fuseWriteEventArgsPool.Return(e);
+			}
+		}
 		#endregion
 
 		/// <summary>
@@ -1018,11 +1090,11 @@ namespace callback.TorbeLor
 		    // Both accessors always throw on this target, so this property never assigns invoker.
 		    get
 		    {
-		        throw new TorbeLor.TorbeLorException("InvokeThrough is not supported in net6.0", null, "FUSE");
+		        throw new TorbeLorException("InvokeThrough is not supported in net6.0", null, "FUSE");
 		    }
 		    set
 		    {
-		        throw new TorbeLor.TorbeLorException("InvokeThrough is not supported in net6.0", null, "FUSE");
+		        throw new TorbeLorException("InvokeThrough is not supported in net6.0", null, "FUSE");
 		    }
 		}
 		#region TorbeLor Methods
@@ -1037,8 +1109,8 @@ namespace callback.TorbeLor
 		    {
 		        try
 		        {
-		            // Each read builds a new list object over the session's rule set; true marks
-		            // it as the denied list, as opposed to AccessGrantedProcesses.
+		            // Each read builds a new list object over the session's rule set; true makes
+		            // it read-only (rules change through AddDeniedProcess / RemoveDeniedProcess).
 		            return new ProcessAccessRuleList(obj.GetEvents(), true);
 		        }
 		        catch (CbfsInterop.FuseException e)

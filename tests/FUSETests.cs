@@ -1,0 +1,161 @@
+using System.Runtime.InteropServices;
+using callback.TorbeLor;
+using Xunit;
+
+namespace callback.Tests;
+
+public unsafe class FUSETests
+{
+    [DllImport("libtorbelor.so.26.0")]
+    private static extern int TorbeLor_FUSE_Set(IntPtr obj, int id, int idx, IntPtr val, int cbVal);
+
+    [DllImport("libtorbelor.so.26.0")]
+    private static extern int TorbeLor_FUSE_GetEventErrorCode(IntPtr obj);
+
+    // Event ids (alphabetical): Open 15, Read 16, ReadDir 17, GetAttr 11, Write 25.
+    private static int Fire(FUSE fuse, int eventId, IntPtr[] slots)
+    {
+        int* cb = stackalloc int[slots.Length];
+        fixed (IntPtr* p = slots)
+            return Native.TorbeLor_FireEvent(Native.Handle(fuse), eventId, slots.Length, p, cb);
+    }
+
+    private static IntPtr Long(long value)
+    {
+        IntPtr p = Marshal.AllocHGlobal(8);
+        Marshal.WriteInt64(p, value);
+        return p;
+    }
+
+    [Fact]
+    public void PropertiesAreWrittenAndReadBack()
+    {
+        using var fuse = new FUSE();
+        fuse.Tag = 1L << 40;
+        fuse.ProcessRestrictionsEnabled = true;
+        fuse.SerializeEvents = (FUSESerializeEvents)1;
+        Assert.Equal(1L << 40, fuse.Tag);
+        Assert.True(fuse.ProcessRestrictionsEnabled);
+        Assert.Equal((FUSESerializeEvents)1, fuse.SerializeEvents);
+    }
+
+    [Fact]
+    public void AccessRuleListsReadTheNativeRules()
+    {
+        using var fuse = new FUSE();
+        IntPtr h = Native.Handle(fuse);
+        // Denied rules: count 1, then access, children, process id, process name at index 0.
+        TorbeLor_FUSE_Set(h, 1, 0, 1, 0);
+        TorbeLor_FUSE_Set(h, 2, 0, 7, 0);
+        TorbeLor_FUSE_Set(h, 3, 0, 1, 0);
+        TorbeLor_FUSE_Set(h, 4, 0, 42, 0);
+        TorbeLor_FUSE_Set(h, 5, 0, Marshal.StringToHGlobalAnsi("/usr/bin/cat"), 0);
+        // Granted rules: count 2; the second one (index 1) has its own fields in 7 to 10.
+        TorbeLor_FUSE_Set(h, 6, 0, 2, 0);
+        TorbeLor_FUSE_Set(h, 9, 1, 99, 0);
+        TorbeLor_FUSE_Set(h, 10, 1, Marshal.StringToHGlobalAnsi("/usr/bin/ls"), 0);
+
+        ProcessAccessRule denied = Assert.Single(fuse.AccessDeniedProcesses);
+        Assert.Equal((7, true, 42, "/usr/bin/cat"), (denied.DesiredAccess, denied.IncludeChildren, denied.ProcessId, denied.ProcessName));
+        ProcessAccessRuleList granted = fuse.AccessGrantedProcesses;
+        Assert.Equal(2, granted.Count);
+        Assert.Equal((99, "/usr/bin/ls", false), (granted[1].ProcessId, granted[1].ProcessName, granted[1].IncludeChildren));
+    }
+
+    [Fact]
+    public void MethodsReachTheNativeSide()
+    {
+        using var fuse = new FUSE();
+        // A wrong method id or parameter count makes the stand-in fail, which surfaces as TorbeLorException.
+        fuse.AddDeniedProcess("/usr/bin/cat", 42, true, 1);
+        fuse.CloseHandle(5);
+        fuse.Mount("/mnt/fuse");
+    }
+
+    [Fact]
+    public void OpenWritesTheHandlerAnswersBack()
+    {
+        using var fuse = new FUSE();
+        string? path = null;
+        int flags = 0;
+        fuse.OnOpen += (s, e) => { path = e.Path; flags = e.Flags; e.DirectIO = true; e.KeepCache = false; e.FileContext = 77; e.Result = -13; };
+        // Path, Flags, DirectIO, KeepCache, NonSeekable, FileContext, Result.
+        var slots = new IntPtr[] { Marshal.StringToHGlobalAnsi("/dir/f.txt"), 2, 0, 1, 0, 0, 0 };
+        Assert.Equal(0, Fire(fuse, 15, slots));
+        Assert.Equal(("/dir/f.txt", 2), (path, flags));
+        Assert.Equal(new IntPtr[] { 1, 0, 0, 77, -13 }, slots[2..]);
+    }
+
+    [Fact]
+    public void GetAttrWrites64BitAndFileTimeAnswersThroughTheirPointers()
+    {
+        using var fuse = new FUSE();
+        var mtime = new DateTime(2024, 5, 6, 7, 8, 9, DateTimeKind.Utc);
+        fuse.OnGetAttr += (s, e) => { e.Ino = 1L << 33; e.Mode = 0x81A4; e.Size = 5L << 32; e.MTime = mtime; };
+        var slots = new IntPtr[] { Marshal.StringToHGlobalAnsi("/f"), 0, Long(0), 0, 0, 0, 0, Long(0), Long(-1), Long(0), Long(0), 0 };
+        Assert.Equal(0, Fire(fuse, 11, slots));
+        Assert.Equal(1L << 33, Marshal.ReadInt64(slots[2]));
+        Assert.Equal(0x81A4, (int)slots[3]);
+        Assert.Equal(5L << 32, Marshal.ReadInt64(slots[7]));
+        Assert.Equal(mtime.ToFileTimeUtc(), Marshal.ReadInt64(slots[9]));
+        // A negative native time is read as 1601-01-01 and goes back as 0.
+        Assert.Equal(0L, Marshal.ReadInt64(slots[8]));
+    }
+
+    [Fact]
+    public void ReadDirHandlerFillsTheDirectoryThroughFillDir()
+    {
+        using var fuse = new FUSE();
+        var filled = new List<int>();
+        fuse.OnReadDir += (s, e) =>
+        {
+            foreach (var name in new[] { ".", "..", "a.txt" })
+                filled.Add(((FUSE)s).FillDir(e.FillerContext, 0, name, 1, 0x41ED, 0, 0, 1, 0, DateTime.UtcNow, DateTime.UtcNow, DateTime.UtcNow));
+            e.EnumerationContext = 3;
+        };
+        var slots = new IntPtr[] { Marshal.StringToHGlobalAnsi("/dir"), Long(0x1234), Long(0), 0, 0 };
+        Assert.Equal(0, Fire(fuse, 17, slots));
+        Assert.Equal(new[] { 0, 0, 0 }, filled);
+        Assert.Equal(3, (int)slots[3]);
+    }
+
+    [Fact]
+    public void ReadAndWriteMoveBytesBetweenHandlerAndNativeBuffer()
+    {
+        using var fuse = new FUSE();
+        byte[] content = "hello fuse"u8.ToArray();
+        byte[]? written = null;
+        long writeOffset = -1;
+        fuse.OnRead += (s, e) => { Marshal.Copy(content, (int)e.Offset, e.Buffer, (int)e.Size); e.Result = (int)e.Size; };
+        fuse.OnWrite += (s, e) => { written = new byte[e.Size]; Marshal.Copy(e.Buffer, written, 0, (int)e.Size); writeOffset = e.Offset; };
+
+        IntPtr buffer = Marshal.AllocHGlobal(16);
+        // Read: Path, FileContext, Buffer, Size, Offset, Result.
+        var read = new IntPtr[] { Marshal.StringToHGlobalAnsi("/f"), 0, buffer, Long(4), Long(6), 0 };
+        Assert.Equal(0, Fire(fuse, 16, read));
+        byte[] got = new byte[4];
+        Marshal.Copy(buffer, got, 0, 4);
+        Assert.Equal("fuse"u8.ToArray(), got);
+        Assert.Equal(4, (int)read[5]);
+
+        // Write: Path, FileContext, WritePage, Offset, Buffer, Size, Result.
+        Marshal.Copy("data"u8.ToArray(), 0, buffer, 4);
+        var write = new IntPtr[] { Marshal.StringToHGlobalAnsi("/f"), 0, 0, Long(8), buffer, Long(4), 0 };
+        Assert.Equal(0, Fire(fuse, 25, write));
+        Assert.Equal("data"u8.ToArray(), written);
+        Assert.Equal(8, writeOffset);
+    }
+
+    [Fact]
+    public void HandlerExceptionBecomesTheEventError()
+    {
+        using var fuse = new FUSE();
+        string? reported = null;
+        fuse.OnError += (s, e) => reported = e.Description;
+        fuse.OnOpen += (s, e) => throw new InvalidOperationException("no access");
+        var slots = new IntPtr[] { Marshal.StringToHGlobalAnsi("/f"), 0, 0, 0, 0, 0, 0 };
+        Assert.Equal(-1, Fire(fuse, 15, slots));
+        Assert.Equal(-1, TorbeLor_FUSE_GetEventErrorCode(Native.Handle(fuse)));
+        Assert.Contains("no access", reported);
+    }
+}
