@@ -207,7 +207,7 @@ internal class ArrayHelpers {
 		// from a stored null last element.
 		return list.Count > 0 ? list[list.Count - 1] : default(T);
 	}
-	public static object LastItemOrNull(_Uk list) {
+	public static object LastItemOrNull(System.Collections.IList list) {
 		return list.Count > 0 ? list[list.Count - 1] : null;
 	}
 }

@@ -513,6 +513,35 @@ public partial class NFS : System.ComponentModel.Component, IFileSystemEvents
     public event OnConnectionRequestHandler OnConnectionRequest;
     public delegate void OnConnectionRequestHandler(object sender, NFSConnectionRequestEventArgs e);
 
+    [EditorBrowsableAttribute(EditorBrowsableState.Never)]
+    public unsafe void FireConnectionRequest(int cparam, IntPtr* param, int* cbparam) {
+      if (OnConnectionRequest != null) {
+        var args = nfsConnectionRequestEventArgsPool.Take();
+        args.Charset = obj.GetEncodingName();
+        args._Address = useUTF8() ? Marshal.PtrToStringAnsi(new IntPtr(param[0])) : Marshal.PtrToStringUni(new IntPtr(param[0]));
+        args._Port = (int)(long)param[1];
+        args._Accept = (int)(long)param[2] != 0;
+
+        try {
+          if (invoker is not null && invoker != SynchronizationContext.Current) {
+            InvokeEvent(OnConnectionRequest, args);
+          }
+          else {
+            OnConnectionRequest(this, args);
+          }
+        }
+        catch (Exception e) {
+          FuseException ex = new FuseException(e, -1, "An unhandled error occurred in the ConnectionRequest event handler: " + e.Message);
+          ReportEventError(ex);
+          obj.ReportError(ex);
+        }
+
+        param[2] = (IntPtr)(args._Accept ? 1 : 0);
+        
+        nfsConnectionRequestEventArgsPool.Return(args);
+      }
+    }
+
     /// <summary>
     ///   This event fires when a client attempts to create a symbolic link or hard link.
     /// </summary>
@@ -527,6 +556,42 @@ public partial class NFS : System.ComponentModel.Component, IFileSystemEvents
     [Description("This event fires when a client attempts to create a symbolic link or hard link.")]
     public event OnCreateLinkHandler OnCreateLink;
     public delegate void OnCreateLinkHandler(object sender, NFSCreateLinkEventArgs e);
+
+    [EditorBrowsableAttribute(EditorBrowsableState.Never)]
+    public unsafe void FireCreateLink(int cparam, IntPtr* param, int* cbparam) {
+      if (OnCreateLink != null) {
+        var args = nfsCreateLinkEventArgsPool.Take();
+        args.Charset = obj.GetEncodingName();
+        args._ConnectionId = ( (int)(long)param[0]).ToString() ?? "";
+        args._Path = useUTF8() ? Marshal.PtrToStringAnsi(new IntPtr(param[1])) : Marshal.PtrToStringUni(new IntPtr(param[1]));
+        args._Name = useUTF8() ? Marshal.PtrToStringAnsi(new IntPtr(param[2])) : Marshal.PtrToStringUni(new IntPtr(param[2]));
+        // The link target arrives as raw bytes whose length is in cbparam[3].
+        args._LinkTargetB = new byte[cbparam[3]];
+        if (param[3] != IntPtr.Zero) Marshal.Copy(new IntPtr(param[3]), args._LinkTargetB, 0, cbparam[3]);
+        args._LinkType = (int)(long)param[4];
+        args._FileContext = new IntPtr(param[5]);
+        args._Result = (int)(long)param[6];
+
+        try {
+          if (invoker is not null && invoker != SynchronizationContext.Current) {
+            InvokeEvent(OnCreateLink, args);
+          }
+          else {
+            OnCreateLink(this, args);
+          }
+        }
+        catch (Exception e) {
+          FuseException ex = new FuseException(e, -1, "An unhandled error occurred in the CreateLink event handler: " + e.Message);
+          ReportEventError(ex);
+          obj.ReportError(ex);
+        }
+
+        param[5] = (IntPtr)args._FileContext;
+        param[6] = (IntPtr)args._Result;
+        
+        nfsCreateLinkEventArgsPool.Return(args);
+      }
+    }
 
     /// <summary>
     ///   This event fires when a connection is closed.
@@ -691,6 +756,45 @@ public partial class NFS : System.ComponentModel.Component, IFileSystemEvents
     public event OnLockHandler OnLock;
     public delegate void OnLockHandler(object sender, NFSLockEventArgs e);
 
+    [EditorBrowsableAttribute(EditorBrowsableState.Never)]
+    public unsafe void FireLock(int cparam, IntPtr* param, int* cbparam) {
+      if (OnLock != null) {
+        var args = nfsLockEventArgsPool.Take();
+        args.Charset = obj.GetEncodingName();
+        args._ConnectionId = ( (int)(long)param[0]).ToString() ?? "";
+        args._Path = useUTF8() ? Marshal.PtrToStringAnsi(new IntPtr(param[1])) : Marshal.PtrToStringUni(new IntPtr(param[1]));
+        args._FileContext = new IntPtr(param[2]);
+        args._LockType = (int)(long)param[3];
+        args._LockOffset = Marshal.ReadInt64(new IntPtr(param[4]));
+        args._LockLen = Marshal.ReadInt64(new IntPtr(param[5]));
+        args._Test = (int)(long)param[6] != 0;
+        args._OwnerId = (int)(long)param[7];
+        args._Result = (int)(long)param[8];
+
+        try {
+          if (invoker is not null && invoker != SynchronizationContext.Current) {
+            InvokeEvent(OnLock, args);
+          }
+          else {
+            OnLock(this, args);
+          }
+        }
+        catch (Exception e) {
+          FuseException ex = new FuseException(e, -1, "An unhandled error occurred in the Lock event handler: " + e.Message);
+          ReportEventError(ex);
+          obj.ReportError(ex);
+        }
+
+        // LockOffset and LockLen go back through their pointers, so a handler can report a
+        // conflicting range.
+        Marshal.WriteInt64(new IntPtr(param[4]), args._LockOffset);
+        Marshal.WriteInt64(new IntPtr(param[5]), args._LockLen);
+        param[8] = (IntPtr)args._Result;
+        
+        nfsLockEventArgsPool.Return(args);
+      }
+    }
+
     /// <summary>
     ///   This event fires once for each log message.
     /// </summary>
@@ -828,6 +932,56 @@ public partial class NFS : System.ComponentModel.Component, IFileSystemEvents
     public event OnOpenHandler OnOpen;
     public delegate void OnOpenHandler(object sender, NFSOpenEventArgs e);
 
+    [EditorBrowsableAttribute(EditorBrowsableState.Never)]
+    public unsafe void FireOpen(int cparam, IntPtr* param, int* cbparam) {
+      if (OnOpen != null) {
+        var args = nfsOpenEventArgsPool.Take();
+        args.Charset = obj.GetEncodingName();
+        args._ConnectionId = ( (int)(long)param[0]).ToString() ?? "";
+        args._Path = useUTF8() ? Marshal.PtrToStringAnsi(new IntPtr(param[1])) : Marshal.PtrToStringUni(new IntPtr(param[1]));
+        args._ShareAccess = (int)(long)param[2];
+        args._ShareDeny = (int)(long)param[3];
+        args._CreateMode = (int)(long)param[4];
+        args._OpenType = (int)(long)param[5];
+        args._Downgrade = (int)(long)param[6] != 0;
+        args._OwnerId = (int)(long)param[7];
+        args._Size = Marshal.ReadInt64(new IntPtr(param[8]));
+        { long aTime_local = Marshal.ReadInt64(new IntPtr(param[9])); if (aTime_local < 0L) { aTime_local = 0L; } args._ATime = DateTime.FromFileTimeUtc(aTime_local); }
+        { long mTime_local = Marshal.ReadInt64(new IntPtr(param[10])); if (mTime_local < 0L) { mTime_local = 0L; } args._MTime = DateTime.FromFileTimeUtc(mTime_local); }
+        args._User = useUTF8() ? Marshal.PtrToStringAnsi(new IntPtr(param[11])) : Marshal.PtrToStringUni(new IntPtr(param[11]));
+        args._Group = useUTF8() ? Marshal.PtrToStringAnsi(new IntPtr(param[12])) : Marshal.PtrToStringUni(new IntPtr(param[12]));
+        args._Mode = (int)(long)param[13];
+        args._FileContext = new IntPtr(param[14]);
+        args._Result = (int)(long)param[15];
+
+        try {
+          if (invoker is not null && invoker != SynchronizationContext.Current) {
+            InvokeEvent(OnOpen, args);
+          }
+          else {
+            OnOpen(this, args);
+          }
+        }
+        catch (Exception e) {
+          FuseException ex = new FuseException(e, -1, "An unhandled error occurred in the Open event handler: " + e.Message);
+          ReportEventError(ex);
+          obj.ReportError(ex);
+        }
+
+        Marshal.WriteInt64(new IntPtr(param[8]), args._Size);
+        Marshal.WriteInt64(new IntPtr(param[9]), DateTimeToFileTime(args._ATime));
+        Marshal.WriteInt64(new IntPtr(param[10]), DateTimeToFileTime(args._MTime));
+        NfsClient.InvokeEvtStr(param[11], 2, args._User, useUTF8() ? 1 : 2);
+        NfsClient.InvokeEvtStr(param[12], 2, args._Group, useUTF8() ? 1 : 2);
+        param[13] = (IntPtr)args._Mode;
+        // The context stored here is what later Read, Write and Close events receive.
+        param[14] = (IntPtr)args._FileContext;
+        param[15] = (IntPtr)args._Result;
+        
+        nfsOpenEventArgsPool.Return(args);
+      }
+    }
+
     /// <summary>
     ///   This event fires when a client attempts to read any part of a file.
     /// </summary>
@@ -842,6 +996,45 @@ public partial class NFS : System.ComponentModel.Component, IFileSystemEvents
     [Description("This event fires when a client attempts to read any part of a file.")]
     public event OnReadHandler OnRead;
     public delegate void OnReadHandler(object sender, NFSReadEventArgs e);
+
+    [EditorBrowsableAttribute(EditorBrowsableState.Never)]
+    public unsafe void FireRead(int cparam, IntPtr* param, int* cbparam) {
+      if (OnRead != null) {
+        var args = nfsReadEventArgsPool.Take();
+        args.Charset = obj.GetEncodingName();
+        args._ConnectionId = ( (int)(long)param[0]).ToString() ?? "";
+        args._Path = useUTF8() ? Marshal.PtrToStringAnsi(new IntPtr(param[1])) : Marshal.PtrToStringUni(new IntPtr(param[1]));
+        args._FileContext = new IntPtr(param[2]);
+        // The handler fills BufferB, which is as long as the native buffer (cbparam[3] bytes).
+        args._BufferB = new byte[cbparam[3]];
+        args._Count = (int)(long)param[4];
+        args._Offset = Marshal.ReadInt64(new IntPtr(param[5]));
+        args._Eof = (int)(long)param[6] != 0;
+        args._OwnerId = (int)(long)param[7];
+        args._Result = (int)(long)param[8];
+
+        try {
+          if (invoker is not null && invoker != SynchronizationContext.Current) {
+            InvokeEvent(OnRead, args);
+          }
+          else {
+            OnRead(this, args);
+          }
+        }
+        catch (Exception e) {
+          FuseException ex = new FuseException(e, -1, "An unhandled error occurred in the Read event handler: " + e.Message);
+          ReportEventError(ex);
+          obj.ReportError(ex);
+        }
+
+        if (param[3] != IntPtr.Zero) Marshal.Copy(args._BufferB, 0, new IntPtr(param[3]), args._BufferB.Length);
+        param[4] = (IntPtr)args._Count;
+        param[6] = (IntPtr)(args._Eof ? 1 : 0);
+        param[8] = (IntPtr)args._Result;
+        
+        nfsReadEventArgsPool.Return(args);
+      }
+    }
 
     /// <summary>
     ///   This event fires when a client attempts to list the contents of a directory.
@@ -915,6 +1108,45 @@ public partial class NFS : System.ComponentModel.Component, IFileSystemEvents
     [Description("This event fires when a client attempts to read data associated with a symbolic link.")]
     public event OnReadLinkHandler OnReadLink;
     public delegate void OnReadLinkHandler(object sender, NFSReadLinkEventArgs e);
+
+    [EditorBrowsableAttribute(EditorBrowsableState.Never)]
+    public unsafe void FireReadLink(int cparam, IntPtr* param, int* cbparam) {
+      if (OnReadLink != null) {
+        var args = nfsReadLinkEventArgsPool.Take();
+        args.Charset = obj.GetEncodingName();
+        args._ConnectionId = ( (int)(long)param[0]).ToString() ?? "";
+        args._Path = useUTF8() ? Marshal.PtrToStringAnsi(new IntPtr(param[1])) : Marshal.PtrToStringUni(new IntPtr(param[1]));
+        args._FileContext = new IntPtr(param[2]);
+        // The handler writes the link's path into BufferB, as long as the native buffer
+        // (cbparam[3] bytes), and sets Count to its length.
+        args._BufferB = new byte[cbparam[3]];
+        args._Count = (int)(long)param[4];
+        args._Offset = Marshal.ReadInt64(new IntPtr(param[5]));
+        args._Eof = (int)(long)param[6] != 0;
+        args._Result = (int)(long)param[7];
+
+        try {
+          if (invoker is not null && invoker != SynchronizationContext.Current) {
+            InvokeEvent(OnReadLink, args);
+          }
+          else {
+            OnReadLink(this, args);
+          }
+        }
+        catch (Exception e) {
+          FuseException ex = new FuseException(e, -1, "An unhandled error occurred in the ReadLink event handler: " + e.Message);
+          ReportEventError(ex);
+          obj.ReportError(ex);
+        }
+
+        if (param[3] != IntPtr.Zero) Marshal.Copy(args._BufferB, 0, new IntPtr(param[3]), args._BufferB.Length);
+        param[4] = (IntPtr)args._Count;
+        param[6] = (IntPtr)(args._Eof ? 1 : 0);
+        param[7] = (IntPtr)args._Result;
+        
+        nfsReadLinkEventArgsPool.Return(args);
+      }
+    }
 
     /// <summary>
     ///   This event fires when a client attempts to rename or move an object.
@@ -1212,6 +1444,45 @@ public partial class NFS : System.ComponentModel.Component, IFileSystemEvents
     [Description("This event fires when a client attempts to write data to a file.")]
     public event OnWriteHandler OnWrite;
     public delegate void OnWriteHandler(object sender, NFSWriteEventArgs e);
+
+    [EditorBrowsableAttribute(EditorBrowsableState.Never)]
+    public unsafe void FireWrite(int cparam, IntPtr* param, int* cbparam) {
+      if (OnWrite != null) {
+        var args = nfsWriteEventArgsPool.Take();
+        args.Charset = obj.GetEncodingName();
+        args._ConnectionId = ( (int)(long)param[0]).ToString() ?? "";
+        args._Path = useUTF8() ? Marshal.PtrToStringAnsi(new IntPtr(param[1])) : Marshal.PtrToStringUni(new IntPtr(param[1]));
+        args._FileContext = new IntPtr(param[2]);
+        args._Offset = Marshal.ReadInt64(new IntPtr(param[3]));
+        // The data to write arrives as raw bytes whose length is in cbparam[4].
+        args._BufferB = new byte[cbparam[4]];
+        if (param[4] != IntPtr.Zero) Marshal.Copy(new IntPtr(param[4]), args._BufferB, 0, cbparam[4]);
+        args._Count = (int)(long)param[5];
+        args._Stable = (int)(long)param[6];
+        args._OwnerId = (int)(long)param[7];
+        args._Result = (int)(long)param[8];
+
+        try {
+          if (invoker is not null && invoker != SynchronizationContext.Current) {
+            InvokeEvent(OnWrite, args);
+          }
+          else {
+            OnWrite(this, args);
+          }
+        }
+        catch (Exception e) {
+          FuseException ex = new FuseException(e, -1, "An unhandled error occurred in the Write event handler: " + e.Message);
+          ReportEventError(ex);
+          obj.ReportError(ex);
+        }
+
+        param[5] = (IntPtr)args._Count;
+        param[6] = (IntPtr)args._Stable;
+        param[8] = (IntPtr)args._Result;
+        
+        nfsWriteEventArgsPool.Return(args);
+      }
+    }
 
 
     /// <summary>
