@@ -14,7 +14,7 @@ typedef int (*sink_t)(void *ctx, int eventId, int cparam, void **param, int *cbp
 
 enum { K_END = 0, K_INT, K_LONG, K_STR, K_BUF };
 typedef struct { int id; int kind; } prop_t;
-enum { A_NONE = 0, A_OPEN_STREAM };
+enum { A_NONE = 0, A_OPEN_STREAM, A_CONFIG, A_FILLDIR };
 typedef struct { int id; int cparam; int action; } meth_t;
 
 typedef struct entry { int id, idx; int64_t num; char *data; int len; struct entry *next; } entry_t;
@@ -46,8 +46,41 @@ static const meth_t fuse_meths[] = { {0, 0, 0} };
 
 
 /* ---- TorbeLor_NFS tables (from the core's accessors and wrappers) ---- */
-static const prop_t nfs_props[] = { COMMON_PROPS, {0, K_END} };
-static const meth_t nfs_meths[] = { {0, 0, 0} };
+/* 1 connection count; per connection (indexed) 2 name, 3 size, 4 enabled, 6 address, 7 port, 8 user,
+   9 timeout, 10 retry count (no 5); 11 listening, 12 local host, 13 local port. */
+static const prop_t nfs_props[] = { COMMON_PROPS, {1, K_INT}, {2, K_STR}, {3, K_LONG}, {4, K_INT}, {6, K_STR},
+  {7, K_INT}, {8, K_STR}, {9, K_INT}, {10, K_INT}, {11, K_INT}, {12, K_STR}, {13, K_INT}, {0, K_END} };
+/* 2 Config, 3 Disconnect, 4 DoEvents, 5 FillDir, 6 Shutdown, 7 StartListening, 8 StopListening. */
+static const meth_t nfs_meths[] = { {2, 1, A_CONFIG}, {3, 1, 0}, {4, 0, 0}, {5, 13, A_FILLDIR}, {6, 0, 0}, {7, 0, 0},
+  {8, 0, 0}, {0, 0, 0} };
+
+/* Config: "name=value" keeps the value, "name" answers the kept value ("" if none) in param[1]. */
+static int config(obj_t *o, void **param) {
+  const char *q = (const char *)param[0], *eq = strchr(q, '=');
+  size_t n = eq ? (size_t)(eq - q) : strlen(q);
+  entry_t *e = o->store;
+  for (; e; e = e->next) if (e->id == -1 && strncmp(e->data, q, n) == 0 && e->data[n] == '=') break;
+  if (eq) {
+    if (!e) { e = calloc(1, sizeof *e); e->id = -1; e->next = o->store; o->store = e; }
+    free(e->data); e->data = strdup(q);
+  }
+  param[1] = e ? e->data + n + 1 : "";
+  return 0;
+}
+
+/* FillDir: appends the entry's name and a newline to the listing of its fill key (param[12]) and
+   answers the listing's length in bytes as the packet size. */
+static int fill_dir(obj_t *o, void **param) {
+  entry_t *e = o->store;
+  int key = (int)(intptr_t)param[12];
+  for (; e; e = e->next) if (e->id == -2 && e->idx == key) break;
+  if (!e) { e = calloc(1, sizeof *e); e->id = -2; e->idx = key; e->next = o->store; o->store = e; }
+  const char *name = (const char *)param[1];
+  e->data = realloc(e->data, e->len + strlen(name) + 2);
+  e->len += sprintf(e->data + e->len, "%s\n", name);
+  param[13] = (void *)(intptr_t)e->len;
+  return 0;
+}
 
 
 /* ---- TorbeLor_CBCache tables (from the core's accessors and wrappers) ---- */
@@ -131,6 +164,8 @@ static int do_method(obj_t *o, int id, int cparam, void **param, int *cbparam, i
       if (!s) return fail(o, 2, "Cannot open the file for method id %d", id);
       param[cparam] = s;
     }
+    if (m->action == A_CONFIG) return config(o, param);
+    if (m->action == A_FILLDIR) return fill_dir(o, param);
     return 0;
   }
   return fail(o, 87, "Unknown method id %d", id);
@@ -169,18 +204,18 @@ EXPORTS(TorbeLor_CBCache, cache_props, cache_meths)
 int CydaVik_FireEvent(void *o, int eventId, int cparam, void **param, int *cbparam) { return fire(o, eventId, cparam, param, cbparam); }
 int TorbeLor_FireEvent(void *o, int eventId, int cparam, void **param, int *cbparam) { return fire(o, eventId, cparam, param, cbparam); }
 
-/* Event strings: id 2 stores a copy of the value (narrow for option 1, UTF-16 for option 2) in the slot. */
+/* Event strings: the slot is the event's string parameter itself (the pointer the event passed, which the
+   handler side reads as the string); id 2 writes a copy of the value into it (narrow for option 1,
+   UTF-16 for option 2). The host gives a buffer large enough for the answer. */
 static void *evt_str(void *slot, int id, const void *val, int opt) {
   if (!slot) return NULL;
   if (id == 2) {
-    size_t n = 0;
-    if (val && opt == 2) { while (((const uint16_t *)val)[n]) n++; n = (n + 1) * 2; }
+    size_t n = opt == 2 ? 2 : 1;
+    if (val && opt == 2) { n = 0; while (((const uint16_t *)val)[n]) n++; n = (n + 1) * 2; }
     else if (val) n = strlen(val) + 1;
-    void *copy = NULL;
-    if (val) { copy = malloc(n); memcpy(copy, val, n); }
-    *(void **)slot = copy;
+    if (val) memcpy(slot, val, n); else memset(slot, 0, n);
   }
-  return *(void **)slot;
+  return slot;
 }
 void *CydaVik_EvtStr(void *slot, int id, const void *val, int opt) { return evt_str(slot, id, val, opt); }
 void *TorbeLor_EvtStr(void *slot, int id, const void *val, int opt) { return evt_str(slot, id, val, opt); }
