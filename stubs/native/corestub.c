@@ -14,7 +14,7 @@ typedef int (*sink_t)(void *ctx, int eventId, int cparam, void **param, int *cbp
 
 enum { K_END = 0, K_INT, K_LONG, K_STR, K_BUF };
 typedef struct { int id; int kind; } prop_t;
-enum { A_NONE = 0, A_OPEN_STREAM, A_CONFIG, A_FILLDIR };
+enum { A_NONE = 0, A_OPEN_STREAM };
 typedef struct { int id; int cparam; int action; } meth_t;
 
 typedef struct entry { int id, idx; int64_t num; char *data; int len; struct entry *next; } entry_t;
@@ -50,6 +50,8 @@ static const meth_t fuse_meths[] = { {0, 0, 0} };
    9 timeout, 10 retry count (no 5); 11 listening, 12 local host, 13 local port. */
 static const prop_t nfs_props[] = { COMMON_PROPS, {1, K_INT}, {2, K_STR}, {3, K_LONG}, {4, K_INT}, {6, K_STR},
   {7, K_INT}, {8, K_STR}, {9, K_INT}, {10, K_INT}, {11, K_INT}, {12, K_STR}, {13, K_INT}, {0, K_END} };
+/* Actions of the NFS methods (numbered apart from the common ones). */
+enum { A_CONFIG = 10, A_FILLDIR };
 /* 2 Config, 3 Disconnect, 4 DoEvents, 5 FillDir, 6 Shutdown, 7 StartListening, 8 StopListening. */
 static const meth_t nfs_meths[] = { {2, 1, A_CONFIG}, {3, 1, 0}, {4, 0, 0}, {5, 13, A_FILLDIR}, {6, 0, 0}, {7, 0, 0},
   {8, 0, 0}, {0, 0, 0} };
@@ -159,13 +161,13 @@ static int do_method(obj_t *o, int id, int cparam, void **param, int *cbparam, i
   for (const meth_t *m = o->meths; m->id != 0; m++) {
     if (m->id != id) continue;
     if (m->cparam != cparam) return fail(o, 87, "Wrong parameter count for method id %d", id);
+    if (m->action == A_CONFIG) return config(o, param);
+    if (m->action == A_FILLDIR) return fill_dir(o, param);
     if (m->action == A_OPEN_STREAM) {
       void *s = open_stream((const char *)param[0]);
       if (!s) return fail(o, 2, "Cannot open the file for method id %d", id);
       param[cparam] = s;
     }
-    if (m->action == A_CONFIG) return config(o, param);
-    if (m->action == A_FILLDIR) return fill_dir(o, param);
     return 0;
   }
   return fail(o, 87, "Unknown method id %d", id);
