@@ -70,15 +70,15 @@ static const prop_t fuse_props[] = { COMMON_PROPS,
   {1, K_INT}, {2, K_INT}, {3, K_INT}, {4, K_INT}, {5, K_STR},
   {6, K_INT}, {7, K_INT}, {8, K_INT}, {9, K_INT}, {10, K_STR},
   {11, K_INT}, {12, K_INT}, {13, K_LONG}, {0, K_END} };
-/* AddDeniedProcess 2, AddGrantedProcess 3, CloseHandle 4, Config 5, FileTimeToNanoseconds 6,
-   FileTimeToUnixTime 7, FillDir 8, GetDriverStatus 9, GetDriverVersion 10, GetGid 11,
-   GetOriginatorProcessId 12, GetOriginatorProcessName 13, GetOriginatorThreadId 14,
-   GetOriginatorToken 15, GetUid 16, Initialize 17, Install 18, Mount 19, RemoveDeniedProcess 20,
-   RemoveGrantedProcess 21, Uninstall 22, UnixTimeToFileTime 23, Unmount 24. */
+/* AddDeniedProcess 2, AddGrantedProcess 3, Config 4, FileTimeToNanoseconds 5, FileTimeToUnixTime 6,
+   FillDir 7, GetDriverStatus 8, GetDriverVersion 9, GetGid 10, GetOriginatorProcessId 11,
+   GetOriginatorProcessName 12, GetOriginatorThreadId 13, GetOriginatorToken 14, GetUid 15,
+   Initialize 16, Install 17, Mount 18, RemoveDeniedProcess 19, RemoveGrantedProcess 20, Uninstall 21,
+   UnixTimeToFileTime 22, Unmount 23, CloseHandle 24. */
 static const meth_t fuse_meths[] = {
-  {2, 4, 0}, {3, 4, 0}, {4, 1, 0}, {5, 1, 0}, {6, 1, 0}, {7, 1, 0}, {8, 12, 0}, {9, 1, 0},
-  {10, 1, 0}, {11, 0, 0}, {12, 0, 0}, {13, 0, 0}, {14, 0, 0}, {15, 0, 0}, {16, 0, 0}, {17, 1, 0},
-  {18, 4, 0}, {19, 1, 0}, {20, 2, 0}, {21, 2, 0}, {22, 4, 0}, {23, 2, 0}, {24, 0, 0}, {0, 0, 0} };
+  {2, 4, 0}, {3, 4, 0}, {4, 1, 0}, {5, 1, 0}, {6, 1, 0}, {7, 12, 0}, {8, 1, 0}, {9, 1, 0},
+  {10, 0, 0}, {11, 0, 0}, {12, 0, 0}, {13, 0, 0}, {14, 0, 0}, {15, 0, 0}, {16, 1, 0}, {17, 4, 0},
+  {18, 1, 0}, {19, 2, 0}, {20, 2, 0}, {21, 4, 0}, {22, 2, 0}, {23, 0, 0}, {24, 1, 0}, {0, 0, 0} };
 
 
 /* ---- TorbeLor_NFS tables (from the core's accessors and wrappers) ---- */

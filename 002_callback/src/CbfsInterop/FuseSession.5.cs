@@ -4,8 +4,8 @@ namespace CbfsInterop
 {
     /// <summary>
     /// The method wrappers (TorbeLor_FUSE_Do) and the release, ported from the v24 copy
-    /// (Cbfs/Nfs/Connect/FuseObject.cs) with the v26 ids: CloseHandle is new at 4 and the later
-    /// methods moved up by one.
+    /// (Cbfs/Nfs/Connect/FuseObject.cs) with that copy's ids; CloseHandle, which no copy has, takes
+    /// the next free id (24).
     /// </summary>
     partial class FuseSession : IDisposable
     {
@@ -93,7 +93,7 @@ namespace CbfsInterop
             }
             parameters[0] = System.Runtime.InteropServices.Marshal.AllocHGlobal(System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int64)));
             System.Runtime.InteropServices.Marshal.WriteInt64(parameters[0], handle);
-            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 4 : 10004, 1, parameters, sizes, null) : 0;
+            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 24 : 10024, 1, parameters, sizes, null) : 0;
             if((parameters[0]) != IntPtr.Zero) System.Runtime.InteropServices.Marshal.FreeHGlobal((parameters[0]));
             if(errorCode != 0)
                 throw new FuseException(errorCode, ReadLastError(nativeHandle));
@@ -117,7 +117,7 @@ namespace CbfsInterop
             *parameters = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(name + "\0");
             // When there is no native object, the call is skipped and errorCode stays 0, so no
             // exception is thrown.
-            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, 5, 1, parameters, sizes, null) : 0;
+            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, 4, 1, parameters, sizes, null) : 0;
             if((*parameters) != IntPtr.Zero) System.Runtime.InteropServices.Marshal.FreeHGlobal((*parameters));
             if(errorCode != 0)
                 throw new FuseException(errorCode, ReadLastError(nativeHandle));
@@ -138,7 +138,7 @@ namespace CbfsInterop
             parameters[0] = System.Runtime.InteropServices.Marshal.AllocHGlobal(System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int64)));
             System.Runtime.InteropServices.Marshal.WriteInt64(parameters[0], ToFileTimeValue(value));
             // A zero handle skips the call and returns the low bits of slot 1.
-            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 6 : 10006, 1, parameters, sizes, null) : 0;
+            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 5 : 10005, 1, parameters, sizes, null) : 0;
             if((parameters[0]) != IntPtr.Zero) System.Runtime.InteropServices.Marshal.FreeHGlobal((parameters[0]));
             if(errorCode != 0)
                 throw new FuseException(errorCode, ReadLastError(nativeHandle));
@@ -161,7 +161,7 @@ namespace CbfsInterop
             Int64 result = 0;
             // This variant receives its 64-bit result through the last Do argument instead of a
             // slot.
-            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 7 : 10007, 1, parameters, sizes, &result) : 0;
+            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 6 : 10006, 1, parameters, sizes, &result) : 0;
             if((parameters[0]) != IntPtr.Zero) System.Runtime.InteropServices.Marshal.FreeHGlobal((parameters[0]));
             if(errorCode != 0)
                 throw new FuseException(errorCode, ReadLastError(nativeHandle));
@@ -201,7 +201,7 @@ namespace CbfsInterop
             System.Runtime.InteropServices.Marshal.WriteInt64(parameters[10], ToFileTimeValue(MTime));
             parameters[11] = System.Runtime.InteropServices.Marshal.AllocHGlobal(System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int64)));
             System.Runtime.InteropServices.Marshal.WriteInt64(parameters[11], ToFileTimeValue(CTime));
-            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 8 : 10008, 12, parameters, sizes, null) : 0;
+            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 7 : 10007, 12, parameters, sizes, null) : 0;
             for(int i = 0; i <= 11; i++)
             {
                 if(i < 4 || i > 7) System.Runtime.InteropServices.Marshal.FreeHGlobal(parameters[i]);
@@ -222,7 +222,7 @@ namespace CbfsInterop
                 sizes[i] = 0;
             }
             *parameters = (IsNonWindows())? System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(value + "\0") : System.Runtime.InteropServices.Marshal.StringToHGlobalUni(value + "\0");
-            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 9 : 10009, 1, parameters, sizes, null) : 0;
+            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 8 : 10008, 1, parameters, sizes, null) : 0;
             if((*parameters) != IntPtr.Zero) System.Runtime.InteropServices.Marshal.FreeHGlobal((*parameters));
             if(errorCode != 0)
                 throw new FuseException(errorCode, ReadLastError(nativeHandle));
@@ -242,7 +242,7 @@ namespace CbfsInterop
             *parameters = (IsNonWindows())? System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(value + "\0") : System.Runtime.InteropServices.Marshal.StringToHGlobalUni(value + "\0");
             Int64 result = 0;
             // The 64-bit result arrives through the last Do argument.
-            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 10 : 10010, 1, parameters, sizes, &result) : 0;
+            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 9 : 10009, 1, parameters, sizes, &result) : 0;
             if((*parameters) != IntPtr.Zero) System.Runtime.InteropServices.Marshal.FreeHGlobal((*parameters));
             if(errorCode != 0)
                 throw new FuseException(errorCode, ReadLastError(nativeHandle));
@@ -259,7 +259,7 @@ namespace CbfsInterop
                 sizes[i] = 0;
             }
             // With zero inputs, the engine writes the result into slot 0.
-            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 11 : 10011, 0, parameters, sizes, null) : 0;
+            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 10 : 10010, 0, parameters, sizes, null) : 0;
             if(errorCode != 0)
                 throw new FuseException(errorCode, ReadLastError(nativeHandle));
             // Only the low 32 bits of slot 0 are returned.
@@ -275,7 +275,7 @@ namespace CbfsInterop
             {
                 sizes[i] = 0;
             }
-            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 12 : 10012, 0, parameters, sizes, null) : 0;
+            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 11 : 10011, 0, parameters, sizes, null) : 0;
             if(errorCode != 0)
                 throw new FuseException(errorCode, ReadLastError(nativeHandle));
             return (Int32)(((long)(*parameters) & 0xffffffff));
@@ -290,7 +290,7 @@ namespace CbfsInterop
             {
                 sizes[i] = 0;
             }
-            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 13 : 10013, 0, parameters, sizes, null) : 0;
+            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 12 : 10012, 0, parameters, sizes, null) : 0;
             if(errorCode != 0)
                 throw new FuseException(errorCode, ReadLastError(nativeHandle));
             // The returned string is read from a pointer the engine placed in slot 0. That pointer
@@ -307,7 +307,7 @@ namespace CbfsInterop
             {
                 sizes[i] = 0;
             }
-            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 14 : 10014, 0, parameters, sizes, null) : 0;
+            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 13 : 10013, 0, parameters, sizes, null) : 0;
             if(errorCode != 0)
                 throw new FuseException(errorCode, ReadLastError(nativeHandle));
             return (Int32)(((long)(*parameters) & 0xffffffff));
@@ -324,7 +324,7 @@ namespace CbfsInterop
             }
             Int64 result = 0;
             // The 64-bit result arrives through the last Do argument, not the slot.
-            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 15 : 10015, 0, parameters, sizes, &result) : 0;
+            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 14 : 10014, 0, parameters, sizes, &result) : 0;
             if(errorCode != 0)
                 throw new FuseException(errorCode, ReadLastError(nativeHandle));
             return result;
@@ -339,7 +339,7 @@ namespace CbfsInterop
             {
                 sizes[i] = 0;
             }
-            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 16 : 10016, 0, parameters, sizes, null) : 0;
+            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 15 : 10015, 0, parameters, sizes, null) : 0;
             if(errorCode != 0)
                 throw new FuseException(errorCode, ReadLastError(nativeHandle));
             return (Int32)(((long)(*parameters) & 0xffffffff));
@@ -356,7 +356,7 @@ namespace CbfsInterop
             }
             *parameters = (IsNonWindows())? System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(path + "\0") : System.Runtime.InteropServices.Marshal.StringToHGlobalUni(path + "\0");
             // The path is freed after the call regardless of the outcome.
-            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 17 : 10017, 1, parameters, sizes, null) : 0;
+            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 16 : 10016, 1, parameters, sizes, null) : 0;
             if((*parameters) != IntPtr.Zero) System.Runtime.InteropServices.Marshal.FreeHGlobal((*parameters));
             if(errorCode != 0)
                 throw new FuseException(errorCode, ReadLastError(nativeHandle));
@@ -377,7 +377,7 @@ namespace CbfsInterop
             // reason as with the option name.
             parameters[2] = (IsNonWindows())? System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(data + "\0") : System.Runtime.InteropServices.Marshal.StringToHGlobalUni(data + "\0");
             parameters[3] = (IntPtr)flags;
-            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 18 : 10018, 4, parameters, sizes, null) : 0;
+            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 17 : 10017, 4, parameters, sizes, null) : 0;
             if((*parameters) != IntPtr.Zero) System.Runtime.InteropServices.Marshal.FreeHGlobal((*parameters));
             if((parameters[1]) != IntPtr.Zero) System.Runtime.InteropServices.Marshal.FreeHGlobal(parameters[1]);
             if((parameters[2]) != IntPtr.Zero) System.Runtime.InteropServices.Marshal.FreeHGlobal(parameters[2]);
@@ -398,7 +398,7 @@ namespace CbfsInterop
             }
             *parameters = (IsNonWindows())? System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(path + "\0") : System.Runtime.InteropServices.Marshal.StringToHGlobalUni(path + "\0");
             // The path is freed after the call regardless of the outcome.
-            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 19 : 10019, 1, parameters, sizes, null) : 0;
+            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 18 : 10018, 1, parameters, sizes, null) : 0;
             if((*parameters) != IntPtr.Zero) System.Runtime.InteropServices.Marshal.FreeHGlobal((*parameters));
             if(errorCode != 0)
                 throw new FuseException(errorCode, ReadLastError(nativeHandle));
@@ -416,7 +416,7 @@ namespace CbfsInterop
             *parameters = (IsNonWindows())? System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(path + "\0") : System.Runtime.InteropServices.Marshal.StringToHGlobalUni(path + "\0");
             parameters[1] = (IntPtr)mode;
             // The mode is packed inline in slot 1.
-            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 20 : 10020, 2, parameters, sizes, null) : 0;
+            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 19 : 10019, 2, parameters, sizes, null) : 0;
             if((*parameters) != IntPtr.Zero) System.Runtime.InteropServices.Marshal.FreeHGlobal((*parameters));
             if(errorCode != 0)
                 throw new FuseException(errorCode, ReadLastError(nativeHandle));
@@ -434,7 +434,7 @@ namespace CbfsInterop
             *parameters = (IsNonWindows())? System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(path + "\0") : System.Runtime.InteropServices.Marshal.StringToHGlobalUni(path + "\0");
             parameters[1] = (IntPtr)owner;
             // The owner id is packed inline in slot 1.
-            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 21 : 10021, 2, parameters, sizes, null) : 0;
+            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 20 : 10020, 2, parameters, sizes, null) : 0;
             if((*parameters) != IntPtr.Zero) System.Runtime.InteropServices.Marshal.FreeHGlobal((*parameters));
             if(errorCode != 0)
                 throw new FuseException(errorCode, ReadLastError(nativeHandle));
@@ -454,7 +454,7 @@ namespace CbfsInterop
             // A null source, destination or data string is sent as an empty string.
             parameters[2] = (IsNonWindows())? System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(data + "\0") : System.Runtime.InteropServices.Marshal.StringToHGlobalUni(data + "\0");
             parameters[3] = (IntPtr)flags;
-            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 22 : 10022, 4, parameters, sizes, null) : 0;
+            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 21 : 10021, 4, parameters, sizes, null) : 0;
             if((*parameters) != IntPtr.Zero) System.Runtime.InteropServices.Marshal.FreeHGlobal((*parameters));
             if((parameters[1]) != IntPtr.Zero) System.Runtime.InteropServices.Marshal.FreeHGlobal(parameters[1]);
             if((parameters[2]) != IntPtr.Zero) System.Runtime.InteropServices.Marshal.FreeHGlobal(parameters[2]);
@@ -479,7 +479,7 @@ namespace CbfsInterop
             Int64 result = 0;
             // The 64-bit value is passed through an allocated block, and the kind is packed inline
             // in slot 1.
-            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 23 : 10023, 2, parameters, sizes, &result) : 0;
+            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 22 : 10022, 2, parameters, sizes, &result) : 0;
             if((parameters[0]) != IntPtr.Zero) System.Runtime.InteropServices.Marshal.FreeHGlobal((parameters[0]));
             if(errorCode != 0)
                 throw new FuseException(errorCode, ReadLastError(nativeHandle));
@@ -498,7 +498,7 @@ namespace CbfsInterop
                 sizes[i] = 0;
             }
             // There are no inputs. With no native object, this does nothing and does not throw.
-            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 24 : 10024, 0, parameters, sizes, null) : 0;
+            errorCode = (nativeHandle != IntPtr.Zero)? invokeMethod(nativeHandle, (IsNonWindows())? 23 : 10023, 0, parameters, sizes, null) : 0;
             if(errorCode != 0)
                 throw new FuseException(errorCode, ReadLastError(nativeHandle));
         }
