@@ -58,9 +58,11 @@ public unsafe class CBCacheTests
     public void A_native_error_becomes_the_component_exception()
     {
         using var cache = new CBCache();
-        var ex = Assert.Throws<TorbeLorException>(() => cache.FileRead("file-1", 0, new byte[4], 2, 8));
-        Assert.Equal(87, ex.Code);
-        Assert.Contains("out of the buffer", ex.Message);
+        Native.TorbeLor_FailNext(Native.Handle(cache), 1117, "cache storage is offline");
+
+        var ex = Assert.Throws<TorbeLorException>(() => cache.FileRead("file-1", 0, new byte[4], 0, 4));
+        Assert.Equal(1117, ex.Code);
+        Assert.Equal("cache storage is offline", ex.Message);
     }
 
     [Fact]

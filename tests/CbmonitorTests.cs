@@ -9,9 +9,6 @@ public unsafe class CbmonitorTests
     [DllImport("libcydavik.so.22.0")]
     private static extern int CydaVik_CBMonitor_Set(IntPtr obj, int id, int idx, IntPtr val, int cbVal);
 
-    [DllImport("libcydavik.so.22.0")]
-    private static extern void CydaVik_FailNext(IntPtr obj, int code, string text);
-
     private static void PlantInt(IntPtr h, int id, int idx, int v) => CydaVik_CBMonitor_Set(h, id, idx, (IntPtr)v, 0);
 
     private static void PlantLong(IntPtr h, int id, int idx, long v) => CydaVik_CBMonitor_Set(h, id, idx, (IntPtr)(&v), 0);
@@ -128,7 +125,7 @@ public unsafe class CbmonitorTests
     public void NativeErrorBecomesCbmonitorExceptionWithCodeAndText()
     {
         using var m = new Cbmonitor();
-        CydaVik_FailNext(Native.Handle(m), 1077, "driver not installed");
+        Native.CydaVik_FailNext(Native.Handle(m), 1077, "driver not installed");
 
         var ex = Assert.Throws<CydaVikCbmonitorException>(() => m.StartFilter());
         Assert.Equal(1077, ex.Code);

@@ -12,6 +12,12 @@ internal static unsafe class Native
     [DllImport("libtorbelor.so.26.0")]
     public static extern int TorbeLor_FireEvent(IntPtr obj, int eventId, int cparam, IntPtr* param, int* cbparam);
 
+    [DllImport("libcydavik.so.22.0")]
+    public static extern void CydaVik_FailNext(IntPtr obj, int code, string text);
+
+    [DllImport("libtorbelor.so.26.0")]
+    public static extern void TorbeLor_FailNext(IntPtr obj, int code, string text);
+
     /// <summary>The native object handle held by the core of a public component.</summary>
     public static IntPtr Handle(object component)
     {

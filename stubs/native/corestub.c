@@ -15,7 +15,7 @@ typedef int (*sink_t)(void *ctx, int eventId, int cparam, void **param, int *cbp
 
 enum { K_END = 0, K_INT, K_LONG, K_STR, K_BUF };
 typedef struct { int id; int kind; } prop_t;
-enum { A_NONE = 0, A_OPEN_STREAM, A_BUF_RANGE };
+enum { A_NONE = 0, A_OPEN_STREAM };
 typedef struct { int id; int cparam; int action; } meth_t;
 
 typedef struct entry { int id, idx; int64_t num; char *data; int len; struct entry *next; } entry_t;
@@ -128,13 +128,12 @@ static const prop_t cache_props[] = { COMMON_PROPS,
   {10, K_INT}, {11, K_INT}, {12, K_LONG}, {13, K_INT}, {14, K_INT}, {15, K_INT}, {16, K_INT}, {17, K_INT},
   {18, K_INT}, {19, K_INT}, {20, K_INT}, {21, K_INT}, {22, K_LONG}, {23, K_STR}, {24, K_INT}, {25, K_LONG},
   {26, K_LONG}, {27, K_LONG}, {28, K_LONG}, {29, K_INT}, {30, K_INT}, {0, K_END} };
-/* methods 2-37 (CancelCleanup ... StartCleanup, 7 = Config) with the parameter count each wrapper passes;
-   FileRead (22) and FileWrite (32) check their index and count against the buffer */
+/* methods 2-37 (CancelCleanup ... StartCleanup, 7 = Config) with the parameter count each wrapper passes */
 static const meth_t cache_meths[] = {
   {2, 0, 0}, {3, 2, 0}, {4, 2, 0}, {5, 2, 0}, {6, 1, 0}, {7, 1, 0}, {8, 0, 0}, {9, 1, 0}, {10, 2, 0}, {11, 1, 0},
   {12, 3, 0}, {13, 1, 0}, {14, 1, 0}, {15, 4, 0}, {16, 1, 0}, {17, 1, 0}, {18, 2, 0}, {19, 4, 0}, {20, 7, 0},
-  {21, 1, 0}, {22, 5, A_BUF_RANGE}, {23, 2, 0}, {24, 3, 0}, {25, 5, 0}, {26, 2, 0}, {27, 2, 0}, {28, 2, 0}, {29, 2, 0},
-  {30, 3, 0}, {31, 4, 0}, {32, 5, A_BUF_RANGE}, {33, 1, 0}, {34, 2, 0}, {35, 0, 0}, {36, 1, 0}, {37, 1, 0}, {0, 0, 0} };
+  {21, 1, 0}, {22, 5, 0}, {23, 2, 0}, {24, 3, 0}, {25, 5, 0}, {26, 2, 0}, {27, 2, 0}, {28, 2, 0}, {29, 2, 0},
+  {30, 3, 0}, {31, 4, 0}, {32, 5, 0}, {33, 1, 0}, {34, 2, 0}, {35, 0, 0}, {36, 1, 0}, {37, 1, 0}, {0, 0, 0} };
 
 
 /* ---- common machinery ---- */
@@ -224,11 +223,6 @@ static int do_method(obj_t *o, int id, int cparam, void **param, int *cbparam, i
       void *s = open_stream((const char *)param[0]);
       if (!s) return fail(o, 2, "Cannot open the file for method id %d", id);
       param[cparam] = s;
-    }
-    /* a buffer at param 2 (its size in cbparam[2]) with an index and a count at params 3 and 4 */
-    if (m->action == A_BUF_RANGE) {
-      intptr_t index = (intptr_t)param[3], count = (intptr_t)param[4];
-      if (index < 0 || count < 0 || index + count > cbparam[2]) return fail(o, 87, "Index and count out of the buffer for method id %d", id);
     }
     return 0;
   }
