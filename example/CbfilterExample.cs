@@ -17,8 +17,8 @@ internal static unsafe class CbfilterExample
         IntPtr name = Marshal.StringToHGlobalAnsi("/data/old.txt");
         IntPtr* param = stackalloc IntPtr[] { name, 0, 0 };
         int* cb = stackalloc int[3];
-        // Event 73 is NotifyDeleteFile; the handler's ResultCode comes back in the last slot.
-        CydaVik_FireEvent(Handle(filter), 73, 3, param, cb);
+        // Event 74 is NotifyDeleteFile; the handler's ResultCode comes back in the last slot.
+        CydaVik_FireEvent(Handle(filter), 74, 3, param, cb);
         Console.WriteLine($"Cbfilter: handler answered ResultCode = {(int)param[2]}");
         Marshal.FreeHGlobal(name);
     }

@@ -32,17 +32,20 @@ public unsafe class CbfilterTests
     }
 
     [Fact]
-    public void Properties_are_read_and_written_under_their_v22_ids()
+    public void Properties_are_read_and_written_under_the_core_ids()
     {
         using var f = new Cbfilter();
         SetInt(f, 1, 0, 1);
         SetInt(f, 17, 0, 3);
-        SetInt(f, 29, 0, 1);
-        SetInt(f, 33, 0, 1);
-        SetLong(f, 34, 0, 0x1234567890L);
+        SetInt(f, 30, 0, 1);
+        SetInt(f, 34, 0, 1);
+        SetLong(f, 35, 0, 0x1234567890L);
+        SetStr(f, 8001, 0, "native-licence");
 
         f.Altitude = "360000";
         f.FileFlushingBehavior = 2;
+        Assert.Equal("native-licence", f.RuntimeLicense);
+        f.RuntimeLicense = "runtime-licence";
 
         Assert.True(f.Active);
         Assert.Equal(3, f.FireVolumeEvents);
@@ -51,6 +54,7 @@ public unsafe class CbfilterTests
         Assert.Equal(0x1234567890L, f.Tag);
         Assert.Equal("360000", Marshal.PtrToStringAnsi(CydaVik_CBFilter_Get(Native.Handle(f), 2, 0, IntPtr.Zero, null)));
         Assert.Equal(2, (int)CydaVik_CBFilter_Get(Native.Handle(f), 6, 0, IntPtr.Zero, null));
+        Assert.Equal("runtime-licence", Marshal.PtrToStringAnsi(CydaVik_CBFilter_Get(Native.Handle(f), 8001, 0, IntPtr.Zero, null)));
     }
 
     [Fact]
@@ -64,12 +68,12 @@ public unsafe class CbfilterTests
         SetInt(f, 8, 0, 9);
         SetStr(f, 10, 0, "filter-ea");
         SetLong(f, 16, 0, 1L << 40);
-        SetInt(f, 18, 0, 1);
-        SetStr(f, 21, 0, "pass-ea");
-        SetLong(f, 20, 0, 5L << 33);
-        SetInt(f, 30, 0, 1);
-        SetStr(f, 31, 0, "C:\\from\\*");
-        SetStr(f, 32, 0, "D:\\to\\*");
+        SetInt(f, 19, 0, 1);
+        SetStr(f, 22, 0, "pass-ea");
+        SetLong(f, 21, 0, 5L << 33);
+        SetInt(f, 31, 0, 1);
+        SetStr(f, 32, 0, "C:\\from\\*");
+        SetStr(f, 33, 0, "D:\\to\\*");
 
         var dflt = Assert.Single(f.DefaultRules);
         Assert.Equal((7, "C:\\dflt\\*"), (dflt.GetValue(), dflt.GetText()));
@@ -82,7 +86,7 @@ public unsafe class CbfilterTests
     }
 
     [Fact]
-    public void Methods_reach_the_native_side_under_their_v22_ids_and_counts()
+    public void Methods_reach_the_native_side_under_the_core_ids_and_counts()
     {
         using var f = new Cbfilter();
         f.AddBytesToWriteBuffer(512);
@@ -168,7 +172,7 @@ public unsafe class CbfilterTests
     }
 
     [Fact]
-    public void Notify_event_under_a_shifted_id_reaches_its_handler()
+    public void Notify_event_above_the_undispatched_id_64_reaches_its_handler()
     {
         using var f = new Cbfilter();
         string seen = null;
@@ -176,7 +180,7 @@ public unsafe class CbfilterTests
         IntPtr name = Marshal.StringToHGlobalAnsi("/gone");
         var param = new IntPtr[] { name, 1, 0 };
 
-        Fire(f, 73, param, new int[3]);
+        Fire(f, 74, param, new int[3]);
 
         Assert.Equal("/gone:1", seen);
         Assert.Equal(32, (int)param[2]);
@@ -228,7 +232,7 @@ public unsafe class CbfilterTests
         f.OnError += (s, e) => reported = e.ErrorCode + " " + e.Description;
         IntPtr name = Marshal.StringToHGlobalAnsi("/closed");
 
-        int code = Fire(f, 70, new IntPtr[] { name, 0 }, new int[2]);
+        int code = Fire(f, 71, new IntPtr[] { name, 0 }, new int[2]);
 
         Assert.Equal(-1, code);
         Assert.StartsWith("-1 An unhandled error occurred in the NotifyCloseFile event handler: boom", reported);

@@ -861,46 +861,46 @@ namespace App.RecordLists {
 				case 61: obj.events.FireBeforeUnlockAllByKey(paramCount, parameters, sizes); break;
 				case 62: obj.events.FireBeforeUnlockSingle(paramCount, parameters, sizes); break;
 				case 63: obj.events.FireBeforeWriteFile(paramCount, parameters, sizes); break;
-				case 64: obj.events.FireCleanupContext(paramCount, parameters, sizes); break;
-				case 65: obj.events.FireError(paramCount, parameters, sizes); break;
-				case 66: obj.events.FireFilterStart(paramCount, parameters, sizes); break;
-				case 67: obj.events.FireFilterStop(paramCount, parameters, sizes); break;
-				case 68: obj.events.FireNotifyCanFileBeDeleted(paramCount, parameters, sizes); break;
-				case 69: obj.events.FireNotifyCleanupFile(paramCount, parameters, sizes); break;
-				case 70: obj.events.FireNotifyCloseFile(paramCount, parameters, sizes); break;
-				case 71: obj.events.FireNotifyCreateFile(paramCount, parameters, sizes); break;
-				case 72: obj.events.FireNotifyCreateHardLink(paramCount, parameters, sizes); break;
-				case 73: obj.events.FireNotifyDeleteFile(paramCount, parameters, sizes); break;
-				case 74: obj.events.FireNotifyDeleteReparsePoint(paramCount, parameters, sizes); break;
-				case 75: obj.events.FireNotifyEnumerateDirectory(paramCount, parameters, sizes); break;
-				case 76: obj.events.FireNotifyFilterAttachToVolume(paramCount, parameters, sizes); break;
-				case 77: obj.events.FireNotifyFilterDetachFromVolume(paramCount, parameters, sizes); break;
-				case 78: obj.events.FireNotifyFsctl(paramCount, parameters, sizes); break;
-				case 79: obj.events.FireNotifyGetFileSecurity(paramCount, parameters, sizes); break;
-				case 80: obj.events.FireNotifyGetFileSizes(paramCount, parameters, sizes); break;
-				case 81: obj.events.FireNotifyGetReparsePoint(paramCount, parameters, sizes); break;
-				case 82: obj.events.FireNotifyIoctl(paramCount, parameters, sizes); break;
-				case 83: obj.events.FireNotifyLock(paramCount, parameters, sizes); break;
-				case 84: obj.events.FireNotifyOpenFile(paramCount, parameters, sizes); break;
-				case 85: obj.events.FireNotifyQueryEa(paramCount, parameters, sizes); break;
-				case 86: obj.events.FireNotifyQueryFileInfo(paramCount, parameters, sizes); break;
-				case 87: obj.events.FireNotifyReadFile(paramCount, parameters, sizes); break;
-				case 88: obj.events.FireNotifyRenameOrMoveFile(paramCount, parameters, sizes); break;
-				case 89: obj.events.FireNotifySetAllocationSize(paramCount, parameters, sizes); break;
-				case 90: obj.events.FireNotifySetEa(paramCount, parameters, sizes); break;
-				case 91: obj.events.FireNotifySetFileAttributes(paramCount, parameters, sizes); break;
-				case 92: obj.events.FireNotifySetFileInfo(paramCount, parameters, sizes); break;
-				case 93: obj.events.FireNotifySetFileSecurity(paramCount, parameters, sizes); break;
-				case 94: obj.events.FireNotifySetFileSize(paramCount, parameters, sizes); break;
-				case 95: obj.events.FireNotifySetReparsePoint(paramCount, parameters, sizes); break;
-				case 96: obj.events.FireNotifyUnlockAll(paramCount, parameters, sizes); break;
-				case 97: obj.events.FireNotifyUnlockAllByKey(paramCount, parameters, sizes); break;
-				case 98: obj.events.FireNotifyUnlockSingle(paramCount, parameters, sizes); break;
-				case 99: obj.events.FireNotifyWriteFile(paramCount, parameters, sizes); break;
-				case 100: obj.events.FireReparseFileName(paramCount, parameters, sizes); break;
-				case 101: obj.events.FireReparseWithTag(paramCount, parameters, sizes); break;
-				case 102: obj.events.FireWorkerThreadCreation(paramCount, parameters, sizes); break;
-				case 103: obj.events.FireWorkerThreadTermination(paramCount, parameters, sizes); break;
+				case 65: obj.events.FireCleanupContext(paramCount, parameters, sizes); break;
+				case 66: obj.events.FireError(paramCount, parameters, sizes); break;
+				case 67: obj.events.FireFilterStart(paramCount, parameters, sizes); break;
+				case 68: obj.events.FireFilterStop(paramCount, parameters, sizes); break;
+				case 69: obj.events.FireNotifyCanFileBeDeleted(paramCount, parameters, sizes); break;
+				case 70: obj.events.FireNotifyCleanupFile(paramCount, parameters, sizes); break;
+				case 71: obj.events.FireNotifyCloseFile(paramCount, parameters, sizes); break;
+				case 72: obj.events.FireNotifyCreateFile(paramCount, parameters, sizes); break;
+				case 73: obj.events.FireNotifyCreateHardLink(paramCount, parameters, sizes); break;
+				case 74: obj.events.FireNotifyDeleteFile(paramCount, parameters, sizes); break;
+				case 75: obj.events.FireNotifyDeleteReparsePoint(paramCount, parameters, sizes); break;
+				case 76: obj.events.FireNotifyEnumerateDirectory(paramCount, parameters, sizes); break;
+				case 77: obj.events.FireNotifyFilterAttachToVolume(paramCount, parameters, sizes); break;
+				case 78: obj.events.FireNotifyFilterDetachFromVolume(paramCount, parameters, sizes); break;
+				case 79: obj.events.FireNotifyFsctl(paramCount, parameters, sizes); break;
+				case 80: obj.events.FireNotifyGetFileSecurity(paramCount, parameters, sizes); break;
+				case 81: obj.events.FireNotifyGetFileSizes(paramCount, parameters, sizes); break;
+				case 82: obj.events.FireNotifyGetReparsePoint(paramCount, parameters, sizes); break;
+				case 83: obj.events.FireNotifyIoctl(paramCount, parameters, sizes); break;
+				case 84: obj.events.FireNotifyLock(paramCount, parameters, sizes); break;
+				case 85: obj.events.FireNotifyOpenFile(paramCount, parameters, sizes); break;
+				case 86: obj.events.FireNotifyQueryEa(paramCount, parameters, sizes); break;
+				case 87: obj.events.FireNotifyQueryFileInfo(paramCount, parameters, sizes); break;
+				case 88: obj.events.FireNotifyReadFile(paramCount, parameters, sizes); break;
+				case 89: obj.events.FireNotifyRenameOrMoveFile(paramCount, parameters, sizes); break;
+				case 90: obj.events.FireNotifySetAllocationSize(paramCount, parameters, sizes); break;
+				case 91: obj.events.FireNotifySetEa(paramCount, parameters, sizes); break;
+				case 92: obj.events.FireNotifySetFileAttributes(paramCount, parameters, sizes); break;
+				case 93: obj.events.FireNotifySetFileInfo(paramCount, parameters, sizes); break;
+				case 94: obj.events.FireNotifySetFileSecurity(paramCount, parameters, sizes); break;
+				case 95: obj.events.FireNotifySetFileSize(paramCount, parameters, sizes); break;
+				case 96: obj.events.FireNotifySetReparsePoint(paramCount, parameters, sizes); break;
+				case 97: obj.events.FireNotifyUnlockAll(paramCount, parameters, sizes); break;
+				case 98: obj.events.FireNotifyUnlockAllByKey(paramCount, parameters, sizes); break;
+				case 99: obj.events.FireNotifyUnlockSingle(paramCount, parameters, sizes); break;
+				case 100: obj.events.FireNotifyWriteFile(paramCount, parameters, sizes); break;
+				case 101: obj.events.FireReparseFileName(paramCount, parameters, sizes); break;
+				case 102: obj.events.FireReparseWithTag(paramCount, parameters, sizes); break;
+				case 103: obj.events.FireWorkerThreadCreation(paramCount, parameters, sizes); break;
+				case 104: obj.events.FireWorkerThreadTermination(paramCount, parameters, sizes); break;
 				// 505 is accepted and ignored, so it falls through to the error-code return like
 				// any other event.
 				case 505:
@@ -910,7 +910,7 @@ namespace App.RecordLists {
 			// Must stay paired with BeginThreadAffinity above. An exception thrown by a handler
 			// skips this call.
 			Thread.EndThreadAffinity();
-			// Reads the code a handler set through SetPendingError. 0 means the event succeeded.
+			// Reads the code a handler set through Jr. 0 means the event succeeded.
 			return obj.ReadEventErrorCode(obj.handle);
 		}
 
@@ -1385,11 +1385,11 @@ namespace App.RecordLists {
 			}
 		}
 
-		internal unsafe int GetProp19(int index) {
+		internal unsafe int GetProp19() {
 			if (handle == nint.Zero) {
 				return 0;
 			}
-			var _retVal = GetIntValue(handle, 19, index, 0, null);
+			var _retVal = GetIntValue(handle, 19, 0, 0, null);
 			int errorCode = GetLastErrorCode(handle);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
@@ -1397,22 +1397,44 @@ namespace App.RecordLists {
 			return _retVal;
 		}
 
-		internal void SetProp19(int index, int value) {
+		internal void SetProp19(int value) {
 			if (handle == nint.Zero) {
 				return;
 			}
-			int errorCode = SetInt(handle, 19, index, value, 0);
+			int errorCode = SetInt(handle, 19, 0, value, 0);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
 			}
 		}
 
-		internal unsafe long GetProp20(int index) {
+		internal unsafe int GetProp20(int index) {
+			if (handle == nint.Zero) {
+				return 0;
+			}
+			var _retVal = GetIntValue(handle, 20, index, 0, null);
+			int errorCode = GetLastErrorCode(handle);
+			if (errorCode != 0) {
+				throw new FilterException(errorCode, ReadLastError(handle));
+			}
+			return _retVal;
+		}
+
+		internal void SetProp20(int index, int value) {
+			if (handle == nint.Zero) {
+				return;
+			}
+			int errorCode = SetInt(handle, 20, index, value, 0);
+			if (errorCode != 0) {
+				throw new FilterException(errorCode, ReadLastError(handle));
+			}
+		}
+
+		internal unsafe long GetProp21(int index) {
 			if (handle == nint.Zero) {
 				return 0;
 			}
 			long _retVal = 0;
-			GetInt64Value(handle, 20, index, 0, &_retVal);
+			GetInt64Value(handle, 21, index, 0, &_retVal);
 			int errorCode = GetLastErrorCode(handle);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
@@ -1420,21 +1442,21 @@ namespace App.RecordLists {
 			return _retVal;
 		}
 
-		internal void SetProp20(int index, long value) {
+		internal void SetProp21(int index, long value) {
 			if (handle == nint.Zero) {
 				return;
 			}
-			int errorCode = SetInt64(handle, 20, index, ref value, 0);
+			int errorCode = SetInt64(handle, 21, index, ref value, 0);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
 			}
 		}
 
-		internal unsafe string GetProp21(int index) {
+		internal unsafe string GetProp22(int index) {
 			if (handle == nint.Zero) {
 				return "";
 			}
-			var _retVal = IsNonWindows() ? GetStringPtr(handle, 21, index, 0, null) : GetUnicodeString(handle, 10021, index, 0, null);
+			var _retVal = IsNonWindows() ? GetStringPtr(handle, 22, index, 0, null) : GetUnicodeString(handle, 10022, index, 0, null);
 			int errorCode = GetLastErrorCode(handle);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
@@ -1445,34 +1467,11 @@ namespace App.RecordLists {
 				return Marshal.PtrToStringAnsi(_retVal);
 		}
 
-		internal void SetProp21(int index, string value) {
+		internal void SetProp22(int index, string value) {
 			if (handle == nint.Zero) {
 				return;
 			}
-			int errorCode = IsNonWindows() ? SetStringValue(handle, 21, index, value, 0) : SetUnicodeString(handle, 10021, index, value, 0);
-			if (errorCode != 0) {
-				throw new FilterException(errorCode, ReadLastError(handle));
-			}
-		}
-
-		internal unsafe long GetProp22(int index) {
-			if (handle == nint.Zero) {
-				return 0;
-			}
-			long _retVal = 0;
-			GetInt64Value(handle, 22, index, 0, &_retVal);
-			int errorCode = GetLastErrorCode(handle);
-			if (errorCode != 0) {
-				throw new FilterException(errorCode, ReadLastError(handle));
-			}
-			return _retVal;
-		}
-
-		internal void SetProp22(int index, long value) {
-			if (handle == nint.Zero) {
-				return;
-			}
-			int errorCode = SetInt64(handle, 22, index, ref value, 0);
+			int errorCode = IsNonWindows() ? SetStringValue(handle, 22, index, value, 0) : SetUnicodeString(handle, 10022, index, value, 0);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
 			}
@@ -1501,11 +1500,34 @@ namespace App.RecordLists {
 			}
 		}
 
-		internal unsafe string GetProp24(int index) {
+		internal unsafe long GetProp24(int index) {
+			if (handle == nint.Zero) {
+				return 0;
+			}
+			long _retVal = 0;
+			GetInt64Value(handle, 24, index, 0, &_retVal);
+			int errorCode = GetLastErrorCode(handle);
+			if (errorCode != 0) {
+				throw new FilterException(errorCode, ReadLastError(handle));
+			}
+			return _retVal;
+		}
+
+		internal void SetProp24(int index, long value) {
+			if (handle == nint.Zero) {
+				return;
+			}
+			int errorCode = SetInt64(handle, 24, index, ref value, 0);
+			if (errorCode != 0) {
+				throw new FilterException(errorCode, ReadLastError(handle));
+			}
+		}
+
+		internal unsafe string GetProp25(int index) {
 			if (handle == nint.Zero) {
 				return "";
 			}
-			var _retVal = IsNonWindows() ? GetStringPtr(handle, 24, index, 0, null) : GetUnicodeString(handle, 10024, index, 0, null);
+			var _retVal = IsNonWindows() ? GetStringPtr(handle, 25, index, 0, null) : GetUnicodeString(handle, 10025, index, 0, null);
 			int errorCode = GetLastErrorCode(handle);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
@@ -1516,34 +1538,11 @@ namespace App.RecordLists {
 				return Marshal.PtrToStringAnsi(_retVal);
 		}
 
-		internal void SetProp24(int index, string value) {
+		internal void SetProp25(int index, string value) {
 			if (handle == nint.Zero) {
 				return;
 			}
-			int errorCode = IsNonWindows() ? SetStringValue(handle, 24, index, value, 0) : SetUnicodeString(handle, 10024, index, value, 0);
-			if (errorCode != 0) {
-				throw new FilterException(errorCode, ReadLastError(handle));
-			}
-		}
-
-		internal unsafe long GetProp25(int index) {
-			if (handle == nint.Zero) {
-				return 0;
-			}
-			long _retVal = 0;
-			GetInt64Value(handle, 25, index, 0, &_retVal);
-			int errorCode = GetLastErrorCode(handle);
-			if (errorCode != 0) {
-				throw new FilterException(errorCode, ReadLastError(handle));
-			}
-			return _retVal;
-		}
-
-		internal void SetProp25(int index, long value) {
-			if (handle == nint.Zero) {
-				return;
-			}
-			int errorCode = SetInt64(handle, 25, index, ref value, 0);
+			int errorCode = IsNonWindows() ? SetStringValue(handle, 25, index, value, 0) : SetUnicodeString(handle, 10025, index, value, 0);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
 			}
@@ -1595,11 +1594,12 @@ namespace App.RecordLists {
 			}
 		}
 
-		internal unsafe bool bJ() {
+		internal unsafe long GetProp28(int index) {
 			if (handle == nint.Zero) {
-				return false;
+				return 0;
 			}
-			var _retVal = GetBoolFlag(handle, 28, 0, 0, null);
+			long _retVal = 0;
+			GetInt64Value(handle, 28, index, 0, &_retVal);
 			int errorCode = GetLastErrorCode(handle);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
@@ -1607,17 +1607,17 @@ namespace App.RecordLists {
 			return _retVal;
 		}
 
-		internal void qd(bool value) {
+		internal void SetProp28(int index, long value) {
 			if (handle == nint.Zero) {
 				return;
 			}
-			int errorCode = SetBool(handle, 28, 0, value, 0);
+			int errorCode = SetInt64(handle, 28, index, ref value, 0);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
 			}
 		}
 
-		internal unsafe bool bq() {
+		internal unsafe bool bJ() {
 			if (handle == nint.Zero) {
 				return false;
 			}
@@ -1629,7 +1629,7 @@ namespace App.RecordLists {
 			return _retVal;
 		}
 
-		internal void qL(bool value) {
+		internal void qd(bool value) {
 			if (handle == nint.Zero) {
 				return;
 			}
@@ -1639,11 +1639,11 @@ namespace App.RecordLists {
 			}
 		}
 
-		internal unsafe int GetProp30() {
+		internal unsafe bool bq() {
 			if (handle == nint.Zero) {
-				return 0;
+				return false;
 			}
-			var _retVal = GetIntValue(handle, 30, 0, 0, null);
+			var _retVal = GetBoolFlag(handle, 30, 0, 0, null);
 			int errorCode = GetLastErrorCode(handle);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
@@ -1651,36 +1651,33 @@ namespace App.RecordLists {
 			return _retVal;
 		}
 
-		internal void SetProp30(int value) {
+		internal void qL(bool value) {
 			if (handle == nint.Zero) {
 				return;
 			}
-			int errorCode = SetInt(handle, 30, 0, value, 0);
+			int errorCode = SetBool(handle, 30, 0, value, 0);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
 			}
 		}
 
-		internal unsafe string GetProp31(int index) {
+		internal unsafe int GetProp31() {
 			if (handle == nint.Zero) {
-				return "";
+				return 0;
 			}
-			var _retVal = IsNonWindows() ? GetStringPtr(handle, 31, index, 0, null) : GetUnicodeString(handle, 10031, index, 0, null);
+			var _retVal = GetIntValue(handle, 31, 0, 0, null);
 			int errorCode = GetLastErrorCode(handle);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
 			}
-			if (!this.IsNonWindows())
-				return Marshal.PtrToStringUni(_retVal);
-			else
-				return Marshal.PtrToStringAnsi(_retVal);
+			return _retVal;
 		}
 
-		internal void SetProp31(int index, string value) {
+		internal void SetProp31(int value) {
 			if (handle == nint.Zero) {
 				return;
 			}
-			int errorCode = IsNonWindows() ? SetStringValue(handle, 31, index, value, 0) : SetUnicodeString(handle, 10031, index, value, 0);
+			int errorCode = SetInt(handle, 31, 0, value, 0);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
 			}
@@ -1711,6 +1708,31 @@ namespace App.RecordLists {
 			}
 		}
 
+		internal unsafe string GetProp33(int index) {
+			if (handle == nint.Zero) {
+				return "";
+			}
+			var _retVal = IsNonWindows() ? GetStringPtr(handle, 33, index, 0, null) : GetUnicodeString(handle, 10033, index, 0, null);
+			int errorCode = GetLastErrorCode(handle);
+			if (errorCode != 0) {
+				throw new FilterException(errorCode, ReadLastError(handle));
+			}
+			if (!this.IsNonWindows())
+				return Marshal.PtrToStringUni(_retVal);
+			else
+				return Marshal.PtrToStringAnsi(_retVal);
+		}
+
+		internal void SetProp33(int index, string value) {
+			if (handle == nint.Zero) {
+				return;
+			}
+			int errorCode = IsNonWindows() ? SetStringValue(handle, 33, index, value, 0) : SetUnicodeString(handle, 10033, index, value, 0);
+			if (errorCode != 0) {
+				throw new FilterException(errorCode, ReadLastError(handle));
+			}
+		}
+
 		/// <summary>
 		/// Unlike the other int properties, this one reads through the GetBoolValue entry and
 		/// writes through SetIntValue. Both map to the same native Get and Set with an int result.
@@ -1719,7 +1741,7 @@ namespace App.RecordLists {
 			if (handle == nint.Zero) {
 				return 0;
 			}
-			var _retVal = GetBoolValue(handle, 33, 0, 0, null);
+			var _retVal = GetBoolValue(handle, 34, 0, 0, null);
 			int errorCode = GetLastErrorCode(handle);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
@@ -1731,7 +1753,7 @@ namespace App.RecordLists {
 			if (handle == nint.Zero) {
 				return;
 			}
-			int errorCode = SetIntValue(handle, 33, 0, value, 0);
+			int errorCode = SetIntValue(handle, 34, 0, value, 0);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
 			}
@@ -1742,7 +1764,7 @@ namespace App.RecordLists {
 				return 0;
 			}
 			long _retVal = 0;
-			GetInt64Value(handle, 34, 0, 0, &_retVal);
+			GetInt64Value(handle, 35, 0, 0, &_retVal);
 			int errorCode = GetLastErrorCode(handle);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
@@ -1754,7 +1776,227 @@ namespace App.RecordLists {
 			if (handle == nint.Zero) {
 				return;
 			}
-			int errorCode = SetInt64(handle, 34, 0, ref value, 0);
+			int errorCode = SetInt64(handle, 35, 0, ref value, 0);
+			if (errorCode != 0) {
+				throw new FilterException(errorCode, ReadLastError(handle));
+			}
+		}
+
+		internal unsafe int GetProp36() {
+			if (handle == nint.Zero) {
+				return 0;
+			}
+			var _retVal = GetIntValue(handle, 36, 0, 0, null);
+			int errorCode = GetLastErrorCode(handle);
+			if (errorCode != 0) {
+				throw new FilterException(errorCode, ReadLastError(handle));
+			}
+			return _retVal;
+		}
+
+		internal void SetProp36(int value) {
+			if (handle == nint.Zero) {
+				return;
+			}
+			int errorCode = SetInt(handle, 36, 0, value, 0);
+			if (errorCode != 0) {
+				throw new FilterException(errorCode, ReadLastError(handle));
+			}
+		}
+
+		internal unsafe int GetProp37(int index) {
+			if (handle == nint.Zero) {
+				return 0;
+			}
+			var _retVal = GetIntValue(handle, 37, index, 0, null);
+			int errorCode = GetLastErrorCode(handle);
+			if (errorCode != 0) {
+				throw new FilterException(errorCode, ReadLastError(handle));
+			}
+			return _retVal;
+		}
+
+		internal void SetProp37(int index, int value) {
+			if (handle == nint.Zero) {
+				return;
+			}
+			int errorCode = SetInt(handle, 37, index, value, 0);
+			if (errorCode != 0) {
+				throw new FilterException(errorCode, ReadLastError(handle));
+			}
+		}
+
+		/// <summary>
+		/// With no native object the result is the FILETIME epoch, 1601-01-01 UTC, not
+		/// DateTime.MinValue.
+		/// </summary>
+		internal unsafe System.DateTime GetProp38(int index) {
+			if (handle == nint.Zero) {
+				return DateTime.FromFileTimeUtc(0);
+			}
+			long _retVal = 0;
+			GetInt64Value(handle, 38, index, 0, &_retVal);
+			int errorCode = GetLastErrorCode(handle);
+			if (errorCode != 0) {
+				throw new FilterException(errorCode, ReadLastError(handle));
+			}
+			return DateTime.FromFileTimeUtc(_retVal);
+		}
+
+		/// <summary>
+		/// The value goes through ToFileTimeValue, so a time before 1601 UTC is stored as 0.
+		/// </summary>
+		internal void SetProp38(int index, System.DateTime value) {
+			if (handle == nint.Zero) {
+				return;
+			}
+			long fileTime = ToFileTimeValue(value);
+			int errorCode = SetInt64(handle, 38, index, ref fileTime, 0);
+			if (errorCode != 0) {
+				throw new FilterException(errorCode, ReadLastError(handle));
+			}
+		}
+
+		internal unsafe System.DateTime GetProp39(int index) {
+			if (handle == nint.Zero) {
+				return DateTime.FromFileTimeUtc(0);
+			}
+			long _retVal = 0;
+			GetInt64Value(handle, 39, index, 0, &_retVal);
+			int errorCode = GetLastErrorCode(handle);
+			if (errorCode != 0) {
+				throw new FilterException(errorCode, ReadLastError(handle));
+			}
+			return DateTime.FromFileTimeUtc(_retVal);
+		}
+
+		internal void SetProp39(int index, System.DateTime value) {
+			if (handle == nint.Zero) {
+				return;
+			}
+			long fileTime = ToFileTimeValue(value);
+			int errorCode = SetInt64(handle, 39, index, ref fileTime, 0);
+			if (errorCode != 0) {
+				throw new FilterException(errorCode, ReadLastError(handle));
+			}
+		}
+
+		internal unsafe System.DateTime GetProp40(int index) {
+			if (handle == nint.Zero) {
+				return DateTime.FromFileTimeUtc(0);
+			}
+			long _retVal = 0;
+			GetInt64Value(handle, 40, index, 0, &_retVal);
+			int errorCode = GetLastErrorCode(handle);
+			if (errorCode != 0) {
+				throw new FilterException(errorCode, ReadLastError(handle));
+			}
+			return DateTime.FromFileTimeUtc(_retVal);
+		}
+
+		internal void SetProp40(int index, System.DateTime value) {
+			if (handle == nint.Zero) {
+				return;
+			}
+			long fileTime = ToFileTimeValue(value);
+			int errorCode = SetInt64(handle, 40, index, ref fileTime, 0);
+			if (errorCode != 0) {
+				throw new FilterException(errorCode, ReadLastError(handle));
+			}
+		}
+
+		internal unsafe System.DateTime GetProp41(int index) {
+			if (handle == nint.Zero) {
+				return DateTime.FromFileTimeUtc(0);
+			}
+			long _retVal = 0;
+			GetInt64Value(handle, 41, index, 0, &_retVal);
+			int errorCode = GetLastErrorCode(handle);
+			if (errorCode != 0) {
+				throw new FilterException(errorCode, ReadLastError(handle));
+			}
+			return DateTime.FromFileTimeUtc(_retVal);
+		}
+
+		internal void SetProp41(int index, System.DateTime value) {
+			if (handle == nint.Zero) {
+				return;
+			}
+			long fileTime = ToFileTimeValue(value);
+			int errorCode = SetInt64(handle, 41, index, ref fileTime, 0);
+			if (errorCode != 0) {
+				throw new FilterException(errorCode, ReadLastError(handle));
+			}
+		}
+
+		internal unsafe string GetProp42(int index) {
+			if (handle == nint.Zero) {
+				return "";
+			}
+			var _retVal = IsNonWindows() ? GetStringPtr(handle, 42, index, 0, null) : GetUnicodeString(handle, 10042, index, 0, null);
+			int errorCode = GetLastErrorCode(handle);
+			if (errorCode != 0) {
+				throw new FilterException(errorCode, ReadLastError(handle));
+			}
+			if (!this.IsNonWindows())
+				return Marshal.PtrToStringUni(_retVal);
+			else
+				return Marshal.PtrToStringAnsi(_retVal);
+		}
+
+		internal void SetProp42(int index, string value) {
+			if (handle == nint.Zero) {
+				return;
+			}
+			int errorCode = IsNonWindows() ? SetStringValue(handle, 42, index, value, 0) : SetUnicodeString(handle, 10042, index, value, 0);
+			if (errorCode != 0) {
+				throw new FilterException(errorCode, ReadLastError(handle));
+			}
+		}
+
+		internal unsafe string GetProp43(int index) {
+			if (handle == nint.Zero) {
+				return "";
+			}
+			var _retVal = IsNonWindows() ? GetStringPtr(handle, 43, index, 0, null) : GetUnicodeString(handle, 10043, index, 0, null);
+			int errorCode = GetLastErrorCode(handle);
+			if (errorCode != 0) {
+				throw new FilterException(errorCode, ReadLastError(handle));
+			}
+			if (!this.IsNonWindows())
+				return Marshal.PtrToStringUni(_retVal);
+			else
+				return Marshal.PtrToStringAnsi(_retVal);
+		}
+
+		internal void SetProp43(int index, string value) {
+			if (handle == nint.Zero) {
+				return;
+			}
+			int errorCode = IsNonWindows() ? SetStringValue(handle, 43, index, value, 0) : SetUnicodeString(handle, 10043, index, value, 0);
+			if (errorCode != 0) {
+				throw new FilterException(errorCode, ReadLastError(handle));
+			}
+		}
+
+		internal unsafe long GetProp44(int index) {
+			if (handle == nint.Zero) {
+				return 0;
+			}
+			long _retVal = 0;
+			GetInt64Value(handle, 44, index, 0, &_retVal);
+			int errorCode = GetLastErrorCode(handle);
+			if (errorCode != 0) {
+				throw new FilterException(errorCode, ReadLastError(handle));
+			}
+			return _retVal;
+		}
+
+		internal void SetProp44(int index, long value) {
+			if (handle == nint.Zero) {
+				return;
+			}
+			int errorCode = SetInt64(handle, 44, index, ref value, 0);
 			if (errorCode != 0) {
 				throw new FilterException(errorCode, ReadLastError(handle));
 			}
@@ -1779,17 +2021,6 @@ namespace App.RecordLists {
 
 		// Public methods
 
-		public unsafe bool AX(int extraBytes) {
-			nint* _params = stackalloc nint[2];
-			int* _paramcb = stackalloc int[2];
-			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
-			_params[0] = extraBytes;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 2 : 10002, 1, _params, _paramcb, null);
-			if (_ret_code != 0)
-				throw new FilterException(_ret_code, ReadLastError(handle));
-			return _params[1] != nint.Zero;
-		}
-
 		public unsafe bool R(string mask, int flags, string value) {
 			// Four slots for three arguments. _params[3] is filled by the native call with the
 			// boolean result.
@@ -1803,7 +2034,7 @@ namespace App.RecordLists {
 			_params[2] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(value + "\0") : Marshal.StringToHGlobalUni(value + "\0");
 			// With no native object nothing is called and the code is 0. The result slot is then
 			// read uninitialized.
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 3 : 10003, 3, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 2 : 10002, 3, _params, _paramcb, null);
 			// Only the slots this method allocated are freed. Slot 1 holds the flags value itself,
 			// not memory.
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
@@ -1827,7 +2058,7 @@ namespace App.RecordLists {
 			Marshal.WriteInt64(_params[2], value1);
 			_params[3] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
 			Marshal.WriteInt64(_params[3], value2);
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 4 : 10004, 4, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 3 : 10003, 4, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_params[2] != nint.Zero) Marshal.FreeHGlobal(_params[2]);
 			if (_params[3] != nint.Zero) Marshal.FreeHGlobal(_params[3]);
@@ -1859,7 +2090,7 @@ namespace App.RecordLists {
 			Marshal.WriteInt64(_params[7], value5);
 			_params[8] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
 			Marshal.WriteInt64(_params[8], value6);
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 5 : 10005, 9, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 4 : 10004, 9, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_params[1] != nint.Zero) Marshal.FreeHGlobal(_params[1]);
 			if (_params[3] != nint.Zero) Marshal.FreeHGlobal(_params[3]);
@@ -1883,7 +2114,7 @@ namespace App.RecordLists {
 			Marshal.WriteInt64(_params[2], value1);
 			_params[3] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
 			Marshal.WriteInt64(_params[3], value2);
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 6 : 10006, 4, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 5 : 10005, 4, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_params[2] != nint.Zero) Marshal.FreeHGlobal(_params[2]);
 			if (_params[3] != nint.Zero) Marshal.FreeHGlobal(_params[3]);
@@ -1911,7 +2142,7 @@ namespace App.RecordLists {
 			Marshal.WriteInt64(_params[7], value5);
 			_params[8] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
 			Marshal.WriteInt64(_params[8], value6);
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 7 : 10007, 9, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 6 : 10006, 9, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_params[1] != nint.Zero) Marshal.FreeHGlobal(_params[1]);
 			if (_params[3] != nint.Zero) Marshal.FreeHGlobal(_params[3]);
@@ -1933,13 +2164,45 @@ namespace App.RecordLists {
 			_params[1] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(second + "\0") : Marshal.StringToHGlobalUni(second + "\0");
 			_params[2] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(third + "\0") : Marshal.StringToHGlobalUni(third + "\0");
 			_params[3] = flags;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 8 : 10008, 4, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 7 : 10007, 4, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_params[1] != nint.Zero) Marshal.FreeHGlobal(_params[1]);
 			if (_params[2] != nint.Zero) Marshal.FreeHGlobal(_params[2]);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			return _params[4] != nint.Zero;
+		}
+
+		/// <summary>
+		/// The four times are converted with ToFileTimeValue, so times before 1601 UTC are sent as
+		/// 0. The size goes by pointer, the attributes inline, and the result arrives in slot 7.
+		/// </summary>
+		public unsafe bool SetTimestamps(string path, DateTime creationTime, DateTime lastAccessTime, DateTime lastWriteTime, DateTime changeTime, long size, int attributes) {
+			nint* _params = stackalloc nint[8];
+			int* _paramcb = stackalloc int[8];
+			for (int _p = 0; _p <= 7; _p++) { _paramcb[_p] = 0; }
+			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(path + "\0") : Marshal.StringToHGlobalUni(path + "\0");
+			_params[1] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
+			Marshal.WriteInt64(_params[1], ToFileTimeValue(creationTime));
+			_params[2] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
+			Marshal.WriteInt64(_params[2], ToFileTimeValue(lastAccessTime));
+			_params[3] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
+			Marshal.WriteInt64(_params[3], ToFileTimeValue(lastWriteTime));
+			_params[4] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
+			Marshal.WriteInt64(_params[4], ToFileTimeValue(changeTime));
+			_params[5] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
+			Marshal.WriteInt64(_params[5], size);
+			_params[6] = attributes;
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 8 : 10008, 7, _params, _paramcb, null);
+			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
+			if (_params[1] != nint.Zero) Marshal.FreeHGlobal(_params[1]);
+			if (_params[2] != nint.Zero) Marshal.FreeHGlobal(_params[2]);
+			if (_params[3] != nint.Zero) Marshal.FreeHGlobal(_params[3]);
+			if (_params[4] != nint.Zero) Marshal.FreeHGlobal(_params[4]);
+			if (_params[5] != nint.Zero) Marshal.FreeHGlobal(_params[5]);
+			if (_ret_code != 0)
+				throw new FilterException(_ret_code, ReadLastError(handle));
+			return _params[7] != nint.Zero;
 		}
 
 		/// <summary>
@@ -2058,28 +2321,11 @@ namespace App.RecordLists {
 				throw new FilterException(_ret_code, ReadLastError(handle));
 		}
 
-		public unsafe long bR(string name, int value1, int value2, int value3, int value4) {
-			nint* _params = stackalloc nint[6];
-			int* _paramcb = stackalloc int[6];
-			for (int _p = 0; _p <= 5; _p++) { _paramcb[_p] = 0; }
-			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(name + "\0") : Marshal.StringToHGlobalUni(name + "\0");
-			_params[1] = value1;
-			_params[2] = value2;
-			_params[3] = value3;
-			_params[4] = value4;
-			long _outVal = 0;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 16 : 10016, 5, _params, _paramcb, &_outVal);
-			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
-			if (_ret_code != 0)
-				throw new FilterException(_ret_code, ReadLastError(handle));
-			return _outVal;
-		}
-
 		public unsafe bool bA() {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 17 : 10017, 0, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 16 : 10016, 0, _params, _paramcb, null);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			return _params[0] != nint.Zero;
@@ -2089,7 +2335,7 @@ namespace App.RecordLists {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 18 : 10018, 0, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 17 : 10017, 0, _params, _paramcb, null);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			return _params[0] != nint.Zero;
@@ -2100,7 +2346,7 @@ namespace App.RecordLists {
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
 			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(name + "\0") : Marshal.StringToHGlobalUni(name + "\0");
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 19 : 10019, 1, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 18 : 10018, 1, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
@@ -2114,7 +2360,7 @@ namespace App.RecordLists {
 			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(mask + "\0") : Marshal.StringToHGlobalUni(mask + "\0");
 			_params[1] = flags;
 			_params[2] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(value + "\0") : Marshal.StringToHGlobalUni(value + "\0");
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 20 : 10020, 3, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 19 : 10019, 3, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_params[2] != nint.Zero) Marshal.FreeHGlobal(_params[2]);
 			if (_ret_code != 0)
@@ -2132,7 +2378,7 @@ namespace App.RecordLists {
 			Marshal.WriteInt64(_params[2], value1);
 			_params[3] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
 			Marshal.WriteInt64(_params[3], value2);
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 21 : 10021, 4, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 20 : 10020, 4, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_params[2] != nint.Zero) Marshal.FreeHGlobal(_params[2]);
 			if (_params[3] != nint.Zero) Marshal.FreeHGlobal(_params[3]);
@@ -2151,7 +2397,7 @@ namespace App.RecordLists {
 			Marshal.WriteInt64(_params[2], value1);
 			_params[3] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
 			Marshal.WriteInt64(_params[3], value2);
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 22 : 10022, 4, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 21 : 10021, 4, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_params[2] != nint.Zero) Marshal.FreeHGlobal(_params[2]);
 			if (_params[3] != nint.Zero) Marshal.FreeHGlobal(_params[3]);
@@ -2166,7 +2412,7 @@ namespace App.RecordLists {
 			for (int _p = 0; _p <= 2; _p++) { _paramcb[_p] = 0; }
 			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(source + "\0") : Marshal.StringToHGlobalUni(source + "\0");
 			_params[1] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(target + "\0") : Marshal.StringToHGlobalUni(target + "\0");
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 23 : 10023, 2, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 22 : 10022, 2, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_params[1] != nint.Zero) Marshal.FreeHGlobal(_params[1]);
 			if (_ret_code != 0)
@@ -2181,7 +2427,7 @@ namespace App.RecordLists {
 			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(source + "\0") : Marshal.StringToHGlobalUni(source + "\0");
 			_params[1] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(target + "\0") : Marshal.StringToHGlobalUni(target + "\0");
 			_params[2] = replace != false ? 1 : 0;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 24 : 10024, 3, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 23 : 10023, 3, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_params[1] != nint.Zero) Marshal.FreeHGlobal(_params[1]);
 			if (_ret_code != 0)
@@ -2194,7 +2440,7 @@ namespace App.RecordLists {
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
 			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(name + "\0") : Marshal.StringToHGlobalUni(name + "\0");
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 25 : 10025, 1, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 24 : 10024, 1, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
@@ -2209,7 +2455,7 @@ namespace App.RecordLists {
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
 			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(name + "\0") : Marshal.StringToHGlobalUni(name + "\0");
 			long _outVal = 0;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 26 : 10026, 1, _params, _paramcb, &_outVal);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 25 : 10025, 1, _params, _paramcb, &_outVal);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
@@ -2220,7 +2466,7 @@ namespace App.RecordLists {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 27 : 10027, 0, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 26 : 10026, 0, _params, _paramcb, null);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			if (!this.IsNonWindows())
@@ -2233,7 +2479,7 @@ namespace App.RecordLists {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 28 : 10028, 0, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 27 : 10027, 0, _params, _paramcb, null);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			return (int)(_params[0].ToInt64() & 0xFFFFFFFF);
@@ -2243,7 +2489,7 @@ namespace App.RecordLists {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 29 : 10029, 0, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 28 : 10028, 0, _params, _paramcb, null);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			if (!this.IsNonWindows())
@@ -2256,7 +2502,7 @@ namespace App.RecordLists {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 30 : 10030, 0, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 29 : 10029, 0, _params, _paramcb, null);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			return (int)(_params[0].ToInt64() & 0xFFFFFFFF);
@@ -2267,7 +2513,7 @@ namespace App.RecordLists {
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
 			long _outVal = 0;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 31 : 10031, 0, _params, _paramcb, &_outVal);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 30 : 10030, 0, _params, _paramcb, &_outVal);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			return _outVal;
@@ -2278,7 +2524,7 @@ namespace App.RecordLists {
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
 			long _outVal = 0;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 32 : 10032, 0, _params, _paramcb, &_outVal);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 31 : 10031, 0, _params, _paramcb, &_outVal);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			return DateTime.FromFileTimeUtc(_outVal);
@@ -2288,7 +2534,7 @@ namespace App.RecordLists {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 33 : 10033, 0, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 32 : 10032, 0, _params, _paramcb, null);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			return (int)(_params[0].ToInt64() & 0xFFFFFFFF);
@@ -2298,7 +2544,7 @@ namespace App.RecordLists {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 34 : 10034, 0, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 33 : 10033, 0, _params, _paramcb, null);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			if (!this.IsNonWindows())
@@ -2311,7 +2557,7 @@ namespace App.RecordLists {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 35 : 10035, 0, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 34 : 10034, 0, _params, _paramcb, null);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			return (int)(_params[0].ToInt64() & 0xFFFFFFFF);
@@ -2322,7 +2568,7 @@ namespace App.RecordLists {
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
 			long _outVal = 0;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 36 : 10036, 0, _params, _paramcb, &_outVal);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 35 : 10035, 0, _params, _paramcb, &_outVal);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			return _outVal;
@@ -2343,7 +2589,7 @@ namespace App.RecordLists {
 			_params[1] = buffer;
 			_params[2] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(int)));
 			Marshal.WriteInt32(_params[2], size);
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 37 : 10037, 3, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 36 : 10036, 3, _params, _paramcb, null);
 			// Read straight after the call. When the native side left the cell unchanged, this is
 			// the copy of name passed in.
 			System.IntPtr _retprop = Marshal.ReadIntPtr(_params[0], 0);
@@ -2363,7 +2609,7 @@ namespace App.RecordLists {
 			for (int _p = 0; _p <= 2; _p++) { _paramcb[_p] = 0; }
 			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(path + "\0") : Marshal.StringToHGlobalUni(path + "\0");
 			_params[1] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(context + "\0") : Marshal.StringToHGlobalUni(context + "\0");
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 38 : 10038, 2, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 37 : 10037, 2, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_params[1] != nint.Zero) Marshal.FreeHGlobal(_params[1]);
 			if (_ret_code != 0)
@@ -2378,7 +2624,7 @@ namespace App.RecordLists {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 39 : 10039, 0, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 38 : 10038, 0, _params, _paramcb, null);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			if (!this.IsNonWindows())
@@ -2392,7 +2638,7 @@ namespace App.RecordLists {
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
 			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(name + "\0") : Marshal.StringToHGlobalUni(name + "\0");
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 40 : 10040, 1, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 39 : 10039, 1, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
@@ -2407,7 +2653,7 @@ namespace App.RecordLists {
 			_params[2] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(third + "\0") : Marshal.StringToHGlobalUni(third + "\0");
 			_params[3] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(fourth + "\0") : Marshal.StringToHGlobalUni(fourth + "\0");
 			_params[4] = flags;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 41 : 10041, 5, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 40 : 10040, 5, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_params[1] != nint.Zero) Marshal.FreeHGlobal(_params[1]);
 			if (_params[2] != nint.Zero) Marshal.FreeHGlobal(_params[2]);
@@ -2422,7 +2668,7 @@ namespace App.RecordLists {
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
 			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(name + "\0") : Marshal.StringToHGlobalUni(name + "\0");
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 42 : 10042, 1, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 41 : 10041, 1, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
@@ -2434,10 +2680,76 @@ namespace App.RecordLists {
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
 			_params[0] = id;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 43 : 10043, 1, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 42 : 10042, 1, _params, _paramcb, null);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			return (int)(_params[1].ToInt64() & 0xFFFFFFFF);
+		}
+
+		/// <summary>
+		/// The array is pinned so its address stays fixed while native code writes into it.
+		/// _paramcb[1] tells the native side the capacity, which may differ from count.
+		/// </summary>
+		public unsafe void ReadFile(long position, byte[] buffer, int count, ref int bytesRead) {
+			nint* _params = stackalloc nint[5];
+			int* _paramcb = stackalloc int[5];
+			for (int _p = 0; _p <= 4; _p++) { _paramcb[_p] = 0; }
+			_params[0] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
+			Marshal.WriteInt64(_params[0], position);
+			// Pinning comes before the null check, so a null buffer gives a handle whose Free is
+			// still valid.
+			System.Runtime.InteropServices.GCHandle _pbHandle2 = System.Runtime.InteropServices.GCHandle.Alloc(buffer, GCHandleType.Pinned);
+			_params[1] = (buffer != null) ? Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0) : System.IntPtr.Zero;
+			_paramcb[1] = (buffer != null) ? buffer.Length : 0;
+			_params[2] = count;
+			_params[3] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(int)));
+			Marshal.WriteInt32(_params[3], bytesRead);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 43 : 10043, 4, _params, _paramcb, null);
+			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
+			// The pin is released only after Execute returns. The native side must not keep the
+			// address.
+			_pbHandle2.Free();
+			// bytesRead is in/out and is copied back before the slot is freed.
+			bytesRead = Marshal.ReadInt32(_params[3]);
+			if (_params[3] != nint.Zero) Marshal.FreeHGlobal(_params[3]);
+			if (_ret_code != 0)
+				throw new FilterException(_ret_code, ReadLastError(handle));
+		}
+
+		/// <summary>
+		/// Same as ReadFile, except that count is in slot 1 and the buffer in slot 2.
+		/// </summary>
+		public unsafe void ReadFileAt(long position, int count, byte[] buffer, ref int bytesRead) {
+			nint* _params = stackalloc nint[5];
+			int* _paramcb = stackalloc int[5];
+			for (int _p = 0; _p <= 4; _p++) { _paramcb[_p] = 0; }
+			_params[0] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
+			Marshal.WriteInt64(_params[0], position);
+			_params[1] = count;
+			System.Runtime.InteropServices.GCHandle _pbHandle3 = System.Runtime.InteropServices.GCHandle.Alloc(buffer, GCHandleType.Pinned);
+			_params[2] = (buffer != null) ? Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0) : System.IntPtr.Zero;
+			_paramcb[2] = (buffer != null) ? buffer.Length : 0;
+			_params[3] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(int)));
+			Marshal.WriteInt32(_params[3], bytesRead);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 44 : 10044, 4, _params, _paramcb, null);
+			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
+			_pbHandle3.Free();
+			bytesRead = Marshal.ReadInt32(_params[3]);
+			if (_params[3] != nint.Zero) Marshal.FreeHGlobal(_params[3]);
+			if (_ret_code != 0)
+				throw new FilterException(_ret_code, ReadLastError(handle));
+		}
+
+		public unsafe bool IsDirectory(string path) {
+			nint* _params = stackalloc nint[2];
+			int* _paramcb = stackalloc int[2];
+			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
+			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(path + "\0") : Marshal.StringToHGlobalUni(path + "\0");
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 45 : 10045, 1, _params, _paramcb, null);
+			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
+			if (_ret_code != 0)
+				throw new FilterException(_ret_code, ReadLastError(handle));
+			return _params[1] != nint.Zero;
 		}
 
 		public unsafe bool Ac(int id) {
@@ -2445,7 +2757,7 @@ namespace App.RecordLists {
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
 			_params[0] = id;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 44 : 10044, 1, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 46 : 10046, 1, _params, _paramcb, null);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			return _params[1] != nint.Zero;
@@ -2465,7 +2777,24 @@ namespace App.RecordLists {
 			System.Runtime.InteropServices.GCHandle _pbHandle3 = System.Runtime.InteropServices.GCHandle.Alloc(buffer, GCHandleType.Pinned);
 			_params[2] = (buffer != null) ? Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0) : System.IntPtr.Zero;
 			_paramcb[2] = (buffer != null) ? buffer.Length : 0;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 45 : 10045, 3, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 47 : 10047, 3, _params, _paramcb, null);
+			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
+			_pbHandle3.Free();
+			if (_ret_code != 0)
+				throw new FilterException(_ret_code, ReadLastError(handle));
+		}
+
+		public unsafe void WriteFileAt(long position, int count, byte[] buffer) {
+			nint* _params = stackalloc nint[4];
+			int* _paramcb = stackalloc int[4];
+			for (int _p = 0; _p <= 3; _p++) { _paramcb[_p] = 0; }
+			_params[0] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
+			Marshal.WriteInt64(_params[0], position);
+			_params[1] = count;
+			System.Runtime.InteropServices.GCHandle _pbHandle3 = System.Runtime.InteropServices.GCHandle.Alloc(buffer, GCHandleType.Pinned);
+			_params[2] = (buffer != null) ? Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0) : System.IntPtr.Zero;
+			_paramcb[2] = (buffer != null) ? buffer.Length : 0;
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 48 : 10048, 3, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			_pbHandle3.Free();
 			if (_ret_code != 0)
@@ -2483,7 +2812,7 @@ namespace App.RecordLists {
 			Marshal.WriteInt64(_params[0], source);
 			_params[1] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
 			Marshal.WriteInt64(_params[1], target);
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 46 : 10046, 2, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 49 : 10049, 2, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_params[1] != nint.Zero) Marshal.FreeHGlobal(_params[1]);
 			if (_ret_code != 0)
@@ -2499,7 +2828,7 @@ namespace App.RecordLists {
 			_params[1] = flags;
 			_params[2] = first != false ? 1 : 0;
 			_params[3] = second != false ? 1 : 0;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 47 : 10047, 4, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 50 : 10050, 4, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
@@ -2511,7 +2840,7 @@ namespace App.RecordLists {
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
 			_params[0] = id;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 48 : 10048, 1, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 51 : 10051, 1, _params, _paramcb, null);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 		}
@@ -2521,7 +2850,7 @@ namespace App.RecordLists {
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
 			_params[0] = reserved != false ? 1 : 0;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 49 : 10049, 1, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 52 : 10052, 1, _params, _paramcb, null);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 		}
@@ -2531,7 +2860,7 @@ namespace App.RecordLists {
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
 			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(path + "\0") : Marshal.StringToHGlobalUni(path + "\0");
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 50 : 10050, 1, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 53 : 10053, 1, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
@@ -2542,7 +2871,7 @@ namespace App.RecordLists {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 51 : 10051, 0, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 54 : 10054, 0, _params, _paramcb, null);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 		}
@@ -2555,7 +2884,7 @@ namespace App.RecordLists {
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
 			_params[0] = enabled != false ? 1 : 0;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 52 : 10052, 1, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 55 : 10055, 1, _params, _paramcb, null);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			return _params[1] != nint.Zero;
@@ -2569,13 +2898,69 @@ namespace App.RecordLists {
 			_params[1] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(second + "\0") : Marshal.StringToHGlobalUni(second + "\0");
 			_params[2] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(third + "\0") : Marshal.StringToHGlobalUni(third + "\0");
 			_params[3] = flags;
-			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 53 : 10053, 4, _params, _paramcb, null);
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 56 : 10056, 4, _params, _paramcb, null);
 			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
 			if (_params[1] != nint.Zero) Marshal.FreeHGlobal(_params[1]);
 			if (_params[2] != nint.Zero) Marshal.FreeHGlobal(_params[2]);
 			if (_ret_code != 0)
 				throw new FilterException(_ret_code, ReadLastError(handle));
 			return _params[4] != nint.Zero;
+		}
+
+		public unsafe bool SetFileTimestamps(string path, DateTime creationTime, DateTime lastAccessTime, DateTime lastWriteTime, DateTime changeTime, long size, int attributes) {
+			nint* _params = stackalloc nint[8];
+			int* _paramcb = stackalloc int[8];
+			for (int _p = 0; _p <= 7; _p++) { _paramcb[_p] = 0; }
+			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(path + "\0") : Marshal.StringToHGlobalUni(path + "\0");
+			_params[1] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
+			Marshal.WriteInt64(_params[1], ToFileTimeValue(creationTime));
+			_params[2] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
+			Marshal.WriteInt64(_params[2], ToFileTimeValue(lastAccessTime));
+			_params[3] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
+			Marshal.WriteInt64(_params[3], ToFileTimeValue(lastWriteTime));
+			_params[4] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
+			Marshal.WriteInt64(_params[4], ToFileTimeValue(changeTime));
+			_params[5] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
+			Marshal.WriteInt64(_params[5], size);
+			_params[6] = attributes;
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 57 : 10057, 7, _params, _paramcb, null);
+			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
+			if (_params[1] != nint.Zero) Marshal.FreeHGlobal(_params[1]);
+			if (_params[2] != nint.Zero) Marshal.FreeHGlobal(_params[2]);
+			if (_params[3] != nint.Zero) Marshal.FreeHGlobal(_params[3]);
+			if (_params[4] != nint.Zero) Marshal.FreeHGlobal(_params[4]);
+			if (_params[5] != nint.Zero) Marshal.FreeHGlobal(_params[5]);
+			if (_ret_code != 0)
+				throw new FilterException(_ret_code, ReadLastError(handle));
+			return _params[7] != nint.Zero;
+		}
+
+		public unsafe bool AX(int extraBytes) {
+			nint* _params = stackalloc nint[2];
+			int* _paramcb = stackalloc int[2];
+			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
+			_params[0] = extraBytes;
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 58 : 10058, 1, _params, _paramcb, null);
+			if (_ret_code != 0)
+				throw new FilterException(_ret_code, ReadLastError(handle));
+			return _params[1] != nint.Zero;
+		}
+
+		public unsafe long bR(string name, int value1, int value2, int value3, int value4) {
+			nint* _params = stackalloc nint[6];
+			int* _paramcb = stackalloc int[6];
+			for (int _p = 0; _p <= 5; _p++) { _paramcb[_p] = 0; }
+			_params[0] = this.IsNonWindows() ? Marshal.StringToHGlobalAnsi(name + "\0") : Marshal.StringToHGlobalUni(name + "\0");
+			_params[1] = value1;
+			_params[2] = value2;
+			_params[3] = value3;
+			_params[4] = value4;
+			long _outVal = 0;
+			int _ret_code = (handle == nint.Zero) ? 0 : Execute(handle, this.IsNonWindows() ? 59 : 10059, 5, _params, _paramcb, &_outVal);
+			if (_params[0] != nint.Zero) Marshal.FreeHGlobal(_params[0]);
+			if (_ret_code != 0)
+				throw new FilterException(_ret_code, ReadLastError(handle));
+			return _outVal;
 		}
 
 		// Utility Functions

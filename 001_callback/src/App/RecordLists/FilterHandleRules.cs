@@ -66,7 +66,7 @@ namespace App.RecordLists {
 		}
 	}
 
-	/// <summary>The filter core's passthrough rules: the count is property 18, the nine fields of a rule are properties 19 to 27.</summary>
+	/// <summary>The filter core's passthrough rules: the count is property 19, the nine fields of a rule are properties 20 to 28.</summary>
 	internal class StreamEvents : IFileRuleListHelper {
 		private readonly FilterHandle core;
 
@@ -74,48 +74,48 @@ namespace App.RecordLists {
 			this.core = core;
 		}
 
-		public int GetCount() => core.GetProp18();
-		public int GetInt(int index) => core.GetProp19(index);
-		public void SetInt(int index, int value) => core.SetProp19(index, value);
+		public int GetCount() => core.GetProp19();
+		public int GetInt(int index) => core.GetProp20(index);
+		public void SetInt(int index, int value) => core.SetProp20(index, value);
 
 		public long GetLong(int field, int index) => field switch {
-			2 => core.GetProp20(index),
-			4 => core.GetProp22(index),
-			5 => core.GetProp23(index),
-			7 => core.GetProp25(index),
-			8 => core.GetProp26(index),
-			9 => core.GetProp27(index),
+			2 => core.GetProp21(index),
+			4 => core.GetProp23(index),
+			5 => core.GetProp24(index),
+			7 => core.GetProp26(index),
+			8 => core.GetProp27(index),
+			9 => core.GetProp28(index),
 			_ => throw new ArgumentOutOfRangeException(nameof(field))
 		};
 
 		public void SetLong(int field, int index, long value) {
 			switch (field) {
-				case 2: core.SetProp20(index, value); break;
-				case 4: core.SetProp22(index, value); break;
-				case 5: core.SetProp23(index, value); break;
-				case 7: core.SetProp25(index, value); break;
-				case 8: core.SetProp26(index, value); break;
-				case 9: core.SetProp27(index, value); break;
+				case 2: core.SetProp21(index, value); break;
+				case 4: core.SetProp23(index, value); break;
+				case 5: core.SetProp24(index, value); break;
+				case 7: core.SetProp26(index, value); break;
+				case 8: core.SetProp27(index, value); break;
+				case 9: core.SetProp28(index, value); break;
 				default: throw new ArgumentOutOfRangeException(nameof(field));
 			}
 		}
 
 		public string GetString(int field, int index) => field switch {
-			3 => core.GetProp21(index),
-			6 => core.GetProp24(index),
+			3 => core.GetProp22(index),
+			6 => core.GetProp25(index),
 			_ => throw new ArgumentOutOfRangeException(nameof(field))
 		};
 
 		public void SetString(int field, int index, string value) {
 			switch (field) {
-				case 3: core.SetProp21(index, value); break;
-				case 6: core.SetProp24(index, value); break;
+				case 3: core.SetProp22(index, value); break;
+				case 6: core.SetProp25(index, value); break;
 				default: throw new ArgumentOutOfRangeException(nameof(field));
 			}
 		}
 	}
 
-	/// <summary>The filter core's reparse rules: the count is property 30, a rule's mask 31 and reparse mask 32.</summary>
+	/// <summary>The filter core's reparse rules: the count is property 31, a rule's mask 32 and reparse mask 33.</summary>
 	internal class ProcessEvents {
 		private readonly FilterHandle core;
 
@@ -123,18 +123,18 @@ namespace App.RecordLists {
 			this.core = core;
 		}
 
-		public int GetCount() => core.GetProp30();
+		public int GetCount() => core.GetProp31();
 
 		public string GetString(int field, int index) => field switch {
-			1 => core.GetProp31(index),
-			2 => core.GetProp32(index),
+			1 => core.GetProp32(index),
+			2 => core.GetProp33(index),
 			_ => throw new ArgumentOutOfRangeException(nameof(field))
 		};
 
 		public void SetString(int field, int index, string value) {
 			switch (field) {
-				case 1: core.SetProp31(index, value); break;
-				case 2: core.SetProp32(index, value); break;
+				case 1: core.SetProp32(index, value); break;
+				case 2: core.SetProp33(index, value); break;
 				default: throw new ArgumentOutOfRangeException(nameof(field));
 			}
 		}

@@ -249,6 +249,25 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 		}
 	}
 
+	/// <summary>Runtime License setter.</summary>
+	/// <remarks>The license to use at runtime.</remarks>
+	[Browsable(false)]
+	[Category("CBFilter")]
+	[Description("Runtime license key (derived automatically from the development license).")]
+	[DefaultValue("")]
+	[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+	public string RuntimeLicense {
+		get {
+			// A null license from the core is shown as "" to match the designer's
+			// DefaultValue.
+			return obj.GetProp8001() ?? "";
+		}
+		set{
+			// The value is passed through without validation in this wrapper.
+			obj.SetProp8001(value);
+		}
+	}
+
 	private void MyDispose() {
 		if (obj != null) obj.Dispose();
 	}
