@@ -1,12 +1,8 @@
-using System.Reflection;
 using System.Runtime.InteropServices;
 using callback.TorbeLor;
 
 internal static unsafe class CBCacheExample
 {
-    [DllImport("libtorbelor.so.26.0")]
-    private static extern int TorbeLor_FireEvent(IntPtr obj, int eventId, int cparam, IntPtr* param, int* cbparam);
-
     public static void Run()
     {
         using var cache = new CBCache();
@@ -16,8 +12,7 @@ internal static unsafe class CBCacheExample
         Console.WriteLine("CBCache: OpenCache done");
 
         cache.OnReadData += (s, e) => { Marshal.Copy(new byte[] { 1, 2, 3 }, 0, e.Buffer, 3); e.BytesRead = 3; };
-        object core = typeof(CBCache).GetField("obj", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(cache)!;
-        IntPtr handle = (IntPtr)core.GetType().GetField("_handle", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(core)!;
+        IntPtr handle = Host.Handle(cache);
         long size = 16, position = 0;
         byte* buffer = stackalloc byte[16];
         IntPtr* param = stackalloc IntPtr[9];
@@ -27,7 +22,7 @@ internal static unsafe class CBCacheExample
         param[2] = (IntPtr)(&position);
         param[4] = (IntPtr)buffer;
         param[5] = 16;
-        TorbeLor_FireEvent(handle, 7, 9, param, cbparam); // 7 = ReadData
+        Host.TorbeLor_FireEvent(handle, 7, 9, param, cbparam); // 7 = ReadData
         Marshal.FreeHGlobal(param[0]);
         Console.WriteLine($"CBCache: ReadData handler answered BytesRead = {(int)param[6]}, data = {buffer[0]},{buffer[1]},{buffer[2]}");
     }

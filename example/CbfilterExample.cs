@@ -1,12 +1,8 @@
-using System.Reflection;
 using System.Runtime.InteropServices;
 using callback.CydaVik;
 
 internal static unsafe class CbfilterExample
 {
-    [DllImport("libcydavik.so.22.0")]
-    private static extern int CydaVik_FireEvent(IntPtr obj, int eventId, int cparam, IntPtr* param, int* cbparam);
-
     public static void Run()
     {
         using var filter = new Cbfilter();
@@ -18,15 +14,8 @@ internal static unsafe class CbfilterExample
         IntPtr* param = stackalloc IntPtr[] { name, 0, 0 };
         int* cb = stackalloc int[3];
         // Event 74 is NotifyDeleteFile; the handler's ResultCode comes back in the last slot.
-        CydaVik_FireEvent(Handle(filter), 74, 3, param, cb);
+        Host.CydaVik_FireEvent(Host.Handle(filter), 74, 3, param, cb);
         Console.WriteLine($"Cbfilter: handler answered ResultCode = {(int)param[2]}");
         Marshal.FreeHGlobal(name);
-    }
-
-    private static IntPtr Handle(Cbfilter filter)
-    {
-        const BindingFlags all = BindingFlags.Instance | BindingFlags.NonPublic;
-        object core = typeof(Cbfilter).GetField("obj", all)!.GetValue(filter)!;
-        return (IntPtr)core.GetType().GetField("handle", all)!.GetValue(core)!;
     }
 }

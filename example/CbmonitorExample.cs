@@ -1,12 +1,8 @@
-using System.Reflection;
 using System.Runtime.InteropServices;
 using callback.CydaVik;
 
 internal static unsafe class CbmonitorExample
 {
-    [DllImport("libcydavik.so.22.0")]
-    private static extern int CydaVik_FireEvent(IntPtr obj, int eventId, int cparam, IntPtr* param, int* cbparam);
-
     public static void Run()
     {
         using var monitor = new Cbmonitor();
@@ -15,15 +11,13 @@ internal static unsafe class CbmonitorExample
         monitor.OnNotifyDeleteFile += (s, e) => { Console.WriteLine($"Cbmonitor: NotifyDeleteFile {e.FileName}"); e.ResultCode = 7; };
 
         // The host's part: the stand-in raises NotifyDeleteFile (id 12) as the driver would.
-        BindingFlags all = BindingFlags.Instance | BindingFlags.NonPublic;
-        object core = typeof(Cbmonitor).GetField("obj", all)!.GetValue(monitor)!;
-        IntPtr handle = (IntPtr)core.GetType().GetField("handle", all)!.GetValue(core)!;
+        IntPtr handle = Host.Handle(monitor);
         IntPtr* param = stackalloc IntPtr[3];
         int* cbparam = stackalloc int[3];
         param[0] = Marshal.StringToHGlobalAnsi("/tmp/old.txt");
         param[1] = 0;
         param[2] = 0;
-        CydaVik_FireEvent(handle, 12, 3, param, cbparam);
+        Host.CydaVik_FireEvent(handle, 12, 3, param, cbparam);
         Marshal.FreeHGlobal(param[0]);
         Console.WriteLine($"Cbmonitor: the handler answered ResultCode = {param[2]}");
     }

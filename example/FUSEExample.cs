@@ -1,12 +1,8 @@
-using System.Reflection;
 using System.Runtime.InteropServices;
 using callback.TorbeLor;
 
 internal static unsafe class FUSEExample
 {
-    [DllImport("libtorbelor.so.26.0")]
-    private static extern int TorbeLor_FireEvent(IntPtr obj, int eventId, int cparam, IntPtr* param, int* cbparam);
-
     public static void Run()
     {
         using var fuse = new FUSE();
@@ -16,12 +12,11 @@ internal static unsafe class FUSEExample
         Console.WriteLine("FUSE: Mount done");
 
         fuse.OnOpen += (s, e) => { e.FileContext = 7; e.DirectIO = true; };
-        object core = typeof(FUSE).GetField("obj", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(fuse)!;
-        IntPtr handle = (IntPtr)core.GetType().GetField("nativeHandle", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(core)!;
+        IntPtr handle = Host.Handle(fuse);
         IntPtr* param = stackalloc IntPtr[7];
         int* cbparam = stackalloc int[7];
         param[0] = Marshal.StringToHGlobalAnsi("/hello.txt");
-        TorbeLor_FireEvent(handle, 15, 7, param, cbparam); // 15 = Open
+        Host.TorbeLor_FireEvent(handle, 15, 7, param, cbparam); // 15 = Open
         Marshal.FreeHGlobal(param[0]);
         Console.WriteLine($"FUSE: Open handler answered FileContext = {param[5]}, DirectIO = {param[2] != 0}");
     }

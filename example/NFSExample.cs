@@ -1,12 +1,8 @@
-using System.Reflection;
 using System.Runtime.InteropServices;
 using callback.TorbeLor;
 
 internal static unsafe class NFSExample
 {
-    [DllImport("libtorbelor.so.26.0")]
-    private static extern int TorbeLor_FireEvent(IntPtr obj, int eventId, int cparam, IntPtr* param, int* cbparam);
-
     public static void Run()
     {
         using var nfs = new NFS();
@@ -19,13 +15,7 @@ internal static unsafe class NFSExample
         IntPtr* p = stackalloc IntPtr[4];
         int* cb = stackalloc int[4];
         p[0] = 1; p[1] = Marshal.StringToHGlobalAnsi("missing.txt"); p[2] = Marshal.StringToHGlobalAnsi("/");
-        TorbeLor_FireEvent(Handle(nfs), 14, 4, p, cb);
+        Host.TorbeLor_FireEvent(Host.Handle(nfs), 14, 4, p, cb);
         Console.WriteLine($"NFS: Lookup of missing.txt answered Result = {(int)p[3]}");
-    }
-
-    private static IntPtr Handle(NFS nfs)
-    {
-        object core = typeof(NFS).GetField("obj", BindingFlags.Instance | BindingFlags.NonPublic)!.GetValue(nfs)!;
-        return (IntPtr)core.GetType().GetField("_handle", BindingFlags.Instance | BindingFlags.NonPublic)!.GetValue(core)!;
     }
 }

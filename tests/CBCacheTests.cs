@@ -79,7 +79,7 @@ public unsafe class CBCacheTests
     public void ReadData_handler_fills_the_native_buffer_and_the_count_is_written_back()
     {
         using var cache = new CBCache();
-        string? fileId = null;
+        string fileId = null;
         long position = -1;
         cache.OnReadData += (s, e) =>
         {
@@ -112,7 +112,7 @@ public unsafe class CBCacheTests
     public void WriteData_handler_reads_the_native_buffer_and_the_count_is_written_back()
     {
         using var cache = new CBCache();
-        byte[]? written = null;
+        byte[] written = null;
         cache.OnWriteData += (s, e) =>
         {
             written = new byte[e.BytesToWrite];
@@ -166,7 +166,7 @@ public unsafe class CBCacheTests
     public void A_handler_exception_becomes_the_event_error()
     {
         using var cache = new CBCache();
-        string? reported = null;
+        string reported = null;
         cache.OnWriteData += (s, e) => throw new InvalidOperationException("disk full");
         cache.OnError += (s, e) => reported = e.Description;
         long size = 0, pos = 0;
