@@ -76,7 +76,7 @@ public unsafe class FUSETests
     public void OpenWritesTheHandlerAnswersBack()
     {
         using var fuse = new FUSE();
-        string? path = null;
+        string path = null;
         int flags = 0;
         fuse.OnOpen += (s, e) => { path = e.Path; flags = e.Flags; e.DirectIO = true; e.KeepCache = false; e.FileContext = 77; e.Result = -13; };
         // Path, Flags, DirectIO, KeepCache, NonSeekable, FileContext, Result.
@@ -124,7 +124,7 @@ public unsafe class FUSETests
     {
         using var fuse = new FUSE();
         byte[] content = "hello fuse"u8.ToArray();
-        byte[]? written = null;
+        byte[] written = null;
         long writeOffset = -1;
         fuse.OnRead += (s, e) => { Marshal.Copy(content, (int)e.Offset, e.Buffer, (int)e.Size); e.Result = (int)e.Size; };
         fuse.OnWrite += (s, e) => { written = new byte[e.Size]; Marshal.Copy(e.Buffer, written, 0, (int)e.Size); writeOffset = e.Offset; };
@@ -150,7 +150,7 @@ public unsafe class FUSETests
     public void HandlerExceptionBecomesTheEventError()
     {
         using var fuse = new FUSE();
-        string? reported = null;
+        string reported = null;
         fuse.OnError += (s, e) => reported = e.Description;
         fuse.OnOpen += (s, e) => throw new InvalidOperationException("no access");
         var slots = new IntPtr[] { Marshal.StringToHGlobalAnsi("/f"), 0, 0, 0, 0, 0, 0 };
