@@ -4,8 +4,8 @@ namespace cbf220__QA
 {
     /// <summary>
     /// Decides once per process which set of native bindings the v22 cores use. The generic (unversioned)
-    /// library wins where it can be loaded; otherwise the operating system decides. The monitor core calls
-    /// it by the short names, the v22 process core by the readable ones.
+    /// library wins where it can be loaded; otherwise the operating system decides. The monitor and filter
+    /// cores call it by the short names, the filter's native stream by the readable ones.
     /// </summary>
     internal static class PlatformDetector
     {

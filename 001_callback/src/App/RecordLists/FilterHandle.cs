@@ -464,6 +464,13 @@ namespace App.RecordLists {
 		}
 
 		/// <summary>
+		/// The charset and the error report under the names one piece of the public class uses.
+		/// </summary>
+		internal string Charset => A();
+
+		internal void HandleException(FilterException error) => Jr(error);
+
+		/// <summary>
 		/// Returns null when there is no native object or the event error code is 0.
 		/// </summary>
 		protected FilterException GetPendingError() {

@@ -1,11 +1,13 @@
 namespace callback.CydaVik {
 using cbf220X;
+using ICbf = cbf220X.oX;
+using CBFilterException = cbf220X.oT;
 using System;
 using System.Runtime.InteropServices;
 using System.ComponentModel;
 using System.Threading;
 
-public partial class Cbfilter : Component, cbf220X.oX {
+public partial class Cbfilter : Component, ICbf {
 
   /// <summary>
   ///  This event fires when an enumeration request is sent by the OS.
@@ -50,7 +52,7 @@ public partial class Cbfilter : Component, cbf220X.oX {
       // Event-args objects are pooled to avoid an allocation per filesystem request. This instance
       // is handed back at the end of the method, so nothing may keep a reference to it after that.
       CbfilterBeforeEnumerateDirectoryEventArgs e = cbfilterBeforeEnumerateDirectoryEventArgsPool.Take();
-      e.Charset = obj.A();
+      e.Charset = obj.Charset;
       // Slot 0 always holds the primary name pointer. It is decoded as ANSI in UTF-8 mode and as
       // UTF-16 otherwise, and the same rule applies to every string slot below.
       e._DirectoryName = useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param);
@@ -77,9 +79,9 @@ public partial class Cbfilter : Component, cbf220X.oX {
         // A handler exception is wrapped with code -1, reported and handed to the core object's
         // handler, not rethrown. Execution then falls through to the write-back, so any fields the
         // handler set before throwing still reach the native side.
-        cbf220X.oT cbe = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeEnumerateDirectory event handler: " + ex.Message);
+        CBFilterException cbe = new CBFilterException(ex, -1, "An unhandled error occurred in the BeforeEnumerateDirectory event handler: " + ex.Message);
         ReportEventError(cbe);
-        obj.Jr(cbe);
+        obj.HandleException(cbe);
       }
 
       // Only the in/out slots are written back. DirectoryName, Flags, Mask and Index are
@@ -128,7 +130,7 @@ public partial class Cbfilter : Component, cbf220X.oX {
     // slot 2 the result code.
     if (my != null) {
       CbfilterBeforeFilterAttachToVolumeEventArgs e = cbfilterBeforeFilterAttachToVolumeEventArgsPool.Take();
-      e.Charset = obj.A();
+      e.Charset = obj.Charset;
       e._VolumeName = useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param);
       e._SkipVolume = param[0 + 1] != IntPtr.Zero;
       e._ResultCode = (int)param[0 + 2];
@@ -139,9 +141,9 @@ public partial class Cbfilter : Component, cbf220X.oX {
         else my(this, e);
       }
       catch(Exception ex) {
-        cbf220X.oT cbe = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeFilterAttachToVolume event handler: " + ex.Message);
+        CBFilterException cbe = new CBFilterException(ex, -1, "An unhandled error occurred in the BeforeFilterAttachToVolume event handler: " + ex.Message);
         ReportEventError(cbe);
-        obj.Jr(cbe);
+        obj.HandleException(cbe);
       }
 
       // The volume name is not written back. Only the skip decision and the result code are
@@ -185,7 +187,7 @@ public partial class Cbfilter : Component, cbf220X.oX {
     // buffer, length and valid bytes, 8–9 contexts, 10 process flag, 11 result.
     if (mz != null) {
       CbfilterBeforeFsctlEventArgs e = cbfilterBeforeFsctlEventArgsPool.Take();
-      e.Charset = obj.A();
+      e.Charset = obj.Charset;
       e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param);
       e._FsControlCode = (int)param[0 + 1];
       // Buffer pointers are read through Int64, and a zero address becomes IntPtr.Zero. Handlers
@@ -207,9 +209,9 @@ public partial class Cbfilter : Component, cbf220X.oX {
         else mz(this, e);
       }
       catch(Exception ex) {
-        cbf220X.oT cbe = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeFsctl event handler: " + ex.Message);
+        CBFilterException cbe = new CBFilterException(ex, -1, "An unhandled error occurred in the BeforeFsctl event handler: " + ex.Message);
         ReportEventError(cbe);
-        obj.Jr(cbe);
+        obj.HandleException(cbe);
       }
 
       // Buffer addresses and total lengths are input-only. Only the valid-byte counts go back, so
@@ -257,7 +259,7 @@ public partial class Cbfilter : Component, cbf220X.oX {
     // as needed.
     if (nb != null) {
       CbfilterBeforeGetFileSecurityEventArgs e = cbfilterBeforeGetFileSecurityEventArgsPool.Take();
-      e.Charset = obj.A();
+      e.Charset = obj.Charset;
       e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param);
       e._SecurityInformation = (int)param[0 + 1];
       e._SecurityDescriptor = (Int64)param[0 + 2] == 0 ? IntPtr.Zero : new IntPtr((Int64)param[0 + 2]);
@@ -274,9 +276,9 @@ public partial class Cbfilter : Component, cbf220X.oX {
         else nb(this, e);
       }
       catch(Exception ex) {
-        cbf220X.oT cbe = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeGetFileSecurity event handler: " + ex.Message);
+        CBFilterException cbe = new CBFilterException(ex, -1, "An unhandled error occurred in the BeforeGetFileSecurity event handler: " + ex.Message);
         ReportEventError(cbe);
-        obj.Jr(cbe);
+        obj.HandleException(cbe);
       }
 
       // Only LengthNeeded is returned from the size pair. The buffer pointer and its capacity stay
@@ -322,7 +324,7 @@ public partial class Cbfilter : Component, cbf220X.oX {
     // Slot 2 carries the reparse buffer length in both directions.
     if (nf != null) {
       CbfilterBeforeGetReparsePointEventArgs e = cbfilterBeforeGetReparsePointEventArgsPool.Take();
-      e.Charset = obj.A();
+      e.Charset = obj.Charset;
       e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param);
       e._ReparseBuffer = (Int64)param[0 + 1] == 0 ? IntPtr.Zero : new IntPtr((Int64)param[0 + 1]);
       e._ReparseBufferLength = (int)param[0 + 2];
@@ -337,9 +339,9 @@ public partial class Cbfilter : Component, cbf220X.oX {
         else nf(this, e);
       }
       catch(Exception ex) {
-        cbf220X.oT cbe = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeGetReparsePoint event handler: " + ex.Message);
+        CBFilterException cbe = new CBFilterException(ex, -1, "An unhandled error occurred in the BeforeGetReparsePoint event handler: " + ex.Message);
         ReportEventError(cbe);
-        obj.Jr(cbe);
+        obj.HandleException(cbe);
       }
 
       // The length is written back, so the handler can report how many bytes it placed in the
@@ -385,7 +387,7 @@ public partial class Cbfilter : Component, cbf220X.oX {
     // Same slot layout as the file system control event, with the IOCTL code in slot 1.
     if (nh != null) {
       CbfilterBeforeIoctlEventArgs e = cbfilterBeforeIoctlEventArgsPool.Take();
-      e.Charset = obj.A();
+      e.Charset = obj.Charset;
       e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param);
       e._IoControlCode = (int)param[0 + 1];
       e._InBuffer = (Int64)param[0 + 2] == 0 ? IntPtr.Zero : new IntPtr((Int64)param[0 + 2]);
@@ -405,9 +407,9 @@ public partial class Cbfilter : Component, cbf220X.oX {
         else nh(this, e);
       }
       catch(Exception ex) {
-        cbf220X.oT cbe = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeIoctl event handler: " + ex.Message);
+        CBFilterException cbe = new CBFilterException(ex, -1, "An unhandled error occurred in the BeforeIoctl event handler: " + ex.Message);
         ReportEventError(cbe);
-        obj.Jr(cbe);
+        obj.HandleException(cbe);
       }
 
       // As with the file system control event, only the valid-byte counts, contexts, process flag
@@ -455,7 +457,7 @@ public partial class Cbfilter : Component, cbf220X.oX {
     // 64-bit values instead of holding the values themselves.
     if (np != null) {
       CbfilterBeforeLockEventArgs e = cbfilterBeforeLockEventArgsPool.Take();
-      e.Charset = obj.A();
+      e.Charset = obj.Charset;
       e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param);
       // ReadInt64 keeps the full 64-bit range regardless of process bitness, which a pointer-sized
       // slot could not hold in a 32-bit process.
@@ -475,9 +477,9 @@ public partial class Cbfilter : Component, cbf220X.oX {
         else np(this, e);
       }
       catch(Exception ex) {
-        cbf220X.oT cbe = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeLock event handler: " + ex.Message);
+        CBFilterException cbe = new CBFilterException(ex, -1, "An unhandled error occurred in the BeforeLock event handler: " + ex.Message);
         ReportEventError(cbe);
-        obj.Jr(cbe);
+        obj.HandleException(cbe);
       }
 
       // Offset and length are written through the same pointers, so a handler can change the
@@ -528,7 +530,7 @@ public partial class Cbfilter : Component, cbf220X.oX {
     // length, 11–12 contexts, 13 process flag, 14 result.
     if (ns != null) {
       CbfilterBeforeOpenFileEventArgs e = cbfilterBeforeOpenFileEventArgsPool.Take();
-      e.Charset = obj.A();
+      e.Charset = obj.Charset;
       e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param);
       e._ExistingAttributes = (int)param[0 + 1];
       e._Isolate = param[0 + 2] != IntPtr.Zero;
@@ -553,9 +555,9 @@ public partial class Cbfilter : Component, cbf220X.oX {
         else ns(this, e);
       }
       catch(Exception ex) {
-        cbf220X.oT cbe = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeOpenFile event handler: " + ex.Message);
+        CBFilterException cbe = new CBFilterException(ex, -1, "An unhandled error occurred in the BeforeOpenFile event handler: " + ex.Message);
         ReportEventError(cbe);
-        obj.Jr(cbe);
+        obj.HandleException(cbe);
       }
 
       param[0 + 2] = e._Isolate ? new IntPtr(1) : IntPtr.Zero;
@@ -614,7 +616,7 @@ public partial class Cbfilter : Component, cbf220X.oX {
     // result.
     if (nt != null) {
       CbfilterBeforeQueryEaEventArgs e = cbfilterBeforeQueryEaEventArgsPool.Take();
-      e.Charset = obj.A();
+      e.Charset = obj.Charset;
       e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param);
       e._Buffer = (Int64)param[0 + 1] == 0 ? IntPtr.Zero : new IntPtr((Int64)param[0 + 1]);
       e._BufferLength = (int)param[0 + 2];
@@ -635,9 +637,9 @@ public partial class Cbfilter : Component, cbf220X.oX {
         else nt(this, e);
       }
       catch(Exception ex) {
-        cbf220X.oT cbe = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeQueryEa event handler: " + ex.Message);
+        CBFilterException cbe = new CBFilterException(ex, -1, "An unhandled error occurred in the BeforeQueryEa event handler: " + ex.Message);
         ReportEventError(cbe);
-        obj.Jr(cbe);
+        obj.HandleException(cbe);
       }
 
       // The scan controls in slots 3 and 5–7 are written back along with LengthReturned, so a
