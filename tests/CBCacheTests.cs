@@ -37,8 +37,8 @@ public unsafe class CBCacheTests
         TorbeLor_CBCache_Set(h, 23, 0, label, 0);
         Marshal.FreeHGlobal(label);
 
-        Assert.Equal(123456789012L, cache.Stats.Size);
-        Assert.Equal("main", cache.Stats.Label);
+        Assert.Equal(123456789012L, cache.Stats.CacheSize);
+        Assert.Equal("main", cache.Stats.CurrentFileId);
     }
 
     [Fact]

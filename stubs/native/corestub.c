@@ -13,7 +13,7 @@
 
 typedef int (*sink_t)(void *ctx, int eventId, int cparam, void **param, int *cbparam);
 
-enum { K_END = 0, K_INT, K_LONG, K_STR, K_BUF };
+enum { K_END = 0, K_INT, K_LONG, K_STR };
 typedef struct { int id; int kind; } prop_t;
 enum { A_NONE = 0, A_OPEN_STREAM };
 typedef struct { int id; int cparam; int action; } meth_t;
@@ -180,7 +180,7 @@ static int destroy(obj_t *o) {
   return 0;
 }
 
-static intptr_t get(obj_t *o, int id, int idx, intptr_t cb, int64_t *pll) {
+static intptr_t get(obj_t *o, int id, int idx, int64_t *pll) {
   o->lastCode = 0; o->lastText[0] = 0;
   if (planted(o)) return 0;
   int kind = prop_kind(o, id);
@@ -189,12 +189,11 @@ static intptr_t get(obj_t *o, int id, int idx, intptr_t cb, int64_t *pll) {
   switch (kind) {
     case K_INT: return e ? (intptr_t)e->num : 0;
     case K_LONG: if (pll) *pll = e ? e->num : 0; return 0;
-    case K_STR: return (intptr_t)(e && e->data ? e->data : "");
-    default: if (cb) *(int *)cb = e ? e->len : 0; return (intptr_t)(e ? e->data : NULL);
+    default: return (intptr_t)(e && e->data ? e->data : "");
   }
 }
 
-static int set(obj_t *o, int id, int idx, intptr_t val, int cbVal) {
+static int set(obj_t *o, int id, int idx, intptr_t val) {
   o->lastCode = 0; o->lastText[0] = 0;
   if (planted(o)) return o->lastCode;
   int kind = prop_kind(o, id);
@@ -204,9 +203,7 @@ static int set(obj_t *o, int id, int idx, intptr_t val, int cbVal) {
   switch (kind) {
     case K_INT: e->num = (int)val; break;
     case K_LONG: e->num = val ? *(int64_t *)val : 0; break;
-    case K_STR: if (val) { e->len = (int)strlen((char *)val); e->data = strdup((char *)val); } break;
-    default:
-      if (val && cbVal > 0) { e->data = malloc(cbVal); memcpy(e->data, (void *)val, cbVal); e->len = cbVal; }
+    default: if (val) { e->len = (int)strlen((char *)val); e->data = strdup((char *)val); }
   }
   return 0;
 }
@@ -290,14 +287,14 @@ int CydaVik_Stream(void *p, int op, void **param, void *ret) {
   void *P##_Create(sink_t s, void *ctx, const char *oem, int opts) { (void)oem; (void)opts; return create(props, meths, s, ctx); } \
   int P##_Destroy(void *o) { return destroy(o); } \
   int P##_CheckIndex(void *o, int id, int idx) { (void)o; (void)id; (void)idx; return 0; } \
-  intptr_t P##_Get(void *o, int id, int idx, intptr_t cb, int64_t *pll) { return get(o, id, idx, cb, pll); } \
-  int P##_Set(void *o, int id, int idx, intptr_t val, int cbVal) { return set(o, id, idx, val, cbVal); } \
+  intptr_t P##_Get(void *o, int id, int idx, intptr_t cb, int64_t *pll) { (void)cb; return get(o, id, idx, pll); } \
+  int P##_Set(void *o, int id, int idx, intptr_t val, int cbVal) { (void)cbVal; return set(o, id, idx, val); } \
   int P##_Do(void *o, int id, int cparam, void **param, int *cbparam, int64_t *pll) { return do_method(o, id, cparam, param, cbparam, pll); } \
-  int P##_GetLastErrorCode(void *o) { return ((obj_t *)o)->lastCode; } \
-  const char *P##_GetLastError(void *o) { return ((obj_t *)o)->lastText; } \
+  int P##_GetLastErrorCode(void *o) { return o ? ((obj_t *)o)->lastCode : 0; } \
+  const char *P##_GetLastError(void *o) { return o ? ((obj_t *)o)->lastText : ""; } \
   int P##_SetLastErrorAndCode(void *o, int code, const char *t) { ((obj_t *)o)->lastCode = code; set_text(((obj_t *)o)->lastText, t); return 0; } \
-  int P##_GetEventErrorCode(void *o) { return ((obj_t *)o)->evtCode; } \
-  const char *P##_GetEventError(void *o) { return ((obj_t *)o)->evtText; } \
+  int P##_GetEventErrorCode(void *o) { return o ? ((obj_t *)o)->evtCode : 0; } \
+  const char *P##_GetEventError(void *o) { return o ? ((obj_t *)o)->evtText : ""; } \
   int P##_SetEventErrorAndCode(void *o, int code, const char *t) { ((obj_t *)o)->evtCode = code; set_text(((obj_t *)o)->evtText, t); return 0; }
 
 EXPORTS(CydaVik_CBFilter, filter_props, filter_meths)

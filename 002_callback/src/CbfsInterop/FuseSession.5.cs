@@ -83,7 +83,7 @@ namespace CbfsInterop
         public unsafe void CloseHandle(Int64 handle)
         {
             // No v24 copy has this method; it follows the one-input pattern of the others, with
-            // the 64-bit handle in an 8-byte block, and takes the id after AddGrantedProcess.
+            // the 64-bit handle in an 8-byte block, and takes the next free id (24).
             IntPtr* parameters = stackalloc IntPtr[2];
             Int32* sizes = stackalloc Int32[2];
             Int32 errorCode;

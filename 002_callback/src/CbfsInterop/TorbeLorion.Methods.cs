@@ -161,7 +161,7 @@ namespace CbfsInterop
 		}
 
 		/// <summary>
-		/// LastError and LastErrorCode are answered locally. Any other name goes to method 7, which
+		/// LastError and LastErrorCode are answered locally. Any other name goes to method 6, which
 		/// takes no Windows offset and always uses ANSI for both the name and the result.
 		/// </summary>
 		public unsafe string Config(string name)

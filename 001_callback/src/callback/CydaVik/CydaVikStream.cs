@@ -44,6 +44,7 @@ namespace callback.CydaVik {
 		}
 
 		public override int Read(byte[] buffer, int offset, int count) {
+			ValidateBufferArguments(buffer, offset, count);
 			try {
 				return stream.Read(buffer, offset, count);
 			}
@@ -53,6 +54,7 @@ namespace callback.CydaVik {
 		}
 
 		public override void Write(byte[] buffer, int offset, int count) {
+			ValidateBufferArguments(buffer, offset, count);
 			try {
 				stream.Write(buffer, offset, count);
 			}

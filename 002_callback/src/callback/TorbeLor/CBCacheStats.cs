@@ -3,8 +3,9 @@ using CbfsInterop;
 
 namespace callback.TorbeLor {
 	/// <summary>
-	/// The cache statistics that CBCache.Stats returns. It keeps no values of its own: every read goes
-	/// to the record it was made from, which reads the native object when it is called.
+	/// The cache statistics that CBCache.Stats returns, named as the Status event reports them. It keeps
+	/// no values of its own: every read goes to the record it was made from, which reads the native
+	/// object when it is called.
 	/// </summary>
 	public class CBCacheStats {
 		private StatRecord record;
@@ -13,37 +14,37 @@ namespace callback.TorbeLor {
 			this.record = record;
 		}
 
-		public long Size {
+		public long CacheSize {
 			get {
 				return record.GetSize();
 			}
 		}
 
-		public string Label {
+		public string CurrentFileId {
 			get {
 				return record.GetLabel();
 			}
 		}
 
-		public int Flags {
+		public int CurrentOperation {
 			get {
 				return record.GetFlags();
 			}
 		}
 
-		public long CreatedTicks {
+		public long TotalData {
 			get {
 				return record.GetCreatedTicks();
 			}
 		}
 
-		public long ModifiedTicks {
+		public long UnflushedData {
 			get {
 				return record.GetModifiedTicks();
 			}
 		}
 
-		public long AccessedTicks {
+		public long UnflushedFiles {
 			get {
 				return record.GetAccessedTicks();
 			}

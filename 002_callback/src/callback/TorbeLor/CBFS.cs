@@ -152,7 +152,7 @@ public partial class CBFS : System.ComponentModel.Component, CbfsInterop.IWindow
     e._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]);
     // The GUID arrives as a buffer whose byte count is in cbparam[1].
     e._Guid = new byte[cbparam[1]];
-    System.Runtime.InteropServices.Marshal.Copy(param[1], e._Guid, 0, cbparam[1]);
+    if (param[1] != IntPtr.Zero) System.Runtime.InteropServices.Marshal.Copy(param[1], e._Guid, 0, cbparam[1]);
     e._ECPValue = param[2] != IntPtr.Zero ? (System.IntPtr)param[2] : System.IntPtr.Zero;
     e._Length = (int)param[3];
     e._UserContext = (System.IntPtr)param[4];
