@@ -9,21 +9,41 @@ public unsafe class CBCacheTests
     [DllImport("libtorbelor.so.26.0")]
     private static extern int TorbeLor_CBCache_Set(IntPtr obj, int id, int idx, IntPtr val, int cbVal);
 
+    [DllImport("libtorbelor.so.26.0")]
+    private static extern IntPtr TorbeLor_CBCache_Get(IntPtr obj, int id, int idx, IntPtr cb, long* pll);
+
     private const int ProgressEvent = 6, ReadDataEvent = 7, WriteDataEvent = 10;
 
     [Fact]
-    public void Properties_are_written_and_read_back()
+    public void Properties_are_read_and_written_under_the_core_ids()
     {
         using var cache = new CBCache();
-        cache.CacheDirectory = "/var/cache/files";
-        cache.MaxCachedFileSize = 5_000_000_000L;
-        cache.FlushPolicy = CBCacheFlushPolicies.fpSizeOrTime;
-        cache.Offline = true;
+        IntPtr h = Native.Handle(cache);
+        long size = 7L << 33;
+        IntPtr dir = Marshal.StringToHGlobalAnsi("/srv/cache");
+        TorbeLor_CBCache_Set(h, 3, 0, dir, 0);
+        TorbeLor_CBCache_Set(h, 10, 0, (int)CBCacheFlushPolicies.fpSizeAndTime, 0);
+        TorbeLor_CBCache_Set(h, 12, 0, (IntPtr)(&size), 0);
+        TorbeLor_CBCache_Set(h, 14, 0, 1, 0);
+        Marshal.FreeHGlobal(dir);
 
-        Assert.Equal("/var/cache/files", cache.CacheDirectory);
-        Assert.Equal(5_000_000_000L, cache.MaxCachedFileSize);
-        Assert.Equal(CBCacheFlushPolicies.fpSizeOrTime, cache.FlushPolicy);
+        Assert.Equal("/srv/cache", cache.CacheDirectory);
+        Assert.Equal(CBCacheFlushPolicies.fpSizeAndTime, cache.FlushPolicy);
+        Assert.Equal(7L << 33, cache.MaxCachedFileSize);
         Assert.True(cache.Offline);
+
+        cache.CacheDirectory = "/var/cache/files";
+        cache.FlushPolicy = CBCacheFlushPolicies.fpSizeOrTime;
+        cache.MaxCachedFileSize = 5_000_000_000L;
+        cache.Offline = false;
+
+        Assert.Equal("/var/cache/files", Marshal.PtrToStringAnsi(TorbeLor_CBCache_Get(h, 3, 0, 0, null)));
+        Assert.Equal((int)CBCacheFlushPolicies.fpSizeOrTime, (int)TorbeLor_CBCache_Get(h, 10, 0, 0, null));
+        TorbeLor_CBCache_Get(h, 12, 0, 0, &size);
+        Assert.Equal(5_000_000_000L, size);
+        Assert.Equal(0, (int)TorbeLor_CBCache_Get(h, 14, 0, 0, null));
+        // A bool read once could come from any id holding the same value; read it again after the change.
+        Assert.False(cache.Offline);
     }
 
     [Fact]

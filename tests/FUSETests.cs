@@ -10,6 +10,9 @@ public unsafe class FUSETests
     private static extern int TorbeLor_FUSE_Set(IntPtr obj, int id, int idx, IntPtr val, int cbVal);
 
     [DllImport("libtorbelor.so.26.0")]
+    private static extern IntPtr TorbeLor_FUSE_Get(IntPtr obj, int id, int idx, IntPtr cb, long* pll);
+
+    [DllImport("libtorbelor.so.26.0")]
     private static extern int TorbeLor_FUSE_GetEventErrorCode(IntPtr obj);
 
     // Event ids (alphabetical): Open 15, Read 16, ReadDir 17, GetAttr 11, Write 25.
@@ -28,15 +31,29 @@ public unsafe class FUSETests
     }
 
     [Fact]
-    public void PropertiesAreWrittenAndReadBack()
+    public void PropertiesAreReadAndWrittenUnderTheCoreIds()
     {
         using var fuse = new FUSE();
-        fuse.Tag = 1L << 40;
-        fuse.ProcessRestrictionsEnabled = true;
-        fuse.SerializeEvents = (FUSESerializeEvents)1;
-        Assert.Equal(1L << 40, fuse.Tag);
+        IntPtr h = Native.Handle(fuse);
+        long tag = 5L << 35;
+        TorbeLor_FUSE_Set(h, 11, 0, 1, 0);
+        TorbeLor_FUSE_Set(h, 12, 0, (int)FUSESerializeEvents.seOnMultipleThreads, 0);
+        TorbeLor_FUSE_Set(h, 13, 0, (IntPtr)(&tag), 0);
+
         Assert.True(fuse.ProcessRestrictionsEnabled);
-        Assert.Equal((FUSESerializeEvents)1, fuse.SerializeEvents);
+        Assert.Equal(FUSESerializeEvents.seOnMultipleThreads, fuse.SerializeEvents);
+        Assert.Equal(5L << 35, fuse.Tag);
+
+        fuse.ProcessRestrictionsEnabled = false;
+        fuse.SerializeEvents = FUSESerializeEvents.seOnOneWorkerThread;
+        fuse.Tag = 1L << 40;
+
+        TorbeLor_FUSE_Get(h, 13, 0, 0, &tag);
+        Assert.Equal(0, (int)TorbeLor_FUSE_Get(h, 11, 0, 0, null));
+        Assert.Equal(1, (int)TorbeLor_FUSE_Get(h, 12, 0, 0, null));
+        Assert.Equal(1L << 40, tag);
+        // A bool read once could come from any id holding the same value; read it again after the change.
+        Assert.False(fuse.ProcessRestrictionsEnabled);
     }
 
     [Fact]

@@ -11,6 +11,9 @@ public unsafe class NFSTests
     private static extern int TorbeLor_NFS_Set(IntPtr obj, int id, int idx, IntPtr val, int cbVal);
 
     [DllImport("libtorbelor.so.26.0")]
+    private static extern IntPtr TorbeLor_NFS_Get(IntPtr obj, int id, int idx, IntPtr cb, long* pll);
+
+    [DllImport("libtorbelor.so.26.0")]
     private static extern int TorbeLor_NFS_Do(IntPtr obj, int id, int cparam, IntPtr* param, int* cbparam, long* pll);
 
     private const int GetAttr = 11, Lookup = 14, Open = 16, Read = 17, ReadDir = 18, ReadLink = 19, Write = 26;
@@ -34,13 +37,21 @@ public unsafe class NFSTests
     }
 
     [Fact]
-    public void PropertiesReadBack()
+    public void PropertiesAreReadAndWrittenUnderTheCoreIds()
     {
         using var nfs = new NFS();
+        IntPtr h = Native.Handle(nfs);
+        TorbeLor_NFS_Set(h, 12, 0, Str("10.1.2.3"), 0);
+        TorbeLor_NFS_Set(h, 13, 0, 2049, 0);
+
+        Assert.Equal("10.1.2.3", nfs.LocalHost);
+        Assert.Equal(2049, nfs.LocalPort);
+
         nfs.LocalHost = "127.0.0.1";
         nfs.LocalPort = 3049;
-        Assert.Equal("127.0.0.1", nfs.LocalHost);
-        Assert.Equal(3049, nfs.LocalPort);
+
+        Assert.Equal("127.0.0.1", Marshal.PtrToStringAnsi(TorbeLor_NFS_Get(h, 12, 0, 0, null)));
+        Assert.Equal(3049, (int)TorbeLor_NFS_Get(h, 13, 0, 0, null));
     }
 
     [Fact]
@@ -64,12 +75,15 @@ public unsafe class NFSTests
     }
 
     [Fact]
-    public void ConfigSetsAndReadsASetting()
+    public void MethodsReachTheNativeSideUnderTheirIdsAndCounts()
     {
         using var nfs = new NFS();
-        nfs.Config("Greeting=hello");
-        Assert.Equal("hello", nfs.Config("Greeting"));
+        // The stand-in refuses an unknown id or a wrong parameter count, which surfaces as TorbeLorException.
         nfs.StartListening();
+        nfs.DoEvents();
+        nfs.Disconnect("7");
+        nfs.StopListening();
+        nfs.Shutdown();
     }
 
     [Fact]
