@@ -8,6 +8,8 @@ internal static unsafe class CbfilterExample
         using var filter = new Cbfilter();
         filter.Altitude = "360000";
         Console.WriteLine($"Cbfilter: Altitude = {filter.Altitude}, AddFilterRule -> {filter.AddFilterRule("/data/*", 1, 0, 0)}");
+        FileFilterRule rule = filter.FilterRules[0];
+        Console.WriteLine($"Cbfilter: FilterRules holds {filter.FilterRules.Count}: mask {rule.GetPath()}, access flags {rule.GetKind()}");
 
         filter.OnNotifyDeleteFile += (s, e) => { Console.WriteLine($"Cbfilter: NotifyDeleteFile {e.FileName}"); e.ResultCode = 32; };
         IntPtr name = Marshal.StringToHGlobalAnsi("/data/old.txt");

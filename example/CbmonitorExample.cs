@@ -8,6 +8,8 @@ internal static unsafe class CbmonitorExample
         using var monitor = new Cbmonitor();
         monitor.Tag = 42;
         Console.WriteLine($"Cbmonitor: Tag = {monitor.Tag}, AddFilterRule -> {monitor.AddFilterRule("*.txt", 1)}");
+        FileFilterRule rule = monitor.FilterRules[0];
+        Console.WriteLine($"Cbmonitor: FilterRules holds {monitor.FilterRules.Count}: mask {rule.GetPath()}, notify flags {rule.GetStamp()}");
         monitor.OnNotifyDeleteFile += (s, e) => { Console.WriteLine($"Cbmonitor: NotifyDeleteFile {e.FileName}"); e.ResultCode = 7; };
 
         // The host's part: the stand-in raises NotifyDeleteFile (id 12) as the driver would.

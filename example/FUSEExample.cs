@@ -7,6 +7,7 @@ internal static unsafe class FUSEExample
     {
         using var fuse = new FUSE();
         fuse.Tag = 42;
+        fuse.AddDeniedProcess("/usr/bin/cat", 0, true, 1);
         Console.WriteLine($"FUSE: Tag = {fuse.Tag}, denied rules = {fuse.AccessDeniedProcesses.Count}");
         fuse.Mount("/mnt/fuse");
         Console.WriteLine("FUSE: Mount done");

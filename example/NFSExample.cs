@@ -9,6 +9,7 @@ internal static unsafe class NFSExample
         nfs.LocalPort = 3049;
         Console.WriteLine($"NFS: LocalPort = {nfs.LocalPort}");
         nfs.StartListening();
+        Console.WriteLine($"NFS: Listening = {nfs.Listening}");
         nfs.OnLookup += (s, e) => e.Result = e.Name == "readme.txt" ? 0 : 2;
 
         // The host's part: a client looks up "missing.txt" in "/" (event 14, Lookup).

@@ -86,6 +86,14 @@ public unsafe class CBCacheTests
     }
 
     [Fact]
+    public void Config_keeps_a_setting_and_answers_it()
+    {
+        using var cache = new CBCache();
+        cache.Config("Foo=1");
+        Assert.Equal("1", cache.Config("Foo"));
+    }
+
+    [Fact]
     public void Config_NodeID_answers_this_machine_id()
     {
         using var cache = new CBCache();

@@ -58,31 +58,59 @@ public unsafe class CbfilterTests
     }
 
     [Fact]
-    public void Rule_lists_read_the_entries_the_native_side_holds()
+    public void Rules_added_through_the_methods_are_read_back_from_the_rule_lists()
     {
         using var f = new Cbfilter();
-        SetInt(f, 3, 0, 1);
-        SetInt(f, 4, 0, 7);
-        SetStr(f, 5, 0, "C:\\dflt\\*");
-        SetInt(f, 7, 0, 1);
-        SetInt(f, 8, 0, 9);
-        SetStr(f, 10, 0, "filter-ea");
-        SetLong(f, 16, 0, 1L << 40);
-        SetInt(f, 19, 0, 1);
-        SetStr(f, 22, 0, "pass-ea");
-        SetLong(f, 21, 0, 5L << 33);
-        SetInt(f, 31, 0, 1);
-        SetStr(f, 32, 0, "C:\\from\\*");
-        SetStr(f, 33, 0, "D:\\to\\*");
+        Assert.True(f.AddDefaultRule("C:\\dflt\\*", 7, "{guid}"));
+        Assert.True(f.AddFilterRuleEx("*.doc", "ea", 9, 1L << 40, 3, 10, 100, 0x20, 0x4));
+        Assert.True(f.AddPassthroughRule("/pass/*", 2, 5L << 33, 8));
+        Assert.True(f.AddReparseRule("C:\\from\\*", "D:\\to\\*", "{guid}", 0));
 
         var dflt = Assert.Single(f.DefaultRules);
         Assert.Equal((7, "C:\\dflt\\*"), (dflt.GetValue(), dflt.GetText()));
-        var filter = Assert.Single(f.FilterRules);
-        Assert.Equal((9, "filter-ea", 1L << 40), (filter.GetKind(), filter.GetTitle(), filter.GetStamp()));
+        var rule = Assert.Single(f.FilterRules);
+        // Fields in the core's order: access and control flags, EA name, excluded and included attributes, mask,
+        // max and min size, notify flags.
+        Assert.Equal((9, 1L << 40, "ea", 0x4L, 0x20L, "*.doc", 100L, 10L, 3L),
+            (rule.GetKind(), rule.GetOffset(), rule.GetTitle(), rule.GetLength(), rule.GetCapacity(), rule.GetPath(), rule.GetPosition(), rule.GetSize(), rule.GetStamp()));
         var pass = Assert.Single(f.PassthroughRules);
-        Assert.Equal(("pass-ea", 5L << 33), (pass.GetName(), pass.GetStart()));
+        Assert.Equal((2, 5L << 33, "/pass/*", 8L, ""), (pass.GetPriority(), pass.GetStart(), pass.GetTag(), pass.GetMark(), pass.GetName()));
         var reparse = Assert.Single(f.ReparseRules);
         Assert.Equal(("C:\\from\\*", "D:\\to\\*"), (reparse.GetPrimary(), reparse.GetSecondary()));
+        Assert.Equal("D:\\to\\*", f.GetReparseRuleByMask("C:\\from\\*", "{guid}"));
+    }
+
+    [Fact]
+    public void Delete_removes_the_rule_matching_mask_and_flags_and_moves_the_later_ones_down()
+    {
+        using var f = new Cbfilter();
+        f.AddPassthroughRule("a", 1, 0, 0);
+        f.AddPassthroughRule("b", 2, 0, 0);
+        f.AddDefaultRule("d", 1, "{guid}");
+        f.AddReparseRule("r", "s", "{guid}", 0);
+
+        Assert.False(f.DeletePassthroughRule("a", 2, 0, 0));
+        Assert.True(f.DeletePassthroughRule("a", 1, 0, 0));
+        Assert.Equal((2, "b"), (Assert.Single(f.PassthroughRules).GetPriority(), f.PassthroughRules[0].GetTag()));
+        Assert.True(f.DeleteDefaultRule("d", 1, "{guid}"));
+        Assert.Empty(f.DefaultRules);
+        Assert.True(f.DeleteAllReparseRules("{guid}"));
+        Assert.Empty(f.ReparseRules);
+        Assert.False(f.DeleteReparseRule("r", "{guid}"));
+    }
+
+    [Fact]
+    public void Config_FileMatchesMask_and_StartFilter_answer_from_the_core()
+    {
+        using var f = new Cbfilter();
+        f.Config("Foo=1");
+        Assert.Equal("1", f.Config("Foo"));
+        Assert.True(f.FileMatchesMask("/data/?.t*", "/DATA/a.txt", false));
+        Assert.False(f.FileMatchesMask("/data/?.t*", "/data/ab.txt", false));
+        f.StartFilter(1000);
+        Assert.True(f.Active);
+        f.StopFilter(false);
+        Assert.False(f.Active);
     }
 
     [Fact]

@@ -62,40 +62,50 @@ public unsafe class CbmonitorTests
     }
 
     [Fact]
-    public void RuleListsReadTheRulesTheNativeSideHolds()
+    public void RulesAddedThroughTheMethodsAreReadBackFromTheRuleLists()
     {
         using var m = new Cbmonitor();
-        IntPtr h = Native.Handle(m);
-        PlantInt(h, 3, 0, 2);
-        PlantInt(h, 4, 1, 7);
-        PlantLong(h, 5, 1, 1L << 40);
-        PlantString(h, 6, 1, "*.txt");
-        PlantString(h, 9, 1, "ea");
-        PlantLong(h, 12, 1, -5);
-        PlantInt(h, 14, 0, 1);
-        PlantString(h, 17, 0, "C:\\skip\\*");
-        PlantLong(h, 23, 0, 42);
+        Assert.True(m.AddFilterRuleEx("*.log", "ea", 1, 10, 100, 0x20, 0x4));
+        Assert.True(m.AddPassthroughRule("/skip/*", 2));
 
-        FileFilterRule rule = m.FilterRules[1];
-        Assert.Equal(2, m.FilterRules.Count);
-        Assert.Equal(7, rule.GetKind());
-        Assert.Equal(1L << 40, rule.GetOffset());
-        Assert.Equal("*.txt", rule.GetTitle());
-        Assert.Equal("ea", rule.GetPath());
-        Assert.Equal(-5, rule.GetStamp());
-
+        FileFilterRule rule = Assert.Single(m.FilterRules);
+        // Fields in the core's order: EA name, excluded and included attributes, mask, max and min size, notify flags.
+        Assert.Equal(("ea", 0x4L, 0x20L, "*.log", 100L, 10L, 1L),
+            (rule.GetTitle(), rule.GetLength(), rule.GetCapacity(), rule.GetPath(), rule.GetPosition(), rule.GetSize(), rule.GetStamp()));
+        Assert.Equal((0, 0L), (rule.GetKind(), rule.GetOffset()));
         FilePassthroughRule pass = Assert.Single(m.PassthroughRules);
-        Assert.Equal("C:\\skip\\*", pass.GetName());
-        Assert.Equal(42, pass.GetMark());
+        Assert.Equal(("/skip/*", 2L, ""), (pass.GetTag(), pass.GetMark(), pass.GetName()));
     }
 
     [Fact]
-    public void MethodCallsReachTheNativeSideUnderTheirIdAndCount()
+    public void DeleteFilterRuleRemovesOnlyTheRuleWithBothMaskAndFlags()
     {
         using var m = new Cbmonitor();
-        Assert.NotEqual(IntPtr.Zero, Native.Handle(m));
-        // The stand-in refuses an unknown id or a wrong parameter count, so these only pass when both are right.
-        Assert.False(m.AddFilterRuleEx("*.log", "", 1, 0, 100, 0, 0));
+        m.AddFilterRule("a", 1);
+        m.AddFilterRule("b", 2);
+        m.AddFilterRule("c", 3);
+
+        Assert.False(m.DeleteFilterRule("b", 1));
+        Assert.True(m.DeleteFilterRule("a", 1));
+        Assert.Equal(new[] { ("b", 2L), ("c", 3L) }, m.FilterRules.Select(r => (r.GetPath(), r.GetStamp())));
+        Assert.True(m.DeleteAllFilterRules());
+        Assert.Equal(0, m.FilterRules.Count);
+        Assert.False(m.DeleteFilterRule("b", 2));
+    }
+
+    [Fact]
+    public void ConfigFileMatchesMaskAndStartStopAnswerFromTheCore()
+    {
+        using var m = new Cbmonitor();
+        m.Config("Foo=1");
+        Assert.Equal("1", m.Config("Foo"));
+        Assert.True(m.FileMatchesMask("*.TXT", "notes.txt", false));
+        Assert.False(m.FileMatchesMask("*.TXT", "notes.txt", true));
+        m.StartFilter();
+        Assert.True(m.Active);
+        m.StopFilter(false);
+        Assert.False(m.Active);
+        // The stand-in refuses an unknown id or a wrong parameter count, so this only passes when both are right.
         Assert.False(m.Install("a.cab", "{guid}", "", "", 0));
     }
 

@@ -57,26 +57,31 @@ public unsafe class FUSETests
     }
 
     [Fact]
-    public void AccessRuleListsReadTheNativeRules()
+    public void ProcessRulesAddedAreReadBackAndRemoveTakesTheOneWithNameAndId()
     {
         using var fuse = new FUSE();
-        IntPtr h = Native.Handle(fuse);
-        // Denied rules: count 1, then access, children, process id, process name at index 0.
-        TorbeLor_FUSE_Set(h, 1, 0, 1, 0);
-        TorbeLor_FUSE_Set(h, 2, 0, 7, 0);
-        TorbeLor_FUSE_Set(h, 3, 0, 1, 0);
-        TorbeLor_FUSE_Set(h, 4, 0, 42, 0);
-        TorbeLor_FUSE_Set(h, 5, 0, Marshal.StringToHGlobalAnsi("/usr/bin/cat"), 0);
-        // Granted rules: count 2; the second one (index 1) has its own fields in 7 to 10.
-        TorbeLor_FUSE_Set(h, 6, 0, 2, 0);
-        TorbeLor_FUSE_Set(h, 9, 1, 99, 0);
-        TorbeLor_FUSE_Set(h, 10, 1, Marshal.StringToHGlobalAnsi("/usr/bin/ls"), 0);
+        fuse.AddDeniedProcess("/usr/bin/cat", 42, true, 7);
+        fuse.AddDeniedProcess("/usr/bin/ls", 5, false, 1);
+        fuse.AddGrantedProcess("/bin/sh", 99, false, 3);
 
-        ProcessAccessRule denied = Assert.Single(fuse.AccessDeniedProcesses);
+        ProcessAccessRule denied = fuse.AccessDeniedProcesses[0];
         Assert.Equal((7, true, 42, "/usr/bin/cat"), (denied.DesiredAccess, denied.IncludeChildren, denied.ProcessId, denied.ProcessName));
-        ProcessAccessRuleList granted = fuse.AccessGrantedProcesses;
-        Assert.Equal(2, granted.Count);
-        Assert.Equal((99, "/usr/bin/ls", false), (granted[1].ProcessId, granted[1].ProcessName, granted[1].IncludeChildren));
+        fuse.RemoveDeniedProcess("/usr/bin/cat", 42);
+        Assert.Equal((5, "/usr/bin/ls"), (Assert.Single(fuse.AccessDeniedProcesses).ProcessId, fuse.AccessDeniedProcesses[0].ProcessName));
+        fuse.RemoveGrantedProcess("/bin/sh", 1);
+        Assert.Equal((99, 3), (Assert.Single(fuse.AccessGrantedProcesses).ProcessId, fuse.AccessGrantedProcesses[0].DesiredAccess));
+    }
+
+    [Fact]
+    public void TimeConversionsAndConfigAnswerFromTheCore()
+    {
+        using var fuse = new FUSE();
+        var time = new DateTime(2024, 5, 6, 7, 8, 9, DateTimeKind.Utc);
+        Assert.Equal(time.AddTicks(5), fuse.UnixTimeToFileTime(1714979289, 500));
+        Assert.Equal(1714979289, fuse.FileTimeToUnixTime(time));
+        Assert.Equal(123456700, fuse.FileTimeToNanoseconds(time.AddTicks(1234567)));
+        fuse.Config("Foo=1");
+        Assert.Equal("1", fuse.Config("Foo"));
     }
 
     [Fact]

@@ -80,9 +80,11 @@ public unsafe class NFSTests
         using var nfs = new NFS();
         // The stand-in refuses an unknown id or a wrong parameter count, which surfaces as TorbeLorException.
         nfs.StartListening();
+        Assert.True(nfs.Listening);
         nfs.DoEvents();
         nfs.Disconnect("7");
         nfs.StopListening();
+        Assert.False(nfs.Listening);
         nfs.Shutdown();
     }
 

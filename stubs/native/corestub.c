@@ -1,11 +1,13 @@
 /*
  * STAND-IN for the native core libraries (the CydaVik v22 and TorbeLor v26 cores, their drivers and
  * engines), which cannot be had here. It is not the real library: it keeps properties in a typed store,
- * checks method ids and parameter counts, keeps error codes and texts, and lets a host raise an event
+ * checks method ids and parameter counts, keeps error codes and texts, does what the core itself keeps or
+ * computes for a caller (settings, rules, mask matches, time conversions), and lets a host raise an event
  * through the object's sink (CydaVik_FireEvent / TorbeLor_FireEvent) or make its next call fail
  * (CydaVik_FailNext / TorbeLor_FailNext). It makes no licence decision.
  * Built with cc into libcydavik.so.22.0 and libtorbelor.so.26.0 (see stubs/native/build.sh).
  */
+#include <ctype.h>
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -15,8 +17,14 @@ typedef int (*sink_t)(void *ctx, int eventId, int cparam, void **param, int *cbp
 
 enum { K_END = 0, K_INT, K_LONG, K_STR };
 typedef struct { int id; int kind; } prop_t;
-enum { A_NONE = 0, A_OPEN_STREAM };
-typedef struct { int id; int cparam; int action; } meth_t;
+/* What a method does beside its id and count check; the ones not named here only answer success. */
+enum { A_NONE = 0, A_OPEN_STREAM, A_CONFIG, A_FILLDIR, A_ADD_RULE, A_DELETE_RULE, A_DELETE_ALL, A_FIND_RULE,
+  A_MATCH_MASK, A_SET_FLAG, A_CLEAR_FLAG, A_FILETIME_NS, A_FILETIME_UNIX, A_UNIX_FILETIME };
+/* `list` is the property a method works on: a flag, or the count of a rule list whose fields are the
+   properties list+1 .. last at the rule's index. `to[i]` is the field that parameter i goes into (for a
+   delete or find, the field it must match), 0 for none. A result goes into the slot after the parameters. */
+typedef struct { int id; int cparam; int action; int list; int last; const int *to; } meth_t;
+#define RULE(id, cparam, action, list, last, ...) {id, cparam, action, list, last, (const int[]){__VA_ARGS__}}
 
 typedef struct entry { int id, idx; int64_t num; char *data; int len; struct entry *next; } entry_t;
 
@@ -40,14 +48,26 @@ static const prop_t filter_props[] = { COMMON_PROPS,
   {26, K_LONG}, {27, K_LONG}, {28, K_LONG}, {29, K_INT}, {30, K_INT}, {31, K_INT}, {32, K_STR}, {33, K_STR},
   {34, K_INT}, {35, K_LONG}, {36, K_INT}, {37, K_INT}, {38, K_LONG}, {39, K_LONG}, {40, K_LONG}, {41, K_LONG},
   {42, K_STR}, {43, K_STR}, {44, K_LONG}, {0, K_END} };
+/* Rule lists: default rules 3 (count), 4-5; filter rules 7, 8-16; passthrough rules 19, 20-28; reparse rules
+   31, 32-33. A rule's fields are numbered in the alphabetical order of the parameter names that fill them,
+   as every id of the core is, which fits their types: access flags, control flags, EA name, excluded
+   attributes, included attributes, mask, max size, min size, notify flags; a default rule's access flags and
+   mask; a reparse rule's mask and reparse mask. Add*Rule 2-7, Config 11, DeleteAll* 16-18, Delete*Rule 19-22,
+   FileMatchesMask 23, GetReparseRuleByMask 37, StartFilter 51 and StopFilter 52 (Active is property 1). */
 static const meth_t filter_meths[] = {
-  {2, 3, 0}, {3, 4, 0}, {4, 9, 0}, {5, 4, 0}, {6, 9, 0}, {7, 4, 0}, {8, 7, 0}, {9, 0, 0}, {10, 0, 0}, {11, 1, 0},
-  {12, 1, 0}, {13, 7, 0}, {14, 7, A_OPEN_STREAM}, {15, 1, 0}, {16, 0, 0}, {17, 0, 0}, {18, 1, 0}, {19, 3, 0},
-  {20, 4, 0}, {21, 4, 0}, {22, 2, 0}, {23, 3, 0}, {24, 1, 0}, {25, 1, 0}, {26, 0, 0}, {27, 0, 0}, {28, 0, 0},
-  {29, 0, 0}, {30, 0, 0}, {31, 0, 0}, {32, 0, 0}, {33, 0, 0}, {34, 0, 0}, {35, 0, 0}, {36, 3, 0}, {37, 2, 0},
+  RULE(2, 3, A_ADD_RULE, 3, 5, 5, 4, 0), RULE(3, 4, A_ADD_RULE, 7, 16, 13, 8, 9, 16),
+  RULE(4, 9, A_ADD_RULE, 7, 16, 13, 10, 8, 9, 16, 15, 14, 12, 11), RULE(5, 4, A_ADD_RULE, 19, 28, 25, 20, 21, 28),
+  RULE(6, 9, A_ADD_RULE, 19, 28, 25, 22, 20, 21, 28, 27, 26, 24, 23), RULE(7, 4, A_ADD_RULE, 31, 33, 32, 33, 0, 0),
+  {8, 7, 0}, {9, 0, 0}, {10, 0, 0}, {11, 1, A_CONFIG},
+  {12, 1, 0}, {13, 7, 0}, {14, 7, A_OPEN_STREAM}, {15, 1, 0}, {16, 0, A_DELETE_ALL, 7, 16}, {17, 0, A_DELETE_ALL, 19, 28},
+  {18, 1, A_DELETE_ALL, 31, 33}, RULE(19, 3, A_DELETE_RULE, 3, 5, 5, 4, 0), RULE(20, 4, A_DELETE_RULE, 7, 16, 13, 8, 9, 16),
+  RULE(21, 4, A_DELETE_RULE, 19, 28, 25, 20, 21, 28), RULE(22, 2, A_DELETE_RULE, 31, 33, 32, 0), {23, 3, A_MATCH_MASK},
+  {24, 1, 0}, {25, 1, 0}, {26, 0, 0}, {27, 0, 0}, {28, 0, 0},
+  {29, 0, 0}, {30, 0, 0}, {31, 0, 0}, {32, 0, 0}, {33, 0, 0}, {34, 0, 0}, {35, 0, 0}, {36, 3, 0},
+  RULE(37, 2, A_FIND_RULE, 31, 33, 32, 0),
   {38, 0, 0}, {39, 1, 0}, {40, 5, 0}, {41, 1, 0}, {42, 1, 0}, {43, 4, 0}, {44, 4, 0}, {45, 1, 0}, {46, 1, 0},
-  {47, 3, 0}, {48, 3, 0}, {49, 2, 0}, {50, 4, 0}, {51, 1, 0}, {52, 1, 0}, {53, 1, 0}, {54, 0, 0}, {55, 1, 0},
-  {56, 4, 0}, {57, 7, 0}, {58, 1, 0}, {59, 5, 0}, {0, 0, 0} };
+  {47, 3, 0}, {48, 3, 0}, {49, 2, 0}, {50, 4, 0}, {51, 1, A_SET_FLAG, 1}, {52, 1, A_CLEAR_FLAG, 1}, {53, 1, 0}, {54, 0, 0},
+  {55, 1, 0}, {56, 4, 0}, {57, 7, 0}, {58, 1, 0}, {59, 5, 0}, {0, 0, 0} };
 
 
 /* ---- CydaVik_CBMonitor tables (from the core's accessors and wrappers) ---- */
@@ -59,10 +79,16 @@ static const prop_t monitor_props[] = { COMMON_PROPS,
   /* passthrough rules: 14 count, 15-23 the fields of rule [idx] */
   {14, K_INT}, {15, K_INT}, {16, K_LONG}, {17, K_STR}, {18, K_LONG}, {19, K_LONG}, {20, K_STR}, {21, K_LONG}, {22, K_LONG}, {23, K_LONG},
   {24, K_INT}, {25, K_INT}, {26, K_INT}, {27, K_LONG}, {0, K_END} };
+/* Rule fields as Cbfilter's: mask 9 / 20, EA name 6 / 17, notify flags 12 / 23, min size 11 / 22, max size 10 / 21,
+   included attributes 8 / 19, excluded attributes 7 / 18. Add*Rule 2-5, Config 6, DeleteAll* 7-8,
+   Delete*Rule 9-10, FileMatchesMask 11, StartFilter 27 and StopFilter 28 (Active is property 1). */
 static const meth_t monitor_meths[] = {
-  {2, 2, 0}, {3, 7, 0}, {4, 2, 0}, {5, 7, 0}, {6, 1, 0}, {7, 0, 0}, {8, 0, 0}, {9, 2, 0}, {10, 2, 0}, {11, 3, 0},
-  {12, 1, 0}, {13, 1, 0}, {14, 1, 0}, {15, 0, 0}, {16, 1, 0}, {17, 0, 0}, {18, 0, 0}, {19, 0, 0}, {20, 0, 0}, {21, 3, 0},
-  {22, 0, 0}, {23, 1, 0}, {24, 5, 0}, {25, 1, 0}, {26, 4, 0}, {27, 0, 0}, {28, 1, 0}, {29, 4, 0}, {0, 0, 0} };
+  RULE(2, 2, A_ADD_RULE, 3, 12, 9, 12), RULE(3, 7, A_ADD_RULE, 3, 12, 9, 6, 12, 11, 10, 8, 7),
+  RULE(4, 2, A_ADD_RULE, 14, 23, 20, 23), RULE(5, 7, A_ADD_RULE, 14, 23, 20, 17, 23, 22, 21, 19, 18), {6, 1, A_CONFIG},
+  {7, 0, A_DELETE_ALL, 3, 12}, {8, 0, A_DELETE_ALL, 14, 23}, RULE(9, 2, A_DELETE_RULE, 3, 12, 9, 12),
+  RULE(10, 2, A_DELETE_RULE, 14, 23, 20, 23), {11, 3, A_MATCH_MASK}, {12, 1, 0}, {13, 1, 0}, {14, 1, 0}, {15, 0, 0}, {16, 1, 0}, {17, 0, 0}, {18, 0, 0}, {19, 0, 0}, {20, 0, 0}, {21, 3, 0},
+  {22, 0, 0}, {23, 1, 0}, {24, 5, 0}, {25, 1, 0}, {26, 4, 0}, {27, 0, A_SET_FLAG, 1}, {28, 1, A_CLEAR_FLAG, 1}, {29, 4, 0},
+  {0, 0, 0} };
 
 
 /* ---- TorbeLor_FUSE tables (from the core's accessors and wrappers) ---- */
@@ -76,11 +102,14 @@ static const prop_t fuse_props[] = { COMMON_PROPS,
    FillDir 7, GetDriverStatus 8, GetDriverVersion 9, GetGid 10, GetOriginatorProcessId 11,
    GetOriginatorProcessName 12, GetOriginatorThreadId 13, GetOriginatorToken 14, GetUid 15,
    Initialize 16, Install 17, Mount 18, RemoveDeniedProcess 19, RemoveGrantedProcess 20, Uninstall 21,
-   UnixTimeToFileTime 22, Unmount 23, CloseHandle 24. */
+   UnixTimeToFileTime 22, Unmount 23, CloseHandle 24. The Add*Process calls give (name, id, children, access)
+   into the rule fields 5, 4, 3, 2 or 10, 9, 8, 7, and the Remove*Process calls match name and id. */
 static const meth_t fuse_meths[] = {
-  {2, 4, 0}, {3, 4, 0}, {4, 1, 0}, {5, 1, 0}, {6, 1, 0}, {7, 12, 0}, {8, 1, 0}, {9, 1, 0},
+  RULE(2, 4, A_ADD_RULE, 1, 5, 5, 4, 3, 2), RULE(3, 4, A_ADD_RULE, 6, 10, 10, 9, 8, 7), {4, 1, A_CONFIG},
+  {5, 1, A_FILETIME_NS}, {6, 1, A_FILETIME_UNIX}, {7, 12, 0}, {8, 1, 0}, {9, 1, 0},
   {10, 0, 0}, {11, 0, 0}, {12, 0, 0}, {13, 0, 0}, {14, 0, 0}, {15, 0, 0}, {16, 1, 0}, {17, 4, 0},
-  {18, 1, 0}, {19, 2, 0}, {20, 2, 0}, {21, 4, 0}, {22, 2, 0}, {23, 0, 0}, {24, 1, 0}, {0, 0, 0} };
+  {18, 1, 0}, RULE(19, 2, A_DELETE_RULE, 1, 5, 5, 4), RULE(20, 2, A_DELETE_RULE, 6, 10, 10, 9), {21, 4, 0},
+  {22, 2, A_UNIX_FILETIME}, {23, 0, 0}, {24, 1, 0}, {0, 0, 0} };
 
 
 /* ---- TorbeLor_NFS tables (from the core's accessors and wrappers) ---- */
@@ -88,11 +117,9 @@ static const meth_t fuse_meths[] = {
    9 timeout, 10 retry count (no 5); 11 listening, 12 local host, 13 local port. */
 static const prop_t nfs_props[] = { COMMON_PROPS, {1, K_INT}, {2, K_STR}, {3, K_LONG}, {4, K_INT}, {6, K_STR},
   {7, K_INT}, {8, K_STR}, {9, K_INT}, {10, K_INT}, {11, K_INT}, {12, K_STR}, {13, K_INT}, {0, K_END} };
-/* Actions of the NFS methods (numbered apart from the common ones). */
-enum { A_CONFIG = 10, A_FILLDIR };
-/* 2 Config, 3 Disconnect, 4 DoEvents, 5 FillDir, 6 Shutdown, 7 StartListening, 8 StopListening. */
-static const meth_t nfs_meths[] = { {2, 1, A_CONFIG}, {3, 1, 0}, {4, 0, 0}, {5, 13, A_FILLDIR}, {6, 0, 0}, {7, 0, 0},
-  {8, 0, 0}, {0, 0, 0} };
+/* 2 Config, 3 Disconnect, 4 DoEvents, 5 FillDir, 6 Shutdown, 7 StartListening, 8 StopListening (Listening 11). */
+static const meth_t nfs_meths[] = { {2, 1, A_CONFIG}, {3, 1, 0}, {4, 0, 0}, {5, 13, A_FILLDIR}, {6, 0, 0},
+  {7, 0, A_SET_FLAG, 11}, {8, 0, A_CLEAR_FLAG, 11}, {0, 0, 0} };
 
 /* Config: "name=value" keeps the value, "name" answers the kept value ("" if none) in param[1]. */
 static int config(obj_t *o, void **param) {
@@ -132,7 +159,7 @@ static const prop_t cache_props[] = { COMMON_PROPS,
   {26, K_LONG}, {27, K_LONG}, {28, K_LONG}, {29, K_INT}, {30, K_INT}, {0, K_END} };
 /* methods 2-37 (CancelCleanup ... StartCleanup, 7 = Config) with the parameter count each wrapper passes */
 static const meth_t cache_meths[] = {
-  {2, 0, 0}, {3, 2, 0}, {4, 2, 0}, {5, 2, 0}, {6, 1, 0}, {7, 1, 0}, {8, 0, 0}, {9, 1, 0}, {10, 2, 0}, {11, 1, 0},
+  {2, 0, 0}, {3, 2, 0}, {4, 2, 0}, {5, 2, 0}, {6, 1, 0}, {7, 1, A_CONFIG}, {8, 0, 0}, {9, 1, 0}, {10, 2, 0}, {11, 1, 0},
   {12, 3, 0}, {13, 1, 0}, {14, 1, 0}, {15, 4, 0}, {16, 1, 0}, {17, 1, 0}, {18, 2, 0}, {19, 4, 0}, {20, 7, 0},
   {21, 1, 0}, {22, 5, 0}, {23, 2, 0}, {24, 3, 0}, {25, 5, 0}, {26, 2, 0}, {27, 2, 0}, {28, 2, 0}, {29, 2, 0},
   {30, 3, 0}, {31, 4, 0}, {32, 5, 0}, {33, 1, 0}, {34, 2, 0}, {35, 0, 0}, {36, 1, 0}, {37, 1, 0}, {0, 0, 0} };
@@ -208,6 +235,68 @@ static int set(obj_t *o, int id, int idx, intptr_t val) {
   return 0;
 }
 
+/* Whether field `id` of rule `idx` holds the value a method parameter gives (passed as the property's setter takes it). */
+static int field_is(obj_t *o, int id, int idx, void *val) {
+  entry_t *e = find(o, id, idx, 0);
+  switch (prop_kind(o, id)) {
+    case K_INT: return (e ? e->num : 0) == (int)(intptr_t)val;
+    case K_LONG: return (e ? e->num : 0) == *(int64_t *)val;
+    default: return strcmp(e && e->data ? e->data : "", val ? (const char *)val : "") == 0;
+  }
+}
+
+/* Removes rule `idx` (every rule when idx < 0) from a list, moving the later ones down. */
+static void drop_rule(obj_t *o, const meth_t *m, int idx) {
+  entry_t **p = &o->store, *e;
+  while ((e = *p)) {
+    if (e->id > m->list && e->id <= m->last && (idx < 0 || e->idx >= idx)) {
+      if (idx < 0 || e->idx == idx) { *p = e->next; free(e->data); free(e); continue; }
+      e->idx--;
+    }
+    p = &e->next;
+  }
+  entry_t *count = find(o, m->list, 0, 1);
+  count->num = idx < 0 ? 0 : count->num - 1;
+}
+
+/* Add appends a rule from the parameters; delete and find look for the first rule whose fields match them. */
+static int rule(obj_t *o, const meth_t *m, void **param) {
+  int n = (int)find(o, m->list, 0, 1)->num, found = -1, i, k;
+  if (m->action == A_ADD_RULE) {
+    for (i = 0; i < m->cparam; i++) if (m->to[i]) set(o, m->to[i], n, (intptr_t)param[i]);
+    find(o, m->list, 0, 1)->num = n + 1;
+    found = n;
+  } else if (m->action == A_DELETE_ALL) {
+    drop_rule(o, m, -1);
+    found = 0;
+  } else {
+    for (k = 0; k < n && found < 0; k++) {
+      for (i = 0; i < m->cparam && (!m->to[i] || field_is(o, m->to[i], k, param[i])); i++) {}
+      if (i == m->cparam) found = k;
+    }
+    if (m->action == A_FIND_RULE) { param[m->cparam] = found < 0 ? "" : (void *)get(o, m->last, found, NULL); return 0; }
+    if (found >= 0) drop_rule(o, m, found);
+  }
+  param[m->cparam] = (void *)(intptr_t)(found >= 0);
+  return 0;
+}
+
+/* A file mask: '*' matches any run of characters, '?' one character; letters ignore case unless told not to. */
+static int mask_match(const char *m, const char *s, int caseSensitive) {
+  for (; *m; m++, s++) {
+    if (*m == '*') {
+      while (m[1] == '*') m++;
+      for (;; s++) { if (mask_match(m + 1, s, caseSensitive)) return 1; if (!*s) return 0; }
+    }
+    if (!*s || (*m != '?' && (caseSensitive ? *m != *s : tolower((unsigned char)*m) != tolower((unsigned char)*s)))) return 0;
+  }
+  return !*s;
+}
+
+/* A file time counts 100-nanosecond ticks from 1601-01-01 UTC, Unix time seconds from 1970-01-01 UTC. */
+#define TICKS 10000000LL
+#define UNIX_EPOCH_SECONDS 11644473600LL
+
 static void *open_stream(const char *path);
 
 static int do_method(obj_t *o, int id, int cparam, void **param, int *cbparam, int64_t *pll) {
@@ -216,14 +305,23 @@ static int do_method(obj_t *o, int id, int cparam, void **param, int *cbparam, i
   for (const meth_t *m = o->meths; m->id != 0; m++) {
     if (m->id != id) continue;
     if (m->cparam != cparam) return fail(o, 87, "Wrong parameter count for method id %d", id);
-    if (m->action == A_CONFIG) return config(o, param);
-    if (m->action == A_FILLDIR) return fill_dir(o, param);
-    if (m->action == A_OPEN_STREAM) {
-      void *s = open_stream((const char *)param[0]);
-      if (!s) return fail(o, 2, "Cannot open the file for method id %d", id);
-      param[cparam] = s;
+    switch (m->action) {
+      case A_CONFIG: return config(o, param);
+      case A_FILLDIR: return fill_dir(o, param);
+      case A_OPEN_STREAM: {
+        void *s = open_stream((const char *)param[0]);
+        if (!s) return fail(o, 2, "Cannot open the file for method id %d", id);
+        param[cparam] = s;
+        return 0;
+      }
+      case A_ADD_RULE: case A_DELETE_RULE: case A_DELETE_ALL: case A_FIND_RULE: return rule(o, m, param);
+      case A_MATCH_MASK: param[cparam] = (void *)(intptr_t)mask_match(param[0], param[1], param[2] != NULL); return 0;
+      case A_SET_FLAG: case A_CLEAR_FLAG: find(o, m->list, 0, 1)->num = m->action == A_SET_FLAG; return 0;
+      case A_FILETIME_NS: param[1] = (void *)(intptr_t)(*(int64_t *)param[0] % TICKS * 100); return 0;
+      case A_FILETIME_UNIX: *pll = *(int64_t *)param[0] / TICKS - UNIX_EPOCH_SECONDS; return 0;
+      case A_UNIX_FILETIME: *pll = (*(int64_t *)param[0] + UNIX_EPOCH_SECONDS) * TICKS + (int)(intptr_t)param[1] / 100; return 0;
+      default: return 0;
     }
-    return 0;
   }
   return fail(o, 87, "Unknown method id %d", id);
 }
