@@ -246,7 +246,7 @@ static int field_is(obj_t *o, int id, int idx, void *val) {
   }
 }
 
-/* Removes rule `idx` (every rule when idx < 0) from a list, moving the later ones down. */
+/* Removes the fields of rule `idx` (of every rule when idx < 0) from a list, moving the later ones down. */
 static void drop_rule(obj_t *o, const meth_t *m, int idx) {
   entry_t **p = &o->store, *e;
   while ((e = *p)) {
@@ -256,27 +256,26 @@ static void drop_rule(obj_t *o, const meth_t *m, int idx) {
     }
     p = &e->next;
   }
-  entry_t *count = find(o, m->list, 0, 1);
-  count->num = idx < 0 ? 0 : count->num - 1;
 }
 
 /* Add appends a rule from the parameters; delete and find look for the first rule whose fields match them. */
 static int rule(obj_t *o, const meth_t *m, void **param) {
-  int n = (int)find(o, m->list, 0, 1)->num, found = -1, i, k;
+  entry_t *count = find(o, m->list, 0, 1);
+  int n = (int)count->num, found = -1, i, k;
   if (m->action == A_ADD_RULE) {
     for (i = 0; i < m->cparam; i++) if (m->to[i]) set(o, m->to[i], n, (intptr_t)param[i]);
-    find(o, m->list, 0, 1)->num = n + 1;
+    count->num = n + 1;
     found = n;
   } else if (m->action == A_DELETE_ALL) {
     drop_rule(o, m, -1);
-    found = 0;
+    count->num = found = 0;
   } else {
     for (k = 0; k < n && found < 0; k++) {
       for (i = 0; i < m->cparam && (!m->to[i] || field_is(o, m->to[i], k, param[i])); i++) {}
       if (i == m->cparam) found = k;
     }
     if (m->action == A_FIND_RULE) { param[m->cparam] = found < 0 ? "" : (void *)get(o, m->last, found, NULL); return 0; }
-    if (found >= 0) drop_rule(o, m, found);
+    if (found >= 0) { drop_rule(o, m, found); count->num--; }
   }
   param[m->cparam] = (void *)(intptr_t)(found >= 0);
   return 0;
