@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 using callback.TorbeLor;
 
-internal static unsafe class CBCacheExample
+internal static class CBCacheExample
 {
     public static void Run()
     {
@@ -9,21 +9,19 @@ internal static unsafe class CBCacheExample
         cache.CacheDirectory = "/tmp/cbcache";
         Console.WriteLine($"CBCache: CacheDirectory = {cache.CacheDirectory}");
         cache.OpenCache("", false);
-        Console.WriteLine("CBCache: OpenCache done");
+        Console.WriteLine($"CBCache: OpenCache done, Active = {cache.Active}");
 
-        cache.OnReadData += (s, e) => { Marshal.Copy(new byte[] { 1, 2, 3 }, 0, e.Buffer, 3); e.BytesRead = 3; };
-        IntPtr handle = Host.Handle(cache);
-        long size = 16, position = 0;
-        byte* buffer = stackalloc byte[16];
-        IntPtr* param = stackalloc IntPtr[9];
-        int* cbparam = stackalloc int[9];
-        param[0] = Marshal.StringToHGlobalAnsi("file-1");
-        param[1] = (IntPtr)(&size);
-        param[2] = (IntPtr)(&position);
-        param[4] = (IntPtr)buffer;
-        param[5] = 16;
-        Host.TorbeLor_FireEvent(handle, 7, 9, param, cbparam); // 7 = ReadData
-        Marshal.FreeHGlobal(param[0]);
-        Console.WriteLine($"CBCache: ReadData handler answered BytesRead = {(int)param[6]}, data = {buffer[0]},{buffer[1]},{buffer[2]}");
+        cache.OnReadData += (s, e) =>
+        {
+            Console.WriteLine($"CBCache: ReadData fetches {e.BytesToRead} bytes of {e.FileId} at {e.Position}");
+            Marshal.Copy(new byte[] { 7, 8, 9 }, 0, e.Buffer, Math.Min(3, e.BytesToRead));
+            e.BytesRead = Math.Min(3, e.BytesToRead);
+        };
+        cache.FileOpen("file-1", 6, 0, IntPtr.Zero);
+        cache.FileWrite("file-1", 0, new byte[] { 1, 2, 3 }, 0, 3);
+        var buffer = new byte[6];
+        bool read = cache.FileRead("file-1", 0, buffer, 0, 6);
+        Console.WriteLine($"CBCache: FileRead -> {read}, data = {string.Join(",", buffer)}");
+        cache.CloseCache(0, 0);
     }
 }

@@ -2,7 +2,8 @@
  * STAND-IN for the native core libraries (the CydaVik v22 and TorbeLor v26 cores, their drivers and
  * engines), which cannot be had here. It is not the real library: it keeps properties in a typed store,
  * checks method ids and parameter counts, keeps error codes and texts, does what the core itself keeps or
- * computes for a caller (settings, rules, mask matches, time conversions), and lets a host raise an event
+ * computes for a caller (settings, rules, mask matches, time conversions, the cache's files, their data and
+ * tags, fetched through ReadData and handed on through WriteData), and lets a host raise an event
  * through the object's sink (CydaVik_FireEvent / TorbeLor_FireEvent) or make its next call fail
  * (CydaVik_FailNext / TorbeLor_FailNext). It makes no licence decision.
  * Built with cc into libcydavik.so.22.0 and libtorbelor.so.26.0 (see stubs/native/build.sh).
@@ -12,6 +13,7 @@
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
+#include <strings.h>
 
 typedef int (*sink_t)(void *ctx, int eventId, int cparam, void **param, int *cbparam);
 
@@ -19,7 +21,7 @@ enum { K_END = 0, K_INT, K_LONG, K_STR };
 typedef struct { int id; int kind; } prop_t;
 /* What a method does beside its id and count check; the ones not named here only answer success. */
 enum { A_NONE = 0, A_OPEN_STREAM, A_CONFIG, A_FILLDIR, A_ADD_RULE, A_DELETE_RULE, A_DELETE_ALL, A_FIND_RULE,
-  A_MATCH_MASK, A_SET_FLAG, A_CLEAR_FLAG, A_FILETIME_NS, A_FILETIME_UNIX, A_UNIX_FILETIME };
+  A_MATCH_MASK, A_SET_FLAG, A_CLEAR_FLAG, A_FILETIME_NS, A_FILETIME_UNIX, A_UNIX_FILETIME, A_CACHE };
 /* `list` is the property a method works on: a flag, or the count of a rule list whose fields are the
    properties list+1 .. last at the rule's index. `to[i]` is the field that parameter i goes into (for a
    delete or find, the field it must match), 0 for none. A result goes into the slot after the parameters. */
@@ -28,14 +30,20 @@ typedef struct { int id; int cparam; int action; int list; int last; const int *
 
 typedef struct entry { int id, idx; int64_t num; char *data; int len; struct entry *next; } entry_t;
 
+struct file;
+
 typedef struct {
   sink_t sink; void *ctx;
   const prop_t *props; const meth_t *meths;
   entry_t *store;
+  struct file *files; int caseSensitive, enums;
   int lastCode; char lastText[512];
   int evtCode; char evtText[512];
   int failCode; char failText[512];
 } obj_t;
+
+static int cache(obj_t *o, int id, void **param, int *cbparam, int64_t *pll);
+static void drop_files(obj_t *o);
 
 /* Properties every component has: code page, licence string, runtime key. */
 #define COMMON_PROPS {8000, K_INT}, {8001, K_STR}, {8007, K_STR}
@@ -158,12 +166,17 @@ static const prop_t cache_props[] = { COMMON_PROPS,
   {10, K_INT}, {11, K_INT}, {12, K_LONG}, {13, K_INT}, {14, K_INT}, {15, K_INT}, {16, K_INT}, {17, K_INT},
   {18, K_INT}, {19, K_INT}, {20, K_INT}, {21, K_INT}, {22, K_LONG}, {23, K_STR}, {24, K_INT}, {25, K_LONG},
   {26, K_LONG}, {27, K_LONG}, {28, K_LONG}, {29, K_INT}, {30, K_INT}, {0, K_END} };
-/* methods 2-37 (CancelCleanup ... StartCleanup, 7 = Config) with the parameter count each wrapper passes */
+/* methods 2-37 (CancelCleanup ... StartCleanup, 7 = Config) with the parameter count each wrapper passes; the
+   cache's own work (A_CACHE) is done by cache() below, what needs a disk, a clock or a cleanup engine only
+   answers success: CancelCleanup 2, CheckAndRepair 3, FileGetStatus 18, FileTouch 31, RefreshStatistics 35,
+   ResetErrorState 36, StartCleanup 37. */
 static const meth_t cache_meths[] = {
-  {2, 0, 0}, {3, 2, 0}, {4, 2, 0}, {5, 2, 0}, {6, 1, 0}, {7, 1, A_CONFIG}, {8, 0, 0}, {9, 1, 0}, {10, 2, 0}, {11, 1, 0},
-  {12, 3, 0}, {13, 1, 0}, {14, 1, 0}, {15, 4, 0}, {16, 1, 0}, {17, 1, 0}, {18, 2, 0}, {19, 4, 0}, {20, 7, 0},
-  {21, 1, 0}, {22, 5, 0}, {23, 2, 0}, {24, 3, 0}, {25, 5, 0}, {26, 2, 0}, {27, 2, 0}, {28, 2, 0}, {29, 2, 0},
-  {30, 3, 0}, {31, 4, 0}, {32, 5, 0}, {33, 1, 0}, {34, 2, 0}, {35, 0, 0}, {36, 1, 0}, {37, 1, 0}, {0, 0, 0} };
+  {2, 0, 0}, {3, 2, 0}, {4, 2, A_CACHE}, {5, 2, A_CACHE}, {6, 1, A_CACHE}, {7, 1, A_CONFIG}, {8, 0, A_CACHE},
+  {9, 1, A_CACHE}, {10, 2, A_CACHE}, {11, 1, A_CACHE}, {12, 3, A_CACHE}, {13, 1, A_CACHE}, {14, 1, A_CACHE},
+  {15, 4, A_CACHE}, {16, 1, A_CACHE}, {17, 1, A_CACHE}, {18, 2, 0}, {19, 4, A_CACHE}, {20, 7, A_CACHE},
+  {21, 1, A_CACHE}, {22, 5, A_CACHE}, {23, 2, A_CACHE}, {24, 3, A_CACHE}, {25, 5, A_CACHE}, {26, 2, A_CACHE},
+  {27, 2, A_CACHE}, {28, 2, A_CACHE}, {29, 2, A_CACHE}, {30, 3, A_CACHE}, {31, 4, 0}, {32, 5, A_CACHE},
+  {33, 1, A_CACHE}, {34, 2, A_CACHE}, {35, 0, 0}, {36, 1, 0}, {37, 1, 0}, {0, 0, 0} };
 
 
 /* ---- common machinery ---- */
@@ -203,6 +216,7 @@ static void *create(const prop_t *props, const meth_t *meths, sink_t sink, void 
 
 static int destroy(obj_t *o) {
   if (!o) return 0;
+  drop_files(o);
   for (entry_t *e = o->store, *n; e; e = n) { n = e->next; free(e->data); free(e); }
   free(o);
   return 0;
@@ -320,6 +334,7 @@ static int do_method(obj_t *o, int id, int cparam, void **param, int *cbparam, i
       case A_FILETIME_NS: param[1] = (void *)(intptr_t)(*(int64_t *)param[0] % TICKS * 100); return 0;
       case A_FILETIME_UNIX: *pll = *(int64_t *)param[0] / TICKS - UNIX_EPOCH_SECONDS; return 0;
       case A_UNIX_FILETIME: *pll = (*(int64_t *)param[0] + UNIX_EPOCH_SECONDS) * TICKS + (int)(intptr_t)param[1] / 100; return 0;
+      case A_CACHE: return cache(o, id, param, cbparam, pll);
       default: return 0;
     }
   }
@@ -329,6 +344,168 @@ static int do_method(obj_t *o, int id, int cparam, void **param, int *cbparam, i
 static int fire(obj_t *o, int eventId, int cparam, void **param, int *cbparam) {
   o->evtCode = 0; o->evtText[0] = 0;
   return o->sink ? o->sink(o->ctx, eventId, cparam, param, cbparam) : 0;
+}
+
+/* ---- the cache engine of TorbeLor_CBCache ---- */
+/* A cached file: its id, size and context, the bytes kept so far (`have`) and those written and not yet handed
+   on (`dirty`) below `cap`, its pinned flag and its tags (entries keyed by tag id). */
+typedef struct file { char *id; int64_t size, cap; void *ctx; unsigned char *data, *have, *dirty; int pinned;
+  entry_t *tags; struct file *next; } file_t;
+
+enum { FLUSH_NONE = 1, FLUSH_MODE_TEST = 2, FLUSH_RESULT_NOTHING = 0, FLUSH_RESULT_DIRTY = 1, FLUSH_RESULT_SUCCESS = 3,
+  ENUM_MODE_CHANGED = 1, ENUM_MODE_UNCHANGED = 2, ENUM_MODE_PINNED = 16, EVENT_READ_DATA = 7, EVENT_WRITE_DATA = 10 };
+
+static file_t **file_at(obj_t *o, const char *id) {
+  file_t **p = &o->files;
+  while (*p && (o->caseSensitive ? strcmp : strcasecmp)((*p)->id, id)) p = &(*p)->next;
+  return p;
+}
+
+static void purge(file_t *f) { free(f->data); free(f->have); free(f->dirty); f->data = f->have = f->dirty = NULL; f->cap = 0; }
+
+static void free_file(file_t *f) {
+  for (entry_t *t = f->tags, *n; t; t = n) { n = t->next; free(t->data); free(t); }
+  purge(f); free(f->id); free(f);
+}
+
+static void drop_files(obj_t *o) {
+  for (file_t *f = o->files, *n; f; f = n) { n = f->next; free_file(f); }
+  o->files = NULL;
+}
+
+/* Makes room for the bytes below `end`, none of them kept yet. */
+static void reserve(file_t *f, int64_t end) {
+  if (end <= f->cap) return;
+  f->data = realloc(f->data, end); f->have = realloc(f->have, end); f->dirty = realloc(f->dirty, end);
+  memset(f->have + f->cap, 0, end - f->cap); memset(f->dirty + f->cap, 0, end - f->cap);
+  f->cap = end;
+}
+
+static int is_dirty(file_t *f) { for (int64_t i = 0; i < f->cap; i++) if (f->dirty[i]) return 1; return 0; }
+
+/* Raises ReadData or WriteData for a range of a file through the object's sink; answers the byte count the
+   handler gave, or -1 with the handler's error as the last error. */
+static int data_event(obj_t *o, int eventId, file_t *f, int64_t pos, int count, void *buf) {
+  int64_t size = f->size;
+  void *param[9] = { f->id, &size, &pos, 0, buf, (void *)(intptr_t)count, 0, f->ctx, 0 };
+  int cb[9] = { 0 }, rc = fire(o, eventId, 9, param, cb), n = (int)(intptr_t)param[6];
+  if (!rc) rc = (int)(intptr_t)param[8];
+  if (rc) { o->lastCode = rc; set_text(o->lastText, o->evtText); return -1; }
+  return n < 0 ? 0 : n > count ? count : n;
+}
+
+/* Hands each written range to WriteData and clears its mark as far as the handler took it; answers -1 on a
+   handler error, else whether written data is left. */
+static int flush_file(obj_t *o, file_t *f) {
+  for (int64_t i = 0, j; i < f->cap; i = j) {
+    for (j = i + 1; f->dirty[i] && j < f->cap && f->dirty[j]; j++) {}
+    if (!f->dirty[i]) continue;
+    int n = data_event(o, EVENT_WRITE_DATA, f, i, (int)(j - i), f->data + i);
+    if (n < 0) return -1;
+    memset(f->dirty + i, 0, n);
+  }
+  return is_dirty(f);
+}
+
+static void set_size(file_t *f, int64_t size) {
+  if (size < f->cap) { memset(f->have + size, 0, f->cap - size); memset(f->dirty + size, 0, f->cap - size); }
+  f->size = size;
+}
+
+static entry_t **tag_at(file_t *f, int id) {
+  entry_t **p = &f->tags;
+  while (*p && (*p)->id != id) p = &(*p)->next;
+  return p;
+}
+
+/* The cache's methods, by the core's ids. A file id that the cache does not hold fails with code 2. */
+static int cache(obj_t *o, int id, void **param, int *cbparam, int64_t *pll) {
+  file_t **at = NULL, *f = NULL;
+  entry_t *e, **t;
+  if (id >= 10 && id <= 32) {
+    at = file_at(o, (const char *)param[0]); f = *at;
+    if (!f && id != 14 && id != 19 && id != 20) {
+      o->lastCode = 2; snprintf(o->lastText, sizeof o->lastText, "File %s is not in the cache", (const char *)param[0]);
+      return 2;
+    }
+  }
+  switch (id) {
+    case 34: o->caseSensitive = param[1] != NULL; find(o, 1, 0, 1)->num = 1; return 0;             /* OpenCache */
+    case 5:                                                                                          /* CloseCache */
+      for (f = o->files; f && (intptr_t)param[0] != FLUSH_NONE; f = f->next) if (flush_file(o, f) < 0) return o->lastCode;
+      find(o, 1, 0, 1)->num = 0; return 0;
+    case 4: case 8: drop_files(o); return 0;                                                         /* Clear, DeleteCache */
+    case 9: {                                                                                        /* EnumerateCachedFiles */
+      int mode = (int)(intptr_t)param[0];
+      e = find(o, -3, ++o->enums, 1);
+      for (f = o->files; f; f = f->next) {
+        if ((mode & ENUM_MODE_CHANGED && !is_dirty(f)) || (mode & ENUM_MODE_UNCHANGED && is_dirty(f)) || (mode & ENUM_MODE_PINNED && !f->pinned)) continue;
+        e->data = realloc(e->data, e->len + strlen(f->id) + 2);
+        e->len += sprintf(e->data + e->len, "%s", f->id) + 1;
+      }
+      e->data = realloc(e->data, e->len + 1); e->data[e->len] = 0;
+      *pll = o->enums; return 0;
+    }
+    case 33: case 6:                                                                                 /* GetNextEnumeratedFile, CloseEnumeration */
+      if (!(e = find(o, -3, (int)*(int64_t *)param[0], 0))) return fail(o, 6, "Unknown enumeration handle (method id %d)", id);
+      if (id == 33) { param[1] = e->data + e->num; if (e->num < e->len) e->num += strlen(e->data + e->num) + 1; return 0; }
+      for (entry_t **p = &o->store; *p; p = &(*p)->next) if (*p == e) { *p = e->next; break; }
+      free(e->data); free(e); return 0;
+    case 19: case 20:                                                                                /* FileOpen, FileOpenEx */
+      if (!f) { f = *at = calloc(1, sizeof *f); f->id = strdup(param[0]); f->size = *(int64_t *)param[1]; }
+      f->ctx = param[id == 19 ? 3 : 6]; return 0;
+    case 14: param[1] = (void *)(intptr_t)(f != NULL); return 0;                                     /* FileExists */
+    case 17: *pll = f->size; return 0;                                                               /* FileGetSize */
+    case 24: case 25: set_size(f, *(int64_t *)param[1]); return 0;                                   /* FileSetSize(Ex) */
+    case 16: param[1] = (void *)(intptr_t)f->pinned; return 0;                                       /* FileGetPinned */
+    case 23: f->pinned = param[1] != NULL; return 0;                                                 /* FileSetPinned */
+    case 21: purge(f); return 0;                                                                     /* FilePurge */
+    case 13: *at = f->next; free_file(f); return 0;                                                  /* FileDelete */
+    case 10:                                                                                         /* FileChangeId */
+      if (*file_at(o, (const char *)param[1])) return fail(o, 80, "The new file id is in the cache (method id %d)", id);
+      free(f->id); f->id = strdup(param[1]); return 0;
+    case 11: case 12:                                                                                /* FileClose, FileCloseEx */
+      return id == 12 && (intptr_t)param[1] == FLUSH_NONE ? 0 : flush_file(o, f) < 0 ? o->lastCode : 0;
+    case 15: {                                                                                       /* FileFlush */
+      int dirty = is_dirty(f);
+      if (!dirty || (intptr_t)param[1] == FLUSH_MODE_TEST) { param[4] = (void *)(intptr_t)(dirty ? FLUSH_RESULT_DIRTY : FLUSH_RESULT_NOTHING); return 0; }
+      if ((dirty = flush_file(o, f)) < 0) return o->lastCode;
+      param[4] = (void *)(intptr_t)(dirty ? FLUSH_RESULT_DIRTY : FLUSH_RESULT_SUCCESS); return 0;
+    }
+    case 32: case 22: {                                                                              /* FileWrite, FileRead */
+      int64_t pos = *(int64_t *)param[1], end = pos + (intptr_t)param[4], first = pos, last = end;
+      unsigned char *buf = (unsigned char *)param[2] + (intptr_t)param[3];
+      reserve(f, end);
+      if (id == 32) {
+        memcpy(f->data + pos, buf, end - pos); memset(f->have + pos, 1, end - pos); memset(f->dirty + pos, 1, end - pos);
+        if (end > f->size) f->size = end;
+        param[5] = (void *)1; return 0;
+      }
+      while (first < last && f->have[first]) first++;
+      while (last > first && f->have[last - 1]) last--;
+      if (first < last && end <= f->size) {
+        unsigned char *got = malloc(last - first);
+        int n = data_event(o, EVENT_READ_DATA, f, first, (int)(last - first), got);
+        for (int i = 0; i < n; i++) if (!f->have[first + i]) { f->data[first + i] = got[i]; f->have[first + i] = 1; }
+        free(got);
+        if (n < 0) return o->lastCode;
+      }
+      for (first = pos; first < end && f->have[first]; first++) {}
+      if (first == end && end <= f->size) memcpy(buf, f->data + pos, end - pos);
+      param[5] = (void *)(intptr_t)(first == end && end <= f->size); return 0;
+    }
+    case 30:                                                                                         /* FileTagSet */
+      if (!*(t = tag_at(f, (int)(intptr_t)param[1]))) { *t = calloc(1, sizeof **t); (*t)->id = (int)(intptr_t)param[1]; }
+      free((*t)->data); (*t)->len = cbparam[2]; (*t)->data = malloc(cbparam[2] + 1); memcpy((*t)->data, param[2], cbparam[2]);
+      return 0;
+    default:                                                                                         /* FileTagDelete, FileTagExists, FileTagGet, FileTagGetSize */
+      e = *(t = tag_at(f, (int)(intptr_t)param[1]));
+      if (id == 26 && e) { *t = e->next; free(e->data); free(e); }
+      if (id == 27) param[2] = (void *)(intptr_t)(e != NULL);
+      if (id == 28) { param[2] = e ? e->data : ""; cbparam[2] = e ? e->len : 0; }
+      if (id == 29) param[2] = (void *)(intptr_t)(e ? e->len : 0);
+      return 0;
+  }
 }
 
 /* ---- the stream that CreateFileDirectAsStream hands out (CydaVik_Stream) ---- */
