@@ -6,8 +6,6 @@ namespace callback.Tests;
 
 public class CBCacheTests
 {
-    private const int FlushResultSuccess = 3, FlushModeSync = 0;
-
     [Fact]
     public void CachedFileIsReadBackFetchedThroughReadDataAndFlushedThroughWriteData()
     {
@@ -38,16 +36,16 @@ public class CBCacheTests
         Assert.True(cache.FileRead("f1", 0, buffer, 0, 10));
         Assert.Equal(("f1", 4L, 6), Assert.Single(fetches));
         Assert.Equal(new byte[] { 1, 2, 3, 4, 50, 60, 70, 80, 90, 100 }, buffer);
-        Assert.Equal(FlushResultSuccess, cache.FileFlush("f1", FlushModeSync, 0, IntPtr.Zero));
+        Assert.Equal(Constants.FLUSH_RESULT_SUCCESS, cache.FileFlush("f1", Constants.FLUSH_MODE_SYNC, 0, IntPtr.Zero));
         var (position, bytes) = Assert.Single(handedOn);
         Assert.Equal(0, position);
         Assert.Equal(new byte[] { 1, 2, 3, 4 }, bytes);
         cache.FileTagSet("f1", 7, new byte[] { 9, 8 });
         Assert.Equal(new byte[] { 9, 8 }, cache.FileTagGet("f1", 7));
-        long enumeration = cache.EnumerateCachedFiles(0);
+        long enumeration = cache.EnumerateCachedFiles(Constants.ENUM_MODE_ALL);
         Assert.Equal("f1", cache.GetNextEnumeratedFile(enumeration));
         Assert.Equal("", cache.GetNextEnumeratedFile(enumeration));
-        cache.CloseCache(0, 0);
+        cache.CloseCache(Constants.FLUSH_DELAYED, Constants.PURGE_DELAYED);
         Assert.False(cache.Active);
     }
 
@@ -100,7 +98,7 @@ public class CBCacheTests
         cache.FileOpen("f1", 0, 0, IntPtr.Zero);
         cache.FileWrite("f1", 0, new byte[] { 1 }, 0, 1);
 
-        var ex = Assert.Throws<TorbeLorException>(() => cache.FileFlush("f1", FlushModeSync, 0, IntPtr.Zero));
+        var ex = Assert.Throws<TorbeLorException>(() => cache.FileFlush("f1", Constants.FLUSH_MODE_SYNC, 0, IntPtr.Zero));
         Assert.Contains("disk full", ex.Message);
         Assert.Contains("disk full", reported);
     }
