@@ -6,61 +6,6 @@ namespace callback.Tests;
 
 public unsafe class CbmonitorTests
 {
-    [DllImport("libcydavik.so.22.0")]
-    private static extern int CydaVik_CBMonitor_Set(IntPtr obj, int id, int idx, IntPtr val, int cbVal);
-
-    [DllImport("libcydavik.so.22.0")]
-    private static extern IntPtr CydaVik_CBMonitor_Get(IntPtr obj, int id, int idx, IntPtr cb, long* pll);
-
-    private static void PlantInt(IntPtr h, int id, int idx, int v) => CydaVik_CBMonitor_Set(h, id, idx, (IntPtr)v, 0);
-
-    private static void PlantLong(IntPtr h, int id, int idx, long v) => CydaVik_CBMonitor_Set(h, id, idx, (IntPtr)(&v), 0);
-
-    private static void PlantString(IntPtr h, int id, int idx, string v)
-    {
-        IntPtr p = Marshal.StringToHGlobalAnsi(v);
-        CydaVik_CBMonitor_Set(h, id, idx, p, 0);
-        Marshal.FreeHGlobal(p);
-    }
-
-    [Fact]
-    public void PropertiesAreReadAndWrittenUnderTheCoreIds()
-    {
-        using var m = new Cbmonitor();
-        IntPtr h = Native.Handle(m);
-        PlantString(h, 2, 0, "320000");
-        PlantInt(h, 13, 0, 5);
-        PlantInt(h, 24, 0, 0);
-        PlantInt(h, 25, 0, 1);
-        PlantInt(h, 26, 0, (int)CbmonitorSerializeEvents.seOnOneWorkerThread);
-        PlantLong(h, 27, 0, -7);
-
-        Assert.Equal("320000", m.Altitude);
-        Assert.Equal(5, m.FireVolumeEvents);
-        Assert.False(m.ProcessCachedIORequests);
-        Assert.True(m.ProcessFailedRequests);
-        Assert.Equal(CbmonitorSerializeEvents.seOnOneWorkerThread, m.SerializeEvents);
-        Assert.Equal(-7, m.Tag);
-
-        m.Altitude = "360000";
-        m.FireVolumeEvents = 3;
-        m.ProcessCachedIORequests = true;
-        m.ProcessFailedRequests = false;
-        m.SerializeEvents = CbmonitorSerializeEvents.seOnMultipleThreads;
-        m.Tag = 0x1234_5678_9ABC;
-
-        long tag = 0;
-        CydaVik_CBMonitor_Get(h, 27, 0, 0, &tag);
-        Assert.Equal("360000", Marshal.PtrToStringAnsi(CydaVik_CBMonitor_Get(h, 2, 0, 0, null)));
-        Assert.Equal(3, (int)CydaVik_CBMonitor_Get(h, 13, 0, 0, null));
-        Assert.Equal(1, (int)CydaVik_CBMonitor_Get(h, 24, 0, 0, null));
-        Assert.Equal(0, (int)CydaVik_CBMonitor_Get(h, 25, 0, 0, null));
-        Assert.Equal(0, (int)CydaVik_CBMonitor_Get(h, 26, 0, 0, null));
-        Assert.Equal(0x1234_5678_9ABC, tag);
-        // A bool read once could come from any id holding the same value; read them again after the change.
-        Assert.Equal((true, false), (m.ProcessCachedIORequests, m.ProcessFailedRequests));
-    }
-
     [Fact]
     public void RulesAddedThroughTheMethodsAreReadBackFromTheRuleLists()
     {

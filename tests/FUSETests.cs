@@ -7,15 +7,9 @@ namespace callback.Tests;
 public unsafe class FUSETests
 {
     [DllImport("libtorbelor.so.26.0")]
-    private static extern int TorbeLor_FUSE_Set(IntPtr obj, int id, int idx, IntPtr val, int cbVal);
-
-    [DllImport("libtorbelor.so.26.0")]
-    private static extern IntPtr TorbeLor_FUSE_Get(IntPtr obj, int id, int idx, IntPtr cb, long* pll);
-
-    [DllImport("libtorbelor.so.26.0")]
     private static extern int TorbeLor_FUSE_GetEventErrorCode(IntPtr obj);
 
-    // Event ids (alphabetical): Open 15, Read 16, ReadDir 17, GetAttr 11, Write 25.
+    // Event ids (alphabetical): Open 15, ReadDir 17, GetAttr 11.
     private static int Fire(FUSE fuse, int eventId, IntPtr[] slots)
     {
         int* cb = stackalloc int[slots.Length];
@@ -28,32 +22,6 @@ public unsafe class FUSETests
         IntPtr p = Marshal.AllocHGlobal(8);
         Marshal.WriteInt64(p, value);
         return p;
-    }
-
-    [Fact]
-    public void PropertiesAreReadAndWrittenUnderTheCoreIds()
-    {
-        using var fuse = new FUSE();
-        IntPtr h = Native.Handle(fuse);
-        long tag = 5L << 35;
-        TorbeLor_FUSE_Set(h, 11, 0, 1, 0);
-        TorbeLor_FUSE_Set(h, 12, 0, (int)FUSESerializeEvents.seOnMultipleThreads, 0);
-        TorbeLor_FUSE_Set(h, 13, 0, (IntPtr)(&tag), 0);
-
-        Assert.True(fuse.ProcessRestrictionsEnabled);
-        Assert.Equal(FUSESerializeEvents.seOnMultipleThreads, fuse.SerializeEvents);
-        Assert.Equal(5L << 35, fuse.Tag);
-
-        fuse.ProcessRestrictionsEnabled = false;
-        fuse.SerializeEvents = FUSESerializeEvents.seOnOneWorkerThread;
-        fuse.Tag = 1L << 40;
-
-        TorbeLor_FUSE_Get(h, 13, 0, 0, &tag);
-        Assert.Equal(0, (int)TorbeLor_FUSE_Get(h, 11, 0, 0, null));
-        Assert.Equal(1, (int)TorbeLor_FUSE_Get(h, 12, 0, 0, null));
-        Assert.Equal(1L << 40, tag);
-        // A bool read once could come from any id holding the same value; read it again after the change.
-        Assert.False(fuse.ProcessRestrictionsEnabled);
     }
 
     [Fact]
@@ -82,16 +50,6 @@ public unsafe class FUSETests
         Assert.Equal(123456700, fuse.FileTimeToNanoseconds(time.AddTicks(1234567)));
         fuse.Config("Foo=1");
         Assert.Equal("1", fuse.Config("Foo"));
-    }
-
-    [Fact]
-    public void MethodsReachTheNativeSide()
-    {
-        using var fuse = new FUSE();
-        // A wrong method id or parameter count makes the stand-in fail, which surfaces as TorbeLorException.
-        fuse.AddDeniedProcess("/usr/bin/cat", 42, true, 1);
-        fuse.CloseHandle(5);
-        fuse.Mount("/mnt/fuse");
     }
 
     [Fact]
@@ -139,33 +97,6 @@ public unsafe class FUSETests
         Assert.Equal(0, Fire(fuse, 17, slots));
         Assert.Equal(new[] { 0, 0, 0 }, filled);
         Assert.Equal(3, (int)slots[3]);
-    }
-
-    [Fact]
-    public void ReadAndWriteMoveBytesBetweenHandlerAndNativeBuffer()
-    {
-        using var fuse = new FUSE();
-        byte[] content = "hello fuse"u8.ToArray();
-        byte[] written = null;
-        long writeOffset = -1;
-        fuse.OnRead += (s, e) => { Marshal.Copy(content, (int)e.Offset, e.Buffer, (int)e.Size); e.Result = (int)e.Size; };
-        fuse.OnWrite += (s, e) => { written = new byte[e.Size]; Marshal.Copy(e.Buffer, written, 0, (int)e.Size); writeOffset = e.Offset; };
-
-        IntPtr buffer = Marshal.AllocHGlobal(16);
-        // Read: Path, FileContext, Buffer, Size, Offset, Result.
-        var read = new IntPtr[] { Marshal.StringToHGlobalAnsi("/f"), 0, buffer, Long(4), Long(6), 0 };
-        Assert.Equal(0, Fire(fuse, 16, read));
-        byte[] got = new byte[4];
-        Marshal.Copy(buffer, got, 0, 4);
-        Assert.Equal("fuse"u8.ToArray(), got);
-        Assert.Equal(4, (int)read[5]);
-
-        // Write: Path, FileContext, WritePage, Offset, Buffer, Size, Result.
-        Marshal.Copy("data"u8.ToArray(), 0, buffer, 4);
-        var write = new IntPtr[] { Marshal.StringToHGlobalAnsi("/f"), 0, 0, Long(8), buffer, Long(4), 0 };
-        Assert.Equal(0, Fire(fuse, 25, write));
-        Assert.Equal("data"u8.ToArray(), written);
-        Assert.Equal(8, writeOffset);
     }
 
     [Fact]

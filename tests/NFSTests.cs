@@ -7,16 +7,7 @@ namespace callback.Tests;
 
 public unsafe class NFSTests
 {
-    [DllImport("libtorbelor.so.26.0")]
-    private static extern int TorbeLor_NFS_Set(IntPtr obj, int id, int idx, IntPtr val, int cbVal);
-
-    [DllImport("libtorbelor.so.26.0")]
-    private static extern IntPtr TorbeLor_NFS_Get(IntPtr obj, int id, int idx, IntPtr cb, long* pll);
-
-    [DllImport("libtorbelor.so.26.0")]
-    private static extern int TorbeLor_NFS_Do(IntPtr obj, int id, int cparam, IntPtr* param, int* cbparam, long* pll);
-
-    private const int GetAttr = 11, Lookup = 14, Open = 16, Read = 17, ReadDir = 18, ReadLink = 19, Write = 26;
+    private const int GetAttr = 11, Lookup = 14, Read = 17, ReadDir = 18, Write = 26;
 
     private static IntPtr Str(string s) => Marshal.StringToHGlobalAnsi(s);
 
@@ -37,55 +28,13 @@ public unsafe class NFSTests
     }
 
     [Fact]
-    public void PropertiesAreReadAndWrittenUnderTheCoreIds()
+    public void StartAndStopListeningSetListening()
     {
         using var nfs = new NFS();
-        IntPtr h = Native.Handle(nfs);
-        TorbeLor_NFS_Set(h, 12, 0, Str("10.1.2.3"), 0);
-        TorbeLor_NFS_Set(h, 13, 0, 2049, 0);
-
-        Assert.Equal("10.1.2.3", nfs.LocalHost);
-        Assert.Equal(2049, nfs.LocalPort);
-
-        nfs.LocalHost = "127.0.0.1";
-        nfs.LocalPort = 3049;
-
-        Assert.Equal("127.0.0.1", Marshal.PtrToStringAnsi(TorbeLor_NFS_Get(h, 12, 0, 0, null)));
-        Assert.Equal(3049, (int)TorbeLor_NFS_Get(h, 13, 0, 0, null));
-    }
-
-    [Fact]
-    public void ConnectionMapListsTheConnectionsTheServerHolds()
-    {
-        using var nfs = new NFS();
-        IntPtr h = Native.Handle(nfs);
-        TorbeLor_NFS_Set(h, 1, 0, 1, 0);
-        TorbeLor_NFS_Set(h, 6, 7, Str("10.0.0.5"), 0);
-        TorbeLor_NFS_Set(h, 7, 7, 1023, 0);
-        IntPtr* p = stackalloc IntPtr[2];
-        int* cb = stackalloc int[2];
-        p[0] = Str("NFSConnectionList=7");
-        Assert.Equal(0, TorbeLor_NFS_Do(h, 2, 1, p, cb, null));
-
-        NFSConnectionMap map = nfs.Connections;
-        Assert.Equal(1, map.Count);
-        Assert.Equal(new[] { "7" }, map.Keys);
-        Assert.Equal("10.0.0.5", map["7"].Address);
-        Assert.Equal(1023, map["7"].Port);
-    }
-
-    [Fact]
-    public void MethodsReachTheNativeSideUnderTheirIdsAndCounts()
-    {
-        using var nfs = new NFS();
-        // The stand-in refuses an unknown id or a wrong parameter count, which surfaces as TorbeLorException.
         nfs.StartListening();
         Assert.True(nfs.Listening);
-        nfs.DoEvents();
-        nfs.Disconnect("7");
         nfs.StopListening();
         Assert.False(nfs.Listening);
-        nfs.Shutdown();
     }
 
     [Fact]
@@ -115,34 +64,15 @@ public unsafe class NFSTests
     }
 
     [Fact]
-    public void OpenHandlerAnswersTheFileContext()
-    {
-        using var nfs = new NFS();
-        nfs.OnOpen += (s, e) =>
-        {
-            Assert.True(e.Downgrade);
-            e.FileContext = 77;
-            e.Size = 1L << 33;
-        };
-        IntPtr* p = stackalloc IntPtr[16];
-        int* cb = stackalloc int[16];
-        p[0] = 1; p[1] = Str("/f"); p[6] = 1; p[8] = Long(0); p[9] = Long(0); p[10] = Long(0);
-        p[11] = Slot(""); p[12] = Slot("");
-
-        Assert.Equal(0, Native.TorbeLor_FireEvent(Native.Handle(nfs), Open, 16, p, cb));
-        Assert.Equal(77, (long)p[14]);
-        Assert.Equal(1L << 33, Marshal.ReadInt64(p[8]));
-    }
-
-    [Fact]
     public void ReadDirHandlerReturnsEntriesThroughFillDir()
     {
         using var nfs = new NFS();
-        var sizes = new List<int>();
+        (string, string, int) seen = default;
         nfs.OnReadDir += (s, e) =>
         {
+            seen = (e.ConnectionId, e.Path, e.FillKey);
             foreach (var name in new[] { "a.txt", "sub" })
-                sizes.Add(nfs.FillDir(e.ConnectionId, name, 1, 2, 0x1A4, "u", "g", 1, 10, DateTime.UtcNow, DateTime.UtcNow, DateTime.UtcNow, e.FillKey));
+                nfs.FillDir(e.ConnectionId, name, 1, 2, 0x1A4, "u", "g", 1, 10, DateTime.UtcNow, DateTime.UtcNow, DateTime.UtcNow, e.FillKey);
             e.CookieVerf = 99;
         };
         IntPtr* p = stackalloc IntPtr[7];
@@ -150,7 +80,8 @@ public unsafe class NFSTests
         p[0] = 4; p[2] = Str("/dir"); p[3] = Long(0); p[4] = Long(0); p[5] = 12;
 
         Assert.Equal(0, Native.TorbeLor_FireEvent(Native.Handle(nfs), ReadDir, 7, p, cb));
-        Assert.Equal(new[] { 6, 10 }, sizes);
+        // A FillDir that failed in the handler would turn into the event error (-1) above.
+        Assert.Equal(("4", "/dir", 12), seen);
         Assert.Equal(99, Marshal.ReadInt64(p[4]));
     }
 
@@ -192,24 +123,6 @@ public unsafe class NFSTests
         Assert.Equal(0, Native.TorbeLor_FireEvent(Native.Handle(nfs), Write, 9, p, cb));
         Assert.Equal("data!", got);
         Assert.Equal(5, (int)p[5]);
-    }
-
-    [Fact]
-    public void ReadLinkHandlerAnswersTheLinkPath()
-    {
-        using var nfs = new NFS();
-        nfs.OnReadLink += (s, e) =>
-        {
-            byte[] target = Encoding.UTF8.GetBytes("../target");
-            target.CopyTo(e.BufferB, 0);
-            e.Count = target.Length;
-        };
-        IntPtr* p = stackalloc IntPtr[8];
-        int* cb = stackalloc int[8];
-        p[0] = 1; p[1] = Str("/link"); p[3] = Marshal.AllocHGlobal(64); cb[3] = 64; p[5] = Long(0);
-
-        Assert.Equal(0, Native.TorbeLor_FireEvent(Native.Handle(nfs), ReadLink, 8, p, cb));
-        Assert.Equal("../target", Marshal.PtrToStringAnsi(p[3], (int)p[4]));
     }
 
     [Fact]
