@@ -44,7 +44,6 @@ namespace callback.CydaVik {
 		}
 
 		public override int Read(byte[] buffer, int offset, int count) {
-			ValidateBufferArguments(buffer, offset, count);
 			try {
 				return stream.Read(buffer, offset, count);
 			}
@@ -54,7 +53,6 @@ namespace callback.CydaVik {
 		}
 
 		public override void Write(byte[] buffer, int offset, int count) {
-			ValidateBufferArguments(buffer, offset, count);
 			try {
 				stream.Write(buffer, offset, count);
 			}

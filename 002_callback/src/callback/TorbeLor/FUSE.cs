@@ -1109,8 +1109,8 @@ namespace callback.TorbeLor
 		    {
 		        try
 		        {
-		            // Each read builds a new list object over the session's rule set; true makes
-		            // it read-only (rules change through AddDeniedProcess / RemoveDeniedProcess).
+		            // Each read builds a new list object over the session's rule set; true marks
+		            // it as the denied list, as opposed to AccessGrantedProcesses.
 		            return new ProcessAccessRuleList(obj.GetEvents(), true);
 		        }
 		        catch (CbfsInterop.FuseException e)

@@ -25,14 +25,11 @@ namespace callback.TorbeLor {
   /// </summary>
   public class MountingPointList : IEnumerable<MountingPoint> {
     private IList items;
-    private bool readOnly;
 
     internal MountingPointList(IList items, bool readOnly) {
       this.items = items;
-      this.readOnly = readOnly;
     }
 
-    public bool IsReadOnly { get { return readOnly; } }
     public int Count { get { return items.Count; } }
     public MountingPoint this[int index] {
       get { return new MountingPoint((CbfsInterop.ItemRecord)items[index]); }

@@ -40,11 +40,6 @@ namespace callback.TorbeLor
       get { return Call(() => new NFSConnection(connectionId, (ConnectionRecord)map[connectionId])); }
     }
 
-    /// <summary>Whether a connection with the given id is held.</summary>
-    public bool ContainsKey(string connectionId) {
-      return Keys.Contains(connectionId);
-    }
-
     public IEnumerator<KeyValuePair<string, NFSConnection>> GetEnumerator() {
       foreach (string key in Keys) yield return new KeyValuePair<string, NFSConnection>(key, this[key]);
     }

@@ -26,14 +26,11 @@ namespace callback.TorbeLor {
   /// </summary>
   public class OpenFileList : IEnumerable<OpenFile> {
     private IList items;
-    private bool readOnly;
 
     internal OpenFileList(IList items, bool readOnly) {
       this.items = items;
-      this.readOnly = readOnly;
     }
 
-    public bool IsReadOnly { get { return readOnly; } }
     public int Count { get { return items.Count; } }
     public OpenFile this[int index] {
       get { return new OpenFile((CbfsInterop.FlagRecord)items[index]); }

@@ -12,22 +12,15 @@ namespace callback.TorbeLor
 	public class ProcessAccessRuleList : IEnumerable<ProcessAccessRule>
 	{
 		private IList list;
-		private bool readOnly;
 
 		internal ProcessAccessRuleList(IList list, bool readOnly)
 		{
 			this.list = list;
-			this.readOnly = readOnly;
 		}
 
 		public int Count
 		{
 			get { return list.Count; }
-		}
-
-		public bool IsReadOnly
-		{
-			get { return readOnly; }
 		}
 
 		public ProcessAccessRule this[int index]
