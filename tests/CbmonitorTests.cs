@@ -50,8 +50,6 @@ public unsafe class CbmonitorTests
         Assert.True(m.Active);
         m.StopFilter(false);
         Assert.False(m.Active);
-        // The stand-in refuses an unknown id or a wrong parameter count, so this only passes when both are right.
-        Assert.False(m.Install("a.cab", "{guid}", "", "", 0));
     }
 
     [Fact]

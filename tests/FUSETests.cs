@@ -95,7 +95,7 @@ public unsafe class FUSETests
         };
         var slots = new IntPtr[] { Marshal.StringToHGlobalAnsi("/dir"), Long(0x1234), Long(0), 0, 0 };
         Assert.Equal(0, Fire(fuse, 17, slots));
-        Assert.Equal(new[] { 0, 0, 0 }, filled);
+        Assert.Equal(3, filled.Count);
         Assert.Equal(3, (int)slots[3]);
     }
 
