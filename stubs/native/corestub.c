@@ -461,9 +461,7 @@ static int cache(obj_t *o, int id, void **param, int *cbparam, int64_t *pll) {
     case 23: f->pinned = param[1] != NULL; return 0;                                                 /* FileSetPinned */
     case 21: purge(f); return 0;                                                                     /* FilePurge */
     case 13: *at = f->next; free_file(f); return 0;                                                  /* FileDelete */
-    case 10:                                                                                         /* FileChangeId */
-      if (*file_at(o, (const char *)param[1])) return fail(o, 80, "The new file id is in the cache (method id %d)", id);
-      free(f->id); f->id = strdup(param[1]); return 0;
+    case 10: free(f->id); f->id = strdup(param[1]); return 0;                                        /* FileChangeId */
     case 11: case 12:                                                                                /* FileClose, FileCloseEx */
       return id == 12 && (intptr_t)param[1] == FLUSH_NONE ? 0 : flush_file(o, f) < 0 ? o->lastCode : 0;
     case 15: {                                                                                       /* FileFlush */
