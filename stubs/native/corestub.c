@@ -9,6 +9,7 @@
  * Built with cc into libcydavik.so.22.0 and libtorbelor.so.26.0 (see stubs/native/build.sh).
  */
 #include <ctype.h>
+#include <stdarg.h>
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -182,9 +183,12 @@ static const meth_t cache_meths[] = {
 /* ---- common machinery ---- */
 static void set_text(char *dst, const char *text) { snprintf(dst, 512, "%s", text ? text : ""); }
 
-static int fail(obj_t *o, int code, const char *fmt, int id) {
+static int fail(obj_t *o, int code, const char *fmt, ...) {
+  va_list args;
+  va_start(args, fmt);
   o->lastCode = code;
-  snprintf(o->lastText, sizeof o->lastText, fmt, id);
+  vsnprintf(o->lastText, sizeof o->lastText, fmt, args);
+  va_end(args);
   return code;
 }
 
@@ -424,10 +428,7 @@ static int cache(obj_t *o, int id, void **param, int *cbparam, int64_t *pll) {
   entry_t *e, **t;
   if (id >= 10 && id <= 32) {
     at = file_at(o, (const char *)param[0]); f = *at;
-    if (!f && id != 14 && id != 19 && id != 20) {
-      o->lastCode = 2; snprintf(o->lastText, sizeof o->lastText, "File %s is not in the cache", (const char *)param[0]);
-      return 2;
-    }
+    if (!f && id != 14 && id != 19 && id != 20) return fail(o, 2, "File %s is not in the cache", (const char *)param[0]);
   }
   switch (id) {
     case 34: o->caseSensitive = param[1] != NULL; find(o, 1, 0, 1)->num = 1; return 0;             /* OpenCache */
@@ -472,6 +473,7 @@ static int cache(obj_t *o, int id, void **param, int *cbparam, int64_t *pll) {
     }
     case 32: case 22: {                                                                              /* FileWrite, FileRead */
       int64_t pos = *(int64_t *)param[1], end = pos + (intptr_t)param[4], first = pos, last = end;
+      int inside = end <= f->size;
       unsigned char *buf = (unsigned char *)param[2] + (intptr_t)param[3];
       reserve(f, end);
       if (id == 32) {
@@ -481,7 +483,7 @@ static int cache(obj_t *o, int id, void **param, int *cbparam, int64_t *pll) {
       }
       while (first < last && f->have[first]) first++;
       while (last > first && f->have[last - 1]) last--;
-      if (first < last && end <= f->size) {
+      if (first < last && inside) {
         unsigned char *got = malloc(last - first);
         int n = data_event(o, EVENT_READ_DATA, f, first, (int)(last - first), got);
         for (int i = 0; i < n; i++) if (!f->have[first + i]) { f->data[first + i] = got[i]; f->have[first + i] = 1; }
@@ -489,8 +491,8 @@ static int cache(obj_t *o, int id, void **param, int *cbparam, int64_t *pll) {
         if (n < 0) return o->lastCode;
       }
       for (first = pos; first < end && f->have[first]; first++) {}
-      if (first == end && end <= f->size) memcpy(buf, f->data + pos, end - pos);
-      param[5] = (void *)(intptr_t)(first == end && end <= f->size); return 0;
+      if ((inside = inside && first == end)) memcpy(buf, f->data + pos, end - pos);
+      param[5] = (void *)(intptr_t)inside; return 0;
     }
     case 30:                                                                                         /* FileTagSet */
       if (!*(t = tag_at(f, (int)(intptr_t)param[1]))) { *t = calloc(1, sizeof **t); (*t)->id = (int)(intptr_t)param[1]; }
