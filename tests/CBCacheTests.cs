@@ -36,7 +36,14 @@ public class CBCacheTests
         Assert.True(cache.FileRead("f1", 0, buffer, 0, 10));
         Assert.Equal(("f1", 4L, 6), Assert.Single(fetches));
         Assert.Equal(new byte[] { 1, 2, 3, 4, 50, 60, 70, 80, 90, 100 }, buffer);
+        Assert.True(cache.FileGetStatus("f1", Constants.FILE_STATUS_CHANGED));
+        Assert.True(cache.FileGetStatus("f1", Constants.FILE_STATUS_OPEN));
+        cache.RefreshStatistics();
+        Assert.Equal((10L, 10L, 4L, 1L), (cache.Stats.CacheSize, cache.Stats.TotalData, cache.Stats.UnflushedData, cache.Stats.UnflushedFiles));
         Assert.Equal(Constants.FLUSH_RESULT_SUCCESS, cache.FileFlush("f1", Constants.FLUSH_MODE_SYNC, 0, IntPtr.Zero));
+        Assert.True(cache.FileGetStatus("f1", Constants.FILE_STATUS_UNCHANGED));
+        cache.RefreshStatistics();
+        Assert.Equal((0L, 0L), (cache.Stats.UnflushedData, cache.Stats.UnflushedFiles));
         var (position, bytes) = Assert.Single(handedOn);
         Assert.Equal(0, position);
         Assert.Equal(new byte[] { 1, 2, 3, 4 }, bytes);
@@ -47,6 +54,25 @@ public class CBCacheTests
         Assert.Equal("", cache.GetNextEnumeratedFile(enumeration));
         cache.CloseCache(Constants.FLUSH_DELAYED, Constants.PURGE_DELAYED);
         Assert.False(cache.Active);
+    }
+
+    [Fact]
+    public void FileCloseExWithPurgeImmediateDropsTheKeptBytesSoTheNextReadFetchesAgain()
+    {
+        using var cache = new CBCache();
+        int fetches = 0;
+        cache.OnReadData += (s, e) => { fetches++; e.BytesRead = e.BytesToRead; };
+        cache.FileOpen("f1", 4, 0, IntPtr.Zero);
+        cache.FileWrite("f1", 0, new byte[] { 1, 2, 3, 4 }, 0, 4);
+        cache.FileCloseEx("f1", Constants.FLUSH_NONE, Constants.PURGE_DELAYED);
+        cache.FileOpen("f1", 4, 0, IntPtr.Zero);
+        Assert.True(cache.FileRead("f1", 0, new byte[4], 0, 4));
+        Assert.Equal(0, fetches);
+
+        cache.FileCloseEx("f1", Constants.FLUSH_NONE, Constants.PURGE_IMMEDIATE);
+        cache.FileOpen("f1", 4, 0, IntPtr.Zero);
+        Assert.True(cache.FileRead("f1", 0, new byte[4], 0, 4));
+        Assert.Equal(1, fetches);
     }
 
     [Fact]

@@ -34,6 +34,9 @@ public unsafe class CbfilterTests
         var reparse = Assert.Single(f.ReparseRules);
         Assert.Equal(("C:\\from\\*", "D:\\to\\*"), (reparse.GetPrimary(), reparse.GetSecondary()));
         Assert.Equal("D:\\to\\*", f.GetReparseRuleByMask("C:\\from\\*", "{guid}"));
+        Assert.True(f.IsFileFiltered("/data/A.DOC"));
+        Assert.False(f.IsFileFiltered("/data/a.txt"));
+        Assert.False(f.IsFileFiltered("/pass/a.doc"));
     }
 
     [Fact]

@@ -2,8 +2,9 @@
  * STAND-IN for the native core libraries (the CydaVik v22 and TorbeLor v26 cores, their drivers and
  * engines), which cannot be had here. It is not the real library: it keeps properties in a typed store,
  * checks method ids and parameter counts, keeps error codes and texts, does what the core itself keeps or
- * computes for a caller (settings, rules, mask matches, time conversions, the cache's files, their data and
- * tags, fetched through ReadData and handed on through WriteData), and lets a host raise an event
+ * computes for a caller (settings, rules, mask matches and whether a name is filtered, time conversions, the
+ * cache's files, their data, tags and status, fetched through ReadData and handed on through WriteData, and its
+ * statistics), and lets a host raise an event
  * through the object's sink (CydaVik_FireEvent / TorbeLor_FireEvent) or make its next call fail
  * (CydaVik_FailNext / TorbeLor_FailNext). It makes no licence decision.
  * Built with cc into libcydavik.so.22.0 and libtorbelor.so.26.0 (see stubs/native/build.sh).
@@ -22,7 +23,7 @@ enum { K_END = 0, K_INT, K_LONG, K_STR };
 typedef struct { int id; int kind; } prop_t;
 /* What a method does beside its id and count check; the ones not named here only answer success. */
 enum { A_NONE = 0, A_OPEN_STREAM, A_CONFIG, A_FILLDIR, A_ADD_RULE, A_DELETE_RULE, A_DELETE_ALL, A_FIND_RULE,
-  A_MATCH_MASK, A_SET_FLAG, A_CLEAR_FLAG, A_FILETIME_NS, A_FILETIME_UNIX, A_UNIX_FILETIME, A_CACHE };
+  A_MATCH_MASK, A_SET_FLAG, A_CLEAR_FLAG, A_FILETIME_NS, A_FILETIME_UNIX, A_UNIX_FILETIME, A_CACHE, A_FILTERED };
 /* `list` is the property a method works on: a flag, or the count of a rule list whose fields are the
    properties list+1 .. last at the rule's index. `to[i]` is the field that parameter i goes into (for a
    delete or find, the field it must match), 0 for none. A result goes into the slot after the parameters. */
@@ -62,7 +63,8 @@ static const prop_t filter_props[] = { COMMON_PROPS,
    as every id of the core is, which fits their types: access flags, control flags, EA name, excluded
    attributes, included attributes, mask, max size, min size, notify flags; a default rule's access flags and
    mask; a reparse rule's mask and reparse mask. Add*Rule 2-7, Config 11, DeleteAll* 16-18, Delete*Rule 19-22,
-   FileMatchesMask 23, GetReparseRuleByMask 37, StartFilter 51 and StopFilter 52 (Active is property 1). */
+   FileMatchesMask 23, GetReparseRuleByMask 37, IsFileFiltered 41, StartFilter 51 and StopFilter 52 (Active is
+   property 1). */
 static const meth_t filter_meths[] = {
   RULE(2, 3, A_ADD_RULE, 3, 5, 5, 4, 0), RULE(3, 4, A_ADD_RULE, 7, 16, 13, 8, 9, 16),
   RULE(4, 9, A_ADD_RULE, 7, 16, 13, 10, 8, 9, 16, 15, 14, 12, 11), RULE(5, 4, A_ADD_RULE, 19, 28, 25, 20, 21, 28),
@@ -74,7 +76,7 @@ static const meth_t filter_meths[] = {
   {24, 1, 0}, {25, 1, 0}, {26, 0, 0}, {27, 0, 0}, {28, 0, 0},
   {29, 0, 0}, {30, 0, 0}, {31, 0, 0}, {32, 0, 0}, {33, 0, 0}, {34, 0, 0}, {35, 0, 0}, {36, 3, 0},
   RULE(37, 2, A_FIND_RULE, 31, 33, 32, 0),
-  {38, 0, 0}, {39, 1, 0}, {40, 5, 0}, {41, 1, 0}, {42, 1, 0}, {43, 4, 0}, {44, 4, 0}, {45, 1, 0}, {46, 1, 0},
+  {38, 0, 0}, {39, 1, 0}, {40, 5, 0}, {41, 1, A_FILTERED}, {42, 1, 0}, {43, 4, 0}, {44, 4, 0}, {45, 1, 0}, {46, 1, 0},
   {47, 3, 0}, {48, 3, 0}, {49, 2, 0}, {50, 4, 0}, {51, 1, A_SET_FLAG, 1}, {52, 1, A_CLEAR_FLAG, 1}, {53, 1, 0}, {54, 0, 0},
   {55, 1, 0}, {56, 4, 0}, {57, 7, 0}, {58, 1, 0}, {59, 5, 0}, {0, 0, 0} };
 
@@ -169,15 +171,14 @@ static const prop_t cache_props[] = { COMMON_PROPS,
   {26, K_LONG}, {27, K_LONG}, {28, K_LONG}, {29, K_INT}, {30, K_INT}, {0, K_END} };
 /* methods 2-37 (CancelCleanup ... StartCleanup, 7 = Config) with the parameter count each wrapper passes; the
    cache's own work (A_CACHE) is done by cache() below, what needs a disk, a clock or a cleanup engine only
-   answers success: CancelCleanup 2, CheckAndRepair 3, FileGetStatus 18, FileTouch 31, RefreshStatistics 35,
-   ResetErrorState 36, StartCleanup 37. */
+   answers success: CancelCleanup 2, CheckAndRepair 3, FileTouch 31, ResetErrorState 36, StartCleanup 37. */
 static const meth_t cache_meths[] = {
   {2, 0, 0}, {3, 2, 0}, {4, 2, A_CACHE}, {5, 2, A_CACHE}, {6, 1, A_CACHE}, {7, 1, A_CONFIG}, {8, 0, A_CACHE},
   {9, 1, A_CACHE}, {10, 2, A_CACHE}, {11, 1, A_CACHE}, {12, 3, A_CACHE}, {13, 1, A_CACHE}, {14, 1, A_CACHE},
-  {15, 4, A_CACHE}, {16, 1, A_CACHE}, {17, 1, A_CACHE}, {18, 2, 0}, {19, 4, A_CACHE}, {20, 7, A_CACHE},
+  {15, 4, A_CACHE}, {16, 1, A_CACHE}, {17, 1, A_CACHE}, {18, 2, A_CACHE}, {19, 4, A_CACHE}, {20, 7, A_CACHE},
   {21, 1, A_CACHE}, {22, 5, A_CACHE}, {23, 2, A_CACHE}, {24, 3, A_CACHE}, {25, 5, A_CACHE}, {26, 2, A_CACHE},
   {27, 2, A_CACHE}, {28, 2, A_CACHE}, {29, 2, A_CACHE}, {30, 3, A_CACHE}, {31, 4, 0}, {32, 5, A_CACHE},
-  {33, 1, A_CACHE}, {34, 2, A_CACHE}, {35, 0, 0}, {36, 1, 0}, {37, 1, 0}, {0, 0, 0} };
+  {33, 1, A_CACHE}, {34, 2, A_CACHE}, {35, 0, A_CACHE}, {36, 1, 0}, {37, 1, 0}, {0, 0, 0} };
 
 
 /* ---- common machinery ---- */
@@ -311,6 +312,12 @@ static int mask_match(const char *m, const char *s, int caseSensitive) {
   return !*s;
 }
 
+/* Whether a name matches the mask (field 13 / 25) of a filter rule (list 7) and of no passthrough rule (list 19). */
+static int any_mask(obj_t *o, int list, int mask, const char *name) {
+  for (int k = 0, n = (int)get(o, list, 0, NULL); k < n; k++) if (mask_match((const char *)get(o, mask, k, NULL), name, 0)) return 1;
+  return 0;
+}
+
 /* A file time counts 100-nanosecond ticks from 1601-01-01 UTC, Unix time seconds from 1970-01-01 UTC. */
 #define TICKS 10000000LL
 #define UNIX_EPOCH_SECONDS 11644473600LL
@@ -333,6 +340,7 @@ static int do_method(obj_t *o, int id, int cparam, void **param, int *cbparam, i
         return 0;
       }
       case A_ADD_RULE: case A_DELETE_RULE: case A_DELETE_ALL: case A_FIND_RULE: return rule(o, m, param);
+      case A_FILTERED: param[cparam] = (void *)(intptr_t)(any_mask(o, 7, 13, param[0]) && !any_mask(o, 19, 25, param[0])); return 0;
       case A_MATCH_MASK: param[cparam] = (void *)(intptr_t)mask_match(param[0], param[1], param[2] != NULL); return 0;
       case A_SET_FLAG: case A_CLEAR_FLAG: find(o, m->list, 0, 1)->num = m->action == A_SET_FLAG; return 0;
       case A_FILETIME_NS: param[1] = (void *)(intptr_t)(*(int64_t *)param[0] % TICKS * 100); return 0;
@@ -352,12 +360,14 @@ static int fire(obj_t *o, int eventId, int cparam, void **param, int *cbparam) {
 
 /* ---- the cache engine of TorbeLor_CBCache ---- */
 /* A cached file: its id, size and context, the bytes kept so far (`have`) and those written and not yet handed
-   on (`dirty`) below `cap`, its pinned flag and its tags (entries keyed by tag id). */
-typedef struct file { char *id; int64_t size, cap; void *ctx; unsigned char *data, *have, *dirty; int pinned;
+   on (`dirty`) below `cap`, its pinned, open and local flags and its tags (entries keyed by tag id). */
+typedef struct file { char *id; int64_t size, cap; void *ctx; unsigned char *data, *have, *dirty; int pinned, open, local;
   entry_t *tags; struct file *next; } file_t;
 
 enum { FLUSH_NONE = 1, FLUSH_MODE_TEST = 2, FLUSH_RESULT_NOTHING = 0, FLUSH_RESULT_DIRTY = 1, FLUSH_RESULT_SUCCESS = 3,
-  ENUM_MODE_CHANGED = 1, ENUM_MODE_UNCHANGED = 2, ENUM_MODE_PINNED = 16, EVENT_READ_DATA = 7, EVENT_WRITE_DATA = 10 };
+  ENUM_MODE_CHANGED = 1, ENUM_MODE_UNCHANGED = 2, ENUM_MODE_PINNED = 16, EVENT_READ_DATA = 7, EVENT_WRITE_DATA = 10,
+  FILE_STATUS_CHANGED = 1, FILE_STATUS_UNCHANGED = 2, FILE_STATUS_LOCAL = 3, FILE_STATUS_OPEN = 5,
+  PURGE_IMMEDIATE = 2, CACHE_OP_IDLE = 0 };
 
 static file_t **file_at(obj_t *o, const char *id) {
   file_t **p = &o->files;
@@ -385,7 +395,9 @@ static void reserve(file_t *f, int64_t end) {
   f->cap = end;
 }
 
-static int is_dirty(file_t *f) { for (int64_t i = 0; i < f->cap; i++) if (f->dirty[i]) return 1; return 0; }
+/* How many bytes of a file are written and not yet handed on (`dirty`), or kept. */
+static int64_t marked(file_t *f, int dirty) { int64_t n = 0; for (int64_t i = 0; i < f->cap; i++) n += (dirty ? f->dirty : f->have)[i]; return n; }
+static int is_dirty(file_t *f) { return marked(f, 1) > 0; }
 
 /* Raises ReadData or WriteData for a range of a file through the object's sink; answers the byte count the
    handler gave, or -1 with the handler's error as the last error. */
@@ -434,6 +446,7 @@ static int cache(obj_t *o, int id, void **param, int *cbparam, int64_t *pll) {
     case 34: o->caseSensitive = param[1] != NULL; find(o, 1, 0, 1)->num = 1; return 0;             /* OpenCache */
     case 5:                                                                                          /* CloseCache */
       for (f = o->files; f && (intptr_t)param[0] != FLUSH_NONE; f = f->next) if (flush_file(o, f) < 0) return o->lastCode;
+      for (f = o->files; f && (intptr_t)param[1] == PURGE_IMMEDIATE; f = f->next) purge(f);
       find(o, 1, 0, 1)->num = 0; return 0;
     case 4: case 8: drop_files(o); return 0;                                                         /* Clear, DeleteCache */
     case 9: {                                                                                        /* EnumerateCachedFiles */
@@ -454,7 +467,9 @@ static int cache(obj_t *o, int id, void **param, int *cbparam, int64_t *pll) {
       free(e->data); free(e); return 0;
     case 19: case 20:                                                                                /* FileOpen, FileOpenEx */
       if (!f) { f = *at = calloc(1, sizeof *f); f->id = strdup(param[0]); f->size = *(int64_t *)param[1]; }
-      f->ctx = param[id == 19 ? 3 : 6]; return 0;
+      f->ctx = param[id == 19 ? 3 : 6]; f->open = 1;
+      if (id == 20) f->local = param[2] != NULL;
+      return 0;
     case 14: param[1] = (void *)(intptr_t)(f != NULL); return 0;                                     /* FileExists */
     case 17: *pll = f->size; return 0;                                                               /* FileGetSize */
     case 24: case 25: set_size(f, *(int64_t *)param[1]); return 0;                                   /* FileSetSize(Ex) */
@@ -464,7 +479,22 @@ static int cache(obj_t *o, int id, void **param, int *cbparam, int64_t *pll) {
     case 13: *at = f->next; free_file(f); return 0;                                                  /* FileDelete */
     case 10: free(f->id); f->id = strdup(param[1]); return 0;                                        /* FileChangeId */
     case 11: case 12:                                                                                /* FileClose, FileCloseEx */
-      return id == 12 && (intptr_t)param[1] == FLUSH_NONE ? 0 : flush_file(o, f) < 0 ? o->lastCode : 0;
+      if (!(id == 12 && (intptr_t)param[1] == FLUSH_NONE) && flush_file(o, f) < 0) return o->lastCode;
+      if (id == 12 && (intptr_t)param[2] == PURGE_IMMEDIATE) purge(f);
+      f->open = 0; return 0;
+    case 18: {                                                                                       /* FileGetStatus */
+      int kind = (int)(intptr_t)param[1];
+      param[2] = (void *)(intptr_t)(kind == FILE_STATUS_CHANGED ? is_dirty(f) : kind == FILE_STATUS_UNCHANGED ? !is_dirty(f)
+        : kind == FILE_STATUS_LOCAL ? f->local : kind == FILE_STATUS_OPEN && f->open);
+      return 0;
+    }
+    case 35: {                                                      /* RefreshStatistics: the properties 22-27 that Stats reads */
+      int64_t kept = 0, total = 0, unflushed = 0, files = 0;
+      for (f = o->files; f; f = f->next) { kept += marked(f, 0); total += f->size; unflushed += marked(f, 1); files += is_dirty(f); }
+      find(o, 22, 0, 1)->num = kept; set(o, 23, 0, (intptr_t)""); find(o, 24, 0, 1)->num = CACHE_OP_IDLE;
+      find(o, 25, 0, 1)->num = total; find(o, 26, 0, 1)->num = unflushed; find(o, 27, 0, 1)->num = files;
+      return 0;
+    }
     case 15: {                                                                                       /* FileFlush */
       int dirty = is_dirty(f);
       if (!dirty || (intptr_t)param[1] == FLUSH_MODE_TEST) { param[4] = (void *)(intptr_t)(dirty ? FLUSH_RESULT_DIRTY : FLUSH_RESULT_NOTHING); return 0; }
