@@ -312,7 +312,8 @@ static int mask_match(const char *m, const char *s, int caseSensitive) {
   return !*s;
 }
 
-/* Whether a name matches the mask (field 13 / 25) of a filter rule (list 7) and of no passthrough rule (list 19). */
+/* Whether a name matches the mask field of a rule in a list; IsFileFiltered asks the filter rules (list 7, mask
+   field 13) and then the passthrough rules (list 19, mask field 25). */
 static int any_mask(obj_t *o, int list, int mask, const char *name) {
   for (int k = 0, n = (int)get(o, list, 0, NULL); k < n; k++) if (mask_match((const char *)get(o, mask, k, NULL), name, 0)) return 1;
   return 0;
