@@ -491,7 +491,7 @@ static int cache(obj_t *o, int id, void **param, int *cbparam, int64_t *pll) {
     }
     case 35: {                                                      /* RefreshStatistics: the properties 22-27 that Stats reads */
       int64_t kept = 0, total = 0, unflushed = 0, files = 0;
-      for (f = o->files; f; f = f->next) { kept += marked(f, 0); total += f->size; unflushed += marked(f, 1); files += is_dirty(f); }
+      for (f = o->files; f; f = f->next) { int64_t dirty = marked(f, 1); kept += marked(f, 0); total += f->size; unflushed += dirty; files += dirty > 0; }
       find(o, 22, 0, 1)->num = kept; set(o, 23, 0, (intptr_t)""); find(o, 24, 0, 1)->num = CACHE_OP_IDLE;
       find(o, 25, 0, 1)->num = total; find(o, 26, 0, 1)->num = unflushed; find(o, 27, 0, 1)->num = files;
       return 0;
