@@ -248,7 +248,7 @@ namespace App.RecordLists {
                 // Zeroing the handle is what every accessor checks, so later calls stop reaching
                 // the native object.
                 handle = System.IntPtr.Zero;
-                selfHandle.Free();
+                if (selfHandle.IsAllocated) selfHandle.Free();
             }
 
             disposed = true;
@@ -282,7 +282,7 @@ namespace App.RecordLists {
             // Paired with EndThreadAffinity below, so handlers stay on the current OS thread while
             // the native side waits on it.
             System.Threading.Thread.BeginThreadAffinity();
-
+            try {
             switch (eventId) {
                 // Stream Methods
                 case 500: {
@@ -311,7 +311,7 @@ namespace App.RecordLists {
                     System.IO.Stream stream = monitor.GetStreamByHandle(values[0]);
                     long offset = System.Runtime.InteropServices.Marshal.ReadInt64(values[1]);
                     System.IO.SeekOrigin origin = (System.IO.SeekOrigin)System.Runtime.InteropServices.Marshal.ReadInt32(values[2]);
-                    System.Runtime.InteropServices.Marshal.WriteIntPtr(values[1], (nint)stream.Seek(offset, origin));
+                    System.Runtime.InteropServices.Marshal.WriteInt64(values[1], stream.Seek(offset, origin));
                     break;
                 }
                 // Flush request for the stream registered under the id at values[0].
@@ -328,11 +328,11 @@ namespace App.RecordLists {
                     if (stream != null) stream.Close();
                     break;
                 }
-                // Length request. The length is written to values[1] as a native int.
+                // Length request. The length is written to values[1] as a 64-bit value.
                 case 506:
                 {
                     System.IO.Stream stream = monitor.GetStreamByHandle(values[0]);
-                    System.Runtime.InteropServices.Marshal.WriteIntPtr(values[1], (nint)stream.Length);
+                    System.Runtime.InteropServices.Marshal.WriteInt64(values[1], stream.Length);
                     break;
                 }
                 case 1:
@@ -552,8 +552,11 @@ namespace App.RecordLists {
                 }
 
             }
-
-            System.Threading.Thread.EndThreadAffinity();
+            } catch (System.Exception ex) {
+                monitor.SetEventError(ex as RegistryException ?? new RegistryException(-1, ex.Message));
+            } finally {
+                System.Threading.Thread.EndThreadAffinity();
+            }
 
             // Returns the code a handler left through SetEventError, or 0 when none was set.
             return monitor.GetEventErrorCode(monitor.handle);
