@@ -741,6 +741,7 @@ namespace App.RecordLists {
 			// Tells the runtime that the handlers below rely on the current OS thread. It is
 			// paired with EndThreadAffinity after the switch.
 			Thread.BeginThreadAffinity();
+			try {
 			switch (eventId) {
 				case 500: // StreamRead
 				{
@@ -777,9 +778,8 @@ namespace App.RecordLists {
 					// the new position.
 					long _offset = Marshal.ReadInt64(parameters[1]);
 					SeekOrigin _origin = (SeekOrigin) Marshal.ReadInt32(parameters[2]);
-					// The position is written back as a pointer-sized value. On a 32-bit process
-					// this keeps only the low 32 bits of the long returned by Seek.
-					System.Runtime.InteropServices.Marshal.WriteIntPtr(parameters[1], (nint) _stm.Seek(_offset, _origin));
+					// The position is written back as a 64-bit value.
+					System.Runtime.InteropServices.Marshal.WriteInt64(parameters[1], _stm.Seek(_offset, _origin));
 					break;
 				}
 				case 503: // StreamFlush
@@ -801,8 +801,8 @@ namespace App.RecordLists {
 				case 506: // StreamGetSize
 				{
 					Stream _stm = obj.GetStreamFromHandle(parameters[0]);
-					// As with Seek, the length is written back at pointer size.
-					Marshal.WriteIntPtr(parameters[1], (nint) _stm.Length);
+					// As with Seek, the length is written back as a 64-bit value.
+					Marshal.WriteInt64(parameters[1], _stm.Length);
 					break;
 				}
 				case 1: obj.events.FireAfterCanFileBeDeleted(paramCount, parameters, sizes); break;
@@ -913,10 +913,15 @@ namespace App.RecordLists {
 				case 505:
 					break;
 			}
+			} catch (FilterException ex) {
+				obj.Jr(ex);
+			} catch (Exception ex) {
+				obj.Jr(new FilterException(-1, ex.Message));
+			} finally {
+				Thread.EndThreadAffinity();
+			}
 			
-			// Must stay paired with BeginThreadAffinity above. An exception thrown by a handler
-			// skips this call.
-			Thread.EndThreadAffinity();
+			// EndThreadAffinity runs in the finally block above, paired with BeginThreadAffinity.
 			// Reads the code a handler set through Jr. 0 means the event succeeded.
 			return obj.ReadEventErrorCode(obj.handle);
 		}
