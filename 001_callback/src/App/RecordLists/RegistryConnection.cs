@@ -438,7 +438,7 @@ namespace App.RecordLists
                     }
                     // After this every accessor sees a zero handle and returns its default value.
                     _handle = System.IntPtr.Zero;
-                    _selfHandle.Free();
+                    if (_selfHandle.IsAllocated) _selfHandle.Free();
                 }
             }
             _disposed = true;
@@ -468,6 +468,8 @@ namespace App.RecordLists
             // Thread affinity is held for the whole dispatch so the sink runs on the same OS
             // thread the native side called from.
             Thread.BeginThreadAffinity();
+            try
+            {
             switch (eventId)
             {
                 // Event ids are written as offsets from 10580. For example, 11080 - 10580 = 500 is
@@ -505,7 +507,7 @@ namespace App.RecordLists
                         SeekOrigin wh = (SeekOrigin)Marshal.ReadInt32(param[2]);
                         // The new stream position is written back over the offset slot, so the
                         // native side reads the result from the same place it passed the input.
-                        Marshal.WriteIntPtr(param[1], (IntPtr)fs.Seek(offset, wh));
+                        Marshal.WriteInt64(param[1], fs.Seek(offset, wh));
                     }
 
                     break;
@@ -527,7 +529,7 @@ namespace App.RecordLists
                     {
                         Stream fs = obj.GetStreamByHandle(param[0]);
                         // The stream length is written back into the slot that param[1] points to.
-                        Marshal.WriteIntPtr(param[1], (IntPtr)fs.Length);
+                        Marshal.WriteInt64(param[1], fs.Length);
                     }
 
                     break;
@@ -636,8 +638,20 @@ namespace App.RecordLists
                 default:
                     break;
             }
+            }
+            catch (RegistryException ex)
+            {
+                obj.SetEventError(ex);
+            }
+            catch (Exception ex)
+            {
+                obj.SetEventError(new RegistryException(-1, ex.Message));
+            }
+            finally
+            {
             // Affinity is ended before returning so it stays balanced with the begin call above.
             Thread.EndThreadAffinity();
+            }
             // The return value is the pending event error, so a code set through SetEventError
             // inside a handler reaches the native caller. It is 0 when none was set.
             return obj.GetEventErrorCode(obj._handle);
