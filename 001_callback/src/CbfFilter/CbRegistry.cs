@@ -718,10 +718,10 @@ internal partial class CbRegistry : System.IDisposable {
         if (registry == null || registry.events == null) {
             return 0;
         }
-        // Pins the managed thread to the current OS thread while the listener runs. It must stay
-        // paired with the EndThreadAffinity call below, so any new early return inside the switch
-        // has to end affinity first.
+        // Pins the managed thread to the current OS thread while the listener runs. It is paired
+        // with the EndThreadAffinity call in the finally block below.
         System.Threading.Thread.BeginThreadAffinity();
+        try {
         // Ids 1 to 33 are registry notifications passed straight to the listener with the raw
         // parameter arrays. Ids in the 500 range are stream requests served from the streams
         // dictionary. Any other id falls through and only reports the event error code.
@@ -782,13 +782,13 @@ internal partial class CbRegistry : System.IDisposable {
             break;
         }
         // Seek request. parameters[1] serves as both input and output: the 64-bit offset is read
-        // from it, and the new position is written back at pointer width. parameters[2] holds a
+        // from it, and the new position is written back as a 64-bit value. parameters[2] holds a
         // SeekOrigin as a 32-bit int (0 begin, 1 current, 2 end).
         case 502: {
             System.IO.Stream stream = registry.GetStreamByHandle(parameters[0]);
             long offset = System.Runtime.InteropServices.Marshal.ReadInt64(parameters[1]);
             System.IO.SeekOrigin origin = (System.IO.SeekOrigin)System.Runtime.InteropServices.Marshal.ReadInt32(parameters[2]);
-            System.Runtime.InteropServices.Marshal.WriteIntPtr(parameters[1], (System.IntPtr)stream.Seek(offset, origin));
+            System.Runtime.InteropServices.Marshal.WriteInt64(parameters[1], stream.Seek(offset, origin));
             break;
         }
         case 503:
@@ -803,14 +803,18 @@ internal partial class CbRegistry : System.IDisposable {
             }
             break;
         }
-        // Length request. The stream length is written into parameters[1] at pointer width.
+        // Length request. The stream length is written into parameters[1] as a 64-bit value.
         case 506: {
             System.IO.Stream stream = registry.GetStreamByHandle(parameters[0]);
-            System.Runtime.InteropServices.Marshal.WriteIntPtr(parameters[1], (System.IntPtr)stream.Length);
+            System.Runtime.InteropServices.Marshal.WriteInt64(parameters[1], stream.Length);
             break;
         }
         }
-        System.Threading.Thread.EndThreadAffinity();
+        } catch (System.Exception ex) {
+            registry.SetEventError(ex as RegistryException ?? new RegistryException(-1, ex.Message));
+        } finally {
+            System.Threading.Thread.EndThreadAffinity();
+        }
         // The code returned here is whatever a listener stored through SetEventError during this
         // call; 0 means success.
         return registry.GetEventErrorCode(registry.handle);
