@@ -895,6 +895,7 @@ namespace CbfFilter {
     	// Thread affinity is held for the length of the handler call, so the runtime keeps the
     	// managed code on this native callback thread.
     	Thread.BeginThreadAffinity();
+            try {
             switch (eventId) {
             case 1: filter.events.FireAfterCanFileBeDeleted(count, parameters, sizes);break;
             case 2: filter.events.FireAfterCleanupFile(count, parameters, sizes);break;
@@ -1030,9 +1031,9 @@ namespace CbfFilter {
                 System.IO.Stream sobject = filter.GetStreamByHandle(parameters[0]);
                 long p = Marshal.ReadInt64(parameters[1]);
                 System.IO.SeekOrigin s = (System.IO.SeekOrigin)Marshal.ReadInt32(parameters[2]);
-                // The position is written as a pointer-sized value, so the slot holds a full
-                // 64-bit position only in a 64-bit process.
-                Marshal.WriteIntPtr(parameters[1], (IntPtr)sobject.Seek(p, s));
+                // The position is written as a full 64-bit value, matching the offset slot that
+                // was read above.
+                Marshal.WriteInt64(parameters[1], sobject.Seek(p, s));
                 break;
             }
             case 503: {
@@ -1050,15 +1051,21 @@ namespace CbfFilter {
             case 505: {
                 break;
             }
-            // Length request. The length is written back through parameters[1] as a pointer-sized
+            // Length request. The length is written back through parameters[1] as a 64-bit
             // value, like the seek result.
             case 506: {
                 System.IO.Stream sobject = filter.GetStreamByHandle(parameters[0]);
-                Marshal.WriteIntPtr(parameters[1], (IntPtr)sobject.Length);
+                Marshal.WriteInt64(parameters[1], sobject.Length);
                 break;
             }
             }
+            } catch (FilterException e) {
+                filter.ReportError(e);
+            } catch (Exception e) {
+                filter.ReportError(new FilterException(-1, e.Message));
+            } finally {
     	Thread.EndThreadAffinity();
+            }
         // The handlers' outcome reaches the driver only through this read of the event error slot.
         // If no handler set it, the result is 0.
         return filter.ReadEventErrorCode(filter.handle);
