@@ -460,9 +460,9 @@ namespace CbfFilter {
 				return 0;
 			}
 			// Keeps the handler bound to the current OS thread while native code is waiting on it.
-			// EndThreadAffinity below must pair with this call, but an exception thrown by a
-			// handler skips it.
+			// EndThreadAffinity below pairs with this call and runs even when a handler throws.
 			System.Threading.Thread.BeginThreadAffinity();
+			try {
 			switch (eventId) {
 			// Ids 1 to 41 are forwarded unchanged to the handler, which reads the raw parameter
 			// and size arrays itself.
@@ -623,8 +623,8 @@ namespace CbfFilter {
 				System.IO.Stream seekStream = monitor.GetStreamByHandle(*(IntPtr*)parameters);
 				long offset = Marshal.ReadInt64(*(IntPtr*)((IntPtr)(void*)parameters + sizeof(IntPtr)));
 				System.IO.SeekOrigin origin = (System.IO.SeekOrigin)Marshal.ReadInt32(*(IntPtr*)((IntPtr)(void*)parameters + 2 * sizeof(IntPtr)));
-				// The new position is written back over the offset slot, at pointer width.
-				Marshal.WriteIntPtr(*(IntPtr*)((IntPtr)(void*)parameters + sizeof(IntPtr)), (IntPtr)seekStream.Seek(offset, origin));
+				// The new position is written back over the offset slot, as a 64-bit value.
+				Marshal.WriteInt64(*(IntPtr*)((IntPtr)(void*)parameters + sizeof(IntPtr)), seekStream.Seek(offset, origin));
 				break;
 			case 503:
 				System.IO.Stream flushStream = monitor.GetStreamByHandle(*(IntPtr*)parameters);
@@ -642,13 +642,19 @@ namespace CbfFilter {
 			case 505:
 				break;
 			case 506:
-				// A length request. The length is written as a pointer-sized value into the
+				// A length request. The length is written as a 64-bit value into the
 				// location that slot 1 of parameters points to.
 				System.IO.Stream lengthStream = monitor.GetStreamByHandle(*(IntPtr*)parameters);
-				Marshal.WriteIntPtr(*(IntPtr*)((IntPtr)(void*)parameters + sizeof(IntPtr)), (IntPtr)lengthStream.Length);
+				Marshal.WriteInt64(*(IntPtr*)((IntPtr)(void*)parameters + sizeof(IntPtr)), lengthStream.Length);
 				break;
 			}
-			System.Threading.Thread.EndThreadAffinity();
+			} catch (RegistryException ex) {
+				monitor.SetErrorState(ex);
+			} catch (Exception ex) {
+				monitor.SetErrorState(new RegistryException(-1, ex.Message));
+			} finally {
+				System.Threading.Thread.EndThreadAffinity();
+			}
 			// The native side gets the stored event error code, which is 0 unless an error was
 			// recorded during handling.
 			return monitor.ReadEventErrorCode(monitor.monitorHandle);
