@@ -344,6 +344,7 @@ namespace CbfFilter
 			// Keeps the handler on the current OS thread until EndThreadAffinity, because the
 			// native caller expects the callback to finish on the thread that made it.
 			Thread.BeginThreadAffinity();
+			try {
 			// Delegate method to handle events
 			switch (eventId) {
 			case 1:
@@ -406,7 +407,7 @@ namespace CbfFilter
 					// position is written back into that same memory.
 					long offset = Marshal.ReadInt64(parameters[1]);
 					SeekOrigin origin = (SeekOrigin)Marshal.ReadInt32(parameters[2]);
-					Marshal.WriteIntPtr(parameters[1], (nint)stream.Seek(offset, origin));
+					Marshal.WriteInt64(parameters[1], stream.Seek(offset, origin));
 					}
 					break;
 				case 3:
@@ -428,13 +429,19 @@ namespace CbfFilter
 				case 6:
 					{
 					Stream stream = filter.GetStreamByHandle(*parameters);
-					Marshal.WriteIntPtr(parameters[1], (nint)stream.Length);
+					Marshal.WriteInt64(parameters[1], stream.Length);
 					}
 					break;
 				}
 				break;
 			}
-			Thread.EndThreadAffinity();
+			} catch (ProcessFilterException ex) {
+				filter.SetEventError(ex);
+			} catch (Exception ex) {
+				filter.SetEventError(new ProcessFilterException(-1, ex.Message));
+			} finally {
+				Thread.EndThreadAffinity();
+			}
 			// Reads the event error after the handler has run, so an error a handler set with
 			// SetEventError is returned to the native caller.
 			return filter.GetEventErrorCode(filter._nativeObject);
