@@ -633,7 +633,7 @@ namespace CbfFilterInterop {
         lock(this) {
           if (handle != IntPtr.Zero) DestroyCall(handle);
           handle = IntPtr.Zero;
-          gcHandle.Free();
+          if (gcHandle.IsAllocated) gcHandle.Free();
         }
       }
       disposed = true;
@@ -670,6 +670,7 @@ namespace CbfFilterInterop {
       // Thread affinity is held for the whole handler, so the runtime keeps this managed work on
       // the native callback's thread.
       Thread.BeginThreadAffinity();
+      try {
       switch (i) {
         // Stream read: k[0] points to the stream key and l[1] holds the requested byte count. On
         // return, l[1] receives the number of bytes actually read, and the buffer is copied to
@@ -692,12 +693,12 @@ namespace CbfFilterInterop {
             }
           break;
         // Seek: k[1] holds a 64-bit offset and k[2] a 32-bit SeekOrigin value. The new position is
-        // written back into k[1] at pointer size.
+        // written back into k[1] as a 64-bit value.
         case 502: {
             Stream u = m.GetStreamByHandle(*k);
             long v = Marshal.ReadInt64(k[1]);
             SeekOrigin w = (SeekOrigin) Marshal.ReadInt32(k[2]);
-            Marshal.WriteIntPtr(k[1], (IntPtr) u.Seek(v, w));
+            Marshal.WriteInt64(k[1], u.Seek(v, w));
             }
           break;
         case 503: {
@@ -711,10 +712,10 @@ namespace CbfFilterInterop {
             if (x != null) x.Close();
             }
           break;
-        // Length is written back into k[1] at pointer size.
+        // Length is written back into k[1] as a 64-bit value.
         case 506: {
             Stream y = m.GetStreamByHandle(*k);
-            Marshal.WriteIntPtr(k[1], (IntPtr) y.Length);
+            Marshal.WriteInt64(k[1], y.Length);
             }
           break;
         // Ids 1 to 9 are events. The raw argument arrays go to the sink unchanged, and the sink
@@ -756,7 +757,13 @@ namespace CbfFilterInterop {
             }
           break;
       }
-      Thread.EndThreadAffinity();
+      }
+      catch (Exception ex) {
+        m.SetEventError(ex as FilterException ?? new FilterException(-1, ex.Message));
+      }
+      finally {
+        Thread.EndThreadAffinity();
+      }
       // The pending event error code becomes the callback's return value, so an error set by a
       // handler through SetEventError reaches the native side. A result of 0 means success.
       return m.EventErrorCode(m.handle);
