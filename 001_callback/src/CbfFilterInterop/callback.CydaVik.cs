@@ -704,7 +704,7 @@ namespace cbf220X {
 					// Freeing the GCHandle while native code can still call back would make the
 					// context cast in HandleCallback fail, so the native object is destroyed
 					// first.
-					selfHandle.Free();
+					if (selfHandle.IsAllocated) selfHandle.Free();
 				}
 			}
 			// This flag is set even when the block above was skipped, which keeps repeated Dispose
@@ -741,6 +741,7 @@ namespace cbf220X {
 			// tied to the native thread that called in. It is released again just before the
 			// return.
 			Thread.BeginThreadAffinity();
+			try {
 			switch (eventId) {
 				// Ids 500 to 506 are stream requests. The first argument points at a 32-bit id
 				// that is looked up in the streams dictionary.
@@ -769,14 +770,12 @@ namespace cbf220X {
 				}
 				case 502: {
 					Stream seekStream = monitor.GetStreamFromPointer(args[0]);
-					// The new position is written back over the offset slot as a pointer-sized
-					// value. On a 32-bit process this is narrower than the 64-bit offset that was
-					// read from it.
+					// The new position is written back over the offset slot as a 64-bit value.
 					long offset = Marshal.ReadInt64(args[1]);
 					// The native origin is cast straight to SeekOrigin, so it must use the same 0,
 					// 1 and 2 values as the managed enum.
 					SeekOrigin origin = (SeekOrigin) Marshal.ReadInt32(args[2]);
-					Marshal.WriteIntPtr(args[1], (IntPtr) seekStream.Seek(offset, origin));
+					Marshal.WriteInt64(args[1], seekStream.Seek(offset, origin));
 					break;
 				}
 				case 503: {
@@ -794,9 +793,8 @@ namespace cbf220X {
 				}
 				case 506: {
 					Stream lengthStream = monitor.GetStreamFromPointer(args[0]);
-					// The length is written as a pointer-sized value, with the same width limit as
-					// the seek result.
-					Marshal.WriteIntPtr(args[1], (IntPtr) lengthStream.Length);
+					// The length is written as a 64-bit value, like the seek result.
+					Marshal.WriteInt64(args[1], lengthStream.Length);
 					break;
 				}
 				// Ids 1 to 40 are forwarded unchanged to the event handler together with the raw
@@ -845,7 +843,16 @@ namespace cbf220X {
 				// the same way.
 				case 505: break;
 			}
-			Thread.EndThreadAffinity();
+			}
+			catch (FilterException error) {
+				monitor.mD(error);
+			}
+			catch (Exception error) {
+				monitor.mD(new FilterException(-1, error.Message));
+			}
+			finally {
+				Thread.EndThreadAffinity();
+			}
 			// The event error code goes back to native code as the callback result, so an error
 			// set through SetError during a handler is reported to the caller.
 			return monitor.ReadEventErrorCode(monitor.handle);
