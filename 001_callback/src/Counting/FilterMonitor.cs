@@ -948,6 +948,7 @@ if (obj == null || obj.owner == null) return 0;
 // Tells the runtime host that the handler depends on the identity of the current OS thread.
 // EndThreadAffinity below ends this before the return.
 Thread.BeginThreadAffinity();
+try {
 switch (id) {
 case 1:
 obj.owner.FireAfterFilterAttachToVolume(StreamID, parameters, argsizes);
@@ -1140,10 +1141,9 @@ Stream stream = obj.GetStreamByHandle(parameters[0]);
 long offset = Marshal.ReadInt64(parameters[1]);
 SeekOrigin origin =
 (SeekOrigin)Marshal.ReadInt32(parameters[2]);
-// The new position is written back over the offset as a pointer-sized value. In a 32-bit process,
-// new IntPtr(long) throws OverflowException for any position beyond the 32-bit range.
-Marshal.WriteIntPtr(parameters[1],
-new IntPtr(stream.Seek(offset, origin))
+// The new position is written back over the offset as a 64-bit value.
+Marshal.WriteInt64(parameters[1],
+stream.Seek(offset, origin)
 );
 break;
 }
@@ -1166,10 +1166,9 @@ case 505: { break; }
 
 case 506: {
 Stream stream = obj.GetStreamByHandle(parameters[0]);
-// The length goes back as a pointer-sized value, with the same 32-bit overflow limit as the seek
-// result.
-Marshal.WriteIntPtr(parameters[1],
-new IntPtr(stream.Length)
+// The length goes back as a 64-bit value, like the seek result.
+Marshal.WriteInt64(parameters[1],
+stream.Length
 );
 break;
 }
@@ -1179,7 +1178,13 @@ default: break;
 
 }
 
+} catch (FilterException ex) {
+obj.ReportEventError(ex);
+} catch (Exception ex) {
+obj.ReportEventError(new FilterException(-1, ex.Message));
+} finally {
 Thread.EndThreadAffinity();
+}
 // The event error code is read after the handler has run, so native code receives any error the
 // handler stored through ReportEventError. A result of 0 means no error.
 return obj.ReadEventErrorCode(obj.nativeHandle);
