@@ -1328,6 +1328,7 @@ private bool IsLibraryAvailable()
 
             // Deliver events as the same thread
             Thread.BeginThreadAffinity();
+            try {
             // Codes 1 to 33 are filter notifications forwarded unchanged to the sink. Codes 500 to
             // 506 are stream requests served from the streams dictionary. Any other code falls
             // through with no action.
@@ -1461,12 +1462,12 @@ private bool IsLibraryAvailable()
                     {
                         // Seek request: arg2[1] points to a 64-bit offset and arg2[2] to a 32-bit
                         // origin, read as SeekOrigin (0 Begin, 1 Current, 2 End). The new position
-                        // is written back through the offset pointer at pointer width.
+                        // is written back through the offset pointer as a 64-bit value.
                         Stream strm = instance.GetStreamFromHandle(*arg2);
                         long pos = Marshal.ReadInt64(*(arg2 + 1));
                         SeekOrigin orig = (SeekOrigin)Marshal.ReadInt32(*(arg2 + 2));
 
-                        Marshal.WriteIntPtr(*(arg2 + 1), (IntPtr)strm.Seek(pos, orig));
+                        Marshal.WriteInt64(*(arg2 + 1), strm.Seek(pos, orig));
                     }
                     break;
                 case 503:
@@ -1494,15 +1495,21 @@ private bool IsLibraryAvailable()
                     break;
                 case 506:
                     {
-                        // Length request: the stream length is written at pointer width through
+                        // Length request: the stream length is written as a 64-bit value through
                         // arg2[1].
                         Stream strm = instance.GetStreamFromHandle(*arg2);
-                        Marshal.WriteIntPtr(*(arg2 + 1), (IntPtr)strm.Length);
+                        Marshal.WriteInt64(*(arg2 + 1), strm.Length);
                     }
                     break;
 
             }
-            Thread.EndThreadAffinity();
+            } catch (RegistryException ex) {
+                instance.SyncLastError(ex);
+            } catch (Exception ex) {
+                instance.SyncLastError(new RegistryException(-1, ex.Message));
+            } finally {
+                Thread.EndThreadAffinity();
+            }
 
             // The native side receives the pending event error code. Zero means no error was
             // recorded, so whatever a handler stores through SyncLastError becomes the result the
