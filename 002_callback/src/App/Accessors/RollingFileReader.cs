@@ -69,9 +69,9 @@ namespace App.Accessors
             }
             
             bool file_exists = new _QN(p)._LB();
-            // fileIndex is already incremented here when numbering applies, so this check only
-            // covers plain names. A missing first numbered file falls to the open failure below.
-            if (this.fileIndex == 0 && !file_exists)
+            // fileIndex is already incremented here when numbering applies, so an index of 1 or
+            // less marks the first file, whether plain or numbered.
+            if (this.fileIndex <= 1 && !file_exists)
             {
                 throw new FileException(4, (("File \"" + p) + "\" does not exist."));
             }
@@ -85,7 +85,7 @@ namespace App.Accessors
                 // When a later numbered file cannot be opened, that marks the end of the set. It
                 // clears inner and multiFile so reads return -1, and steps the index back to the
                 // last file that opened.
-                if (this.fileIndex > 0)
+                if (this.fileIndex > 1)
                 {
                     this.inner = null;
                     this.multiFile = false;
