@@ -36,6 +36,13 @@ namespace App.Accessors
         
         private void OpenNextFile(string e)
         {
+            // Without a number field there is no next name, so the current file stays open.
+            if (this.Inner != null && e.IndexOf(("?"), global::System.StringComparison.Ordinal) <= 0)
+            {
+                this.bytesWritten = 0;
+                return;
+            }
+
             try
             {
                 if (this.Inner != null)
