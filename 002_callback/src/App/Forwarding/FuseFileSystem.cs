@@ -989,9 +989,10 @@ namespace App.Forwarding
 			if (v == null || v._eventSink == null)
 				return 0;
 			// Keeps the handler on the current OS thread for the length of the call. It is paired
-			// with EndThreadAffinity below, so any new exit path out of the switch has to end the
-			// affinity too.
+			// with EndThreadAffinity in the finally block below.
 			Thread.BeginThreadAffinity();
+			try
+			{
 			// Codes 1 to 25 are file system events handed to the sink as they are. Codes 500 and
 			// up are stream operations served here from the _streams table.
 			switch (o)
@@ -1110,8 +1111,8 @@ namespace App.Forwarding
 						long offset = Marshal.ReadInt64(*(IntPtr*)((IntPtr)t + (IntPtr.Size)));
 						SeekOrigin origin = (SeekOrigin)Marshal.ReadInt32(*(IntPtr*)((IntPtr)t + ((IntPtr.Size) * 2L)));
 						// The new position is written back into the same slot that held the
-						// offset, as a pointer-sized value.
-						Marshal.WriteIntPtr(*(IntPtr*)((IntPtr)t + (IntPtr.Size)), (System.IntPtr)(stream.Seek(offset, origin)));
+						// offset, as a 64-bit value.
+						Marshal.WriteInt64(*(IntPtr*)((IntPtr)t + (IntPtr.Size)), stream.Seek(offset, origin));
 						break;
 					}
 				case 503:
@@ -1139,15 +1140,23 @@ namespace App.Forwarding
 				case 506:
 					{ /* this is FUSEStream.get_Length */
 						System.IO.Stream stream = (System.IO.Stream)v.GetStreamByHandle(*t);
-						// The length is written back as a pointer-sized value into the slot t[1]
+						// The length is written back as a 64-bit value into the slot t[1]
 						// points to.
-						Marshal.WriteIntPtr(*(IntPtr*)((IntPtr)t + (IntPtr.Size)), (System.IntPtr)(stream.Length));
+						Marshal.WriteInt64(*(IntPtr*)((IntPtr)t + (IntPtr.Size)), stream.Length);
 
 						break;
 					}
 			}
 
-			Thread.EndThreadAffinity();
+			}
+			catch (System.Exception ex)
+			{
+				v.SetError(ex as ConnectorException ?? new ConnectorException(-1, ex.Message));
+			}
+			finally
+			{
+				Thread.EndThreadAffinity();
+			}
 			// Returns whatever event error the handler recorded through SetError, so an error set
 			// in a handler reaches the native caller as this call's result. A handler that sets
 			// nothing leaves the code at 0.
