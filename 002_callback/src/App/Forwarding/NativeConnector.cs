@@ -802,9 +802,11 @@ namespace App.Forwarding
 			}
 			EventSink sink = connector.eventSink;
 			// Pins the managed thread to the current OS thread while handlers run, since native
-			// code calls in on its own threads. Affinity is only ended on the normal path. If a
-			// handler throws, EndThreadAffinity is skipped.
+			// code calls in on its own threads. Affinity is ended on every path. If a handler
+			// throws, the exception is stored as the event error instead of reaching native code.
 			Thread.BeginThreadAffinity();
+			try
+			{
 			switch (eventId)
 			{
 				// Event ids 1 to 52 map one to one onto the sink's Fire methods. The native side
@@ -897,9 +899,8 @@ namespace App.Forwarding
 							// int.
 							long offset = Marshal.ReadInt64(parameters[1]);
 							SeekOrigin origin = (SeekOrigin)Marshal.ReadInt32(parameters[2]);
-							// The position is written with WriteIntPtr, so only pointer-size bytes
-							// are stored. On a 32-bit process that is 4 bytes.
-							Marshal.WriteIntPtr(parameters[1], new IntPtr(stream.Seek(offset, origin)));
+							// The position is written back as a 64-bit value.
+							Marshal.WriteInt64(parameters[1], stream.Seek(offset, origin));
 							break;
 						}
 						case 503:
@@ -922,15 +923,23 @@ namespace App.Forwarding
 						case 506:
 						{
 							Stream stream = connector.GetStreamByHandle(parameters[0]);
-							// Length request. The result goes back through parameter 1, written at
-							// pointer size like the seek result.
-							Marshal.WriteIntPtr(parameters[1], new IntPtr(stream.Length));
+							// Length request. The result goes back through parameter 1, written as a
+							// 64-bit value like the seek result.
+							Marshal.WriteInt64(parameters[1], stream.Length);
 							break;
 						}
 					}
 					break;
 			}
-			Thread.EndThreadAffinity();
+			}
+			catch (Exception ex)
+			{
+				connector.ReportError(ex as ConnectorException ?? new ConnectorException(-1, ex.Message));
+			}
+			finally
+			{
+				Thread.EndThreadAffinity();
+			}
 			// Handlers report failure through ReportError. That stored code is what native code
 			// receives here.
 			return connector.ReadEventErrorCode(connector.handle);
