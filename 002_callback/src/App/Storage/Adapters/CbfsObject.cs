@@ -573,8 +573,9 @@ namespace App.Storage.Adapters {
         return 0;
       }
       // Thread affinity brackets the dispatch so the host keeps the handler on this OS thread
-      // while native code waits; an exception from a handler skips EndThreadAffinity.
+      // while native code waits; an exception from a handler is stored as the event error.
       Thread.BeginThreadAffinity();
+      try {
       switch (eventId) {
         case 1:
           self.sink.FireCanFileBeDeleted(paramCount, parameters, sizes);
@@ -786,7 +787,7 @@ namespace App.Storage.Adapters {
             // The origin is a 32-bit value cast straight to SeekOrigin, so the native side must
             // use 0, 1 and 2 for begin, current and end.
             SeekOrigin origin = (SeekOrigin) Marshal.ReadInt32(*(nint*) ((long) parameters + (long) 2 * (long) sizeof(IntPtr)));
-            Marshal.WriteIntPtr(*(nint*) ((long) parameters + (long) sizeof(IntPtr)), (IntPtr) s.Seek(offset, origin));
+            Marshal.WriteInt64(*(nint*) ((long) parameters + (long) sizeof(IntPtr)), s.Seek(offset, origin));
           }
           break;
         case 503:
@@ -811,12 +812,18 @@ namespace App.Storage.Adapters {
           {
             Stream s = self.GetStreamByHandle(*parameters);
             // The stream length is returned through the pointer in the second parameter slot as a
-            // native-sized integer.
-            Marshal.WriteIntPtr(*(nint*) ((long) parameters + (long) sizeof(IntPtr)), (IntPtr) s.Length);
+            // 64-bit value.
+            Marshal.WriteInt64(*(nint*) ((long) parameters + (long) sizeof(IntPtr)), s.Length);
           }
           break;
       }
-      Thread.EndThreadAffinity();
+      } catch (CbfsException ex) {
+        self.SetEventError(ex);
+      } catch (Exception ex) {
+        self.SetEventError(new CbfsException(-1, ex.Message));
+      } finally {
+        Thread.EndThreadAffinity();
+      }
       // The return value to the native side is the event error code, which handlers set through
       // SetEventError; 0 means success.
       return self.GetEventErrorCode(self.handle);
