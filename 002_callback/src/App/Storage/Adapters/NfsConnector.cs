@@ -958,9 +958,9 @@ namespace App.Storage.Adapters
 				return 0;
 			}
 			// Thread affinity is held while the sink runs so the managed thread stays bound to the
-			// native thread that called in; every path that reaches the switch must also reach
-			// EndThreadAffinity below.
+			// native thread that called in; EndThreadAffinity below runs on every path.
 			Thread.BeginThreadAffinity();
+			try {
 			// Ids 1 to 26 map one to one onto the sink's Fire methods, in the alphabetical order
 			// of the event names; renumbering any case breaks that mapping.
 			switch (eventId)
@@ -1080,9 +1080,8 @@ namespace App.Storage.Adapters
 					Stream stream3 = connector.GetStreamByHandle(parameters[0]);
 					long value = Marshal.ReadInt64(parameters[1]);
 					SeekOrigin origin = (SeekOrigin)Marshal.ReadInt32(parameters[2]);
-					// The position is written back through IntPtr, so it fills the full 8 bytes
-					// only in a 64-bit process.
-					Marshal.WriteIntPtr(parameters[1], (IntPtr)stream3.Seek(value, origin));
+					// The position is written back as a full 64-bit value.
+					Marshal.WriteInt64(parameters[1], stream3.Seek(value, origin));
 					break;
 				}
 				case 503:
@@ -1098,18 +1097,22 @@ namespace App.Storage.Adapters
 					}
 					break;
 				}
-				// Length is returned through parameters[1] with the same pointer-sized write as
+				// Length is returned through parameters[1] with the same 64-bit write as
 				// Seek.
 				case 506:
 				{
 					Stream stream5 = connector.GetStreamByHandle(parameters[0]);
-					Marshal.WriteIntPtr(parameters[1], (IntPtr)stream5.Length);
+					Marshal.WriteInt64(parameters[1], stream5.Length);
 					break;
 				}
 				}
 				break;
 			}
-			Thread.EndThreadAffinity();
+			} catch (Exception ex) {
+				connector.ReportError(ex as NfsException ?? new NfsException(-1, ex.Message));
+			} finally {
+				Thread.EndThreadAffinity();
+			}
 			// The code raised by a handler, through ReportError, is the result the native side
 			// receives for the event.
 			return connector.GetEventErrorCode(connector._handle);
