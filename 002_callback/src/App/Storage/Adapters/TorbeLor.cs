@@ -798,6 +798,7 @@ config = new FuseConfig(this);
 		// Handlers may rely on staying on the OS thread that native code called in on, so affinity
 		// is held for the length of the dispatch.
 		System.Threading.Thread.BeginThreadAffinity();
+		try {
 		switch (eventId) {
 			case 1: {
 				mount.eventSink.FireAccess(paramCount, parameters, sizes);
@@ -928,7 +929,7 @@ config = new FuseConfig(this);
 				Stream s = mount.GetStreamByHandle(*parameters);
 				Int64 offset = Marshal.ReadInt64(*(parameters + 1));
 				SeekOrigin origin = (SeekOrigin) Marshal.ReadInt32(*(parameters + 2));
-				Marshal.WriteIntPtr(*(parameters + 1), (IntPtr) s.Seek(offset, origin));
+				Marshal.WriteInt64(*(parameters + 1), s.Seek(offset, origin));
 				break;
 			}
 			case 503: {
@@ -951,18 +952,24 @@ config = new FuseConfig(this);
 				// ^Stream.Destroy
 				break;
 			}
-			// The length is written back at pointer width into the slot that parameter 1 points
+			// The length is written back as a 64-bit value into the slot that parameter 1 points
 			// to.
 			case 506: {
 				// ^Stream.Size
 				Stream s = mount.GetStreamByHandle(*parameters);
-				Marshal.WriteIntPtr(*(parameters + 1), (IntPtr) s.Length);
+				Marshal.WriteInt64(*(parameters + 1), s.Length);
 				break;
 			}
 		}
-		System.Threading.Thread.EndThreadAffinity();
+		} catch (FuseException ex) {
+			mount.ReportError(ex);
+		} catch (Exception ex) {
+			mount.ReportError(new FuseException(-1, ex.Message));
+		} finally {
+			System.Threading.Thread.EndThreadAffinity();
+		}
 		// A handler reports failure by calling ReportError, and that code is returned here to
-		// native code. This step is skipped if a handler throws.
+		// native code. An exception thrown by a handler is reported the same way.
 		return mount.GetEventErrorCode(mount.handle);
 	}
 
