@@ -14,6 +14,11 @@ this.overwrite = allowOverwrite;
 this.OpenNextFile(fileName);
 }
 private void OpenNextFile(String fileName) {
+// Without a number field there is no next name, so the current file stays open.
+if (this.InnerStream != null && fileName.IndexOf("?", StringComparison.Ordinal) <= 0) {
+this.bytesWritten = 0;
+return;
+}
 try { 
 if (this.InnerStream != null) {
 this.InnerStream.Close();
@@ -23,7 +28,7 @@ throw new StorageException(304, "Error closing file \"" + fileName + "\".");
 }
 this.bytesWritten = 0;
 // The question-mark run is only numbered when it does not start the name (index above zero) and a
-// size limit is set; otherwise every reopen targets the same name.
+// size limit is set.
 if (this.maxFileSize > 0 && fileName.IndexOf("?", StringComparison.Ordinal) > 0) {
 int start = fileName.IndexOf("?", StringComparison.Ordinal);
 int width = 0;
@@ -136,6 +141,7 @@ this.stream.Close();
 } catch (System.IO.IOException) {
 throw new StorageException(304, "Error closing file \"" + fileName + "\".");
 }
+bool isFirstFile = this.fileIndex == 0;
 if (fileName.IndexOf("?", StringComparison.Ordinal) > 0) {
 this.isRolling = true;
 int start = fileName.IndexOf("?", StringComparison.Ordinal);
@@ -154,9 +160,8 @@ fileName = StringUtil._3k(fileName, 0, start) + number + StringUtil._9J(fileName
 this.fileIndex++;
 }
 bool exists = new cbc260__AB.PathInfo(fileName)._hg();
-// Only a missing first file is an error here; for a numbered name the index is already
-// incremented, so this check applies only to names without question marks.
-if (this.fileIndex == 0 && !exists) {
+// Only a missing first file is an error here, for plain and numbered names alike.
+if (isFirstFile && !exists) {
 throw new StorageException(4, "File \"" + fileName + "\" does not exist.");
 }
 try {
@@ -164,7 +169,7 @@ this.stream = cbc260__AB.ByteStream._lh(new cbc260__AB.BufferedReadStream(cbc260
 } catch (System.IO.IOException) {
 // Failing to open a later numbered file is treated as the end of the sequence: reading stops and
 // the index steps back to the last file attempted.
-if (this.fileIndex > 0) {
+if (!isFirstFile) {
 this.stream = null;
 this.isRolling = false;
 this.fileIndex--;
