@@ -113,7 +113,10 @@ if (fileInfo != null)
 {
 return fileInfo.DirectoryName;
 }
-// Always empty for a long-path handle, since only fileInfo gives a directory name.
+if (packedEntry != null)
+{
+return Path.GetDirectoryName(packedEntry.FullName);
+}
 return "";
 }
 
@@ -174,10 +177,7 @@ try
 if (packedEntry != null)
 {
 packedEntry.Delete();
-// On the long-path branch fileInfo is null, so this throws, and the catch returns false even when
-// the delete worked.
-fileInfo.Refresh();
-return (!fileInfo.Exists);
+return (!packedEntry.Exists);
 }
 if (IsDirectory())
 {
@@ -398,6 +398,15 @@ internal bool TryCreateFile()
 if ((fileInfo == null) && (notFoundError != null))
 {
 throw notFoundError;
+}
+if (packedEntry != null)
+{
+if (packedEntry.Exists)
+{
+return false;
+}
+packedEntry.OpenStream("rw").Close();
+return true;
 }
 if (fileInfo.Exists)
 {
