@@ -286,9 +286,9 @@ internal class ByteSourceStream : Stream
 			return 0;
 
 		int val = ReadSourceByte();
-		// An exhausted source makes Read return -1, not the 0 that Stream callers normally expect.
+		// An exhausted source makes Read return 0, as Stream callers expect.
 		if (val == -1)
-			return -1;
+			return 0;
 		buffer[offset] = (byte)val;
 		
 		int i = 1;
