@@ -123,8 +123,13 @@ namespace App.SystemUtilities
 
 		public override long Seek(long offset, SeekOrigin origin)
 		{
-			// This seek bypasses the buffer fields, so an active buffer no longer matches the
-			// position of inner after it.
+			// While buffering, the seek goes through Position so that the buffer fields keep
+			// matching the position of inner.
+			if (buffer != null)
+			{
+				Position = origin == SeekOrigin.Begin ? offset : origin == SeekOrigin.Current ? Position + offset : Length + offset;
+				return Position;
+			}
 			return inner.Seek(offset, origin);
 		}
 
