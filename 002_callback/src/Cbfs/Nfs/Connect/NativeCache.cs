@@ -843,7 +843,7 @@ namespace Cbfs.Nfs.Connect {
 					// The handle is zeroed even when it was already zero, so every accessor
 					// afterwards takes its no-handle early return.
 					_handle = IntPtr.Zero;
-					_selfHandle.Free();
+					if (_selfHandle.IsAllocated) _selfHandle.Free();
 				}
 			}
 			_disposed = true;
@@ -875,6 +875,7 @@ namespace Cbfs.Nfs.Connect {
 			// Thread affinity is held for the duration of the dispatch, so the managed handler
 			// stays on the OS thread that native code called in on.
 			System.Threading.Thread.BeginThreadAffinity();
+			try {
 			switch (methodId) {
 			case 500:
 				// Stream callbacks identify the stream by an int stored at parameters[0], looked
@@ -908,7 +909,7 @@ namespace Cbfs.Nfs.Connect {
 				// The origin is read as a 32-bit value and cast straight to SeekOrigin, so 0, 1
 				// and 2 mean Begin, Current and End.
 				System.IO.SeekOrigin origin = (System.IO.SeekOrigin)System.Runtime.InteropServices.Marshal.ReadInt32(parameters[2]);
-				Marshal.WriteIntPtr(parameters[1], (IntPtr)seekStream.Seek(offset, origin));
+				Marshal.WriteInt64(parameters[1], seekStream.Seek(offset, origin));
 				break;
 			case 503:
 				System.IO.Stream flushStream = cache.GetStreamByHandle(parameters[0]);
@@ -925,7 +926,7 @@ namespace Cbfs.Nfs.Connect {
 			case 506:
 				System.IO.Stream lengthStream = cache.GetStreamByHandle(parameters[0]);
 				// The stream length is passed back through the pointer in parameters[1].
-				Marshal.WriteIntPtr(parameters[1], (IntPtr)lengthStream.Length);
+				Marshal.WriteInt64(parameters[1], lengthStream.Length);
 				break;
 			// Ids below 500 are cache events. Each one forwards the raw parameter and size arrays
 			// to the event source, which decodes them.
@@ -963,7 +964,13 @@ namespace Cbfs.Nfs.Connect {
 			case 505:
 				break;
 			} // switch
+			} catch (NativeException ex) {
+				cache.RecordError(ex);
+			} catch (Exception ex) {
+				cache.RecordError(new NativeException(-1, ex.Message));
+			} finally {
 			System.Threading.Thread.EndThreadAffinity();
+			}
 			// The return value is the pending event error code, not a success flag. A handler that
 			// records an error through RecordError therefore reports it back to the native caller.
 			// It stays 0 when nothing was recorded.
