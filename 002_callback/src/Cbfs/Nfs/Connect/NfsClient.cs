@@ -410,7 +410,35 @@ internal partial class NfsClient : IDisposable {
 		}
 		// Every native entry point is bound once per construction into static fields. The most
 		// recently constructed instance decides the bindings for all instances.
-		if (PlatformProbe.IsLinux()) {
+		if (!PlatformProbe.IsAndroid() && RuntimeInformation.IsOSPlatform(OSPlatform.Linux) && IsLinuxAltLibraryPresent()) {
+			NativeCreate = LinuxAltCreate;
+			NativeDestroy = LinuxAltDestroy;
+			NativeCheckIndex = LinuxAltCheckIndex;
+			NativeGetInt = LinuxAltGetInt;
+			NativeGetIntArray = LinuxAltGetIntArray;
+			NativeGetLong = LinuxAltGetLong;
+			NativeGetBool = LinuxAltGetBool;
+			NativeGetString = LinuxAltGetString;
+			NativeGetUnicode = LinuxAltGetUnicode;
+			NativeGetHandle = LinuxAltGetHandle;
+			NativeSetInt = LinuxAltSetInt;
+			NativeSetIntValue = LinuxAltSetIntValue;
+			NativeSetLong = LinuxAltSetLong;
+			NativeSetBool = LinuxAltSetBool;
+			NativeSetString = LinuxAltSetString;
+			NativeSetStringValue = LinuxAltSetUnicode;
+			NativeSetHandle = LinuxAltSetHandle;
+			NativeDo = LinuxAltDo;
+			NativeEvtStr = LinuxAltEvtStr;
+			NativeEvtStrUnicode = LinuxAltEvtStrUnicode;
+			NativeGetLastErrorCode = LinuxAltGetLastErrorCode;
+			NativeGetLastError = LinuxAltGetLastError;
+			NativeSetLastError = LinuxAltSetLastError;
+			NativeGetEventErrorCode = LinuxAltGetEventErrorCode;
+			NativeGetEventError = LinuxAltGetEventError;
+			NativeSetEventError = LinuxAltSetEventError;
+		}
+		else if (PlatformProbe.IsLinux()) {
 			NativeCreate = LinuxCreate;
 			NativeDestroy = LinuxDestroy;
 			NativeCheckIndex = LinuxCheckIndex;
@@ -534,7 +562,7 @@ internal partial class NfsClient : IDisposable {
 					NativeDestroy(nativeObject);
 				}
 				nativeObject = IntPtr.Zero;
-				selfHandle.Free();
+				if (selfHandle.IsAllocated) selfHandle.Free();
 			}
 		}
 		// Set even when the block was skipped, so the flag only ever moves from false to true.
@@ -588,6 +616,7 @@ internal partial class NfsClient : IDisposable {
 		// Keeps the handler on the current OS thread for the length of the dispatch. It is paired
 		// with EndThreadAffinity after the switch.
 		System.Threading.Thread.BeginThreadAffinity();
+		try {
 		switch (eventId) {
 			// Stream read. The first parameter points to the stream id. On entry sizes[1] is the
 			// capacity of the native buffer, and on return it is the number of bytes actually
@@ -618,7 +647,7 @@ internal partial class NfsClient : IDisposable {
 					System.IO.Stream stream = client.GetStream(*parameters);
 					long offset = Marshal.ReadInt64(parameters[1]);
 					System.IO.SeekOrigin origin = (System.IO.SeekOrigin)Marshal.ReadInt32(parameters[2]);
-					Marshal.WriteIntPtr(parameters[1], (IntPtr)stream.Seek(offset, origin));
+					Marshal.WriteInt64(parameters[1], stream.Seek(offset, origin));
 				}
 				break;
 			case 503:
@@ -632,10 +661,10 @@ internal partial class NfsClient : IDisposable {
 					}
 				}
 				break;
-			// Stream length, written back through parameters[1] as a pointer-sized value.
+			// Stream length, written back through parameters[1] as a 64-bit value.
 			case 506: {
 					System.IO.Stream stream = client.GetStream(*parameters);
-					Marshal.WriteIntPtr(parameters[1], (IntPtr)stream.Length);
+					Marshal.WriteInt64(parameters[1], stream.Length);
 				}
 				break;
 			// Event ids 1 to 26 map one to one onto the handler's Fire methods. Each method
@@ -723,7 +752,11 @@ internal partial class NfsClient : IDisposable {
 			case 505:
 				break;
 		}
-		System.Threading.Thread.EndThreadAffinity();
+		} catch (Exception ex) {
+			client.SetErrorState(ex as NativeException ?? new NativeException(-1, ex.Message));
+		} finally {
+			System.Threading.Thread.EndThreadAffinity();
+		}
 		// A handler reports failure by setting the event error (see SetErrorState). Whatever code
 		// is set at this point is what the library sees.
 		return client.GetEventErrorCode(client.nativeObject);
