@@ -476,7 +476,10 @@ namespace Cbfs.Nfs.Connect
 						DestroyHandler(_nativeObject);
 					}
 					_nativeObject = IntPtr.Zero;
-					_handle.Free();
+					if (_handle.IsAllocated)
+					{
+						_handle.Free();
+					}
 				}
 			}
 			_disposed = true;
@@ -509,9 +512,9 @@ namespace Cbfs.Nfs.Connect
 			{
 				return 0;
 			}
-			// Pairs with EndThreadAffinity below. If a handler throws, the end call and the
-			// error-code read are both skipped.
+			// Pairs with EndThreadAffinity below, which runs even when a handler throws.
 			Thread.BeginThreadAffinity();
+			try {
 			switch (eventId)
 			{
 				// Ids 500 to 506 are stream requests. In each of them parameters[0] points to a
@@ -547,7 +550,7 @@ namespace Cbfs.Nfs.Connect
 					// The origin integer is cast directly to SeekOrigin, so the native values must
 					// match Begin=0, Current=1, End=2.
 					SeekOrigin origin = (SeekOrigin)Marshal.ReadInt32(parameters[2]);
-					Marshal.WriteIntPtr(parameters[1], (IntPtr)stream.Seek(offset, origin));
+					Marshal.WriteInt64(parameters[1], stream.Seek(offset, origin));
 					break;
 				}
 				case 503:
@@ -568,7 +571,7 @@ namespace Cbfs.Nfs.Connect
 				{
 					Stream stream = owner.GetStreamFromPointer(parameters[0]);
 					// The length is returned through the slot that parameters[1] points to.
-					Marshal.WriteIntPtr(parameters[1], (IntPtr)stream.Length);
+					Marshal.WriteInt64(parameters[1], stream.Length);
 					break;
 				}
 				// Ids 1 to 58 go to the sink in a fixed order. Renumbering any of them breaks the
@@ -635,7 +638,11 @@ namespace Cbfs.Nfs.Connect
 				case 505:
 					break;
 			}
-			Thread.EndThreadAffinity();
+			} catch (Exception ex) {
+				owner.SetLastError(ex as NativeException ?? new NativeException(-1, ex.Message));
+			} finally {
+				Thread.EndThreadAffinity();
+			}
 			// Reports whatever error a handler stored through SetLastError, or 0 if none was
 			// stored.
 			return owner.ReadEventErrorCode(owner._nativeObject);
