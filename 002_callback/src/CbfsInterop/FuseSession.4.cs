@@ -48,6 +48,7 @@ namespace CbfsInterop
             // Thread affinity keeps the managed thread bound to this OS thread while native code
             // waits on the callback.
             Thread.BeginThreadAffinity();
+            try {
 			switch (evtid) {
 				// Events 1 to 25 go to the matching handler with the raw parameter arrays. Each
 				// handler reads its own arguments.
@@ -158,8 +159,8 @@ namespace CbfsInterop
                     // param[2] holds the SeekOrigin value.
                     long offset = Marshal.ReadInt64(param[1]);
 					SeekOrigin origin = (SeekOrigin) Marshal.ReadInt32(param[2]);
-                    // The position is written back as a pointer-sized value.
-                    Marshal.WriteIntPtr(param[1], (IntPtr) stream.Seek(offset, origin));
+                    // The position is written back as a 64-bit value.
+                    Marshal.WriteInt64(param[1], stream.Seek(offset, origin));
 					break;
 					}
 				case 503:
@@ -184,15 +185,22 @@ namespace CbfsInterop
 				case 506:
 					{
                         Stream stream = refobj.GetStreamByHandle(param[0]);
-                        // The length is written back as a pointer-sized value.
-                        Marshal.WriteIntPtr(param[1], (IntPtr) stream.Length);
+                        // The length is written back as a 64-bit value.
+                        Marshal.WriteInt64(param[1], stream.Length);
 						break;
 					}
 
 			 	}
 				break;
             }                   
-            Thread.EndThreadAffinity();
+            }
+            catch (Exception ex) {
+                // An exception must not unwind into native code, so it becomes the event error.
+                refobj.SetEventErrorFrom(ex as FuseException ?? new FuseException(-1, ex.Message));
+            }
+            finally {
+                Thread.EndThreadAffinity();
+            }
 
             // The handlers report failure by setting the event error, and that code is passed back
             // to native code here.
