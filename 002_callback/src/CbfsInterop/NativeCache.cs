@@ -741,6 +741,7 @@ namespace CbfsInterop {
             // Handlers run inside a thread-affinity region that is closed below, so any managed
             // host keeps the callback on the native caller's thread.
             System.Threading.Thread.BeginThreadAffinity();
+            try {
             // Ids 1 to 10 are component events, forwarded unchanged with the raw parameter array
             // and its size array. The ICacheEvents implementation decodes them.
             switch (eventId) {
@@ -814,9 +815,8 @@ namespace CbfsInterop {
                     long offset = Marshal.ReadInt64(parameters[1]);
                     SeekOrigin origin = (SeekOrigin)Marshal.ReadInt32(parameters[2]);
                     // The resulting position is written back into the same slot that held the
-                    // offset. It is written at pointer width, so on a 64-bit process it fills the
-                    // full 8 bytes that were read.
-                    Marshal.WriteIntPtr(parameters[1], (IntPtr)stream.Seek(offset, origin));
+                    // offset, as the full 8 bytes that were read.
+                    Marshal.WriteInt64(parameters[1], stream.Seek(offset, origin));
                     break;
                 }
                 // For a flush request, the id must be registered, because there is no null check
@@ -837,15 +837,21 @@ namespace CbfsInterop {
                     break;
                 case 506: {
                     Stream stream = cache.GetStreamByHandle(*parameters);
-                    // The stream length is written at pointer width into parameters[1]. The stream
-                    // must support Length, or the exception propagates out of the callback.
-                    Marshal.WriteIntPtr(parameters[1], (IntPtr)stream.Length);
+                    // The stream length is written as a 64-bit value into parameters[1]. The stream
+                    // must support Length, or the exception is reported as the event error.
+                    Marshal.WriteInt64(parameters[1], stream.Length);
                     break;
                 }
                 }
                 break;
             }
-            System.Threading.Thread.EndThreadAffinity();
+            } catch (FuseException ex) {
+                cache.SetEventError(ex);
+            } catch (Exception ex) {
+                cache.SetEventError(new FuseException(-1, ex.Message));
+            } finally {
+                System.Threading.Thread.EndThreadAffinity();
+            }
 
             // Reports any error a handler recorded through SetEventError, so the native side sees
             // handler failures as a nonzero result. A value of 0 means success.
