@@ -663,6 +663,7 @@ namespace CbfsInterop
 			// Handlers may use thread-bound resources, so the runtime is told not to move this
 			// managed thread off its OS thread until the matching end call.
 			Thread.BeginThreadAffinity();
+			try {
 
 			// Ids 1 to 26 are forwarded unchanged to the event sink, which decodes the raw
 			// parameter and size arrays itself.
@@ -733,8 +734,8 @@ namespace CbfsInterop
 							long offset = Marshal.ReadInt64(*(nint*)((byte*)parameters + sizeof(nint)));
 							SeekOrigin origin = (SeekOrigin)Marshal.ReadInt32(*(nint*)((byte*)parameters + 2 * sizeof(nint)));
 							// The new position is written back into the same slot that carried the
-							// offset, as a pointer-sized value.
-							Marshal.WriteIntPtr(*(nint*)((byte*)parameters + sizeof(nint)), (nint)fs.Seek(offset, origin));
+							// offset, as a 64-bit value.
+							Marshal.WriteInt64(*(nint*)((byte*)parameters + sizeof(nint)), fs.Seek(offset, origin));
 							break;
 						}
 						case 503:
@@ -759,17 +760,22 @@ namespace CbfsInterop
 						{
 							Stream fs = client.GetStreamByHandle(*parameters);
 							// The length goes back through the pointer in parameters[1], as a
-							// pointer-sized value like the seek result.
-							Marshal.WriteIntPtr(*(nint*)((byte*)parameters + sizeof(nint)), (nint)fs.Length);
+							// 64-bit value like the seek result.
+							Marshal.WriteInt64(*(nint*)((byte*)parameters + sizeof(nint)), fs.Length);
 							break;
 						}
 					}
 					break;
 				}
 			}
-
+			} catch (FuseException ex) {
+				client.ReportError(ex);
+			} catch (Exception ex) {
+				client.ReportError(new FuseException(-1, ex.Message));
+			} finally {
 			// Must pair with BeginThreadAffinity on every path that reaches it.
 			Thread.EndThreadAffinity();
+			}
 			
 			// The pending event error becomes the return value, so a handler that called
 			// ReportError makes the native operation fail with that code.
