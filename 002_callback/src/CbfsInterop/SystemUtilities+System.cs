@@ -244,7 +244,7 @@ internal static class ListExtensions{
 		else {
 			// Starting at the highest index means each RemoveAt leaves the positions of the
 			// elements still to be removed unchanged.
-			for(int i=index+count-1; i >=0 && i < list.Count; i--) {
+			for(int i=index+count-1; i >=index && i >=0 && i < list.Count; i--) {
 				list.RemoveAt(i);
 			}
 		}
