@@ -418,10 +418,11 @@ internal partial class TorbeLorion : IDisposable
 			return 0;
 
 		// The thread is pinned to its OS thread while application handlers run, because the driver
-		// calls in on its own threads. Every exit path between this call and EndThreadAffinity
-		// would leave affinity set; an exception thrown by a handler skips the matching call.
+		// calls in on its own threads. EndThreadAffinity runs in a finally block, so every exit
+		// path releases the affinity; an exception thrown by a handler becomes the event error.
 		Thread.BeginThreadAffinity();
 
+        try {
         switch (eventId)
         {
 
@@ -632,10 +633,8 @@ internal partial class TorbeLorion : IDisposable
 				// SeekOrigin, so the driver's codes must match 0 = Begin, 1 = Current, 2 = End.
 				long offset = Marshal.ReadInt64(parameters[1]);
 				SeekOrigin origin = (SeekOrigin)Marshal.ReadInt32(parameters[2]);
-				// The new position is written back through the same pointer as an IntPtr, which is
-				// 8 bytes only in a 64-bit process; on 32-bit the upper half of the 64-bit slot is
-				// left as it was.
-				Marshal.WriteIntPtr(parameters[1], (IntPtr)seekStream.Seek(offset, origin));
+				// The new position is written back through the same pointer as a 64-bit value.
+				Marshal.WriteInt64(parameters[1], seekStream.Seek(offset, origin));
 				break;
 			case 503:		// SSFlush
 				Stream flushStream = inst.GetStreamFromHandle(parameters[0]);
@@ -653,13 +652,17 @@ internal partial class TorbeLorion : IDisposable
 				break;
 			case 506:		// SSGetLength
 				Stream lengthStream = inst.GetStreamFromHandle(parameters[0]);
-				// The length goes back through an IntPtr write, with the same pointer-size limit
-				// as the seek result.
-				Marshal.WriteIntPtr(parameters[1], (IntPtr)lengthStream.Length);
+				// The length goes back as a 64-bit value, like the seek result.
+				Marshal.WriteInt64(parameters[1], lengthStream.Length);
 				break;
         }
-
+        } catch (FuseException ex) {
+		inst.SetEventError(ex);
+        } catch (Exception ex) {
+		inst.SetEventError(new FuseException(-1, ex.Message));
+        } finally {
 		Thread.EndThreadAffinity();
+        }
 
 		// The value returned to the driver is the event error code, not a result of the handler
 		// itself. Handlers report failure by setting the event error through SetEventError; a
