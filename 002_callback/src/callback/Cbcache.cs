@@ -129,6 +129,7 @@ namespace TorbeLor {
 				obj.WriteInt30((System.Int32) 9256);
 
 			} catch(ConnectorException ex) {
+				throw new TorbeLorCbcacheException(ex);
 			}
 		}
 
@@ -533,7 +534,11 @@ namespace TorbeLor {
 				 CbcacheErrorEventArgs eo = new CbcacheErrorEventArgs();
 				 eo._ErrorCode = ce.GetCode();
 				 eo._Description = ce.GetDescription();
-				 OnError(this, eo);
+				 try {
+					 OnError(this, eo);
+				 } catch(Exception) {
+					 // The caller still stores the original error through SetEventError.
+				 }
 			}
 		}
 
