@@ -36,8 +36,8 @@ namespace callback.TorbeLor {
 			if (container != null) {
 				container.Add(this);
 			}
-			// Any FuseException from creating or configuring the native object is swallowed here,
-			// and every later member then uses obj without a null check.
+			// Any FuseException from creating or configuring the native object is rethrown here,
+			// since every later member uses obj without a null check.
 			try {
 				syncObj = new object();
 				obj = new NativeCache(this, syncObj, rtk);
@@ -108,6 +108,7 @@ namespace callback.TorbeLor {
 				obj.SetReadAheadCount(9256);
 
 			} catch (FuseException ex_) {
+				throw new TorbeLorException(ex_, "CBCache");
 				
 				
 			}
@@ -727,7 +728,11 @@ namespace callback.TorbeLor {
 				e2._ErrorCode = ce.GetErrorCode();
 				e2._Description = ce.GetErrorMessage();
 
-				OnError(this, e2);			
+				try {
+					OnError(this, e2);
+				} catch (Exception) {
+					// The caller still stores the original error through SetEventError.
+				}
 
 			}
 		}
