@@ -245,7 +245,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			obj.qL(false);
 			obj.Aq(0);
 			obj.AA(0L);
-		} catch (cbf220X.oT) {
+		} catch (cbf220X.oT e) {
+			throw new CydaVikCbfilterException(e);
 		}
 	}
 
