@@ -80,8 +80,7 @@ namespace callback.CydaVik {
 				// The core object shares syncObj, the same lock InvokeEvent holds while waiting
 				// for marshalled events.
 				obj = new cbf220X.ov(this, syncObj, rtk);
-				// Construction errors of the core type are swallowed here, so the constructor does
-				// not throw. If building the core object itself fails, obj stays null.
+				// Construction errors of the core type are rethrown as the component's error.
 				obj.b("CydaVik");
 				obj.g("8678");
 				// These starting values mirror the DefaultValue attributes below: Altitude "",
@@ -95,7 +94,8 @@ namespace callback.CydaVik {
 				// enum's default member.
 				obj.pH(0);
 				obj.pC(0L);
-			} catch (cbf220X.oT) {
+			} catch (cbf220X.oT ee) {
+				throw new CydaVikCbmonitorException(ee);
 			}
 		}
 
@@ -1661,7 +1661,11 @@ namespace callback.CydaVik {
 				// failures the code is the -1 given when it was built.
 				e._ErrorCode = ce.s();
 				e._Description = ce.M();
-				OnError(this, e);
+				try {
+					OnError(this, e);
+				} catch (Exception) {
+					// The caller still stores the original error through mD.
+				}
 			}
 		}
 		/// <summary>
