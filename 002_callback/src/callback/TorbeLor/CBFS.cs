@@ -2524,10 +2524,7 @@ public partial class CBFS : System.ComponentModel.Component, CbfsInterop.IWindow
       syncObj = new object();
       // syncObj must exist before the connection is built, because the connection is handed the
       // same lock that InvokeEvent waits on.
-      // The core refuses a platform it does not run on; that refusal is the component's error and
-      // is not swallowed with the setup errors below.
-      try { obj = new CbfsInterop.TorbeLorion(this, syncObj, rtk); }
-      catch (CbfsInterop.FuseException ex) { throw new TorbeLorException(ex, "CBFS"); }
+      obj = new CbfsInterop.TorbeLorion(this, syncObj, rtk);
 
       obj.SetProductName("TorbeLor");
       obj.SetProductVersion("9749");
@@ -2607,7 +2604,7 @@ public partial class CBFS : System.ComponentModel.Component, CbfsInterop.IWindow
       // property or method call is where any failure surfaces.
       obj.WriteSetting57Bool(false);
 
-    } catch (CbfsInterop.FuseException) { }
+    } catch (CbfsInterop.FuseException ex) { throw new TorbeLorException(ex, "CBFS"); }
 
   }
 
@@ -2735,7 +2732,11 @@ public partial class CBFS : System.ComponentModel.Component, CbfsInterop.IWindow
       CBFSErrorEventArgs e = new CBFSErrorEventArgs();
       e._ErrorCode = ce.GetCode();
       e._Description = ce.GetDescription();
-      OnError(this, e);
+      try {
+        OnError(this, e);
+      } catch (Exception) {
+        // The caller still stores the original error through SetEventError.
+      }
     }
   }
 
