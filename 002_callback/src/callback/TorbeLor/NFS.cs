@@ -65,7 +65,7 @@ public partial class NFS : System.ComponentModel.Component, IFileSystemEvents
         container.Add(this);
       }
 
-      // A FuseException during setup is swallowed, so the constructor itself does not throw it.
+      // A FuseException during setup is rethrown as the component's error.
       try {
         // The same syncObj is shared with NfsClient and with InvokeEvent's lock, so both
         // synchronise on one monitor.
@@ -78,8 +78,8 @@ public partial class NFS : System.ComponentModel.Component, IFileSystemEvents
         obj.SetIntSlot13(2049);
       }
       
-      catch (FuseException) {
-        
+      catch (FuseException ex) {
+        throw new TorbeLorException(ex, "NFS");
       }
     }
     /// <summary>
@@ -1497,7 +1497,11 @@ public partial class NFS : System.ComponentModel.Component, IFileSystemEvents
         NFSErrorEventArgs ev = new NFSErrorEventArgs();
         ev._ErrorCode = (int)ce.GetCode();
         ev._Description = ce.GetDescription();
-        hasOnError(this, ev);
+        try {
+          hasOnError(this, ev);
+        } catch (Exception) {
+          // The caller still stores the original error through SetEventError.
+        }
       }
     }
     #region Dispatching
