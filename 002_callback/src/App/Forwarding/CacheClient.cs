@@ -764,9 +764,10 @@ internal unsafe static int DispatchCallback(IntPtr context,int eventId,int param
                 return (0);
             }
             // Affinity brackets the handler call so the runtime keeps the managed thread on the
-            // current OS thread while native code waits on it. The matching EndThreadAffinity is
-            // reached only when the switch finishes without throwing.
+            // current OS thread while native code waits on it. The matching EndThreadAffinity
+            // runs on every path, and an exception becomes the event error.
             Thread.BeginThreadAffinity();
+            try {
 	        // Native event ids start at 1, so subtracting 1 maps id 1 to case 0 (FireBeforeFlush)
 	        // up to id 10 (FireWriteData). Any other id falls through to the stream range.
 	        switch(eventId - 1) {
@@ -838,12 +839,10 @@ internal unsafe static int DispatchCallback(IntPtr context,int eventId,int param
 					    Stream seekStream = client.GetStreamByHandle(parameters[0]);
 					    // The seek offset is read as 64 bits from the slot in parameters[1], and
 					    // the origin as a 32-bit value cast straight to SeekOrigin. The new
-					    // position is written back to the same slot as a pointer-sized value.
+					    // position is written back to the same slot as a 64-bit value.
 					    long llPos = Marshal.ReadInt64(parameters[1]);
 					    SeekOrigin whence = (SeekOrigin)Marshal.ReadInt32(parameters[2]);
-						// On a 32-bit process, converting a position above Int32.MaxValue to
-						// IntPtr throws OverflowException.
-						Marshal.WriteIntPtr(parameters[1], (IntPtr)seekStream.Seek(llPos, whence));
+						Marshal.WriteInt64(parameters[1], seekStream.Seek(llPos, whence));
 					    break;
 				    case 3:
 					    Stream flushStream = client.GetStreamByHandle(parameters[0]);
@@ -862,15 +861,18 @@ internal unsafe static int DispatchCallback(IntPtr context,int eventId,int param
 				    case 6:
 					    Stream lengthStream = client.GetStreamByHandle(parameters[0]);
 					    long res = lengthStream.Length;
-						// Like the seek result, the length is written back as a pointer-sized
-						// value, so its width depends on the process bitness.
-						Marshal.WriteIntPtr(parameters[1], (IntPtr)res);
+						// Like the seek result, the length is written back as a 64-bit value.
+						Marshal.WriteInt64(parameters[1], res);
 					    break;
 			        }
 			        break;
                 }
 	        }
-            Thread.EndThreadAffinity();
+            } catch (Exception ex) {
+                client.SetEventError(ex as ConnectorException ?? new ConnectorException(-1, ex.Message));
+            } finally {
+                Thread.EndThreadAffinity();
+            }
             // The value returned to native code is whatever event error is set on the handle after
             // the handler ran; 0 means success.
             int result = client.GetEventErrorCodeValue(client._handle);
