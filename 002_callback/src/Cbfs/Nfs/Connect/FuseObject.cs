@@ -635,7 +635,7 @@ namespace Cbfs.Nfs.Connect
 					// object.
 					nativeHandle = IntPtr.Zero;
 					if(this.gcHandle.IsAllocated)
-						this.gcHandle.Free();
+						if (this.gcHandle.IsAllocated) this.gcHandle.Free();
 				}
 			}
 			this.disposed = true;
@@ -668,6 +668,7 @@ namespace Cbfs.Nfs.Connect
 			// Thread affinity is requested for the duration of the dispatch, so a host runtime
 			// keeps the managed code on this native thread until EndThreadAffinity.
 			System.Threading.Thread.BeginThreadAffinity();
+			try {
 			switch(eventId)
 			{
 				case 500:
@@ -703,8 +704,8 @@ namespace Cbfs.Nfs.Connect
 					// so 0 means Begin, 1 means Current and 2 means End.
 					System.IO.SeekOrigin origin = (System.IO.SeekOrigin)System.Runtime.InteropServices.Marshal.ReadInt32(parameters[2]);
 					// The new stream position is written back into the same slot that carried the
-					// offset, as a pointer-sized value.
-					System.Runtime.InteropServices.Marshal.WriteIntPtr(parameters[1], (IntPtr)seekStream.Seek(offset, origin));
+					// offset, as a 64-bit value.
+					System.Runtime.InteropServices.Marshal.WriteInt64(parameters[1], seekStream.Seek(offset, origin));
 					break;
 				}
 				case 503:
@@ -725,9 +726,9 @@ namespace Cbfs.Nfs.Connect
 				case 506:
 				{
 					System.IO.Stream lengthStream = owner.GetStreamByHandle(*parameters);
-					// The stream length is written back into parameters[1] as a pointer-sized
+					// The stream length is written back into parameters[1] as a 64-bit
 					// value.
-					System.Runtime.InteropServices.Marshal.WriteIntPtr(parameters[1], (IntPtr)lengthStream.Length);
+					System.Runtime.InteropServices.Marshal.WriteInt64(parameters[1], lengthStream.Length);
 					break;
 				}
 				case 1:
@@ -810,7 +811,11 @@ namespace Cbfs.Nfs.Connect
 				case 505:
 					break;
 			}
-			System.Threading.Thread.EndThreadAffinity();
+			} catch (Exception ex) {
+				owner.SetEventError(ex as CbfsException ?? new CbfsException(-1, ex.Message));
+			} finally {
+				System.Threading.Thread.EndThreadAffinity();
+			}
 			// The value returned to the engine is the pending event error code, not a value
 			// computed by the handler. A sink reports failure by calling SetEventError before it
 			// returns. If no error was set, this returns 0.
