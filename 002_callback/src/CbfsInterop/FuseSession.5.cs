@@ -24,7 +24,7 @@ namespace CbfsInterop
                         destroyInstance(nativeHandle);
                     nativeHandle = IntPtr.Zero;
                     if(this.selfHandle.IsAllocated)
-                        this.selfHandle.Free();
+                        if (this.selfHandle.IsAllocated) this.selfHandle.Free();
                 }
             }
             this.disposed = true;
