@@ -20,7 +20,7 @@ namespace CbfsInterop {
                     // The handle is zeroed even when it was already zero, so every accessor
                     // afterwards takes its no-handle early return.
                     _handle = IntPtr.Zero;
-                    _selfHandle.Free();
+                    if (_selfHandle.IsAllocated) _selfHandle.Free();
                 }
             }
             _disposed = true;
