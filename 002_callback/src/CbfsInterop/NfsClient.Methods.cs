@@ -21,7 +21,7 @@ namespace CbfsInterop
 						DestroyObjectFn(_handle);
 					}
 					_handle = IntPtr.Zero;
-					_gcHandle.Free();
+					if (_gcHandle.IsAllocated) _gcHandle.Free();
 				}
 			}
 			// Set even when the block was skipped, so the flag only ever moves from false to true.
