@@ -30,8 +30,7 @@ namespace callback.TorbeLor
 		public FUSE(String rtk) : this(null, rtk){}
 		public FUSE(System.ComponentModel.IContainer container) : this(container, null){}
 		/// <summary>
-		/// FuseException during setup is swallowed, so constructing the component never throws it.
-		/// Callers see failures only from later member calls.
+		/// A FuseException during setup is rethrown as the component's error.
 		/// </summary>
 		public FUSE(System.ComponentModel.IContainer container, String rtk)
 		{
@@ -52,7 +51,7 @@ namespace callback.TorbeLor
 				obj.SetWorkerCount(0);
 				obj.SetTotalBytes(0);
 			}
-			catch (CbfsInterop.FuseException) {}
+			catch (CbfsInterop.FuseException e) { throw new TorbeLorException(e, "FUSE"); }
 		}
 
 		// Event-args pools
@@ -1046,7 +1045,14 @@ namespace callback.TorbeLor
 			FUSEErrorEventArgs errorArgs = new FUSEErrorEventArgs();
 			errorArgs._ErrorCode = ce.GetErrorCode();
 			errorArgs._Description = ce.GetDescription();
-			OnError(this, errorArgs);
+			try
+			{
+				OnError(this, errorArgs);
+			}
+			catch (Exception)
+			{
+				// The caller still stores the original error through SetEventError.
+			}
 		}
 
 		/// <summary>
