@@ -115,7 +115,7 @@ public class CBCacheTests
     }
 
     [Fact]
-    public void AHandlerExceptionBecomesTheErrorOfTheCallThatRaisedTheEvent()
+    public unsafe void AHandlerExceptionBecomesTheErrorOfTheCallThatRaisedTheEvent()
     {
         using var cache = new CBCache();
         string reported = null;
@@ -127,6 +127,12 @@ public class CBCacheTests
         var ex = Assert.Throws<TorbeLorException>(() => cache.FileFlush("f1", Constants.FLUSH_MODE_SYNC, 0, IntPtr.Zero));
         Assert.Contains("disk full", ex.Message);
         Assert.Contains("disk full", reported);
+        // A stream request for an id that no stream holds fails the event, not the process.
+        int id = 99;
+        IntPtr* p = stackalloc IntPtr[2];
+        int* cb = stackalloc int[2];
+        p[0] = (IntPtr)(&id);
+        Assert.Equal(-1, Native.TorbeLor_FireEvent(Native.Handle(cache), 503, 2, p, cb));
     }
 
     [Fact]

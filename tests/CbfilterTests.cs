@@ -185,5 +185,11 @@ public unsafe class CbfilterTests
         Assert.Equal(-1, code);
         Assert.StartsWith("-1 An unhandled error occurred in the NotifyCloseFile event handler: boom", reported);
         Marshal.FreeHGlobal(name);
+
+        // A stream request for an id that no stream holds fails the event, not the process.
+        IntPtr id = Marshal.AllocHGlobal(4);
+        Marshal.WriteInt32(id, 99);
+        Assert.Equal(-1, Fire(f, 503, new IntPtr[] { id, 0 }, new int[2]));
+        Marshal.FreeHGlobal(id);
     }
 }

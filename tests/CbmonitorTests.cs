@@ -95,6 +95,10 @@ public unsafe class CbmonitorTests
         p[0] = 0;
 
         Assert.Equal(-1, Native.CydaVik_FireEvent(Native.Handle(m), 5, 1, p, cb));
+        // A stream request for an id that no stream holds fails the event, not the process.
+        int id = 99;
+        p[0] = (IntPtr)(&id);
+        Assert.Equal(-1, Native.CydaVik_FireEvent(Native.Handle(m), 503, 1, p, cb));
     }
 
     [Fact]

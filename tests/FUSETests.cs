@@ -110,5 +110,8 @@ public unsafe class FUSETests
         Assert.Equal(-1, Fire(fuse, 15, slots));
         Assert.Equal(-1, TorbeLor_FUSE_GetEventErrorCode(Native.Handle(fuse)));
         Assert.Contains("no access", reported);
+        // A stream request for an id that no stream holds fails the event, not the process.
+        int id = 99;
+        Assert.Equal(-1, Fire(fuse, 503, new IntPtr[] { (IntPtr)(&id), 0 }));
     }
 }

@@ -138,5 +138,9 @@ public unsafe class NFSTests
 
         Assert.Equal(-1, Native.TorbeLor_FireEvent(Native.Handle(nfs), Lookup, 4, p, cb));
         Assert.Contains("no such entry", reported);
+        // A stream request for an id that no stream holds fails the event, not the process.
+        int id = 99;
+        p[0] = (IntPtr)(&id);
+        Assert.Equal(-1, Native.TorbeLor_FireEvent(Native.Handle(nfs), 503, 4, p, cb));
     }
 }
