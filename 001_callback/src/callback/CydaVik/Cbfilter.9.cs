@@ -51,7 +51,11 @@ namespace callback.CydaVik {
         CbfilterErrorEventArgs e = new CbfilterErrorEventArgs();
         e._ErrorCode = ce.s();
         e._Description = ce.M();
-        pd(this, e);
+        try {
+          pd(this, e);
+        } catch (Exception) {
+          // The caller still stores the original error through Jr.
+        }
       }
     }
         [DefaultValue(null)]
