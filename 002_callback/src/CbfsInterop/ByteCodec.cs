@@ -8,17 +8,15 @@ namespace CbfsInterop
     /// </summary>
     internal static class ByteCodec
     {
-        public static Encoding _AO() => Encoding.Latin1;
+        public static Encoding DefaultEncoding() => Encoding.Latin1;
 
-        public static byte[] _u(string text, string charset) => Named(charset).GetBytes(text);
+        public static byte[] GetBytes(string text, string charset) => Named(charset).GetBytes(text);
 
-        public static string _hl(byte[] bytes, string charset) => Named(charset).GetString(bytes);
+        public static string GetString(byte[] bytes, string charset) => Named(charset).GetString(bytes);
 
-        public static byte[] _BH(string text) => _AO().GetBytes(text);
+        private static Encoding Named(string charset) => string.IsNullOrEmpty(charset) ? DefaultEncoding() : Encoding.GetEncoding(charset);
 
-        private static Encoding Named(string charset) => string.IsNullOrEmpty(charset) ? _AO() : Encoding.GetEncoding(charset);
-
-        public static byte[] GetBytes(string text) => _BH(text);
+        public static byte[] GetBytes(string text) => DefaultEncoding().GetBytes(text);
 
         /// <summary>
         /// One byte per char: its low byte, as the streams write chars.

@@ -21,11 +21,9 @@ namespace CbfsInterop
 
         public int GetCode() => code;
         public int GetErrorCode() => code;
-        public int _XK() => code;
         public string GetMessage() => Message;
         public string GetMessageText() => Message;
         public string GetDescription() => Message;
         public string GetErrorMessage() => Message;
-        public string _RK() => Message;
     }
 }

@@ -11,7 +11,7 @@ namespace CbfsInterop {
         /// Safe to call repeatedly. Only the first call destroys the native object and frees the
         /// GCHandle, and every later call just sets _disposed again.
         /// </summary>
-        public void _T(bool disposing) {
+        public void ReleaseHandle(bool disposing) {
             if (!_disposed) {
                 lock (this) {
                     if (_handle != IntPtr.Zero) {

@@ -412,7 +412,7 @@ namespace CbfsInterop {
         /// </summary>
         public void SetEventError(FuseException error) {
             if (error == null) SetEventErrorHandler(_handle, 0, null);
-            else SetEventErrorHandler(_handle, error._XK(), error._RK());
+            else SetEventErrorHandler(_handle, error.GetCode(), error.GetMessage());
         }
         /// <summary>
         /// The event error is cleared before throwing. Otherwise the same error would stay pending
@@ -682,7 +682,7 @@ namespace CbfsInterop {
         /// <summary>
         /// The finalizer passes false and Dispose passes true, the usual dispose pattern flag.
         /// </summary>
-        ~NativeCache() { _T(false); }
+        ~NativeCache() { ReleaseHandle(false); }
         /// <summary>
         /// The platform test is cached after the first call. Concurrent first calls compute the
         /// same value, so racing writes do not change the result.
@@ -705,7 +705,7 @@ namespace CbfsInterop {
         {
             // The finalizer is suppressed only after cleanup returns, so an exception during
             // Dispose leaves finalization still scheduled.
-            _T(true);
+            ReleaseHandle(true);
             GC.SuppressFinalize(this);
         }
 

@@ -18,7 +18,7 @@ internal class TextStream : StreamWrapper {
 	public string ReadAllText()
 	{
 		byte[] bytes = ToArray2();
-		return CbfsInterop.ByteCodec._AO().GetString(bytes, 0, bytes.Length);
+		return CbfsInterop.ByteCodec.DefaultEncoding().GetString(bytes, 0, bytes.Length);
 	}
 
 }

@@ -10,12 +10,12 @@ namespace App.SystemUtilities
 	{
 		public static byte[] ToBytes(string s, string cs)
 		{
-			return CbfsInterop.ByteCodec._u(s, cs);
+			return CbfsInterop.ByteCodec.GetBytes(s, cs);
 		}
 
 		public static string FromBytes(byte[] bytes, string cs)
 		{
-			return CbfsInterop.ByteCodec._hl(bytes, cs);
+			return CbfsInterop.ByteCodec.GetString(bytes, cs);
 		}
 	}
 
@@ -325,7 +325,7 @@ namespace App.SystemUtilities
 
 		public virtual TextBuilder AppendBytesRange(byte[] bytes, int offset, int count)
 		{
-			builder.Append(CbfsInterop.ByteCodec._AO().GetChars(bytes, offset, count));
+			builder.Append(CbfsInterop.ByteCodec.DefaultEncoding().GetChars(bytes, offset, count));
 			return this;
 		}
 
@@ -368,7 +368,7 @@ namespace App.SystemUtilities
 
 		public virtual byte[] ToByteArray()
 		{
-			return CbfsInterop.ByteCodec._BH(GetText());
+			return CbfsInterop.ByteCodec.GetBytes(GetText());
 		}
 
 		public string GetText()
@@ -521,7 +521,7 @@ namespace App.SystemUtilities
 
 		public virtual void WriteString(string text)
 		{
-			WriteBytes(CbfsInterop.ByteCodec._BH(text));
+			WriteBytes(CbfsInterop.ByteCodec.GetBytes(text));
 		}
 
 		public virtual void WriteByte(int value)

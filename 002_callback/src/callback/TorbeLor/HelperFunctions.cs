@@ -438,15 +438,15 @@ namespace callback.TorbeLor
         /// The message comes from the FuseException itself, and the numeric code is taken in the
         /// chained constructor before the wrapper is stripped.
         /// </summary>
-        internal TorbeLorException(CbfsInterop.FuseException e) : this(e._RK(), e, "") { }
-        internal TorbeLorException(CbfsInterop.FuseException e, string ctl) : this(e._RK(), e, ctl) { }
+        internal TorbeLorException(CbfsInterop.FuseException e) : this(e.GetMessage(), e, "") { }
+        internal TorbeLorException(CbfsInterop.FuseException e, string ctl) : this(e.GetMessage(), e, ctl) { }
         public TorbeLorException(string msg, System.Exception e) : this(msg, e, "") { }
         public TorbeLorException(string msg, System.Exception e, string ctl) : base(msg, GetOriginalException(e))
         {
             // The code is read from e itself, not from the unwrapped inner exception, so a
             // FuseException's code survives even though it is dropped from InnerException.
             if (e != null && e is CbfsInterop.FuseException)
-                this.code = ((CbfsInterop.FuseException)e)._XK();
+                this.code = ((CbfsInterop.FuseException)e).GetCode();
 			// Source is set to the control name; the constructors without a ctl argument pass an
 			// empty string.
 			Source = ctl;
