@@ -1115,8 +1115,8 @@ namespace callback.TorbeLor
 		    {
 		        try
 		        {
-		            // Each read builds a new list object over the session's rule set; true marks
-		            // it as the denied list, as opposed to AccessGrantedProcesses.
+		            // Each read builds a new list object over the session's denied rule set;
+		            // AccessGrantedProcesses reads the granted one.
 		            return new ProcessAccessRuleList(obj.GetEvents(), true);
 		        }
 		        catch (CbfsInterop.FuseException e)
