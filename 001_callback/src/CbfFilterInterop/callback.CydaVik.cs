@@ -395,11 +395,11 @@ namespace cbf220X {
 		/// <summary>
 		/// Only stores the value. Nothing in this class reads ProductName or ConfigValue.
 		/// </summary>
-		public void b(String name) {
+		public void SetProductName(String name) {
 			ProductName = name;
 		}
 
-		public void g(String value) {
+		public void SetConfigValue(String value) {
 			ConfigValue = value;
 		}
 
@@ -437,7 +437,7 @@ namespace cbf220X {
 		/// A null argument clears the event error by sending code 0. Otherwise the exception's code
 		/// and message become the event error that HandleCallback returns.
 		/// </summary>
-		public void mD(FilterException error) {
+		public void SetEventError(FilterException error) {
 			if (error == null) SetEventErrorAndCode(handle, 0, null);
 			else SetEventErrorAndCode(handle, error._ye(), error._aL());
 		}
@@ -845,10 +845,10 @@ namespace cbf220X {
 			}
 			}
 			catch (FilterException error) {
-				monitor.mD(error);
+				monitor.SetEventError(error);
 			}
 			catch (Exception error) {
-				monitor.mD(new FilterException(-1, error.Message));
+				monitor.SetEventError(new FilterException(-1, error.Message));
 			}
 			finally {
 				Thread.EndThreadAffinity();
@@ -858,7 +858,7 @@ namespace cbf220X {
 			return monitor.ReadEventErrorCode(monitor.handle);
 		}
 
-		internal String K() {
+		internal String GetCharset() {
 			if (handle == IntPtr.Zero) return null;
 			try {
 				// Property 8000 holds a code page. A value of 0 maps to 28591 on non-Windows

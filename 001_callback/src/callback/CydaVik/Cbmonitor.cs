@@ -81,8 +81,8 @@ namespace callback.CydaVik {
 				// for marshalled events.
 				obj = new cbf220X.ov(this, syncObj, rtk);
 				// Construction errors of the core type are rethrown as the component's error.
-				obj.b("CydaVik");
-				obj.g("8678");
+				obj.SetProductName("CydaVik");
+				obj.SetConfigValue("8678");
 				// These starting values mirror the DefaultValue attributes below: Altitude "",
 				// FireVolumeEvents 0, ProcessCachedIORequests false, ProcessFailedRequests false,
 				// SerializeEvents 0 and Tag 0. Changing a default means changing both places.
@@ -219,7 +219,7 @@ namespace callback.CydaVik {
 				// refilled for a later event.
 				CbmonitorAfterFilterAttachToVolumeEventArgs e = cbmonitorAfterFilterAttachToVolumeEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				// Strings from the native side are narrow off Windows and UTF-16 on Windows. The
 				// choice must match the one StringToSPTRBuf makes when writing strings out.
 				e._VolumeName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -243,7 +243,7 @@ namespace callback.CydaVik {
 					// into the native caller.
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterFilterAttachToVolume event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				// Only ResultCode is copied back to the native side. Changes a handler makes to
@@ -265,7 +265,7 @@ namespace callback.CydaVik {
 			if (OnAfterFilterDetachFromVolume != null) {
 				CbmonitorAfterFilterDetachFromVolumeEventArgs e = cbmonitorAfterFilterDetachFromVolumeEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._VolumeName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				e._ResultCode = (int)param[1];
 				try {
@@ -278,7 +278,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterFilterDetachFromVolume event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[1] = (IntPtr)e._ResultCode;
@@ -296,7 +296,7 @@ namespace callback.CydaVik {
 			if (OnBeforeFilterAttachToVolume != null) {
 				CbmonitorBeforeFilterAttachToVolumeEventArgs e = cbmonitorBeforeFilterAttachToVolumeEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._VolumeName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				// Any non-zero slot value counts as true. For example, 1 and 0xFF both give
 				// SkipVolume == true.
@@ -312,7 +312,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeFilterAttachToVolume event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				// SkipVolume is normalised to exactly 1 or 0 on the way back, whatever non-zero
@@ -334,7 +334,7 @@ namespace callback.CydaVik {
 			if (OnError != null) {
 				CbmonitorErrorEventArgs e = cbmonitorErrorEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				// In the Error event the code comes first and the description second, the reverse
 				// of the other events' string-first layout.
 				e._ErrorCode = (int)param[0];
@@ -351,7 +351,7 @@ namespace callback.CydaVik {
 					// would call the same OnError subscribers that have just thrown, possibly
 					// recursing. It goes straight to the core object.
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the Error event handler: " + ex.Message);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				// Error has no ResultCode, so nothing is written back before the args are returned
@@ -369,7 +369,7 @@ namespace callback.CydaVik {
 			if (OnFilterStart != null) {
 				CbmonitorFilterStartEventArgs e = cbmonitorFilterStartEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				// Events without a file name carry ResultCode in slot 0, so it is both read from
 				// and written back to param[0].
 				e._ResultCode = (int)param[0];
@@ -383,7 +383,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the FilterStart event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[0] = (IntPtr)e._ResultCode;
@@ -401,7 +401,7 @@ namespace callback.CydaVik {
 			if (OnFilterStop != null) {
 				CbmonitorFilterStopEventArgs e = cbmonitorFilterStopEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._ResultCode = (int)param[0];
 				try {
 					if (invoker != null && !object.ReferenceEquals(invoker, System.Threading.SynchronizationContext.Current)) {
@@ -413,7 +413,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the FilterStop event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[0] = (IntPtr)e._ResultCode;
@@ -431,7 +431,7 @@ namespace callback.CydaVik {
 			if (OnNotifyCanFileBeDeleted != null) {
 				CbmonitorNotifyCanFileBeDeletedEventArgs e = cbmonitorNotifyCanFileBeDeletedEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				e._RequestType = (int)param[1];
 				// CanDelete is reported to the handler but is not copied back. Only ResultCode at
@@ -449,7 +449,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyCanFileBeDeleted event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[4] = (IntPtr)e._ResultCode;
@@ -467,7 +467,7 @@ namespace callback.CydaVik {
 			if (OnNotifyCleanupFile != null) {
 				CbmonitorNotifyCleanupFileEventArgs e = cbmonitorNotifyCleanupFileEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				e._ResultCode = (int)param[1];
 				try {
@@ -480,7 +480,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyCleanupFile event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[1] = (IntPtr)e._ResultCode;
@@ -498,7 +498,7 @@ namespace callback.CydaVik {
 			if (OnNotifyCloseFile != null) {
 				CbmonitorNotifyCloseFileEventArgs e = cbmonitorNotifyCloseFileEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				e._ResultCode = (int)param[1];
 				try {
@@ -511,7 +511,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyCloseFile event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[1] = (IntPtr)e._ResultCode;
@@ -529,7 +529,7 @@ namespace callback.CydaVik {
 			if (OnNotifyCreateFile != null) {
 				CbmonitorNotifyCreateFileEventArgs e = cbmonitorNotifyCreateFileEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				e._ExistingAttributes = (int)param[1];
 				e._DesiredAccess = (int)param[2];
@@ -553,7 +553,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyCreateFile event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				// Slot 10 is ResultCode for CreateFile. Adding or reordering inputs shifts this
@@ -573,7 +573,7 @@ namespace callback.CydaVik {
 			if (OnNotifyCreateHardLink != null) {
 				CbmonitorNotifyCreateHardLinkEventArgs e = cbmonitorNotifyCreateHardLinkEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				// Both names are decoded with the same charset rule as the file name.
 				e._LinkName = useUTF8() ? Marshal.PtrToStringAnsi(param[1]) : Marshal.PtrToStringUni(param[1]);
@@ -589,7 +589,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyCreateHardLink event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[3] = (IntPtr)e._ResultCode;
@@ -607,7 +607,7 @@ namespace callback.CydaVik {
 			if (OnNotifyDeleteFile != null) {
 				CbmonitorNotifyDeleteFileEventArgs e = cbmonitorNotifyDeleteFileEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				e._RequestType = (int)param[1];
 				e._ResultCode = (int)param[2];
@@ -621,7 +621,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyDeleteFile event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[2] = (IntPtr)e._ResultCode;
@@ -639,7 +639,7 @@ namespace callback.CydaVik {
 			if (OnNotifyDeleteReparsePoint != null) {
 				CbmonitorNotifyDeleteReparsePointEventArgs e = cbmonitorNotifyDeleteReparsePointEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				e._Status = (int)param[1];
 				e._ResultCode = (int)param[2];
@@ -653,7 +653,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyDeleteReparsePoint event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[2] = (IntPtr)e._ResultCode;
@@ -671,7 +671,7 @@ namespace callback.CydaVik {
 			if (OnNotifyEnumerateDirectory != null) {
 				CbmonitorNotifyEnumerateDirectoryEventArgs e = cbmonitorNotifyEnumerateDirectoryEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._DirectoryName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				e._Flags = (int)param[1];
 				e._Index = (int)param[2];
@@ -716,7 +716,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyEnumerateDirectory event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				// Slot 13 is ResultCode for EnumerateDirectory. Slots 4 to 10 are pointers and are
@@ -736,7 +736,7 @@ namespace callback.CydaVik {
 			if (OnNotifyFilterAttachToVolume != null) {
 				CbmonitorNotifyFilterAttachToVolumeEventArgs e = cbmonitorNotifyFilterAttachToVolumeEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._VolumeName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				e._ResultCode = (int)param[1];
 				try {
@@ -749,7 +749,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyFilterAttachToVolume event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[1] = (IntPtr)e._ResultCode;
@@ -767,7 +767,7 @@ namespace callback.CydaVik {
 			if (OnNotifyFilterDetachFromVolume != null) {
 				CbmonitorNotifyFilterDetachFromVolumeEventArgs e = cbmonitorNotifyFilterDetachFromVolumeEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._VolumeName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				e._ResultCode = (int)param[1];
 				try {
@@ -780,7 +780,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyFilterDetachFromVolume event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[1] = (IntPtr)e._ResultCode;
@@ -798,7 +798,7 @@ namespace callback.CydaVik {
 			if (OnNotifyFsctl != null) {
 				CbmonitorNotifyFsctlEventArgs e = cbmonitorNotifyFsctlEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				e._FsControlCode = (int)param[1];
 				// Input and output buffers are raw native pointers. Length is the capacity and
@@ -822,7 +822,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyFsctl event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				// Only ResultCode is returned. Changes a handler makes to the buffer-length fields
@@ -842,7 +842,7 @@ namespace callback.CydaVik {
 			if (OnNotifyGetFileSecurity != null) {
 				CbmonitorNotifyGetFileSecurityEventArgs e = cbmonitorNotifyGetFileSecurityEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				e._SecurityInformation = (int)param[1];
 				e._SecurityDescriptor = (long)param[2] == 0 ? IntPtr.Zero : (IntPtr)param[2];
@@ -859,7 +859,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyGetFileSecurity event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[5] = (IntPtr)e._ResultCode;
@@ -877,7 +877,7 @@ namespace callback.CydaVik {
 			if (OnNotifyGetFileSizes != null) {
 				CbmonitorNotifyGetFileSizesEventArgs e = cbmonitorNotifyGetFileSizesEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				e._Size = Marshal.ReadInt64(param[1]);
 				e._AllocationSize = Marshal.ReadInt64(param[2]);
@@ -893,7 +893,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyGetFileSizes event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[4] = (IntPtr)e._ResultCode;
@@ -911,7 +911,7 @@ namespace callback.CydaVik {
 			if (OnNotifyGetReparsePoint != null) {
 				CbmonitorNotifyGetReparsePointEventArgs e = cbmonitorNotifyGetReparsePointEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				e._Status = (int)param[1];
 				e._ResultCode = (int)param[2];
@@ -925,7 +925,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyGetReparsePoint event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[2] = (IntPtr)e._ResultCode;
@@ -943,7 +943,7 @@ namespace callback.CydaVik {
 			if (OnNotifyIoctl != null) {
 				CbmonitorNotifyIoctlEventArgs e = cbmonitorNotifyIoctlEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				e._IoControlCode = (int)param[1];
 				e._InBuffer = (long)param[2] == 0 ? IntPtr.Zero : (IntPtr)param[2];
@@ -964,7 +964,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyIoctl event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[9] = (IntPtr)e._ResultCode;
@@ -982,7 +982,7 @@ namespace callback.CydaVik {
 			if (OnNotifyLock != null) {
 				CbmonitorNotifyLockEventArgs e = cbmonitorNotifyLockEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				e._Offset = Marshal.ReadInt64(param[1]);
 				e._Length = Marshal.ReadInt64(param[2]);
@@ -1002,7 +1002,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyLock event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[7] = (IntPtr)e._ResultCode;
@@ -1020,7 +1020,7 @@ namespace callback.CydaVik {
 			if (OnNotifyOpenFile != null) {
 				CbmonitorNotifyOpenFileEventArgs e = cbmonitorNotifyOpenFileEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				e._ExistingAttributes = (int)param[1];
 				e._DesiredAccess = (int)param[2];
@@ -1042,7 +1042,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyOpenFile event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[10] = (IntPtr)e._ResultCode;
@@ -1060,7 +1060,7 @@ namespace callback.CydaVik {
 			if (OnNotifyQueryEa != null) {
 				CbmonitorNotifyQueryEaEventArgs e = cbmonitorNotifyQueryEaEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				e._Buffer = (long)param[1] == 0 ? IntPtr.Zero : (IntPtr)param[1];
 				e._BufferLength = (int)param[2];
@@ -1084,7 +1084,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyQueryEa event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[10] = (IntPtr)e._ResultCode;
@@ -1102,7 +1102,7 @@ namespace callback.CydaVik {
 			if (OnNotifyQueryFileInfo != null) {
 				CbmonitorNotifyQueryFileInfoEventArgs e = cbmonitorNotifyQueryFileInfoEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				e._FileInformationClass = (int)param[1];
 				e._Buffer = (long)param[2] == 0 ? IntPtr.Zero : (IntPtr)param[2];
@@ -1120,7 +1120,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyQueryFileInfo event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[6] = (IntPtr)e._ResultCode;
@@ -1138,7 +1138,7 @@ namespace callback.CydaVik {
 			if (OnNotifyReadFile != null) {
 				CbmonitorNotifyReadFileEventArgs e = cbmonitorNotifyReadFileEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				e._Position = Marshal.ReadInt64(param[1]);
 				e._BytesToRead = (int)param[2];
@@ -1156,7 +1156,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyReadFile event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[6] = (IntPtr)e._ResultCode;
@@ -1174,7 +1174,7 @@ namespace callback.CydaVik {
 			if (OnNotifyRenameOrMoveFile != null) {
 				CbmonitorNotifyRenameOrMoveFileEventArgs e = cbmonitorNotifyRenameOrMoveFileEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				e._NewFileName = useUTF8() ? Marshal.PtrToStringAnsi(param[1]) : Marshal.PtrToStringUni(param[1]);
 				e._Status = (int)param[2];
@@ -1189,7 +1189,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyRenameOrMoveFile event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[3] = (IntPtr)e._ResultCode;
@@ -1207,7 +1207,7 @@ namespace callback.CydaVik {
 			if (OnNotifySetAllocationSize != null) {
 				CbmonitorNotifySetAllocationSizeEventArgs e = cbmonitorNotifySetAllocationSizeEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				e._AllocationSize = Marshal.ReadInt64(param[1]);
 				e._Status = (int)param[2];
@@ -1222,7 +1222,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifySetAllocationSize event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[3] = (IntPtr)e._ResultCode;
@@ -1240,7 +1240,7 @@ namespace callback.CydaVik {
 			if (OnNotifySetEa != null) {
 				CbmonitorNotifySetEaEventArgs e = cbmonitorNotifySetEaEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				e._Buffer = (long)param[1] == 0 ? IntPtr.Zero : (IntPtr)param[1];
 				e._BufferLength = (int)param[2];
@@ -1256,7 +1256,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifySetEa event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[4] = (IntPtr)e._ResultCode;
@@ -1274,7 +1274,7 @@ namespace callback.CydaVik {
 			if (OnNotifySetFileAttributes != null) {
 				CbmonitorNotifySetFileAttributesEventArgs e = cbmonitorNotifySetFileAttributesEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				// These are the same four clamped FILETIME reads as in EnumerateDirectory, but
 				// from slots 1 to 4.
@@ -1307,7 +1307,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifySetFileAttributes event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[7] = (IntPtr)e._ResultCode;
@@ -1325,7 +1325,7 @@ namespace callback.CydaVik {
 			if (OnNotifySetFileInfo != null) {
 				CbmonitorNotifySetFileInfoEventArgs e = cbmonitorNotifySetFileInfoEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				e._FileInformationClass = (int)param[1];
 				e._Buffer = (long)param[2] == 0 ? IntPtr.Zero : (IntPtr)param[2];
@@ -1343,7 +1343,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifySetFileInfo event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[6] = (IntPtr)e._ResultCode;
@@ -1361,7 +1361,7 @@ namespace callback.CydaVik {
 			if (OnNotifySetFileSecurity != null) {
 				CbmonitorNotifySetFileSecurityEventArgs e = cbmonitorNotifySetFileSecurityEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				e._SecurityInformation = (int)param[1];
 				e._SecurityDescriptor = (long)param[2] == 0 ? IntPtr.Zero : (IntPtr)param[2];
@@ -1378,7 +1378,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifySetFileSecurity event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[5] = (IntPtr)e._ResultCode;
@@ -1396,7 +1396,7 @@ namespace callback.CydaVik {
 			if (OnNotifySetFileSize != null) {
 				CbmonitorNotifySetFileSizeEventArgs e = cbmonitorNotifySetFileSizeEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				e._Size = Marshal.ReadInt64(param[1]);
 				e._Status = (int)param[2];
@@ -1411,7 +1411,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifySetFileSize event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[3] = (IntPtr)e._ResultCode;
@@ -1429,7 +1429,7 @@ namespace callback.CydaVik {
 			if (OnNotifySetReparsePoint != null) {
 				CbmonitorNotifySetReparsePointEventArgs e = cbmonitorNotifySetReparsePointEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				// The reparse tag is read as 64 bits from a pointer, like the sizes.
 				e._ReparseTag = Marshal.ReadInt64(param[1]);
@@ -1445,7 +1445,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifySetReparsePoint event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[3] = (IntPtr)e._ResultCode;
@@ -1463,7 +1463,7 @@ namespace callback.CydaVik {
 			if (OnNotifyUnlockAll != null) {
 				CbmonitorNotifyUnlockAllEventArgs e = cbmonitorNotifyUnlockAllEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				e._Status = (int)param[1];
 				e._ResultCode = (int)param[2];
@@ -1477,7 +1477,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyUnlockAll event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[2] = (IntPtr)e._ResultCode;
@@ -1495,7 +1495,7 @@ namespace callback.CydaVik {
 			if (OnNotifyUnlockAllByKey != null) {
 				CbmonitorNotifyUnlockAllByKeyEventArgs e = cbmonitorNotifyUnlockAllByKeyEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				e._Key = Marshal.ReadInt64(param[1]);
 				e._Status = (int)param[2];
@@ -1510,7 +1510,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyUnlockAllByKey event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[3] = (IntPtr)e._ResultCode;
@@ -1528,7 +1528,7 @@ namespace callback.CydaVik {
 			if (OnNotifyUnlockSingle != null) {
 				CbmonitorNotifyUnlockSingleEventArgs e = cbmonitorNotifyUnlockSingleEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				e._Offset = Marshal.ReadInt64(param[1]);
 				e._Length = Marshal.ReadInt64(param[2]);
@@ -1545,7 +1545,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyUnlockSingle event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[5] = (IntPtr)e._ResultCode;
@@ -1563,7 +1563,7 @@ namespace callback.CydaVik {
 			if (OnNotifyWriteFile != null) {
 				CbmonitorNotifyWriteFileEventArgs e = cbmonitorNotifyWriteFileEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 				e._Position = Marshal.ReadInt64(param[1]);
 				e._BytesToWrite = (int)param[2];
@@ -1581,7 +1581,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyWriteFile event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[6] = (IntPtr)e._ResultCode;
@@ -1599,7 +1599,7 @@ namespace callback.CydaVik {
 			if (OnWorkerThreadCreation != null) {
 				CbmonitorWorkerThreadCreationEventArgs e = cbmonitorWorkerThreadCreationEventArgsPool.Take();
 
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				e._ResultCode = (int)param[0];
 				try {
 					if (invoker != null && !object.ReferenceEquals(invoker, System.Threading.SynchronizationContext.Current)) {
@@ -1611,7 +1611,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the WorkerThreadCreation event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				param[0] = (IntPtr)e._ResultCode;
@@ -1631,7 +1631,7 @@ namespace callback.CydaVik {
 
 				// WorkerThreadTermination carries no parameters and no ResultCode, so param is
 				// never touched.
-				e.Charset = obj.K();
+				e.Charset = obj.GetCharset();
 				try {
 					if (invoker != null && !object.ReferenceEquals(invoker, System.Threading.SynchronizationContext.Current)) {
 						InvokeEvent(OnWorkerThreadTermination, e);
@@ -1642,7 +1642,7 @@ namespace callback.CydaVik {
 				catch (Exception ex) {
 					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the WorkerThreadTermination event handler: " + ex.Message);
 					ReportEventError(ce);
-					obj.mD(ce);
+					obj.SetEventError(ce);
 				}
 
 				// There is no write-back, so the args return to the pool right after the handler.
@@ -1664,7 +1664,7 @@ namespace callback.CydaVik {
 				try {
 					OnError(this, e);
 				} catch (Exception) {
-					// The caller still stores the original error through mD.
+					// The caller still stores the original error through SetEventError.
 				}
 			}
 		}
