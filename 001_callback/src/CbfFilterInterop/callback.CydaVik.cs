@@ -878,7 +878,7 @@ namespace cbf220X {
 		/// The getters follow one pattern. They return a default when there is no handle, make the
 		/// native call, then throw if the last error code is nonzero.
 		/// </summary>
-		internal String R() {
+		internal String GetRuntimeLicense() {
 			if (handle == IntPtr.Zero) return null;
 			nint result = GetPointer(handle, 8001, 0, 0, null);
 			int code = GetLastErrorCode(handle);
@@ -888,13 +888,13 @@ namespace cbf220X {
 			return Marshal.PtrToStringAnsi(result);
 		}
 
-		internal void mC(String value) {
+		internal void SetRuntimeLicense(String value) {
 			if (handle == IntPtr.Zero) return;
 			int code = SetString(handle, 8001, 0, value, 0);
 			if (code != 0) throw new FilterException(code, GetLastErrorText(handle));
 		}
 
-		internal bool I() {
+		internal bool GetActive() {
 			if (handle == IntPtr.Zero) return false;
 			bool result = GetBool(handle, 1, 0, 0, null);
 			int code = GetLastErrorCode(handle);
@@ -908,7 +908,7 @@ namespace cbf220X {
 			if (code != 0) throw new FilterException(code, GetLastErrorText(handle));
 		}
 
-		internal String H() {
+		internal String GetAltitude() {
 			if (handle == IntPtr.Zero) return "";
 			// On Windows the property id is increased by 10000 and read as UTF-16. Elsewhere the
 			// plain id is read as ANSI. The string getters and setters for properties 6, 9, 17 and
@@ -922,7 +922,7 @@ namespace cbf220X {
 				return Marshal.PtrToStringAnsi(result);
 		}
 
-		internal void mY(String value) {
+		internal void SetAltitude(String value) {
 			if (handle == IntPtr.Zero) return;
 			// The setter must use the same id and encoding pair as the getter, or values will not
 			// round-trip.
@@ -1084,7 +1084,7 @@ namespace cbf220X {
 			if (code != 0) throw new FilterException(code, GetLastErrorText(handle));
 		}
 
-		internal int M() {
+		internal int GetFireVolumeEvents() {
 			if (handle == IntPtr.Zero) return 0;
 			int result = GetInteger(handle, 13, 0, 0, null);
 			int code = GetLastErrorCode(handle);
@@ -1092,7 +1092,7 @@ namespace cbf220X {
 			return result;
 		}
 
-		internal void pO(int value) {
+		internal void SetFireVolumeEvents(int value) {
 			if (handle == IntPtr.Zero) return;
 			int code = SetInteger(handle, 13, 0, value, 0);
 			if (code != 0) throw new FilterException(code, GetLastErrorText(handle));
@@ -1250,7 +1250,7 @@ namespace cbf220X {
 			if (code != 0) throw new FilterException(code, GetLastErrorText(handle));
 		}
 
-		internal bool A() {
+		internal bool GetProcessCachedIORequests() {
 			if (handle == IntPtr.Zero) return false;
 			bool result = GetBool(handle, 24, 0, 0, null);
 			int code = GetLastErrorCode(handle);
@@ -1258,13 +1258,13 @@ namespace cbf220X {
 			return result;
 		}
 
-		internal void pI(bool value) {
+		internal void SetProcessCachedIORequests(bool value) {
 			if (handle == IntPtr.Zero) return;
 			int code = SetBool(handle, 24, 0, value, 0);
 			if (code != 0) throw new FilterException(code, GetLastErrorText(handle));
 		}
 
-		internal bool E() {
+		internal bool GetProcessFailedRequests() {
 			if (handle == IntPtr.Zero) return false;
 			bool result = GetBool(handle, 25, 0, 0, null);
 			int code = GetLastErrorCode(handle);
@@ -1272,13 +1272,13 @@ namespace cbf220X {
 			return result;
 		}
 
-		internal void pK(bool value) {
+		internal void SetProcessFailedRequests(bool value) {
 			if (handle == IntPtr.Zero) return;
 			int code = SetBool(handle, 25, 0, value, 0);
 			if (code != 0) throw new FilterException(code, GetLastErrorText(handle));
 		}
 
-		internal int j() {
+		internal int GetSerializeEvents() {
 			if (handle == IntPtr.Zero) return 0;
 			// Property 26 uses the GetIntValue and SetIntegerValue bindings instead of GetInteger
 			// and SetInteger. All of them share one native entry point.
@@ -1288,13 +1288,13 @@ namespace cbf220X {
 			return result;
 		}
 
-		internal void pH(int value) {
+		internal void SetSerializeEvents(int value) {
 			if (handle == IntPtr.Zero) return;
 			int code = SetIntegerValue(handle, 26, 0, value, 0);
 			if (code != 0) throw new FilterException(code, GetLastErrorText(handle));
 		}
 
-		internal long g() {
+		internal long GetTag() {
 			if (handle == IntPtr.Zero) return 0;
 			long result = 0;
 			GetInt64(handle, 27, 0, 0, &result);
@@ -1303,7 +1303,7 @@ namespace cbf220X {
 			return result;
 		}
 
-		internal void pC(long value) {
+		internal void SetTag(long value) {
 			if (handle == IntPtr.Zero) return;
 			int code = SetInt64(handle, 27, 0, ref value, 0);
 			if (code != 0) throw new FilterException(code, GetLastErrorText(handle));

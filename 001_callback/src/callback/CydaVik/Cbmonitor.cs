@@ -86,14 +86,14 @@ namespace callback.CydaVik {
 				// These starting values mirror the DefaultValue attributes below: Altitude "",
 				// FireVolumeEvents 0, ProcessCachedIORequests false, ProcessFailedRequests false,
 				// SerializeEvents 0 and Tag 0. Changing a default means changing both places.
-				obj.mY("");
-				obj.pO(0);
-				obj.pI(false);
-				obj.pK(false);
+				obj.SetAltitude("");
+				obj.SetFireVolumeEvents(0);
+				obj.SetProcessCachedIORequests(false);
+				obj.SetProcessFailedRequests(false);
 				// SerializeEvents is stored as its int value, so 0 here has to correspond to the
 				// enum's default member.
-				obj.pH(0);
-				obj.pC(0L);
+				obj.SetSerializeEvents(0);
+				obj.SetTag(0L);
 			} catch (cbf220X.oT ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
@@ -110,11 +110,11 @@ namespace callback.CydaVik {
 			get {
 				// A null license from the core is shown as "" to match the designer's
 				// DefaultValue.
-				return obj.R() ?? "";
+				return obj.GetRuntimeLicense() ?? "";
 			}
 			set{
 				// The value is passed through without validation in this wrapper.
-				obj.mC(value);
+				obj.SetRuntimeLicense(value);
 			}
 		}
 
@@ -1725,7 +1725,7 @@ namespace callback.CydaVik {
 				try {
 					// Every property and method below translates core exceptions into
 					// CydaVikCbmonitorException, so callers see a single public exception type.
-					return obj.I();
+					return obj.GetActive();
 				} catch (cbf220X.oT ee) {
 					throw new CydaVikCbmonitorException(ee);
 				}
@@ -1741,7 +1741,7 @@ namespace callback.CydaVik {
 		public string Altitude {
 			get {
 				try {
-					return obj.H();
+					return obj.GetAltitude();
 				} catch (cbf220X.oT ee) {
 					throw new CydaVikCbmonitorException(ee);
 				}
@@ -1750,7 +1750,7 @@ namespace callback.CydaVik {
 				try {
 					// The altitude is stored as given. The DefaultValue "" matches the value set
 					// in the constructor.
-					obj.mY(value);
+					obj.SetAltitude(value);
 				} catch (cbf220X.oT ee) {
 					throw new CydaVikCbmonitorException(ee);
 				}
@@ -1783,7 +1783,7 @@ namespace callback.CydaVik {
 		public int FireVolumeEvents {
 			get {
 				try {
-					return obj.M();
+					return obj.GetFireVolumeEvents();
 				} catch (cbf220X.oT ee) {
 					throw new CydaVikCbmonitorException(ee);
 				}
@@ -1792,7 +1792,7 @@ namespace callback.CydaVik {
 				try {
 					// Any int is passed through. Which values are accepted is decided by the core,
 					// which may throw.
-					obj.pO(value);
+					obj.SetFireVolumeEvents(value);
 				} catch (cbf220X.oT ee) {
 					throw new CydaVikCbmonitorException(ee);
 				}
@@ -1824,14 +1824,14 @@ namespace callback.CydaVik {
 		public bool ProcessCachedIORequests {
 			get {
 				try {
-					return obj.A();
+					return obj.GetProcessCachedIORequests();
 				} catch (cbf220X.oT ee) {
 					throw new CydaVikCbmonitorException(ee);
 				}
 			}
 			set {
 				try {
-					obj.pI(value);
+					obj.SetProcessCachedIORequests(value);
 				} catch (cbf220X.oT ee) {
 					throw new CydaVikCbmonitorException(ee);
 				}
@@ -1847,14 +1847,14 @@ namespace callback.CydaVik {
 		public bool ProcessFailedRequests {
 			get {
 				try {
-					return obj.E();
+					return obj.GetProcessFailedRequests();
 				} catch (cbf220X.oT ee) {
 					throw new CydaVikCbmonitorException(ee);
 				}
 			}
 			set {
 				try {
-					obj.pK(value);
+					obj.SetProcessFailedRequests(value);
 				} catch (cbf220X.oT ee) {
 					throw new CydaVikCbmonitorException(ee);
 				}
@@ -1872,7 +1872,7 @@ namespace callback.CydaVik {
 				try {
 					// The core value is cast to the enum without a range check, so an unknown int
 					// appears as an undefined enum value.
-					return (CbmonitorSerializeEvents)obj.j();
+					return (CbmonitorSerializeEvents)obj.GetSerializeEvents();
 				} catch (cbf220X.oT ee) {
 					throw new CydaVikCbmonitorException(ee);
 				}
@@ -1880,7 +1880,7 @@ namespace callback.CydaVik {
 			set {
 				try {
 					// The enum is passed to the core as its underlying int.
-					obj.pH((int)value);
+					obj.SetSerializeEvents((int)value);
 				} catch (cbf220X.oT ee) {
 					throw new CydaVikCbmonitorException(ee);
 				}
@@ -1896,7 +1896,7 @@ namespace callback.CydaVik {
 		public long Tag {
 			get {
 				try {
-					return obj.g();
+					return obj.GetTag();
 				} catch (cbf220X.oT ee) {
 					throw new CydaVikCbmonitorException(ee);
 				}
@@ -1905,7 +1905,7 @@ namespace callback.CydaVik {
 				try {
 					// The Tag value is stored and returned unchanged by this wrapper, and it can
 					// carry any 64-bit value the application chooses.
-					obj.pC(value);
+					obj.SetTag(value);
 				} catch (cbf220X.oT ee) {
 					throw new CydaVikCbmonitorException(ee);
 				}
