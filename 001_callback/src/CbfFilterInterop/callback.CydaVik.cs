@@ -1312,11 +1312,11 @@ namespace cbf220X {
 		/// <summary>
 		/// The helpers are created once in the constructor and share this monitor.
 		/// </summary>
-		internal _Kn z() {
+		internal _Kn GetFilterRules() {
 			return firstHelper;
 		}
 
-		internal _7m yl() {
+		internal _7m GetPassthroughRules() {
 			return secondHelper;
 		}
 

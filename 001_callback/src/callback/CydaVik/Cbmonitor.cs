@@ -1767,7 +1767,7 @@ namespace callback.CydaVik {
 				try {
 					// Each read builds a new list wrapper over the core's rule storage, so two
 					// reads give different objects.
-					return new FileFilterRuleList(obj.z(), true);
+					return new FileFilterRuleList(obj.GetFilterRules(), true);
 				} catch (cbf220X.oT ee) {
 					throw new CydaVikCbmonitorException(ee);
 				}
@@ -1808,7 +1808,7 @@ namespace callback.CydaVik {
 			get {
 				try {
 					// As with FilterRules, each read gives a new wrapper instance.
-					return new FilePassthroughRuleList(obj.yl(), true);
+					return new FilePassthroughRuleList(obj.GetPassthroughRules(), true);
 				} catch (cbf220X.oT ee) {
 					throw new CydaVikCbmonitorException(ee);
 				}
