@@ -1325,7 +1325,7 @@ namespace cbf220X {
 		/// Strings are ANSI on non-Windows and UTF-16 on Windows, and the method id gains 10000 on
 		/// Windows. In this method, slot 2 holds the result.
 		/// </summary>
-		public bool v(String name, long value) {
+		public bool AddFilterRule(String name, long value) {
 			nint[] args = new nint[3];
 			int[] sizes = new int[3];
 			if (IsNotWindows())
@@ -1359,7 +1359,7 @@ namespace cbf220X {
 		/// Seven inputs (two strings and five 64-bit values) are passed in slots 0 to 6. The flag
 		/// result is read from slot 7.
 		/// </summary>
-		public bool j(String first, String second, long value1, long value2, long value3, long value4, long value5) {
+		public bool AddFilterRuleEx(String first, String second, long value1, long value2, long value3, long value4, long value5) {
 			nint[] args = new nint[8];
 			int[] sizes = new int[8];
 			if (IsNotWindows())
@@ -1398,7 +1398,7 @@ namespace cbf220X {
 			}
 		}
 
-		public bool g(String name, long value) {
+		public bool AddPassthroughRule(String name, long value) {
 			nint[] args = new nint[3];
 			int[] sizes = new int[3];
 			if (IsNotWindows())
@@ -1420,7 +1420,7 @@ namespace cbf220X {
 			}
 		}
 
-		public bool A(String first, String second, long value1, long value2, long value3, long value4, long value5) {
+		public bool AddPassthroughRuleEx(String first, String second, long value1, long value2, long value3, long value4, long value5) {
 			nint[] args = new nint[8];
 			int[] sizes = new int[8];
 			if (IsNotWindows())
@@ -1459,7 +1459,7 @@ namespace cbf220X {
 			}
 		}
 
-		public String pY(String setting) {
+		public String Config(String setting) {
 			// The names LastError and LastErrorCode are answered locally, without a native call.
 			if (setting == "LastError") return GetLastErrorText(handle);
 			if (setting == "LastErrorCode") return ReadLastErrorCode(handle) + "";
@@ -1480,7 +1480,7 @@ namespace cbf220X {
 			}
 		}
 
-		public bool yy() {
+		public bool DeleteAllFilterRules() {
 			nint[] args = new nint[1];
 			int[] sizes = new int[1];
 			for (int index = 0; index <= 0; index++) {
@@ -1495,7 +1495,7 @@ namespace cbf220X {
 			}
 		}
 
-		public bool yv() {
+		public bool DeleteAllPassthroughRules() {
 			nint[] args = new nint[1];
 			int[] sizes = new int[1];
 			for (int index = 0; index <= 0; index++) {
@@ -1509,7 +1509,7 @@ namespace cbf220X {
 			}
 		}
 
-		public bool Q(String name, long value) {
+		public bool DeleteFilterRule(String name, long value) {
 			nint[] args = new nint[3];
 			int[] sizes = new int[3];
 			if (IsNotWindows())
@@ -1531,7 +1531,7 @@ namespace cbf220X {
 			}
 		}
 
-		public bool c(String name, long value) {
+		public bool DeletePassthroughRule(String name, long value) {
 			nint[] args = new nint[3];
 			int[] sizes = new int[3];
 			if (IsNotWindows())
@@ -1553,7 +1553,7 @@ namespace cbf220X {
 			}
 		}
 
-		public bool v(String first, String second, bool flag) {
+		public bool FileMatchesMask(String first, String second, bool flag) {
 			nint[] args = new nint[4];
 			int[] sizes = new int[4];
 			if (IsNotWindows())

@@ -1920,7 +1920,7 @@ namespace callback.CydaVik {
 			try {
 				// The result reports the core's outcome as a bool. Failures may also arrive as
 				// exceptions, translated below.
-				return obj.v(mask, notifyFlags);
+				return obj.AddFilterRule(mask, notifyFlags);
 			} catch (cbf220X.oT ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
@@ -1930,7 +1930,7 @@ namespace callback.CydaVik {
 			try {
 				// The extended form forwards the size range and the included and excluded
 				// attribute masks unchanged. Their meaning and validation belong to the core.
-				return obj.j(mask, eaName, notifyFlags, minSize, maxSize, includedAttributes, excludedAttributes);
+				return obj.AddFilterRuleEx(mask, eaName, notifyFlags, minSize, maxSize, includedAttributes, excludedAttributes);
 			} catch (cbf220X.oT ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
@@ -1940,7 +1940,7 @@ namespace callback.CydaVik {
 			try {
 				// Passthrough rules are kept separately from filter rules, with parallel add and
 				// delete methods for each list.
-				return obj.g(mask, notifyFlags);
+				return obj.AddPassthroughRule(mask, notifyFlags);
 			} catch (cbf220X.oT ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
@@ -1948,7 +1948,7 @@ namespace callback.CydaVik {
 
 		public bool AddPassthroughRuleEx(string mask, string eaName, long notifyFlags, long minSize, long maxSize, long includedAttributes, long excludedAttributes) {
 			try {
-				return obj.A(mask, eaName, notifyFlags, minSize, maxSize, includedAttributes, excludedAttributes);
+				return obj.AddPassthroughRuleEx(mask, eaName, notifyFlags, minSize, maxSize, includedAttributes, excludedAttributes);
 			} catch (cbf220X.oT ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
@@ -1957,7 +1957,7 @@ namespace callback.CydaVik {
 		public string Config(string configurationString) {
 			try {
 				// This passes a configuration string to the core and returns its textual result.
-				return obj.pY(configurationString);
+				return obj.Config(configurationString);
 			} catch (cbf220X.oT ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
@@ -1967,7 +1967,7 @@ namespace callback.CydaVik {
 			try {
 				// This clears only the filter rule list. Passthrough rules need
 				// DeleteAllPassthroughRules.
-				return obj.yy();
+				return obj.DeleteAllFilterRules();
 			} catch (cbf220X.oT ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
@@ -1975,7 +1975,7 @@ namespace callback.CydaVik {
 
 		public bool DeleteAllPassthroughRules() {
 			try {
-				return obj.yv();
+				return obj.DeleteAllPassthroughRules();
 			} catch (cbf220X.oT ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
@@ -1984,7 +1984,7 @@ namespace callback.CydaVik {
 		public bool DeleteFilterRule(string mask, long notifyFlags) {
 			try {
 				// The rule to delete is identified by mask and flags together.
-				return obj.Q(mask, notifyFlags);
+				return obj.DeleteFilterRule(mask, notifyFlags);
 			} catch (cbf220X.oT ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
@@ -1992,7 +1992,7 @@ namespace callback.CydaVik {
 
 		public bool DeletePassthroughRule(string mask, long notifyFlags) {
 			try {
-				return obj.c(mask, notifyFlags);
+				return obj.DeletePassthroughRule(mask, notifyFlags);
 			} catch (cbf220X.oT ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
@@ -2001,7 +2001,7 @@ namespace callback.CydaVik {
 		public bool FileMatchesMask(string mask, string fileName, bool caseSensitive) {
 			try {
 				// Case sensitivity is chosen per call rather than taken from any rule.
-				return obj.v(mask, fileName, caseSensitive);
+				return obj.FileMatchesMask(mask, fileName, caseSensitive);
 			} catch (cbf220X.oT ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
