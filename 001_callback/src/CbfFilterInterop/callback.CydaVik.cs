@@ -1580,7 +1580,7 @@ namespace cbf220X {
 			}
 		}
 
-		public String pN(String name) {
+		public String GetDOSPathName(String name) {
 			nint[] args = new nint[2];
 			int[] sizes = new int[2];
 			if (IsNotWindows())
@@ -1601,7 +1601,7 @@ namespace cbf220X {
 			}
 		}
 
-		public int pU(String name) {
+		public int GetDriverStatus(String name) {
 			nint[] args = new nint[2];
 			int[] sizes = new int[2];
 			if (IsNotWindows())
@@ -1621,7 +1621,7 @@ namespace cbf220X {
 			}
 		}
 
-		public long pZ(String name) {
+		public long GetDriverVersion(String name) {
 			nint[] args = new nint[2];
 			int[] sizes = new int[2];
 			if (IsNotWindows())
@@ -1642,7 +1642,7 @@ namespace cbf220X {
 			}
 		}
 
-		public String yS() {
+		public String GetEventFilename() {
 			nint[] args = new nint[1];
 			int[] sizes = new int[1];
 			for (int index = 0; index <= 0; index++) {
@@ -1658,7 +1658,7 @@ namespace cbf220X {
 			}
 		}
 
-		public String bX(String name) {
+		public String GetNTPathName(String name) {
 			nint[] args = new nint[2];
 			int[] sizes = new int[2];
 			if (IsNotWindows())
@@ -1679,7 +1679,7 @@ namespace cbf220X {
 			}
 		}
 
-		public DateTime yC() {
+		public DateTime GetOperationTime() {
 			nint[] args = new nint[1];
 			int[] sizes = new int[1];
 			for (int index = 0; index <= 0; index++) {
@@ -1695,7 +1695,7 @@ namespace cbf220X {
 			}
 		}
 
-		public int yu() {
+		public int GetOriginatorProcessId() {
 			nint[] args = new nint[1];
 			int[] sizes = new int[1];
 			for (int index = 0; index <= 0; index++) {
@@ -1708,7 +1708,7 @@ namespace cbf220X {
 			}
 		}
 
-		public String yF() {
+		public String GetOriginatorProcessName() {
 			nint[] args = new nint[1];
 			int[] sizes = new int[1];
 			for (int index = 0; index <= 0; index++) {
@@ -1724,7 +1724,7 @@ namespace cbf220X {
 			}
 		}
 
-		public int yQ() {
+		public int GetOriginatorThreadId() {
 			nint[] args = new nint[1];
 			int[] sizes = new int[1];
 			for (int index = 0; index <= 0; index++) {
@@ -1742,7 +1742,7 @@ namespace cbf220X {
 		/// text is read back through the same slot. The size goes in and out through a 4-byte
 		/// block. The buffer is passed through unchanged.
 		/// </summary>
-		public void z(ref String text, nint buffer, ref int size) {
+		public void GetRemoteAccessInformation(ref String text, nint buffer, ref int size) {
 			nint[] args = new nint[4];
 			int[] sizes = new int[4];
 			nint textPtr = 0;
@@ -1777,7 +1777,7 @@ namespace cbf220X {
 			}
 		}
 
-		public String yK() {
+		public String GetVolumeGUID() {
 			nint[] args = new nint[1];
 			int[] sizes = new int[1];
 			for (int index = 0; index <= 0; index++) {
@@ -1793,7 +1793,7 @@ namespace cbf220X {
 			}
 		}
 
-		public void bm(String text) {
+		public void Initialize(String text) {
 			nint[] args = new nint[2];
 			int[] sizes = new int[2];
 			if (IsNotWindows())
@@ -1810,7 +1810,7 @@ namespace cbf220X {
 			}
 		}
 
-		public bool Yj(String first, String second, String third, String fourth, int flags) {
+		public bool Install(String first, String second, String third, String fourth, int flags) {
 			nint[] args = new nint[6];
 			int[] sizes = new int[6];
 			if (IsNotWindows())
@@ -1847,7 +1847,7 @@ namespace cbf220X {
 			}
 		}
 
-		public int bp(int option) {
+		public int NtStatusToWin32Error(int option) {
 			nint[] args = new nint[2];
 			int[] sizes = new int[2];
 			// The option number is passed by value, and the result is read as the low 32 bits of
@@ -1863,7 +1863,7 @@ namespace cbf220X {
 			}
 		}
 
-		public bool Y(String text, int value, bool firstFlag, bool secondFlag) {
+		public bool ShutdownSystem(String text, int value, bool firstFlag, bool secondFlag) {
 			nint[] args = new nint[5];
 			int[] sizes = new int[5];
 			if (IsNotWindows())
@@ -1885,7 +1885,7 @@ namespace cbf220X {
 			}
 		}
 
-		public void yR() {
+		public void StartFilter() {
 			nint[] args = new nint[1];
 			int[] sizes = new int[1];
 			for (int index = 0; index <= 0; index++) {
@@ -1897,7 +1897,7 @@ namespace cbf220X {
 			}
 		}
 
-		public void bb(bool value) {
+		public void StopFilter(bool value) {
 			nint[] args = new nint[2];
 			int[] sizes = new int[2];
 			args[0] = (nint) (value ? 1 : 0);
@@ -1910,7 +1910,7 @@ namespace cbf220X {
 			}
 		}
 
-		public bool p(String first, String second, String third, int flags) {
+		public bool Uninstall(String first, String second, String third, int flags) {
 			nint[] args = new nint[5];
 			int[] sizes = new int[5];
 			if (IsNotWindows())

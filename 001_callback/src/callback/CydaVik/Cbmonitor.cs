@@ -2009,7 +2009,7 @@ namespace callback.CydaVik {
 
 		public string GetDOSPathName(string NTPath) {
 			try {
-				return obj.pN(NTPath);
+				return obj.GetDOSPathName(NTPath);
 			} catch (cbf220X.oT ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
@@ -2017,7 +2017,7 @@ namespace callback.CydaVik {
 
 		public int GetDriverStatus(string productGUID) {
 			try {
-				return obj.pU(productGUID);
+				return obj.GetDriverStatus(productGUID);
 			} catch (cbf220X.oT ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
@@ -2025,7 +2025,7 @@ namespace callback.CydaVik {
 
 		public long GetDriverVersion(string productGUID) {
 			try {
-				return obj.pZ(productGUID);
+				return obj.GetDriverVersion(productGUID);
 			} catch (cbf220X.oT ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
@@ -2035,7 +2035,7 @@ namespace callback.CydaVik {
 			try {
 				// This returns information about the event currently being handled, so it only
 				// makes sense to call it from inside an event handler.
-				return obj.yS();
+				return obj.GetEventFilename();
 			} catch (cbf220X.oT ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
@@ -2043,7 +2043,7 @@ namespace callback.CydaVik {
 
 		public string GetNTPathName(string DOSPath) {
 			try {
-				return obj.bX(DOSPath);
+				return obj.GetNTPathName(DOSPath);
 			} catch (cbf220X.oT ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
@@ -2052,7 +2052,7 @@ namespace callback.CydaVik {
 		public DateTime GetOperationTime() {
 			try {
 				// This has the same event-scoped meaning as GetEventFilename.
-				return obj.yC();
+				return obj.GetOperationTime();
 			} catch (cbf220X.oT ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
@@ -2061,7 +2061,7 @@ namespace callback.CydaVik {
 		public int GetOriginatorProcessId() {
 			try {
 				// The originator process and thread queries are also tied to the current event.
-				return obj.yu();
+				return obj.GetOriginatorProcessId();
 			} catch (cbf220X.oT ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
@@ -2069,7 +2069,7 @@ namespace callback.CydaVik {
 
 		public string GetOriginatorProcessName() {
 			try {
-				return obj.yF();
+				return obj.GetOriginatorProcessName();
 			} catch (cbf220X.oT ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
@@ -2077,7 +2077,7 @@ namespace callback.CydaVik {
 
 		public int GetOriginatorThreadId() {
 			try {
-				return obj.yQ();
+				return obj.GetOriginatorThreadId();
 			} catch (cbf220X.oT ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
@@ -2087,7 +2087,7 @@ namespace callback.CydaVik {
 			try {
 				// shareName is replaced in place. The buffer size is passed by reference so the
 				// core can report the size it used or needs.
-				obj.z(ref shareName, clientSocketAddressBuffer, ref clientSocketAddressBufferSize);
+				obj.GetRemoteAccessInformation(ref shareName, clientSocketAddressBuffer, ref clientSocketAddressBufferSize);
 			} catch (cbf220X.oT ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
@@ -2095,7 +2095,7 @@ namespace callback.CydaVik {
 
 		public string GetVolumeGUID() {
 			try {
-				return obj.yK();
+				return obj.GetVolumeGUID();
 			} catch (cbf220X.oT ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
@@ -2105,7 +2105,7 @@ namespace callback.CydaVik {
 			try {
 				// The productGUID identifies the installed driver and should match the one given
 				// to Install.
-				obj.bm(productGUID);
+				obj.Initialize(productGUID);
 			} catch (cbf220X.oT ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
@@ -2115,7 +2115,7 @@ namespace callback.CydaVik {
 			try {
 				// The altitude given here is used at install time, separately from the Altitude
 				// property.
-				return obj.Yj(cabFileName, productGUID, pathToInstall, altitude, flags);
+				return obj.Install(cabFileName, productGUID, pathToInstall, altitude, flags);
 			} catch (cbf220X.oT ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
@@ -2125,7 +2125,7 @@ namespace callback.CydaVik {
 			try {
 				// This converts an NTSTATUS value, such as a Status field from an event, into a
 				// Win32 error code.
-				return obj.bp(status);
+				return obj.NtStatusToWin32Error(status);
 			} catch (cbf220X.oT ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
@@ -2134,7 +2134,7 @@ namespace callback.CydaVik {
 		public bool ShutdownSystem(string shutdownPrompt, int timeout, bool forceCloseApps, bool reboot) {
 			try {
 				// The timeout, force-close and reboot options are forwarded unchanged.
-				return obj.Y(shutdownPrompt, timeout, forceCloseApps, reboot);
+				return obj.ShutdownSystem(shutdownPrompt, timeout, forceCloseApps, reboot);
 			} catch (cbf220X.oT ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
@@ -2143,7 +2143,7 @@ namespace callback.CydaVik {
 		public void StartFilter() {
 			try {
 				// Once this returns, the events above may start arriving on worker threads.
-				obj.yR();
+				obj.StartFilter();
 			} catch (cbf220X.oT ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
@@ -2152,7 +2152,7 @@ namespace callback.CydaVik {
 		public void StopFilter(bool reserved) {
 			try {
 				// The reserved flag is forwarded to the core without interpretation here.
-				obj.bb(reserved);
+				obj.StopFilter(reserved);
 			} catch (cbf220X.oT ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
@@ -2162,7 +2162,7 @@ namespace callback.CydaVik {
 			try {
 				// This takes the same cabFileName and productGUID pair as Install, plus the path
 				// the driver was installed to.
-				return obj.p(cabFileName, productGUID, installedPath, flags);
+				return obj.Uninstall(cabFileName, productGUID, installedPath, flags);
 			} catch (cbf220X.oT ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
