@@ -482,8 +482,8 @@ namespace cbf220X {
 		private GCHandle selfHandle;
 		private _vh eventSink;
 		private bool disposed;
-		private _Kn firstHelper;
-		private _7m secondHelper;
+		private MonitorFilterRules filterRules;
+		private MonitorPassthroughRules passthroughRules;
 
 		public ov(object sink, object owner, String key) {
 			// The generic library is probed first, and the result is handed to PlatformDetector.
@@ -661,8 +661,8 @@ namespace cbf220X {
 			// Property 8007 is set from the key right after creation, before the helpers are
 			// built. Its return code is not checked.
 			SetString(handle, 8007, 0, key, 0);
-			firstHelper = new _Kn(this);
-			secondHelper = new _7m(this);
+			filterRules = new MonitorFilterRules(this);
+			passthroughRules = new MonitorPassthroughRules(this);
 		}
 
 		/// <summary>
@@ -1312,12 +1312,12 @@ namespace cbf220X {
 		/// <summary>
 		/// The helpers are created once in the constructor and share this monitor.
 		/// </summary>
-		internal _Kn GetFilterRules() {
-			return firstHelper;
+		internal MonitorFilterRules GetFilterRules() {
+			return filterRules;
 		}
 
-		internal _7m GetPassthroughRules() {
-			return secondHelper;
+		internal MonitorPassthroughRules GetPassthroughRules() {
+			return passthroughRules;
 		}
 
 		/// <summary>

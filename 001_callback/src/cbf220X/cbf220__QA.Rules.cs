@@ -5,11 +5,11 @@ using cbf220X;
 namespace cbf220__QA
 {
     /// <summary>The v22 monitor core's filter rules: the count is property 3, the nine fields of a rule are properties 4 to 12.</summary>
-    internal class _Kn : IFileRuleListHelper
+    internal class MonitorFilterRules : IFileRuleListHelper
     {
         private readonly ov core;
 
-        public _Kn(ov core)
+        public MonitorFilterRules(ov core)
         {
             this.core = core;
         }
@@ -62,11 +62,11 @@ namespace cbf220__QA
     }
 
     /// <summary>The v22 monitor core's passthrough rules: the count is property 14, the nine fields of a rule are properties 15 to 23.</summary>
-    internal class _7m : IFileRuleListHelper
+    internal class MonitorPassthroughRules : IFileRuleListHelper
     {
         private readonly ov core;
 
-        public _7m(ov core)
+        public MonitorPassthroughRules(ov core)
         {
             this.core = core;
         }
