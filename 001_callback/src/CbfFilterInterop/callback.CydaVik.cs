@@ -6,8 +6,8 @@ using System.Text;
 using System.Collections.Generic;
 using System.Threading;
 using cbf220__QA;
-using _3M = CbfFilter.NativeEventSink;
-using _vh = cbf220X.oU;
+using NativeEventSink = CbfFilter.NativeEventSink;
+using IMonitorEvents = cbf220X.oU;
 using FilterException = cbf220X.oT;
 
 namespace cbf220X {
@@ -21,7 +21,7 @@ namespace cbf220X {
 		/// The delegate types mirror the native signatures. Several names share one native entry
 		/// point and differ only in how the return value or arguments are marshalled.
 		/// </summary>
-		public delegate nint CreateMonitorDelegate(_3M pSink, nint pContext, string lpOemKey, int opts);
+		public delegate nint CreateMonitorDelegate(NativeEventSink pSink, nint pContext, string lpOemKey, int opts);
 		public delegate int DestroyMonitorDelegate(nint pObj);
 		public delegate int CheckIndexDelegate(nint pObj, int propid, int arridx);
 		public unsafe delegate int GetIntegerDelegate(nint pObj, int propid, int arridx, int iIgnore, long* pllIgnore);
@@ -94,7 +94,7 @@ namespace cbf220X {
 		public static GetEventErrorDelegate GetEventError;
 		public static SetErrorAndCodeDelegate SetEventErrorAndCode;
 		[DllImport(WindowsLibrary, EntryPoint = "CydaVik_CBMonitor_Create", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
-		private static extern nint CreateMonitorWin(_3M p0, nint p1, [MarshalAs(UnmanagedType.LPStr)] String p2, int p3);
+		private static extern nint CreateMonitorWin(NativeEventSink p0, nint p1, [MarshalAs(UnmanagedType.LPStr)] String p2, int p3);
 		[DllImport(WindowsLibrary, EntryPoint = "CydaVik_CBMonitor_Destroy", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
 		private static extern int DestroyMonitorWin(nint p0);
 		[DllImport(WindowsLibrary, EntryPoint = "CydaVik_CBMonitor_CheckIndex", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
@@ -148,7 +148,7 @@ namespace cbf220X {
 		[DllImport(WindowsLibrary, EntryPoint = "CydaVik_EvtStr", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
 		private static extern nint EvtStrWin(nint p0, int p1, [MarshalAs(UnmanagedType.LPWStr)] String p2, int p3);
 		[DllImport(LinuxLibrary, EntryPoint = "CydaVik_CBMonitor_Create", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
-		private static extern nint CreateMonitorLinux(_3M p0, nint p1, [MarshalAs(UnmanagedType.LPStr)] String p2, int p3);
+		private static extern nint CreateMonitorLinux(NativeEventSink p0, nint p1, [MarshalAs(UnmanagedType.LPStr)] String p2, int p3);
 		[DllImport(LinuxLibrary, EntryPoint = "CydaVik_CBMonitor_Destroy", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
 		private static extern int DestroyMonitorLinux(nint p0);
 		[DllImport(LinuxLibrary, EntryPoint = "CydaVik_CBMonitor_CheckIndex", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
@@ -194,7 +194,7 @@ namespace cbf220X {
 		[DllImport(LinuxLibrary, EntryPoint = "CydaVik_EvtStr", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
 		private static extern nint EvtStrLinux(nint p0, int p1, [MarshalAs(UnmanagedType.LPWStr)] String p2, int p3);
 		[DllImport(GenericLibrary, EntryPoint = "CydaVik_CBMonitor_Create", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
-		private static extern nint CreateMonitorGeneric(_3M p0, nint p1, [MarshalAs(UnmanagedType.LPStr)] String p2, int p3);
+		private static extern nint CreateMonitorGeneric(NativeEventSink p0, nint p1, [MarshalAs(UnmanagedType.LPStr)] String p2, int p3);
 		[DllImport(GenericLibrary, EntryPoint = "CydaVik_CBMonitor_Destroy", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
 		private static extern int DestroyMonitorGeneric(nint p0);
 		[DllImport(GenericLibrary, EntryPoint = "CydaVik_CBMonitor_CheckIndex", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
@@ -240,7 +240,7 @@ namespace cbf220X {
 		[DllImport(GenericLibrary, EntryPoint = "CydaVik_EvtStr", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
 		private static extern nint EvtStrGeneric(nint p0, int p1, [MarshalAs(UnmanagedType.LPWStr)] String p2, int p3);
 		[DllImport(MacLibrary, EntryPoint = "CydaVik_CBMonitor_Create", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
-		private static extern nint CreateMonitorMac(_3M p0, nint p1, [MarshalAs(UnmanagedType.LPStr)] String p2, int p3);
+		private static extern nint CreateMonitorMac(NativeEventSink p0, nint p1, [MarshalAs(UnmanagedType.LPStr)] String p2, int p3);
 		[DllImport(MacLibrary, EntryPoint = "CydaVik_CBMonitor_Destroy", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
 		private static extern int DestroyMonitorMac(nint p0);
 		[DllImport(MacLibrary, EntryPoint = "CydaVik_CBMonitor_CheckIndex", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
@@ -286,7 +286,7 @@ namespace cbf220X {
 		[DllImport(MacLibrary, EntryPoint = "CydaVik_EvtStr", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
 		private static extern nint EvtStrMac(nint p0, int p1, [MarshalAs(UnmanagedType.LPWStr)] String p2, int p3);
 		[DllImport(InternalLibrary, EntryPoint = "CydaVik_CBMonitor_Create", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
-		private static extern nint CreateMonitorInternal(_3M p0, nint p1, [MarshalAs(UnmanagedType.LPStr)] String p2, int p3);
+		private static extern nint CreateMonitorInternal(NativeEventSink p0, nint p1, [MarshalAs(UnmanagedType.LPStr)] String p2, int p3);
 		[DllImport(InternalLibrary, EntryPoint = "CydaVik_CBMonitor_Destroy", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
 		private static extern int DestroyMonitorInternal(nint p0);
 		[DllImport(InternalLibrary, EntryPoint = "CydaVik_CBMonitor_CheckIndex", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
@@ -472,7 +472,7 @@ namespace cbf220X {
 		/// it. A delegate that has been collected would leave native code calling into a dead
 		/// thunk.
 		/// </summary>
-		private _3M callbackSink = new _3M(HandleCallback);
+		private NativeEventSink callbackSink = new NativeEventSink(HandleCallback);
 		private bool enabled = true;
 		/// <summary>
 		/// Maps stream ids from native callbacks to managed streams. Ids that are not found resolve
@@ -480,7 +480,7 @@ namespace cbf220X {
 		/// </summary>
 		private Dictionary<int, Stream> streams = new Dictionary<int, Stream>();
 		private GCHandle selfHandle;
-		private _vh eventSink;
+		private IMonitorEvents eventSink;
 		private bool disposed;
 		private MonitorFilterRules filterRules;
 		private MonitorPassthroughRules passthroughRules;
@@ -647,9 +647,9 @@ namespace cbf220X {
 				GetEventError = GetEventErrorWin;
 				SetEventErrorAndCode = SetEventErrorAndCodeWin;
 			}
-			// The sink must be castable to _vh. Any other type throws an InvalidCastException
+			// The sink must be castable to IMonitorEvents. Any other type throws an InvalidCastException
 			// here, before the native object is created.
-			eventSink = (_vh) sink;
+			eventSink = (IMonitorEvents) sink;
 			// The GCHandle keeps this instance reachable from native code. ReleaseHandle frees it,
 			// and after that callbacks can no longer resolve the instance.
 			selfHandle = GCHandle.Alloc(this);
