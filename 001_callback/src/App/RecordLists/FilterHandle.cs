@@ -455,20 +455,13 @@ namespace App.RecordLists {
 		/// A null argument clears the pending event error by setting code 0 with no message.
 		/// FilterCallback returns this code to the native side.
 		/// </summary>
-		public void Jr(FilterException error) {
+		public void SetEventError(FilterException error) {
 			if (error == null) {
 				SetErrorHandler(handle, 0, null);
 			} else {
 				SetErrorHandler(handle, error.GetCode(), error.GetDescription());
 			}
 		}
-
-		/// <summary>
-		/// The charset and the error report under the names one piece of the public class uses.
-		/// </summary>
-		internal string Charset => A();
-
-		internal void HandleException(FilterException error) => Jr(error);
 
 		/// <summary>
 		/// Returns null when there is no native object or the event error code is 0.
@@ -914,21 +907,21 @@ namespace App.RecordLists {
 					break;
 			}
 			} catch (FilterException ex) {
-				obj.Jr(ex);
+				obj.SetEventError(ex);
 			} catch (Exception ex) {
-				obj.Jr(new FilterException(-1, ex.Message));
+				obj.SetEventError(new FilterException(-1, ex.Message));
 			} finally {
 				Thread.EndThreadAffinity();
 			}
 			
 			// EndThreadAffinity runs in the finally block above, paired with BeginThreadAffinity.
-			// Reads the code a handler set through Jr. 0 means the event succeeded.
+			// Reads the code a handler set through SetEventError. 0 means the event succeeded.
 			return obj.ReadEventErrorCode(obj.handle);
 		}
 
 		// Property accessors
 
-		internal unsafe string A() {
+		internal unsafe string GetCharset() {
 			if (handle == nint.Zero) {
 				return null;
 			}

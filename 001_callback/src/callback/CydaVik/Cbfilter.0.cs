@@ -339,7 +339,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	{
 		if (kv != null)
 		{
-			CbfilterAfterCanFileBeDeletedEventArgs e = cbfilterAfterCanFileBeDeletedEventArgsPool.Take();e.Charset = obj.A();
+			CbfilterAfterCanFileBeDeletedEventArgs e = cbfilterAfterCanFileBeDeletedEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			e._RequestType = (int) param[1];
 			e._CanDelete = param[2] != IntPtr.Zero;
@@ -355,7 +355,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterCanFileBeDeleted event handler: " + ex.Message);
 				ReportEventError(ee);
-				obj.Jr(ee);
+				obj.SetEventError(ee);
 			}
 			param[3] = (IntPtr) e._Status;
 			param[4] = e._FileContext;
@@ -381,7 +381,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	{
 		if (kw != null)
 		{
-			CbfilterAfterCleanupFileEventArgs e = cbfilterAfterCleanupFileEventArgsPool.Take();e.Charset = obj.A();
+			CbfilterAfterCleanupFileEventArgs e = cbfilterAfterCleanupFileEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			e._FileContext = param[1];
 			e._HandleContext = param[2];
@@ -394,7 +394,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterCleanupFile event handler: " + ex.Message);
 				ReportEventError(ee);
-				obj.Jr(ee);
+				obj.SetEventError(ee);
 			}
 			param[1] = e._FileContext;
 			param[2] = e._HandleContext;
@@ -419,7 +419,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	{
 		if (kx != null)
 		{
-			CbfilterAfterCloseEnumerationEventArgs e = cbfilterAfterCloseEnumerationEventArgsPool.Take();e.Charset = obj.A();
+			CbfilterAfterCloseEnumerationEventArgs e = cbfilterAfterCloseEnumerationEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._DirectoryName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			e._DirectoryContext = param[1];
 			e._HandleContext = param[2];
@@ -433,7 +433,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterCloseEnumeration event handler: " + ex.Message);
 				ReportEventError(ee);
-				obj.Jr(ee);
+				obj.SetEventError(ee);
 			}
 			param[4] = (IntPtr) e._ResultCode;
 			cbfilterAfterCloseEnumerationEventArgsPool.Return(e);
@@ -456,7 +456,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	{
 		if (ky != null)
 		{
-			CbfilterAfterCloseFileEventArgs e = cbfilterAfterCloseFileEventArgsPool.Take();e.Charset = obj.A();
+			CbfilterAfterCloseFileEventArgs e = cbfilterAfterCloseFileEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			e._FileContext = param[1];
 			e._HandleContext = param[2];
@@ -469,7 +469,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterCloseFile event handler: " + ex.Message);
 				ReportEventError(ee);
-				obj.Jr(ee);
+				obj.SetEventError(ee);
 			}
 			param[1] = e._FileContext;
 			param[2] = e._HandleContext;
@@ -494,7 +494,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	{
 		if (kz != null)
 		{
-			CbfilterAfterCreateFileEventArgs e = cbfilterAfterCreateFileEventArgsPool.Take();e.Charset = obj.A();
+			CbfilterAfterCreateFileEventArgs e = cbfilterAfterCreateFileEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			e._ExistingAttributes = (int) param[1];
 			e._Isolate = param[2] != IntPtr.Zero;
@@ -518,7 +518,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterCreateFile event handler: " + ex.Message);
 				ReportEventError(ee);
-				obj.Jr(ee);
+				obj.SetEventError(ee);
 			}
 			param[11] = (IntPtr) e._Status;
 			param[12] = e._FileContext;
@@ -544,7 +544,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	{
 		if (la != null)
 		{
-			CbfilterAfterCreateHardLinkEventArgs e = cbfilterAfterCreateHardLinkEventArgsPool.Take();e.Charset = obj.A();
+			CbfilterAfterCreateHardLinkEventArgs e = cbfilterAfterCreateHardLinkEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			e._LinkName = useUTF8() ? Marshal.PtrToStringAnsi(param[1]) : Marshal.PtrToStringUni(param[1]);
 			e._Status = (int) param[2];
@@ -559,7 +559,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterCreateHardLink event handler: " + ex.Message);
 				ReportEventError(ee);
-				obj.Jr(ee);
+				obj.SetEventError(ee);
 			}
 			param[2] = (IntPtr) e._Status;
 			param[3] = e._FileContext;
@@ -585,7 +585,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	{
 		if (lb != null)
 		{
-			CbfilterAfterDeleteFileEventArgs e = cbfilterAfterDeleteFileEventArgsPool.Take();e.Charset = obj.A();
+			CbfilterAfterDeleteFileEventArgs e = cbfilterAfterDeleteFileEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			e._RequestType = (int) param[1];
 			e._FileContext = param[2];
@@ -599,7 +599,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterDeleteFile event handler: " + ex.Message);
 				ReportEventError(ee);
-				obj.Jr(ee);
+				obj.SetEventError(ee);
 			}
 			param[2] = e._FileContext;
 			param[3] = e._HandleContext;
@@ -624,7 +624,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	{
 		if (lc != null)
 		{
-			CbfilterAfterDeleteReparsePointEventArgs e = cbfilterAfterDeleteReparsePointEventArgsPool.Take();e.Charset = obj.A();
+			CbfilterAfterDeleteReparsePointEventArgs e = cbfilterAfterDeleteReparsePointEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			e._ReparseBuffer = (long) param[1] == 0 ? IntPtr.Zero : new IntPtr((long) param[1]);
 			e._BufferLength = (int) param[2];
@@ -640,7 +640,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterDeleteReparsePoint event handler: " + ex.Message);
 				ReportEventError(ee);
-				obj.Jr(ee);
+				obj.SetEventError(ee);
 			}
 			param[3] = (IntPtr) e._Status;
 			param[4] = e._FileContext;
@@ -666,7 +666,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	{
 		if (ld != null)
 		{
-			CbfilterAfterEnumerateDirectoryEventArgs e = cbfilterAfterEnumerateDirectoryEventArgsPool.Take();e.Charset = obj.A();
+			CbfilterAfterEnumerateDirectoryEventArgs e = cbfilterAfterEnumerateDirectoryEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._DirectoryName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			e._Flags = (int) param[1];
 			e._Index = (int) param[2];
@@ -697,7 +697,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterEnumerateDirectory event handler: " + ex.Message);
 				ReportEventError(ee);
-				obj.Jr(ee);
+				obj.SetEventError(ee);
 			}
 			cbparam[3] = StringToSPTRBuf(e._FileName, param[3], cbparam[3]);
 			Marshal.WriteInt64(param[4], DateTimeToFileTime(e._CreationTime));
@@ -734,7 +734,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	{
 		if (le != null)
 		{
-			CbfilterAfterFilterAttachToVolumeEventArgs e = cbfilterAfterFilterAttachToVolumeEventArgsPool.Take();e.Charset = obj.A();
+			CbfilterAfterFilterAttachToVolumeEventArgs e = cbfilterAfterFilterAttachToVolumeEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._VolumeName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			e._ResultCode = (int) param[1];
 			try{
@@ -745,7 +745,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterFilterAttachToVolume event handler: " + ex.Message);
 				ReportEventError(ee);
-				obj.Jr(ee);
+				obj.SetEventError(ee);
 			}
 			param[1] = (IntPtr) e._ResultCode;
 			cbfilterAfterFilterAttachToVolumeEventArgsPool.Return(e);
@@ -768,7 +768,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	{
 		if (lf != null)
 		{
-			CbfilterAfterFilterDetachFromVolumeEventArgs e = cbfilterAfterFilterDetachFromVolumeEventArgsPool.Take();e.Charset = obj.A();
+			CbfilterAfterFilterDetachFromVolumeEventArgs e = cbfilterAfterFilterDetachFromVolumeEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._VolumeName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			e._ResultCode = (int) param[1];
 			try{
@@ -779,7 +779,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterFilterDetachFromVolume event handler: " + ex.Message);
 				ReportEventError(ee);
-				obj.Jr(ee);
+				obj.SetEventError(ee);
 			}
 			param[1] = (IntPtr) e._ResultCode;
 			cbfilterAfterFilterDetachFromVolumeEventArgsPool.Return(e);
@@ -802,7 +802,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	{
 		if (lg != null)
 		{
-			CbfilterAfterFsctlEventArgs e = cbfilterAfterFsctlEventArgsPool.Take();e.Charset = obj.A();
+			CbfilterAfterFsctlEventArgs e = cbfilterAfterFsctlEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			e._FsControlCode = (int) param[1];
 			e._InBuffer = (long) param[2] == 0 ? IntPtr.Zero : new IntPtr((long) param[2]);
@@ -823,7 +823,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterFsctl event handler: " + ex.Message);
 				ReportEventError(ee);
-				obj.Jr(ee);
+				obj.SetEventError(ee);
 			}
 			param[7] = (IntPtr) e._OutBufferValidBytes;
 			param[8] = (IntPtr) e._Status;
@@ -850,7 +850,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	{
 		if (lh != null)
 		{
-			CbfilterAfterGetFileSecurityEventArgs e = cbfilterAfterGetFileSecurityEventArgsPool.Take();e.Charset = obj.A();
+			CbfilterAfterGetFileSecurityEventArgs e = cbfilterAfterGetFileSecurityEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			e._SecurityInformation = (int) param[1];
 			e._SecurityDescriptor = (long) param[2] == 0 ? IntPtr.Zero : new IntPtr((long) param[2]);
@@ -868,7 +868,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterGetFileSecurity event handler: " + ex.Message);
 				ReportEventError(ee);
-				obj.Jr(ee);
+				obj.SetEventError(ee);
 			}
 			param[4] = (IntPtr) e._LengthNeeded;
 			param[5] = (IntPtr) e._Status;
@@ -895,7 +895,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	{
 		if (li != null)
 		{
-			CbfilterAfterGetFileSizesEventArgs e = cbfilterAfterGetFileSizesEventArgsPool.Take();e.Charset = obj.A();
+			CbfilterAfterGetFileSizesEventArgs e = cbfilterAfterGetFileSizesEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			e._Size = Marshal.ReadInt64(param[1]);
 			e._AllocationSize = Marshal.ReadInt64(param[2]);
@@ -911,7 +911,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterGetFileSizes event handler: " + ex.Message);
 				ReportEventError(ee);
-				obj.Jr(ee);
+				obj.SetEventError(ee);
 			}
 			Marshal.WriteInt64(param[1], e._Size);
 			Marshal.WriteInt64(param[2], e._AllocationSize);
@@ -939,7 +939,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	{
 		if (lj != null)
 		{
-			CbfilterAfterGetReparsePointEventArgs e = cbfilterAfterGetReparsePointEventArgsPool.Take();e.Charset = obj.A();
+			CbfilterAfterGetReparsePointEventArgs e = cbfilterAfterGetReparsePointEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			e._ReparseBuffer = (long) param[1] == 0 ? IntPtr.Zero : new IntPtr((long) param[1]);
 			e._BufferLength = (int) param[2];
@@ -957,7 +957,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterGetReparsePoint event handler: " + ex.Message);
 				ReportEventError(ee);
-				obj.Jr(ee);
+				obj.SetEventError(ee);
 			}
 			param[3] = (IntPtr) e._DataLength;
 			param[4] = (IntPtr) e._LengthNeeded;
@@ -985,7 +985,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	{
 		if (lk != null)
 		{
-			CbfilterAfterIoctlEventArgs e = cbfilterAfterIoctlEventArgsPool.Take();e.Charset = obj.A();
+			CbfilterAfterIoctlEventArgs e = cbfilterAfterIoctlEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			e._IoControlCode = (int) param[1];
 			e._InBuffer = (long) param[2] == 0 ? IntPtr.Zero : new IntPtr((long) param[2]);
@@ -1006,7 +1006,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterIoctl event handler: " + ex.Message);
 				ReportEventError(ee);
-				obj.Jr(ee);
+				obj.SetEventError(ee);
 			}
 			param[7] = (IntPtr) e._OutBufferValidBytes;
 			param[8] = (IntPtr) e._Status;
@@ -1033,7 +1033,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	{
 		if (ll != null)
 		{
-			CbfilterAfterLockEventArgs e = cbfilterAfterLockEventArgsPool.Take();e.Charset = obj.A();
+			CbfilterAfterLockEventArgs e = cbfilterAfterLockEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			e._Offset = Marshal.ReadInt64(param[1]);
 			e._Length = Marshal.ReadInt64(param[2]);
@@ -1052,7 +1052,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterLock event handler: " + ex.Message);
 				ReportEventError(ee);
-				obj.Jr(ee);
+				obj.SetEventError(ee);
 			}
 			param[6] = (IntPtr) e._Status;
 			param[7] = e._FileContext;
@@ -1078,7 +1078,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	{
 		if (lm != null)
 		{
-			CbfilterAfterOpenFileEventArgs e = cbfilterAfterOpenFileEventArgsPool.Take();e.Charset = obj.A();
+			CbfilterAfterOpenFileEventArgs e = cbfilterAfterOpenFileEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			e._ExistingAttributes = (int) param[1];
 			e._Isolate = param[2] != IntPtr.Zero;
@@ -1102,7 +1102,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterOpenFile event handler: " + ex.Message);
 				ReportEventError(ee);
-				obj.Jr(ee);
+				obj.SetEventError(ee);
 			}
 			param[11] = (IntPtr) e._Status;
 			param[12] = e._FileContext;
@@ -1128,7 +1128,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	{
 		if (ln != null)
 		{
-			CbfilterAfterQueryEaEventArgs e = cbfilterAfterQueryEaEventArgsPool.Take();e.Charset = obj.A();
+			CbfilterAfterQueryEaEventArgs e = cbfilterAfterQueryEaEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			e._Buffer = (long) param[1] == 0 ? IntPtr.Zero : new IntPtr((long) param[1]);
 			e._BufferLength = (int) param[2];
@@ -1150,7 +1150,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterQueryEa event handler: " + ex.Message);
 				ReportEventError(ee);
-				obj.Jr(ee);
+				obj.SetEventError(ee);
 			}
 			param[8] = (IntPtr) e._LengthReturned;
 			param[9] = (IntPtr) e._Status;
@@ -1177,7 +1177,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	{
 		if (lo != null)
 		{
-			CbfilterAfterQueryFileInfoEventArgs e = cbfilterAfterQueryFileInfoEventArgsPool.Take();e.Charset = obj.A();
+			CbfilterAfterQueryFileInfoEventArgs e = cbfilterAfterQueryFileInfoEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			e._FileInformationClass = (int) param[1];
 			e._Buffer = (long) param[2] == 0 ? IntPtr.Zero : new IntPtr((long) param[2]);
@@ -1195,7 +1195,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterQueryFileInfo event handler: " + ex.Message);
 				ReportEventError(ee);
-				obj.Jr(ee);
+				obj.SetEventError(ee);
 			}
 			param[4] = (IntPtr) e._ValidBytes;
 			param[5] = (IntPtr) e._Status;

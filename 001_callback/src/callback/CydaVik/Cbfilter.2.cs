@@ -18,7 +18,7 @@ namespace callback.CydaVik
       // with no handlers the native parameters are left exactly as the driver passed them.
       if (mf != null) {
         CbfilterAfterUnlockAllByKeyEventArgs e = cbfilterAfterUnlockAllByKeyEventArgsPool.Take();
-        e.Charset = obj.A();
+        e.Charset = obj.GetCharset();
         // When useUTF8() is true the name is read with PtrToStringAnsi, otherwise as a UTF-16
         // string; the same rule applies to every string parameter in this class.
         e._FileName = (this.useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]));
@@ -42,7 +42,7 @@ namespace callback.CydaVik
         } catch (System.Exception ex) {
           cbf220X.oT le = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterUnlockAllByKey event handler: " + ex.Message);
           this.ReportEventError(le);
-          obj.Jr(le);
+          obj.SetEventError(le);
         }
         // Only the slots a handler may change are written back; param[0] and param[1] are
         // read-only inputs.
@@ -67,7 +67,7 @@ namespace callback.CydaVik
     {
       if (mh != null) {
         CbfilterAfterUnlockSingleEventArgs e = cbfilterAfterUnlockSingleEventArgsPool.Take();
-        e.Charset = obj.A();
+        e.Charset = obj.GetCharset();
         e._FileName = (this.useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]));
         // Offset, Length and Key arrive as pointers to 64-bit values so they stay full width on
         // 32-bit processes, where an IntPtr slot holds only 32 bits.
@@ -85,7 +85,7 @@ namespace callback.CydaVik
         } catch (System.Exception ex) {
           cbf220X.oT le = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterUnlockSingle event handler: " + ex.Message);
           this.ReportEventError(le);
-          obj.Jr(le);
+          obj.SetEventError(le);
         }
         // Writing back starts at slot 4; slots 0 to 3 are inputs only.
         param[4] = (System.IntPtr)e._Status;
@@ -107,7 +107,7 @@ namespace callback.CydaVik
     {
       if (mi != null) {
         CbfilterAfterWriteFileEventArgs e = cbfilterAfterWriteFileEventArgsPool.Take();
-        e.Charset = obj.A();
+        e.Charset = obj.GetCharset();
         e._FileName = (this.useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]));
         // Position is read through a pointer as a 64-bit value and, like the buffer fields, is not
         // returned to the driver.
@@ -130,7 +130,7 @@ namespace callback.CydaVik
         } catch (System.Exception ex) {
           cbf220X.oT le = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterWriteFile event handler: " + ex.Message);
           this.ReportEventError(le);
-          obj.Jr(le);
+          obj.SetEventError(le);
         }
         // BytesWritten is the only write-specific output; Buffer, BufferLength, BytesToWrite and
         // Direction are not returned.
@@ -154,7 +154,7 @@ namespace callback.CydaVik
     {
       if (mk != null) {
         CbfilterBeforeCanFileBeDeletedEventArgs e = cbfilterBeforeCanFileBeDeletedEventArgsPool.Take();
-        e.Charset = obj.A();
+        e.Charset = obj.GetCharset();
         e._FileName = (this.useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]));
         e._RequestType = (System.Int32)param[1];
         // Booleans arrive as IntPtr slots where any non-zero value means true.
@@ -170,7 +170,7 @@ namespace callback.CydaVik
         } catch (System.Exception ex) {
           cbf220X.oT le = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeCanFileBeDeleted event handler: " + ex.Message);
           this.ReportEventError(le);
-          obj.Jr(le);
+          obj.SetEventError(le);
         }
         // Booleans are returned as exactly 1 or 0, not as the original non-zero value.
         param[2] = e._CanDelete ? (System.IntPtr)1 : System.IntPtr.Zero;
@@ -193,7 +193,7 @@ namespace callback.CydaVik
     {
       if (mq != null) {
         CbfilterBeforeCleanupFileEventArgs e = cbfilterBeforeCleanupFileEventArgsPool.Take();
-        e.Charset = obj.A();
+        e.Charset = obj.GetCharset();
         e._FileName = (this.useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]));
         e._FileContext = param[1];
         e._HandleContext = param[2];
@@ -205,7 +205,7 @@ namespace callback.CydaVik
         } catch (System.Exception ex) {
           cbf220X.oT le = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeCleanupFile event handler: " + ex.Message);
           this.ReportEventError(le);
-          obj.Jr(le);
+          obj.SetEventError(le);
         }
         param[1] = e._FileContext;
         param[2] = e._HandleContext;
@@ -225,7 +225,7 @@ namespace callback.CydaVik
     {
       if (mr != null) {
         CbfilterBeforeCloseFileEventArgs e = cbfilterBeforeCloseFileEventArgsPool.Take();
-        e.Charset = obj.A();
+        e.Charset = obj.GetCharset();
         e._FileName = (this.useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]));
         e._FileContext = param[1];
         e._HandleContext = param[2];
@@ -237,7 +237,7 @@ namespace callback.CydaVik
         } catch (System.Exception ex) {
           cbf220X.oT le = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeCloseFile event handler: " + ex.Message);
           this.ReportEventError(le);
-          obj.Jr(le);
+          obj.SetEventError(le);
         }
         param[1] = e._FileContext;
         param[2] = e._HandleContext;
@@ -257,7 +257,7 @@ namespace callback.CydaVik
     {
       if (ms != null) {
         CbfilterBeforeCreateFileEventArgs e = cbfilterBeforeCreateFileEventArgsPool.Take();
-        e.Charset = obj.A();
+        e.Charset = obj.GetCharset();
         e._FileName = (this.useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]));
         e._ExistingAttributes = (System.Int32)param[1];
         e._Isolate = (System.Boolean)(param[2] != System.IntPtr.Zero);
@@ -283,7 +283,7 @@ namespace callback.CydaVik
         } catch (System.Exception ex) {
           cbf220X.oT le = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeCreateFile event handler: " + ex.Message);
           this.ReportEventError(le);
-          obj.Jr(le);
+          obj.SetEventError(le);
         }
         // Slots 1, 9 and 10 (ExistingAttributes, SecurityDescriptor, Length) are not written back;
         // every other slot returns the handler's values.
@@ -317,7 +317,7 @@ namespace callback.CydaVik
     {
       if (mt != null) {
         CbfilterBeforeCreateHardLinkEventArgs e = cbfilterBeforeCreateHardLinkEventArgsPool.Take();
-        e.Charset = obj.A();
+        e.Charset = obj.GetCharset();
         e._FileName = (this.useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]));
         e._LinkName = (this.useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[1]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[1]));
         e._ReplaceIfExists = (System.Boolean)(param[2] != System.IntPtr.Zero);
@@ -332,7 +332,7 @@ namespace callback.CydaVik
         } catch (System.Exception ex) {
           cbf220X.oT le = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeCreateHardLink event handler: " + ex.Message);
           this.ReportEventError(le);
-          obj.Jr(le);
+          obj.SetEventError(le);
         }
         // ReplaceIfExists is an input the handler may change; FileName and LinkName are not
         // written back.
@@ -356,7 +356,7 @@ namespace callback.CydaVik
     {
       if (mu != null) {
         CbfilterBeforeDeleteFileEventArgs e = cbfilterBeforeDeleteFileEventArgsPool.Take();
-        e.Charset = obj.A();
+        e.Charset = obj.GetCharset();
         e._FileName = (this.useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]));
         e._RequestType = (System.Int32)param[1];
         e._FileContext = param[2];
@@ -369,7 +369,7 @@ namespace callback.CydaVik
         } catch (System.Exception ex) {
           cbf220X.oT le = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeDeleteFile event handler: " + ex.Message);
           this.ReportEventError(le);
-          obj.Jr(le);
+          obj.SetEventError(le);
         }
         // RequestType is an input only; writing back starts at the file context slot.
         param[2] = e._FileContext;
@@ -390,7 +390,7 @@ namespace callback.CydaVik
     {
       if (mw != null) {
         CbfilterBeforeDeleteReparsePointEventArgs e = cbfilterBeforeDeleteReparsePointEventArgsPool.Take();
-        e.Charset = obj.A();
+        e.Charset = obj.GetCharset();
         e._FileName = (this.useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]));
         // The reparse buffer and its length are inputs only; a null pointer is kept as
         // IntPtr.Zero.
@@ -407,7 +407,7 @@ namespace callback.CydaVik
         } catch (System.Exception ex) {
           cbf220X.oT le = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeDeleteReparsePoint event handler: " + ex.Message);
           this.ReportEventError(le);
-          obj.Jr(le);
+          obj.SetEventError(le);
         }
         // Writing back starts at slot 3, leaving the reparse buffer pointer and length as the
         // driver passed them.

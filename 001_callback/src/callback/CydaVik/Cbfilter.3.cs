@@ -52,7 +52,7 @@ public partial class Cbfilter : Component, ICbf {
       // Event-args objects are pooled to avoid an allocation per filesystem request. This instance
       // is handed back at the end of the method, so nothing may keep a reference to it after that.
       CbfilterBeforeEnumerateDirectoryEventArgs e = cbfilterBeforeEnumerateDirectoryEventArgsPool.Take();
-      e.Charset = obj.Charset;
+      e.Charset = obj.GetCharset();
       // Slot 0 always holds the primary name pointer. It is decoded as ANSI in UTF-8 mode and as
       // UTF-16 otherwise, and the same rule applies to every string slot below.
       e._DirectoryName = useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param);
@@ -81,7 +81,7 @@ public partial class Cbfilter : Component, ICbf {
         // handler set before throwing still reach the native side.
         CBFilterException cbe = new CBFilterException(ex, -1, "An unhandled error occurred in the BeforeEnumerateDirectory event handler: " + ex.Message);
         ReportEventError(cbe);
-        obj.HandleException(cbe);
+        obj.SetEventError(cbe);
       }
 
       // Only the in/out slots are written back. DirectoryName, Flags, Mask and Index are
@@ -130,7 +130,7 @@ public partial class Cbfilter : Component, ICbf {
     // slot 2 the result code.
     if (my != null) {
       CbfilterBeforeFilterAttachToVolumeEventArgs e = cbfilterBeforeFilterAttachToVolumeEventArgsPool.Take();
-      e.Charset = obj.Charset;
+      e.Charset = obj.GetCharset();
       e._VolumeName = useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param);
       e._SkipVolume = param[0 + 1] != IntPtr.Zero;
       e._ResultCode = (int)param[0 + 2];
@@ -143,7 +143,7 @@ public partial class Cbfilter : Component, ICbf {
       catch(Exception ex) {
         CBFilterException cbe = new CBFilterException(ex, -1, "An unhandled error occurred in the BeforeFilterAttachToVolume event handler: " + ex.Message);
         ReportEventError(cbe);
-        obj.HandleException(cbe);
+        obj.SetEventError(cbe);
       }
 
       // The volume name is not written back. Only the skip decision and the result code are
@@ -187,7 +187,7 @@ public partial class Cbfilter : Component, ICbf {
     // buffer, length and valid bytes, 8–9 contexts, 10 process flag, 11 result.
     if (mz != null) {
       CbfilterBeforeFsctlEventArgs e = cbfilterBeforeFsctlEventArgsPool.Take();
-      e.Charset = obj.Charset;
+      e.Charset = obj.GetCharset();
       e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param);
       e._FsControlCode = (int)param[0 + 1];
       // Buffer pointers are read through Int64, and a zero address becomes IntPtr.Zero. Handlers
@@ -211,7 +211,7 @@ public partial class Cbfilter : Component, ICbf {
       catch(Exception ex) {
         CBFilterException cbe = new CBFilterException(ex, -1, "An unhandled error occurred in the BeforeFsctl event handler: " + ex.Message);
         ReportEventError(cbe);
-        obj.HandleException(cbe);
+        obj.SetEventError(cbe);
       }
 
       // Buffer addresses and total lengths are input-only. Only the valid-byte counts go back, so
@@ -259,7 +259,7 @@ public partial class Cbfilter : Component, ICbf {
     // as needed.
     if (nb != null) {
       CbfilterBeforeGetFileSecurityEventArgs e = cbfilterBeforeGetFileSecurityEventArgsPool.Take();
-      e.Charset = obj.Charset;
+      e.Charset = obj.GetCharset();
       e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param);
       e._SecurityInformation = (int)param[0 + 1];
       e._SecurityDescriptor = (Int64)param[0 + 2] == 0 ? IntPtr.Zero : new IntPtr((Int64)param[0 + 2]);
@@ -278,7 +278,7 @@ public partial class Cbfilter : Component, ICbf {
       catch(Exception ex) {
         CBFilterException cbe = new CBFilterException(ex, -1, "An unhandled error occurred in the BeforeGetFileSecurity event handler: " + ex.Message);
         ReportEventError(cbe);
-        obj.HandleException(cbe);
+        obj.SetEventError(cbe);
       }
 
       // Only LengthNeeded is returned from the size pair. The buffer pointer and its capacity stay
@@ -324,7 +324,7 @@ public partial class Cbfilter : Component, ICbf {
     // Slot 2 carries the reparse buffer length in both directions.
     if (nf != null) {
       CbfilterBeforeGetReparsePointEventArgs e = cbfilterBeforeGetReparsePointEventArgsPool.Take();
-      e.Charset = obj.Charset;
+      e.Charset = obj.GetCharset();
       e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param);
       e._ReparseBuffer = (Int64)param[0 + 1] == 0 ? IntPtr.Zero : new IntPtr((Int64)param[0 + 1]);
       e._ReparseBufferLength = (int)param[0 + 2];
@@ -341,7 +341,7 @@ public partial class Cbfilter : Component, ICbf {
       catch(Exception ex) {
         CBFilterException cbe = new CBFilterException(ex, -1, "An unhandled error occurred in the BeforeGetReparsePoint event handler: " + ex.Message);
         ReportEventError(cbe);
-        obj.HandleException(cbe);
+        obj.SetEventError(cbe);
       }
 
       // The length is written back, so the handler can report how many bytes it placed in the
@@ -387,7 +387,7 @@ public partial class Cbfilter : Component, ICbf {
     // Same slot layout as the file system control event, with the IOCTL code in slot 1.
     if (nh != null) {
       CbfilterBeforeIoctlEventArgs e = cbfilterBeforeIoctlEventArgsPool.Take();
-      e.Charset = obj.Charset;
+      e.Charset = obj.GetCharset();
       e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param);
       e._IoControlCode = (int)param[0 + 1];
       e._InBuffer = (Int64)param[0 + 2] == 0 ? IntPtr.Zero : new IntPtr((Int64)param[0 + 2]);
@@ -409,7 +409,7 @@ public partial class Cbfilter : Component, ICbf {
       catch(Exception ex) {
         CBFilterException cbe = new CBFilterException(ex, -1, "An unhandled error occurred in the BeforeIoctl event handler: " + ex.Message);
         ReportEventError(cbe);
-        obj.HandleException(cbe);
+        obj.SetEventError(cbe);
       }
 
       // As with the file system control event, only the valid-byte counts, contexts, process flag
@@ -457,7 +457,7 @@ public partial class Cbfilter : Component, ICbf {
     // 64-bit values instead of holding the values themselves.
     if (np != null) {
       CbfilterBeforeLockEventArgs e = cbfilterBeforeLockEventArgsPool.Take();
-      e.Charset = obj.Charset;
+      e.Charset = obj.GetCharset();
       e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param);
       // ReadInt64 keeps the full 64-bit range regardless of process bitness, which a pointer-sized
       // slot could not hold in a 32-bit process.
@@ -479,7 +479,7 @@ public partial class Cbfilter : Component, ICbf {
       catch(Exception ex) {
         CBFilterException cbe = new CBFilterException(ex, -1, "An unhandled error occurred in the BeforeLock event handler: " + ex.Message);
         ReportEventError(cbe);
-        obj.HandleException(cbe);
+        obj.SetEventError(cbe);
       }
 
       // Offset and length are written through the same pointers, so a handler can change the
@@ -530,7 +530,7 @@ public partial class Cbfilter : Component, ICbf {
     // length, 11–12 contexts, 13 process flag, 14 result.
     if (ns != null) {
       CbfilterBeforeOpenFileEventArgs e = cbfilterBeforeOpenFileEventArgsPool.Take();
-      e.Charset = obj.Charset;
+      e.Charset = obj.GetCharset();
       e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param);
       e._ExistingAttributes = (int)param[0 + 1];
       e._Isolate = param[0 + 2] != IntPtr.Zero;
@@ -557,7 +557,7 @@ public partial class Cbfilter : Component, ICbf {
       catch(Exception ex) {
         CBFilterException cbe = new CBFilterException(ex, -1, "An unhandled error occurred in the BeforeOpenFile event handler: " + ex.Message);
         ReportEventError(cbe);
-        obj.HandleException(cbe);
+        obj.SetEventError(cbe);
       }
 
       param[0 + 2] = e._Isolate ? new IntPtr(1) : IntPtr.Zero;
@@ -616,7 +616,7 @@ public partial class Cbfilter : Component, ICbf {
     // result.
     if (nt != null) {
       CbfilterBeforeQueryEaEventArgs e = cbfilterBeforeQueryEaEventArgsPool.Take();
-      e.Charset = obj.Charset;
+      e.Charset = obj.GetCharset();
       e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param);
       e._Buffer = (Int64)param[0 + 1] == 0 ? IntPtr.Zero : new IntPtr((Int64)param[0 + 1]);
       e._BufferLength = (int)param[0 + 2];
@@ -639,7 +639,7 @@ public partial class Cbfilter : Component, ICbf {
       catch(Exception ex) {
         CBFilterException cbe = new CBFilterException(ex, -1, "An unhandled error occurred in the BeforeQueryEa event handler: " + ex.Message);
         ReportEventError(cbe);
-        obj.HandleException(cbe);
+        obj.SetEventError(cbe);
       }
 
       // The scan controls in slots 3 and 5–7 are written back along with LengthReturned, so a

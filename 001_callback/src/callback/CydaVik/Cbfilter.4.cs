@@ -54,7 +54,7 @@ namespace callback.CydaVik
       CbfilterBeforeQueryFileInfoEventArgs _e = cbfilterBeforeQueryFileInfoEventArgsPool.Take();
       // The charset is set on every take, because a pooled object may still hold the value from an
       // earlier call.
-      _e.Charset = obj.A();
+      _e.Charset = obj.GetCharset();
         // The same flag chooses the decoder for all names. When it is set, the pointer is read as
         // a narrow, null-terminated string, otherwise as UTF-16.
         _e._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) :System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]) ;
@@ -92,11 +92,11 @@ namespace callback.CydaVik
       catch(System.Exception ex)
       {
         // The wrapped error carries code -1 and the handler's message. It is both reported and
-        // handed to obj.Jr, and the request is not aborted here.
+        // handed to obj.SetEventError, and the request is not aborted here.
         cbf220X.oT ex2 = new cbf220X.oT( ex , -1 ,
           "An unhandled error occurred in the BeforeQueryFileInfo event handler: " + ex.Message);
         ReportEventError(ex2);
-        obj.Jr(ex2);
+        obj.SetEventError(ex2);
       }
       
       // Only the in/out slots are written back. FileName, FileInformationClass, Buffer and
@@ -153,7 +153,7 @@ namespace callback.CydaVik
         return;
 
       CbfilterBeforeReadFileEventArgs _e = cbfilterBeforeReadFileEventArgsPool.Take();
-      _e.Charset = obj.A();
+      _e.Charset = obj.GetCharset();
         _e._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) :System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]) ;
         // param[1] points to a 64-bit value rather than holding the position itself. It is read
         // through the pointer here and written back through the same pointer after the handlers
@@ -191,7 +191,7 @@ namespace callback.CydaVik
         cbf220X.oT ex2 = new cbf220X.oT( ex , -1 ,
           "An unhandled error occurred in the BeforeReadFile event handler: " + ex.Message);
         ReportEventError(ex2);
-        obj.Jr(ex2);
+        obj.SetEventError(ex2);
       }
       // The new position is written into the caller's memory at param[1]. The pointer in the slot
       // is left as it was.
@@ -246,7 +246,7 @@ namespace callback.CydaVik
         return;
 
       CbfilterBeforeRenameOrMoveFileEventArgs _e = cbfilterBeforeRenameOrMoveFileEventArgsPool.Take();
-      _e.Charset = obj.A();
+      _e.Charset = obj.GetCharset();
         _e._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) :System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]) ;
         _e._NewFileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[1]) :System.Runtime.InteropServices.Marshal.PtrToStringUni(param[1]) ;
         // ReplaceIfExists is an in/out flag. A handler may turn overwriting on or off, and the
@@ -274,7 +274,7 @@ namespace callback.CydaVik
         cbf220X.oT ex2 = new cbf220X.oT( ex , -1 ,
           "An unhandled error occurred in the BeforeRenameOrMoveFile event handler: " + ex.Message);
         ReportEventError(ex2);
-        obj.Jr(ex2);
+        obj.SetEventError(ex2);
       }
       // The two names are not written back, so a handler cannot redirect the rename through
       // NewFileName.
@@ -327,7 +327,7 @@ namespace callback.CydaVik
         return;
 
       CbfilterBeforeSetAllocationSizeEventArgs _e = cbfilterBeforeSetAllocationSizeEventArgsPool.Take();
-      _e.Charset = obj.A();
+      _e.Charset = obj.GetCharset();
         _e._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) :System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]) ;
         // The allocation size is read through the pointer in param[1], and a changed value is
         // written back through that same pointer below.
@@ -354,7 +354,7 @@ namespace callback.CydaVik
         cbf220X.oT ex2 = new cbf220X.oT( ex , -1 ,
           "An unhandled error occurred in the BeforeSetAllocationSize event handler: " + ex.Message);
         ReportEventError(ex2);
-        obj.Jr(ex2);
+        obj.SetEventError(ex2);
       }
       System.Runtime.InteropServices.Marshal.WriteInt64(param[1], _e._AllocationSize);
       param[2] = _e._FileContext;
@@ -405,7 +405,7 @@ namespace callback.CydaVik
         return;
 
       CbfilterBeforeSetEaEventArgs _e = cbfilterBeforeSetEaEventArgsPool.Take();
-      _e.Charset = obj.A();
+      _e.Charset = obj.GetCharset();
         _e._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) :System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]) ;
         // Only the buffer pointer and its length are passed to the handler. Edits to the buffer
         // contents act directly on native memory, because nothing is copied back here.
@@ -436,7 +436,7 @@ namespace callback.CydaVik
         cbf220X.oT ex2 = new cbf220X.oT( ex , -1 ,
           "An unhandled error occurred in the BeforeSetEa event handler: " + ex.Message);
         ReportEventError(ex2);
-        obj.Jr(ex2);
+        obj.SetEventError(ex2);
       }
       param[3] = _e._FileContext;
       param[4] = _e._HandleContext;
@@ -486,7 +486,7 @@ namespace callback.CydaVik
         return;
 
       CbfilterBeforeSetFileAttributesEventArgs _e = cbfilterBeforeSetFileAttributesEventArgsPool.Take();
-      _e.Charset = obj.A();
+      _e.Charset = obj.GetCharset();
         _e._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) :System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]) ;
         // FromFileTimeUtc throws for negative input, so a negative raw time is clamped to 0 first.
         // For example, -1 becomes 0, which maps to the file time epoch. That value is what goes
@@ -522,7 +522,7 @@ namespace callback.CydaVik
         cbf220X.oT ex2 = new cbf220X.oT( ex , -1 ,
           "An unhandled error occurred in the BeforeSetFileAttributes event handler: " + ex.Message);
         ReportEventError(ex2);
-        obj.Jr(ex2);
+        obj.SetEventError(ex2);
       }
       // All four times are written back on every call, converted from the DateTime fields. A time
       // that was clamped on the way in is returned as its clamped value.
@@ -580,7 +580,7 @@ namespace callback.CydaVik
         return;
 
       CbfilterBeforeSetFileInfoEventArgs _e = cbfilterBeforeSetFileInfoEventArgsPool.Take();
-      _e.Charset = obj.A();
+      _e.Charset = obj.GetCharset();
         _e._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) :System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]) ;
         // The layout matches the query event, but here the buffer holds the data being set.
         // ValidBytes is the only size the handler can change.
@@ -613,7 +613,7 @@ namespace callback.CydaVik
         cbf220X.oT ex2 = new cbf220X.oT( ex , -1 ,
           "An unhandled error occurred in the BeforeSetFileInfo event handler: " + ex.Message);
         ReportEventError(ex2);
-        obj.Jr(ex2);
+        obj.SetEventError(ex2);
       }
       param[4] = (System.IntPtr)_e._ValidBytes;
       param[5] = _e._FileContext;
@@ -664,7 +664,7 @@ namespace callback.CydaVik
         return;
 
       CbfilterBeforeSetFileSecurityEventArgs _e = cbfilterBeforeSetFileSecurityEventArgsPool.Take();
-      _e.Charset = obj.A();
+      _e.Charset = obj.GetCharset();
         _e._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) :System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]) ;
         // Only SecurityInformation, the descriptor pointer and its length reach the handler. None
         // of these is written back, so changes must be made in the memory the descriptor points
@@ -697,7 +697,7 @@ namespace callback.CydaVik
         cbf220X.oT ex2 = new cbf220X.oT( ex , -1 ,
           "An unhandled error occurred in the BeforeSetFileSecurity event handler: " + ex.Message);
         ReportEventError(ex2);
-        obj.Jr(ex2);
+        obj.SetEventError(ex2);
       }
       // The write-back starts at param[4], since slots 1 to 3 are inputs only.
       param[4] = _e._FileContext;
@@ -748,7 +748,7 @@ namespace callback.CydaVik
         return;
 
       CbfilterBeforeSetFileSizeEventArgs _e = cbfilterBeforeSetFileSizeEventArgsPool.Take();
-      _e.Charset = obj.A();
+      _e.Charset = obj.GetCharset();
         _e._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) :System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]) ;
         // The new size is read through the pointer in param[1]. A handler may change it, and the
         // result is written back through the same pointer below.
@@ -775,7 +775,7 @@ namespace callback.CydaVik
         cbf220X.oT ex2 = new cbf220X.oT( ex , -1 ,
           "An unhandled error occurred in the BeforeSetFileSize event handler: " + ex.Message);
         ReportEventError(ex2);
-        obj.Jr(ex2);
+        obj.SetEventError(ex2);
       }
       System.Runtime.InteropServices.Marshal.WriteInt64(param[1], _e._Size);
       param[2] = _e._FileContext;

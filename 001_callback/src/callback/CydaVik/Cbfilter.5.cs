@@ -20,7 +20,7 @@ public unsafe void FireBeforeSetReparsePoint(int cparam, IntPtr* param, int* cbp
 		// The args object comes from a pool and is reused across calls, so every field read below
 		// must be set again here. A handler must not keep e after it returns.
 		CbfilterBeforeSetReparsePointEventArgs e = cbfilterBeforeSetReparsePointEventArgsPool.Take();
-		e.Charset = obj.A();
+		e.Charset = obj.GetCharset();
 
 		// convert parameters to appropriate types
 		e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]); // sent by the component
@@ -48,7 +48,7 @@ public unsafe void FireBeforeSetReparsePoint(int cparam, IntPtr* param, int* cbp
 		} catch (Exception ex) {
 			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeSetReparsePoint event handler: " + ex.Message);
 			ReportEventError(exc);
-			obj.Jr(exc);
+			obj.SetEventError(exc);
 		}
 
 		// make sure byref parameters are updated
@@ -98,7 +98,7 @@ public unsafe void FireBeforeUnlockAll(int cparam, IntPtr* param, int* cbparam) 
 	// object is taken.
 	if (ou != null) {
 		CbfilterBeforeUnlockAllEventArgs e = cbfilterBeforeUnlockAllEventArgsPool.Take();
-		e.Charset = obj.A();
+		e.Charset = obj.GetCharset();
 
 		// convert parameters to appropriate types
 		e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]); // sent by the component
@@ -114,10 +114,10 @@ public unsafe void FireBeforeUnlockAll(int cparam, IntPtr* param, int* cbparam) 
 			} else ou(this, e);
 		} catch (Exception ex) {
 			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeUnlockAll event handler: " + ex.Message);
-			// ReportEventError runs before obj.Jr, the same order used in every event except
+			// ReportEventError runs before obj.SetEventError, the same order used in every event except
 			// Error.
 			ReportEventError(exc);
-			obj.Jr(exc);
+			obj.SetEventError(exc);
 		}
 
 		// make sure byref parameters are updated
@@ -158,7 +158,7 @@ public event OnBeforeUnlockAllByKeyHandler OnBeforeUnlockAllByKey {
 public unsafe void FireBeforeUnlockAllByKey(int cparam, IntPtr* param, int* cbparam) {
 	if (ow != null) {
 		CbfilterBeforeUnlockAllByKeyEventArgs e = cbfilterBeforeUnlockAllByKeyEventArgsPool.Take();
-		e.Charset = obj.A();
+		e.Charset = obj.GetCharset();
 
 		// convert parameters to appropriate types
 		e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]); // sent by the component
@@ -178,7 +178,7 @@ public unsafe void FireBeforeUnlockAllByKey(int cparam, IntPtr* param, int* cbpa
 		} catch (Exception ex) {
 			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeUnlockAllByKey event handler: " + ex.Message);
 			ReportEventError(exc);
-			obj.Jr(exc);
+			obj.SetEventError(exc);
 		}
 
 		// make sure byref parameters are updated
@@ -219,7 +219,7 @@ public event OnBeforeUnlockSingleHandler OnBeforeUnlockSingle {
 public unsafe void FireBeforeUnlockSingle(int cparam, IntPtr* param, int* cbparam) {
 	if (ox != null) {
 		CbfilterBeforeUnlockSingleEventArgs e = cbfilterBeforeUnlockSingleEventArgsPool.Take();
-		e.Charset = obj.A();
+		e.Charset = obj.GetCharset();
 
 		// convert parameters to appropriate types
 		e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]); // sent by the component
@@ -241,7 +241,7 @@ public unsafe void FireBeforeUnlockSingle(int cparam, IntPtr* param, int* cbpara
 		} catch (Exception ex) {
 			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeUnlockSingle event handler: " + ex.Message);
 			ReportEventError(exc);
-			obj.Jr(exc);
+			obj.SetEventError(exc);
 		}
 
 		// make sure byref parameters are updated
@@ -284,7 +284,7 @@ public event OnBeforeWriteFileHandler OnBeforeWriteFile {
 public unsafe void FireBeforeWriteFile(int cparam, IntPtr* param, int* cbparam) {
 	if (oz != null) {
 		CbfilterBeforeWriteFileEventArgs e = cbfilterBeforeWriteFileEventArgsPool.Take();
-		e.Charset = obj.A();
+		e.Charset = obj.GetCharset();
 
 		// convert parameters to appropriate types
 		e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]); // sent by the component
@@ -311,7 +311,7 @@ public unsafe void FireBeforeWriteFile(int cparam, IntPtr* param, int* cbparam) 
 		} catch (Exception ex) {
 			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeWriteFile event handler: " + ex.Message);
 			ReportEventError(exc);
-			obj.Jr(exc);
+			obj.SetEventError(exc);
 		}
 
 		// make sure byref parameters are updated
@@ -355,7 +355,7 @@ public event OnCleanupContextHandler OnCleanupContext {
 public unsafe void FireCleanupContext(int cparam, IntPtr* param, int* cbparam) {
 	if (pc != null) {
 		CbfilterCleanupContextEventArgs e = cbfilterCleanupContextEventArgsPool.Take();
-		e.Charset = obj.A();
+		e.Charset = obj.GetCharset();
 
 		// convert parameters to appropriate types
 		e._FileContext = param[0]; // sent by the component
@@ -370,7 +370,7 @@ public unsafe void FireCleanupContext(int cparam, IntPtr* param, int* cbparam) {
 		} catch (Exception ex) {
 			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the CleanupContext event handler: " + ex.Message);
 			ReportEventError(exc);
-			obj.Jr(exc);
+			obj.SetEventError(exc);
 		}
 
 		// make sure byref parameters are updated
@@ -409,7 +409,7 @@ public unsafe void FireError(int cparam, IntPtr* param, int* cbparam) {
 	// The Error event has no by-ref values, so nothing is written back after the handlers run.
 	if (pd != null) {
 		CbfilterErrorEventArgs e = cbfilterErrorEventArgsPool.Take();
-		e.Charset = obj.A();
+		e.Charset = obj.GetCharset();
 
 		// convert parameters to appropriate types
 		e._ErrorCode = (int)param[0]; // sent by the component
@@ -424,7 +424,7 @@ public unsafe void FireError(int cparam, IntPtr* param, int* cbparam) {
 			} else pd(this, e);
 		} catch (Exception ex) {
 			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the Error event handler: " + ex.Message);
-			obj.Jr(exc);
+			obj.SetEventError(exc);
 		}
 
 		// The args object is returned right after the handlers, since there is no write-back.
@@ -461,7 +461,7 @@ public event OnFilterStartHandler OnFilterStart {
 public unsafe void FireFilterStart(int cparam, IntPtr* param, int* cbparam) {
 	if (pf != null) {
 		CbfilterFilterStartEventArgs e = cbfilterFilterStartEventArgsPool.Take();
-		e.Charset = obj.A();
+		e.Charset = obj.GetCharset();
 
 		// convert parameters to appropriate types
 		e._ResultCode = (int)param[0]; // sent by the component
@@ -474,7 +474,7 @@ public unsafe void FireFilterStart(int cparam, IntPtr* param, int* cbparam) {
 		} catch (Exception ex) {
 			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the FilterStart event handler: " + ex.Message);
 			ReportEventError(exc);
-			obj.Jr(exc);
+			obj.SetEventError(exc);
 		}
 
 		// make sure byref parameters are updated
@@ -512,7 +512,7 @@ public event OnFilterStopHandler OnFilterStop {
 public unsafe void FireFilterStop(int cparam, IntPtr* param, int* cbparam) {
 	if (ph != null) {
 		CbfilterFilterStopEventArgs e = cbfilterFilterStopEventArgsPool.Take();
-		e.Charset = obj.A();
+		e.Charset = obj.GetCharset();
 
 		// convert parameters to appropriate types
 		e._ResultCode = (int)param[0]; // sent by the component
@@ -525,7 +525,7 @@ public unsafe void FireFilterStop(int cparam, IntPtr* param, int* cbparam) {
 		} catch (Exception ex) {
 			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the FilterStop event handler: " + ex.Message);
 			ReportEventError(exc);
-			obj.Jr(exc);
+			obj.SetEventError(exc);
 		}
 
 		// make sure byref parameters are updated
@@ -563,7 +563,7 @@ public event OnNotifyCanFileBeDeletedHandler OnNotifyCanFileBeDeleted {
 public unsafe void FireNotifyCanFileBeDeleted(int cparam, IntPtr* param, int* cbparam) {
 	if (pi != null) {
 		CbfilterNotifyCanFileBeDeletedEventArgs e = cbfilterNotifyCanFileBeDeletedEventArgsPool.Take();
-		e.Charset = obj.A();
+		e.Charset = obj.GetCharset();
 
 		// convert parameters to appropriate types
 		e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]); // sent by the component
@@ -583,7 +583,7 @@ public unsafe void FireNotifyCanFileBeDeleted(int cparam, IntPtr* param, int* cb
 		} catch (Exception ex) {
 			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyCanFileBeDeleted event handler: " + ex.Message);
 			ReportEventError(exc);
-			obj.Jr(exc);
+			obj.SetEventError(exc);
 		}
 
 		// make sure byref parameters are updated
@@ -621,7 +621,7 @@ public event OnNotifyCleanupFileHandler OnNotifyCleanupFile {
 public unsafe void FireNotifyCleanupFile(int cparam, IntPtr* param, int* cbparam) {
 	if (pk != null) {
 		CbfilterNotifyCleanupFileEventArgs e = cbfilterNotifyCleanupFileEventArgsPool.Take();
-		e.Charset = obj.A();
+		e.Charset = obj.GetCharset();
 
 		// convert parameters to appropriate types
 		e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]); // sent by the component
@@ -637,7 +637,7 @@ public unsafe void FireNotifyCleanupFile(int cparam, IntPtr* param, int* cbparam
 		} catch (Exception ex) {
 			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyCleanupFile event handler: " + ex.Message);
 			ReportEventError(exc);
-			obj.Jr(exc);
+			obj.SetEventError(exc);
 		}
 
 		// make sure byref parameters are updated
@@ -675,7 +675,7 @@ public event OnNotifyCloseFileHandler OnNotifyCloseFile {
 public unsafe void FireNotifyCloseFile(int cparam, IntPtr* param, int* cbparam) {
 	if (pn != null) {
 		CbfilterNotifyCloseFileEventArgs e = cbfilterNotifyCloseFileEventArgsPool.Take();
-		e.Charset = obj.A();
+		e.Charset = obj.GetCharset();
 
 		// convert parameters to appropriate types
 		e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]); // sent by the component
@@ -690,7 +690,7 @@ public unsafe void FireNotifyCloseFile(int cparam, IntPtr* param, int* cbparam) 
 		} catch (Exception ex) {
 			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyCloseFile event handler: " + ex.Message);
 			ReportEventError(exc);
-			obj.Jr(exc);
+			obj.SetEventError(exc);
 		}
 
 		// make sure byref parameters are updated

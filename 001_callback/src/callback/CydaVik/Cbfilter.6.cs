@@ -51,7 +51,7 @@ using System.Runtime.InteropServices;
       // and reported rather than escaping into native code.
       if (po != null) {
         CbfilterNotifyCreateFileEventArgs e = cbfilterNotifyCreateFileEventArgsPool.Take();
-        e.Charset = obj.A();
+        e.Charset = obj.GetCharset();
         // The first slot holds a pointer to the file name. useUTF8() selects ANSI or UTF-16
         // decoding, and the native side has to write the string in the matching encoding. A zero
         // pointer yields a null name rather than an exception.
@@ -84,7 +84,7 @@ using System.Runtime.InteropServices;
         } catch (Exception ex) {
           cbf220X.oT e2 = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyCreateFile event handler: " + ex.Message);
           ReportEventError(e2);
-          obj.Jr(e2);
+          obj.SetEventError(e2);
         }
         // Only the result code travels back to the native caller; every other field a handler
         // changes on the event object is dropped here. This write always happens, even after a
@@ -132,7 +132,7 @@ using System.Runtime.InteropServices;
     public unsafe void FireNotifyCreateHardLink(int cparam, nint* param, int* cbparam){
       if (pq != null) {
         CbfilterNotifyCreateHardLinkEventArgs e = cbfilterNotifyCreateHardLinkEventArgsPool.Take();
-        e.Charset = obj.A();
+        e.Charset = obj.GetCharset();
         e._FileName = (useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param));
         // Slot 0 holds the existing file name and slot 1 holds the new link name, both decoded
         // with the same encoding rule. The result code sits in slot 3 and is written back there.
@@ -148,7 +148,7 @@ using System.Runtime.InteropServices;
         } catch (Exception ex) {
           cbf220X.oT e2 = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyCreateHardLink event handler: " + ex.Message);
           ReportEventError(e2);
-          obj.Jr(e2);
+          obj.SetEventError(e2);
         }
         param[3] = (nint)e._ResultCode;
         cbfilterNotifyCreateHardLinkEventArgsPool.Return(e);
@@ -189,7 +189,7 @@ using System.Runtime.InteropServices;
     public unsafe void FireNotifyDeleteFile(int cparam, nint* param, int* cbparam){
       if (pr != null) {
         CbfilterNotifyDeleteFileEventArgs e = cbfilterNotifyDeleteFileEventArgsPool.Take();
-        e.Charset = obj.A();
+        e.Charset = obj.GetCharset();
         e._FileName = (useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param));
         // The request type in slot 1 is passed through as a raw int with no validation. The result
         // code lives in slot 2.
@@ -204,7 +204,7 @@ using System.Runtime.InteropServices;
         } catch (Exception ex) {
           cbf220X.oT e2 = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyDeleteFile event handler: " + ex.Message);
           ReportEventError(e2);
-          obj.Jr(e2);
+          obj.SetEventError(e2);
         }
         param[2] = (nint)e._ResultCode;
         cbfilterNotifyDeleteFileEventArgsPool.Return(e);
@@ -245,7 +245,7 @@ using System.Runtime.InteropServices;
     public unsafe void FireNotifyDeleteReparsePoint(int cparam, nint* param, int* cbparam){
       if (ps != null) {
         CbfilterNotifyDeleteReparsePointEventArgs e = cbfilterNotifyDeleteReparsePointEventArgsPool.Take();
-        e.Charset = obj.A();
+        e.Charset = obj.GetCharset();
         e._FileName = (useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param));
         e._Status = (int)param[1];
         e._ResultCode = (int)param[2];
@@ -258,7 +258,7 @@ using System.Runtime.InteropServices;
         } catch (Exception ex) {
           cbf220X.oT e2 = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyDeleteReparsePoint event handler: " + ex.Message);
           ReportEventError(e2);
-          obj.Jr(e2);
+          obj.SetEventError(e2);
         }
         param[2] = (nint)e._ResultCode;
         cbfilterNotifyDeleteReparsePointEventArgsPool.Return(e);
@@ -299,7 +299,7 @@ using System.Runtime.InteropServices;
     public unsafe void FireNotifyEnumerateDirectory(int cparam, nint* param, int* cbparam){
       if (pt != null) {
         CbfilterNotifyEnumerateDirectoryEventArgs e = cbfilterNotifyEnumerateDirectoryEventArgsPool.Take();
-        e.Charset = obj.A();
+        e.Charset = obj.GetCharset();
         e._DirectoryName = (useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param));
         e._Flags = (int)param[1];
         e._Index = (int)param[2];
@@ -335,7 +335,7 @@ using System.Runtime.InteropServices;
         } catch (Exception ex) {
           cbf220X.oT e2 = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyEnumerateDirectory event handler: " + ex.Message);
           ReportEventError(e2);
-          obj.Jr(e2);
+          obj.SetEventError(e2);
         }
         // In this layout the result code occupies slot 13, and it is written back to that same
         // slot.
@@ -378,7 +378,7 @@ using System.Runtime.InteropServices;
     public unsafe void FireNotifyFilterAttachToVolume(int cparam, nint* param, int* cbparam){
       if (pu != null) {
         CbfilterNotifyFilterAttachToVolumeEventArgs e = cbfilterNotifyFilterAttachToVolumeEventArgsPool.Take();
-        e.Charset = obj.A();
+        e.Charset = obj.GetCharset();
         // Attach and detach carry only the volume name and the result code, so the result code is
         // in slot 1.
         e._VolumeName = (useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param));
@@ -392,7 +392,7 @@ using System.Runtime.InteropServices;
         } catch (Exception ex) {
           cbf220X.oT e2 = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyFilterAttachToVolume event handler: " + ex.Message);
           ReportEventError(e2);
-          obj.Jr(e2);
+          obj.SetEventError(e2);
         }
         param[1] = (nint)e._ResultCode;
         cbfilterNotifyFilterAttachToVolumeEventArgsPool.Return(e);
@@ -433,7 +433,7 @@ using System.Runtime.InteropServices;
     public unsafe void FireNotifyFilterDetachFromVolume(int cparam, nint* param, int* cbparam){
       if (pw != null) {
         CbfilterNotifyFilterDetachFromVolumeEventArgs e = cbfilterNotifyFilterDetachFromVolumeEventArgsPool.Take();
-        e.Charset = obj.A();
+        e.Charset = obj.GetCharset();
         e._VolumeName = (useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param));
         e._ResultCode = (int)param[1];
         try {
@@ -445,7 +445,7 @@ using System.Runtime.InteropServices;
         } catch (Exception ex) {
           cbf220X.oT e2 = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyFilterDetachFromVolume event handler: " + ex.Message);
           ReportEventError(e2);
-          obj.Jr(e2);
+          obj.SetEventError(e2);
         }
         param[1] = (nint)e._ResultCode;
         cbfilterNotifyFilterDetachFromVolumeEventArgsPool.Return(e);
@@ -486,7 +486,7 @@ using System.Runtime.InteropServices;
     public unsafe void FireNotifyFsctl(int cparam, nint* param, int* cbparam){
       if (px != null) {
         CbfilterNotifyFsctlEventArgs e = cbfilterNotifyFsctlEventArgsPool.Take();
-        e.Charset = obj.A();
+        e.Charset = obj.GetCharset();
         e._FileName = (useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param));
         e._FsControlCode = (int)param[1];
         // The buffer pointers are wrapped without copying. Their lengths and valid-byte counts
@@ -511,7 +511,7 @@ using System.Runtime.InteropServices;
         } catch (Exception ex) {
           cbf220X.oT e2 = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyFsctl event handler: " + ex.Message);
           ReportEventError(e2);
-          obj.Jr(e2);
+          obj.SetEventError(e2);
         }
         param[9] = (nint)e._ResultCode;
         cbfilterNotifyFsctlEventArgsPool.Return(e);
@@ -552,7 +552,7 @@ using System.Runtime.InteropServices;
     public unsafe void FireNotifyGetFileSecurity(int cparam, nint* param, int* cbparam){
       if (py != null) {
         CbfilterNotifyGetFileSecurityEventArgs e = cbfilterNotifyGetFileSecurityEventArgsPool.Take();
-        e.Charset = obj.A();
+        e.Charset = obj.GetCharset();
         e._FileName = (useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param));
         e._SecurityInformation = (int)param[1];
         // The descriptor pointer in slot 2 follows the same rule: zero becomes IntPtr.Zero, and
@@ -570,7 +570,7 @@ using System.Runtime.InteropServices;
         } catch (Exception ex) {
           cbf220X.oT e2 = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyGetFileSecurity event handler: " + ex.Message);
           ReportEventError(e2);
-          obj.Jr(e2);
+          obj.SetEventError(e2);
         }
         param[5] = (nint)e._ResultCode;
         cbfilterNotifyGetFileSecurityEventArgsPool.Return(e);
@@ -611,7 +611,7 @@ using System.Runtime.InteropServices;
     public unsafe void FireNotifyGetFileSizes(int cparam, nint* param, int* cbparam){
       if (pz != null) {
         CbfilterNotifyGetFileSizesEventArgs e = cbfilterNotifyGetFileSizesEventArgsPool.Take();
-        e.Charset = obj.A();
+        e.Charset = obj.GetCharset();
         e._FileName = (useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param));
         // Slots 1 and 2 are pointers to 64-bit sizes and are dereferenced. The size values are
         // reported but not written back after the handler runs.
@@ -628,7 +628,7 @@ using System.Runtime.InteropServices;
         } catch (Exception ex) {
           cbf220X.oT e2 = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyGetFileSizes event handler: " + ex.Message);
           ReportEventError(e2);
-          obj.Jr(e2);
+          obj.SetEventError(e2);
         }
         param[4] = (nint)e._ResultCode;
         cbfilterNotifyGetFileSizesEventArgsPool.Return(e);

@@ -15,7 +15,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 			// copied out. A handler must not keep a reference to it after returning, because a
 			// later notification will overwrite its fields.
 			CbfilterNotifyGetReparsePointEventArgs pan = cbfilterNotifyGetReparsePointEventArgsPool.Take();
-			pan.Charset = obj.A();
+			pan.Charset = obj.GetCharset();
 			// Slot 0 always holds a pointer to the file name. Its encoding follows useUTF8(): the
 			// ANSI reader is used for UTF-8, the Unicode reader otherwise.
 			pan._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*param) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*param);
@@ -32,10 +32,10 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 			}
 			catch (System.Exception box) {
 				// Handler exceptions are caught so they do not unwind into the native caller. They
-				// are wrapped with code -1, reported, and passed to obj.Jr.
+				// are wrapped with code -1, reported, and passed to obj.SetEventError.
 				cbf220X.oT pa = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifyGetReparsePoint event handler: " + box.Message);
 				ReportEventError(pa);
-				obj.Jr(pa);
+				obj.SetEventError(pa);
 			}
 			// The result code is written back after the try/catch. A value a handler set before
 			// throwing still reaches the driver.
@@ -91,7 +91,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 		// written back.
 		if (qb != null) {
 			CbfilterNotifyIoctlEventArgs pan = cbfilterNotifyIoctlEventArgsPool.Take();
-			pan.Charset = obj.A();
+			pan.Charset = obj.GetCharset();
 			pan._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*param) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*param);
 			pan._IoControlCode = (int)param[1];
 			// Buffer slots carry raw addresses. A zero address is kept as IntPtr.Zero, so handlers
@@ -113,7 +113,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 			catch (System.Exception box) {
 				cbf220X.oT pa = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifyIoctl event handler: " + box.Message);
 				ReportEventError(pa);
-				obj.Jr(pa);
+				obj.SetEventError(pa);
 			}
 			// Slot 9 is the result-code slot in this layout. It must move if the layout gains or
 			// loses a field.
@@ -158,7 +158,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 	public unsafe void FireNotifyLock(int cparam, System.IntPtr* param, int* cbparam) {
 		if (qe != null) {
 			CbfilterNotifyLockEventArgs pan = cbfilterNotifyLockEventArgsPool.Take();
-			pan.Charset = obj.A();
+			pan.Charset = obj.GetCharset();
 			pan._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*param) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*param);
 			// Offset, length and key slots hold pointers to 64-bit values, not the values
 			// themselves, so they are read through the pointer. A cast here would yield the
@@ -178,7 +178,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 			catch (System.Exception box) {
 				cbf220X.oT pa = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifyLock event handler: " + box.Message);
 				ReportEventError(pa);
-				obj.Jr(pa);
+				obj.SetEventError(pa);
 			}
 			// Slot 7 is the result-code slot in this layout.
 			param[7] = (System.IntPtr)pan._ResultCode;
@@ -222,7 +222,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 	public unsafe void FireNotifyOpenFile(int cparam, System.IntPtr* param, int* cbparam) {
 		if (qf != null) {
 			CbfilterNotifyOpenFileEventArgs pan = cbfilterNotifyOpenFileEventArgsPool.Take();
-			pan.Charset = obj.A();
+			pan.Charset = obj.GetCharset();
 			pan._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*param) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*param);
 			pan._ExistingAttributes = (int)param[1];
 			pan._DesiredAccess = (int)param[2];
@@ -243,7 +243,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 			catch (System.Exception box) {
 				cbf220X.oT pa = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifyOpenFile event handler: " + box.Message);
 				ReportEventError(pa);
-				obj.Jr(pa);
+				obj.SetEventError(pa);
 			}
 			// Slot 10 is the result-code slot in this layout.
 			param[10] = (System.IntPtr)pan._ResultCode;
@@ -287,7 +287,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 	public unsafe void FireNotifyQueryEa(int cparam, System.IntPtr* param, int* cbparam) {
 		if (qi != null) {
 			CbfilterNotifyQueryEaEventArgs pan = cbfilterNotifyQueryEaEventArgsPool.Take();
-			pan.Charset = obj.A();
+			pan.Charset = obj.GetCharset();
 			pan._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*param) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*param);
 			pan._Buffer = (long)param[1] == 0 ? System.IntPtr.Zero : new System.IntPtr((long)param[1]);
 			pan._BufferLength = (int)param[2];
@@ -309,7 +309,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 			catch (System.Exception box) {
 				cbf220X.oT pa = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifyQueryEa event handler: " + box.Message);
 				ReportEventError(pa);
-				obj.Jr(pa);
+				obj.SetEventError(pa);
 			}
 			// Slot 10 is the result-code slot in this layout.
 			param[10] = (System.IntPtr)pan._ResultCode;
@@ -353,7 +353,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 	public unsafe void FireNotifyQueryFileInfo(int cparam, System.IntPtr* param, int* cbparam) {
 		if (qj != null) {
 			CbfilterNotifyQueryFileInfoEventArgs pan = cbfilterNotifyQueryFileInfoEventArgsPool.Take();
-			pan.Charset = obj.A();
+			pan.Charset = obj.GetCharset();
 			pan._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*param) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*param);
 			pan._FileInformationClass = (int)param[1];
 			// How the buffer's bytes are laid out depends on the information class in slot 1.
@@ -369,7 +369,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 			catch (System.Exception box) {
 				cbf220X.oT pa = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifyQueryFileInfo event handler: " + box.Message);
 				ReportEventError(pa);
-				obj.Jr(pa);
+				obj.SetEventError(pa);
 			}
 			// Slot 6 is the result-code slot in this layout.
 			param[6] = (System.IntPtr)pan._ResultCode;
@@ -413,7 +413,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 	public unsafe void FireNotifyReadFile(int cparam, System.IntPtr* param, int* cbparam) {
 		if (ql != null) {
 			CbfilterNotifyReadFileEventArgs pan = cbfilterNotifyReadFileEventArgsPool.Take();
-			pan.Charset = obj.A();
+			pan.Charset = obj.GetCharset();
 			pan._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*param) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*param);
 			// The position slot points to a 64-bit value and is read through the pointer, as with
 			// the other 64-bit fields.
@@ -430,7 +430,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 			catch (System.Exception box) {
 				cbf220X.oT pa = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifyReadFile event handler: " + box.Message);
 				ReportEventError(pa);
-				obj.Jr(pa);
+				obj.SetEventError(pa);
 			}
 			// Slot 6 is the result-code slot in this layout.
 			param[6] = (System.IntPtr)pan._ResultCode;
@@ -474,7 +474,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 	public unsafe void FireNotifyRenameOrMoveFile(int cparam, System.IntPtr* param, int* cbparam) {
 		if (qo != null) {
 			CbfilterNotifyRenameOrMoveFileEventArgs pan = cbfilterNotifyRenameOrMoveFileEventArgsPool.Take();
-			pan.Charset = obj.A();
+			pan.Charset = obj.GetCharset();
 			pan._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*param) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*param);
 			// Slot 1 is a second string pointer. It is decoded with the same charset rule as the
 			// file name in slot 0.
@@ -488,7 +488,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 			catch (System.Exception box) {
 				cbf220X.oT pa = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifyRenameOrMoveFile event handler: " + box.Message);
 				ReportEventError(pa);
-				obj.Jr(pa);
+				obj.SetEventError(pa);
 			}
 			// Slot 3 is the result-code slot in this layout.
 			param[3] = (System.IntPtr)pan._ResultCode;
@@ -532,7 +532,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 	public unsafe void FireNotifySetAllocationSize(int cparam, System.IntPtr* param, int* cbparam) {
 		if (qp != null) {
 			CbfilterNotifySetAllocationSizeEventArgs pan = cbfilterNotifySetAllocationSizeEventArgsPool.Take();
-			pan.Charset = obj.A();
+			pan.Charset = obj.GetCharset();
 			pan._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*param) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*param);
 			// The allocation size slot points to a 64-bit value rather than holding it.
 			pan._AllocationSize = System.Runtime.InteropServices.Marshal.ReadInt64(param[1]);
@@ -545,7 +545,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 			catch (System.Exception box) {
 				cbf220X.oT pa = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifySetAllocationSize event handler: " + box.Message);
 				ReportEventError(pa);
-				obj.Jr(pa);
+				obj.SetEventError(pa);
 			}
 			// Slot 3 is the result-code slot in this layout.
 			param[3] = (System.IntPtr)pan._ResultCode;
@@ -589,7 +589,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 	public unsafe void FireNotifySetEa(int cparam, System.IntPtr* param, int* cbparam) {
 		if (qt != null) {
 			CbfilterNotifySetEaEventArgs pan = cbfilterNotifySetEaEventArgsPool.Take();
-			pan.Charset = obj.A();
+			pan.Charset = obj.GetCharset();
 			pan._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*param) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*param);
 			// The buffer address may be zero. Slot 2 gives its length.
 			pan._Buffer = (long)param[1] == 0 ? System.IntPtr.Zero : new System.IntPtr((long)param[1]);
@@ -603,7 +603,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 			catch (System.Exception box) {
 				cbf220X.oT pa = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifySetEa event handler: " + box.Message);
 				ReportEventError(pa);
-				obj.Jr(pa);
+				obj.SetEventError(pa);
 			}
 			// Slot 4 is the result-code slot in this layout.
 			param[4] = (System.IntPtr)pan._ResultCode;
@@ -647,7 +647,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 	public unsafe void FireNotifySetFileAttributes(int cparam, System.IntPtr* param, int* cbparam) {
 		if (qu != null) {
 			CbfilterNotifySetFileAttributesEventArgs pan = cbfilterNotifySetFileAttributesEventArgsPool.Take();
-			pan.Charset = obj.A();
+			pan.Charset = obj.GetCharset();
 			pan._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*param) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*param);
 			// Each time slot points to a 64-bit file time.
 			long pb = System.Runtime.InteropServices.Marshal.ReadInt64(param[1]);
@@ -679,7 +679,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 			catch (System.Exception box) {
 				cbf220X.oT pf = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifySetFileAttributes event handler: " + box.Message);
 				ReportEventError(pf);
-				obj.Jr(pf);
+				obj.SetEventError(pf);
 			}
 			// Slot 7 is the result-code slot in this layout.
 			param[7] = (System.IntPtr)pan._ResultCode;

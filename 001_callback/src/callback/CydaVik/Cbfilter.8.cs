@@ -33,7 +33,7 @@ namespace callback.CydaVik {
       // driver keeps its original result code.
       if (qv != null) {
         CbfilterNotifySetFileInfoEventArgs args = cbfilterNotifySetFileInfoEventArgsPool.Take();
-        args.Charset = obj.A();
+        args.Charset = obj.GetCharset();
         // The charset decides how every string parameter is decoded: ANSI marshaling when
         // useUTF8() is true, UTF-16 otherwise. The same choice must hold for each string slot in
         // every Fire method.
@@ -57,11 +57,11 @@ namespace callback.CydaVik {
         }
         catch (System.Exception ex) {
           // A handler exception must not escape into the native caller. It is wrapped with code
-          // -1, reported, and passed to obj.Jr, and the method then carries on to write back the
+          // -1, reported, and passed to obj.SetEventError, and the method then carries on to write back the
           // result code.
           oT e = new oT(ex, -1, "An unhandled error occurred in the NotifySetFileInfo event handler: " + ex.Message);
           ReportEventError(e);
-          obj.Jr(e);
+          obj.SetEventError(e);
         }
         // The result code is copied back even when the handler threw, so the driver receives
         // whatever value the args held at that point. It is written before the args go back to the
@@ -88,7 +88,7 @@ namespace callback.CydaVik {
     public unsafe void FireNotifySetFileSecurity(int cparam, IntPtr* param, int* cbparam) {
       if (qx != null) {
         CbfilterNotifySetFileSecurityEventArgs args = cbfilterNotifySetFileSecurityEventArgsPool.Take();
-        args.Charset = obj.A();
+        args.Charset = obj.GetCharset();
         args._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
         args._SecurityInformation = (int)param[1];
         args._SecurityDescriptor = new IntPtr((long)param[2]);
@@ -104,7 +104,7 @@ namespace callback.CydaVik {
         catch (System.Exception ex) {
           oT e = new oT(ex, -1, "An unhandled error occurred in the NotifySetFileSecurity event handler: " + ex.Message);
           ReportEventError(e);
-          obj.Jr(e);
+          obj.SetEventError(e);
         }
         param[5] = (IntPtr)args._ResultCode;
         cbfilterNotifySetFileSecurityEventArgsPool.Return(args);
@@ -125,7 +125,7 @@ namespace callback.CydaVik {
     public unsafe void FireNotifySetFileSize(int cparam, IntPtr* param, int* cbparam) {
       if (qy != null) {
         CbfilterNotifySetFileSizeEventArgs args = cbfilterNotifySetFileSizeEventArgsPool.Take();
-        args.Charset = obj.A();
+        args.Charset = obj.GetCharset();
         args._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
         // Slot 1 holds a pointer to a 64-bit value, not the value itself, so it is dereferenced
         // with ReadInt64; param[1] is not cast the way the int slots are.
@@ -141,7 +141,7 @@ namespace callback.CydaVik {
         catch (System.Exception ex) {
           oT e = new oT(ex, -1, "An unhandled error occurred in the NotifySetFileSize event handler: " + ex.Message);
           ReportEventError(e);
-          obj.Jr(e);
+          obj.SetEventError(e);
         }
         param[3] = (IntPtr)args._ResultCode;
         cbfilterNotifySetFileSizeEventArgsPool.Return(args);
@@ -162,7 +162,7 @@ namespace callback.CydaVik {
     public unsafe void FireNotifySetReparsePoint(int cparam, IntPtr* param, int* cbparam) {
       if (rb != null) {
         CbfilterNotifySetReparsePointEventArgs args = cbfilterNotifySetReparsePointEventArgsPool.Take();
-        args.Charset = obj.A();
+        args.Charset = obj.GetCharset();
         args._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
         // Here the tag is read as 64 bits through a pointer, whereas ReparseWithTag receives its
         // tag directly in the slot as an int.
@@ -178,7 +178,7 @@ namespace callback.CydaVik {
         catch (System.Exception ex) {
           oT e = new oT(ex, -1, "An unhandled error occurred in the NotifySetReparsePoint event handler: " + ex.Message);
           ReportEventError(e);
-          obj.Jr(e);
+          obj.SetEventError(e);
         }
         param[3] = (IntPtr)args._ResultCode;
         cbfilterNotifySetReparsePointEventArgsPool.Return(args);
@@ -199,7 +199,7 @@ namespace callback.CydaVik {
     public unsafe void FireNotifyUnlockAll(int cparam, IntPtr* param, int* cbparam) {
       if (rg != null) {
         CbfilterNotifyUnlockAllEventArgs args = cbfilterNotifyUnlockAllEventArgsPool.Take();
-        args.Charset = obj.A();
+        args.Charset = obj.GetCharset();
         args._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
         args._Status = (int)param[1];
         args._ResultCode = (int)param[2];
@@ -212,7 +212,7 @@ namespace callback.CydaVik {
         catch (System.Exception ex) {
           oT e = new oT(ex, -1, "An unhandled error occurred in the NotifyUnlockAll event handler: " + ex.Message);
           ReportEventError(e);
-          obj.Jr(e);
+          obj.SetEventError(e);
         }
         param[2] = (IntPtr)args._ResultCode;
         cbfilterNotifyUnlockAllEventArgsPool.Return(args);
@@ -233,7 +233,7 @@ namespace callback.CydaVik {
     public unsafe void FireNotifyUnlockAllByKey(int cparam, IntPtr* param, int* cbparam) {
       if (rh != null) {
         CbfilterNotifyUnlockAllByKeyEventArgs args = cbfilterNotifyUnlockAllByKeyEventArgsPool.Take();
-        args.Charset = obj.A();
+        args.Charset = obj.GetCharset();
         args._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
         args._Key = Marshal.ReadInt64(param[1]);
         args._Status = (int)param[2];
@@ -247,7 +247,7 @@ namespace callback.CydaVik {
         catch (System.Exception ex) {
           oT e = new oT(ex, -1, "An unhandled error occurred in the NotifyUnlockAllByKey event handler: " + ex.Message);
           ReportEventError(e);
-          obj.Jr(e);
+          obj.SetEventError(e);
         }
         param[3] = (IntPtr)args._ResultCode;
         cbfilterNotifyUnlockAllByKeyEventArgsPool.Return(args);
@@ -265,7 +265,7 @@ namespace callback.CydaVik {
     public unsafe void FireNotifyUnlockSingle(int cparam, IntPtr* param, int* cbparam) {
       if (rk != null) {
         CbfilterNotifyUnlockSingleEventArgs args = cbfilterNotifyUnlockSingleEventArgsPool.Take();
-        args.Charset = obj.A();
+        args.Charset = obj.GetCharset();
         args._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
         // Offset, length and key each arrive as pointers to 64-bit values and are read through
         // them. Only ResultCode, at param[5], is written back.
@@ -283,7 +283,7 @@ namespace callback.CydaVik {
         catch (System.Exception ex) {
           oT e = new oT(ex, -1, "An unhandled error occurred in the NotifyUnlockSingle event handler: " + ex.Message);
           ReportEventError(e);
-          obj.Jr(e);
+          obj.SetEventError(e);
         }
         param[5] = (IntPtr)args._ResultCode;
         cbfilterNotifyUnlockSingleEventArgsPool.Return(args);
@@ -301,7 +301,7 @@ namespace callback.CydaVik {
     public unsafe void FireNotifyWriteFile(int cparam, IntPtr* param, int* cbparam) {
       if (rm != null) {
         CbfilterNotifyWriteFileEventArgs args = cbfilterNotifyWriteFileEventArgsPool.Take();
-        args.Charset = obj.A();
+        args.Charset = obj.GetCharset();
         args._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
         // Position is read through a pointer as 64 bits, while byte counts and direction are
         // passed inline in their slots as ints.
@@ -320,7 +320,7 @@ namespace callback.CydaVik {
         catch (System.Exception ex) {
           oT e = new oT(ex, -1, "An unhandled error occurred in the NotifyWriteFile event handler: " + ex.Message);
           ReportEventError(e);
-          obj.Jr(e);
+          obj.SetEventError(e);
         }
         param[6] = (IntPtr)args._ResultCode;
         cbfilterNotifyWriteFileEventArgsPool.Return(args);
@@ -342,7 +342,7 @@ namespace callback.CydaVik {
     public unsafe void FireReparseFileName(int cparam, IntPtr* param, int* cbparam) {
       if (ro != null) {
         CbfilterReparseFileNameEventArgs args = cbfilterReparseFileNameEventArgsPool.Take();
-        args.Charset = obj.A();
+        args.Charset = obj.GetCharset();
         args._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
         args._DesiredAccess = (int)param[1];
         args._ReparsedFileName = useUTF8() ? Marshal.PtrToStringAnsi(param[2]) : Marshal.PtrToStringUni(param[2]);
@@ -359,7 +359,7 @@ namespace callback.CydaVik {
         catch (System.Exception ex) {
           oT e = new oT(ex, -1, "An unhandled error occurred in the ReparseFileName event handler: " + ex.Message);
           ReportEventError(e);
-          obj.Jr(e);
+          obj.SetEventError(e);
         }
         // Only the NewFileName slot is written back here; StringToSPTRBuf receives the caller's
         // buffer at param[3] and its capacity from cbparam[3], and the value it returns replaces
@@ -384,7 +384,7 @@ namespace callback.CydaVik {
     public unsafe void FireReparseWithTag(int cparam, IntPtr* param, int* cbparam) {
       if (rp != null) {
         CbfilterReparseWithTagEventArgs args = cbfilterReparseWithTagEventArgsPool.Take();
-        args.Charset = obj.A();
+        args.Charset = obj.GetCharset();
         args._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
         args._NewFileName = useUTF8() ? Marshal.PtrToStringAnsi(param[1]) : Marshal.PtrToStringUni(param[1]);
         // The tag is passed inline and truncated to int, unlike the 64-bit tag read through a
@@ -404,7 +404,7 @@ namespace callback.CydaVik {
         catch (System.Exception ex) {
           oT e = new oT(ex, -1, "An unhandled error occurred in the ReparseWithTag event handler: " + ex.Message);
           ReportEventError(e);
-          obj.Jr(e);
+          obj.SetEventError(e);
         }
         // ReissueIO goes back as exactly 1 or zero, so the driver sees a plain boolean whatever
         // the handler did; it was read in as nonzero meaning true.
@@ -425,7 +425,7 @@ namespace callback.CydaVik {
     public unsafe void FireWorkerThreadCreation(int cparam, IntPtr* param, int* cbparam) {
       if (rq != null) {
         CbfilterWorkerThreadCreationEventArgs args = cbfilterWorkerThreadCreationEventArgsPool.Take();
-        args.Charset = obj.A();
+        args.Charset = obj.GetCharset();
 
         // This event carries no file data, so slot 0 holds only the result code, which is passed
         // in and written back.
@@ -439,7 +439,7 @@ namespace callback.CydaVik {
         catch (System.Exception ex) {
           oT e = new oT(ex, -1, "An unhandled error occurred in the WorkerThreadCreation event handler: " + ex.Message);
           ReportEventError(e);
-          obj.Jr(e);
+          obj.SetEventError(e);
         }
         param[0] = (IntPtr)args._ResultCode;
         cbfilterWorkerThreadCreationEventArgsPool.Return(args);

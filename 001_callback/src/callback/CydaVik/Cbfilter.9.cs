@@ -17,7 +17,7 @@ namespace callback.CydaVik {
         // handler must not keep a reference to e or use it after returning, because the same
         // instance will be handed out again.
         CbfilterWorkerThreadTerminationEventArgs e = cbfilterWorkerThreadTerminationEventArgsPool.Take();
-        e.Charset = obj.A();
+        e.Charset = obj.GetCharset();
         try {
           // Marshal the call only when a synchronization context is set and the current thread is
           // not already running under it. Otherwise the handler runs directly on the calling
@@ -31,10 +31,10 @@ namespace callback.CydaVik {
           // with code -1 and a message naming this event.
           oT ce = new oT(ex, -1, 
             "An unhandled error occurred in the WorkerThreadTermination event handler: " + ex.Message);
-          // The wrapped error is raised through the Error event first, then passed to obj.Jr, so
+          // The wrapped error is raised through the Error event first, then passed to obj.SetEventError, so
           // both see the same object.
           ReportEventError(ce);
-          obj.Jr(ce);
+          obj.SetEventError(ce);
         }
     // This line runs after the try/catch, so the argument object is returned to the pool whether
     // or not the handler threw.
@@ -54,7 +54,7 @@ namespace callback.CydaVik {
         try {
           pd(this, e);
         } catch (Exception) {
-          // The caller still stores the original error through Jr.
+          // The caller still stores the original error through SetEventError.
         }
       }
     }

@@ -30,7 +30,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			// Args objects come from a pool and go back to it once the write-back is done. A
 			// handler must not keep a reference to e past its call, because a later event can
 			// reuse and overwrite the same object.
-			CbfilterAfterReadFileEventArgs e = cbfilterAfterReadFileEventArgsPool.Take();e.Charset = obj.A();
+			CbfilterAfterReadFileEventArgs e = cbfilterAfterReadFileEventArgsPool.Take();e.Charset = obj.GetCharset();
 			// When useUTF8() is true the bytes are read as a narrow string, otherwise as UTF-16.
 			// Every string slot in these methods follows the same rule, so both ends must agree on
 			// the setting.
@@ -61,10 +61,10 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 					ls(this, e);
 			}catch(Exception ex) {
 				// The code -1 and the handler name in the message mark where the error came from.
-				// The error is reported through ReportEventError and also passed to obj.Jr.
+				// The error is reported through ReportEventError and also passed to obj.SetEventError.
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterReadFile event handler: " + ex.Message);
 				ReportEventError(ee);
-				obj.Jr(ee);
+				obj.SetEventError(ee);
 			}
 			// Only the fields a handler may change are copied back, each to the same index it was
 			// read from. Read-only inputs such as the name, position and lengths are left as they
@@ -97,7 +97,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	{
 		if (lt != null)
 		{
-			CbfilterAfterRenameOrMoveFileEventArgs e = cbfilterAfterRenameOrMoveFileEventArgsPool.Take();e.Charset = obj.A();
+			CbfilterAfterRenameOrMoveFileEventArgs e = cbfilterAfterRenameOrMoveFileEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			e._NewFileName = useUTF8() ? Marshal.PtrToStringAnsi(param[1]) : Marshal.PtrToStringUni(param[1]);
 			e._Status = (int) param[2];
@@ -112,7 +112,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterRenameOrMoveFile event handler: " + ex.Message);
 				ReportEventError(ee);
-				obj.Jr(ee);
+				obj.SetEventError(ee);
 			}
 			param[2] = (IntPtr) e._Status;
 			param[3] = e._FileContext;
@@ -138,7 +138,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	{
 		if (lu != null)
 		{
-			CbfilterAfterSetAllocationSizeEventArgs e = cbfilterAfterSetAllocationSizeEventArgsPool.Take();e.Charset = obj.A();
+			CbfilterAfterSetAllocationSizeEventArgs e = cbfilterAfterSetAllocationSizeEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			e._AllocationSize = Marshal.ReadInt64(param[1]);
 			e._Status = (int) param[2];
@@ -153,7 +153,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterSetAllocationSize event handler: " + ex.Message);
 				ReportEventError(ee);
-				obj.Jr(ee);
+				obj.SetEventError(ee);
 			}
 			param[2] = (IntPtr) e._Status;
 			param[3] = e._FileContext;
@@ -179,7 +179,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	{
 		if (lv != null)
 		{
-			CbfilterAfterSetEaEventArgs e = cbfilterAfterSetEaEventArgsPool.Take();e.Charset = obj.A();
+			CbfilterAfterSetEaEventArgs e = cbfilterAfterSetEaEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			// The same zero-to-IntPtr.Zero rule applies to the extended-attribute buffer.
 			// BufferLength gives its size in bytes.
@@ -197,7 +197,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterSetEa event handler: " + ex.Message);
 				ReportEventError(ee);
-				obj.Jr(ee);
+				obj.SetEventError(ee);
 			}
 			param[3] = (IntPtr) e._Status;
 			param[4] = e._FileContext;
@@ -223,7 +223,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	{
 		if (lw != null)
 		{
-			CbfilterAfterSetFileAttributesEventArgs e = cbfilterAfterSetFileAttributesEventArgsPool.Take();e.Charset = obj.A();
+			CbfilterAfterSetFileAttributesEventArgs e = cbfilterAfterSetFileAttributesEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			// The raw value is a FILETIME count read through a pointer. A negative value is
 			// clamped to 0 first, because DateTime.FromFileTimeUtc throws
@@ -256,7 +256,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterSetFileAttributes event handler: " + ex.Message);
 				ReportEventError(ee);
-				obj.Jr(ee);
+				obj.SetEventError(ee);
 			}
 			param[6] = (IntPtr) e._Status;
 			param[7] = e._FileContext;
@@ -282,7 +282,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	{
 		if (lx != null)
 		{
-			CbfilterAfterSetFileInfoEventArgs e = cbfilterAfterSetFileInfoEventArgsPool.Take();e.Charset = obj.A();
+			CbfilterAfterSetFileInfoEventArgs e = cbfilterAfterSetFileInfoEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			// The information class is passed through as a raw integer. ValidBytes, unlike
 			// BufferLength, is the byte count the handler should read from Buffer.
@@ -302,7 +302,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterSetFileInfo event handler: " + ex.Message);
 				ReportEventError(ee);
-				obj.Jr(ee);
+				obj.SetEventError(ee);
 			}
 			// Every index in this write-back must match the read order above, because
 			// FileInformationClass takes slot 1 and shifts the rest along by one.
@@ -330,7 +330,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	{
 		if (ly != null)
 		{
-			CbfilterAfterSetFileSecurityEventArgs e = cbfilterAfterSetFileSecurityEventArgsPool.Take();e.Charset = obj.A();
+			CbfilterAfterSetFileSecurityEventArgs e = cbfilterAfterSetFileSecurityEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			e._SecurityInformation = (int) param[1];
 			// A null descriptor is passed on as IntPtr.Zero. Length is the descriptor's size in
@@ -349,7 +349,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterSetFileSecurity event handler: " + ex.Message);
 				ReportEventError(ee);
-				obj.Jr(ee);
+				obj.SetEventError(ee);
 			}
 			param[4] = (IntPtr) e._Status;
 			param[5] = e._FileContext;
@@ -375,7 +375,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	{
 		if (lz != null)
 		{
-			CbfilterAfterSetFileSizeEventArgs e = cbfilterAfterSetFileSizeEventArgsPool.Take();e.Charset = obj.A();
+			CbfilterAfterSetFileSizeEventArgs e = cbfilterAfterSetFileSizeEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			e._Size = Marshal.ReadInt64(param[1]);
 			e._Status = (int) param[2];
@@ -390,7 +390,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterSetFileSize event handler: " + ex.Message);
 				ReportEventError(ee);
-				obj.Jr(ee);
+				obj.SetEventError(ee);
 			}
 			param[2] = (IntPtr) e._Status;
 			param[3] = e._FileContext;
@@ -416,7 +416,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	{
 		if (mc != null)
 		{
-			CbfilterAfterSetReparsePointEventArgs e = cbfilterAfterSetReparsePointEventArgsPool.Take();e.Charset = obj.A();
+			CbfilterAfterSetReparsePointEventArgs e = cbfilterAfterSetReparsePointEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			// The reparse tag is read through a pointer as a 64-bit value, the same way as
 			// Position and the sizes. DataLength may be smaller than BufferLength.
@@ -436,7 +436,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterSetReparsePoint event handler: " + ex.Message);
 				ReportEventError(ee);
-				obj.Jr(ee);
+				obj.SetEventError(ee);
 			}
 			param[5] = (IntPtr) e._Status;
 			param[6] = e._FileContext;
@@ -462,7 +462,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	{
 		if (md != null)
 		{
-			CbfilterAfterUnlockAllEventArgs e = cbfilterAfterUnlockAllEventArgsPool.Take();e.Charset = obj.A();
+			CbfilterAfterUnlockAllEventArgs e = cbfilterAfterUnlockAllEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			// This event has no payload beyond the name, so the status and contexts start at slot
 			// 1.
@@ -478,7 +478,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterUnlockAll event handler: " + ex.Message);
 				ReportEventError(ee);
-				obj.Jr(ee);
+				obj.SetEventError(ee);
 			}
 			// The slots written back are shifted down to match the reads above, starting at index
 			// 1.
