@@ -966,7 +966,7 @@ namespace App.RecordLists {
 			}
 		}
 
-		internal unsafe bool d() {
+		internal unsafe bool GetActive() {
 			if (handle == nint.Zero) {
 				return false;
 			}
@@ -992,7 +992,7 @@ namespace App.RecordLists {
 		/// On Windows the string is read through id 10000 plus the base id (here 10002) as UTF-16.
 		/// Elsewhere the base id is read as ANSI. Keep the id offset and the decoder in step.
 		/// </summary>
-		internal unsafe string o() {
+		internal unsafe string GetAltitude() {
 			if (handle == nint.Zero) {
 				return "";
 			}
@@ -1009,7 +1009,7 @@ namespace App.RecordLists {
 				return Marshal.PtrToStringAnsi(_retVal);
 		}
 
-		internal void Jd(string value) {
+		internal void SetAltitude(string value) {
 			if (handle == nint.Zero) {
 				return;
 			}
@@ -1088,7 +1088,7 @@ namespace App.RecordLists {
 			}
 		}
 
-		internal unsafe int U() {
+		internal unsafe int GetFileFlushingBehavior() {
 			if (handle == nint.Zero) {
 				return 0;
 			}
@@ -1100,7 +1100,7 @@ namespace App.RecordLists {
 			return _retVal;
 		}
 
-		internal void qJ(int value) {
+		internal void SetFileFlushingBehavior(int value) {
 			if (handle == nint.Zero) {
 				return;
 			}
@@ -1346,7 +1346,7 @@ namespace App.RecordLists {
 			}
 		}
 
-		internal unsafe int bx() {
+		internal unsafe int GetFireVolumeEvents() {
 			if (handle == nint.Zero) {
 				return 0;
 			}
@@ -1358,7 +1358,7 @@ namespace App.RecordLists {
 			return _retVal;
 		}
 
-		internal void qh(int value) {
+		internal void SetFireVolumeEvents(int value) {
 			if (handle == nint.Zero) {
 				return;
 			}
@@ -1622,7 +1622,7 @@ namespace App.RecordLists {
 			}
 		}
 
-		internal unsafe bool bJ() {
+		internal unsafe bool GetProcessCachedIORequests() {
 			if (handle == nint.Zero) {
 				return false;
 			}
@@ -1634,7 +1634,7 @@ namespace App.RecordLists {
 			return _retVal;
 		}
 
-		internal void qd(bool value) {
+		internal void SetProcessCachedIORequests(bool value) {
 			if (handle == nint.Zero) {
 				return;
 			}
@@ -1644,7 +1644,7 @@ namespace App.RecordLists {
 			}
 		}
 
-		internal unsafe bool bq() {
+		internal unsafe bool GetProcessFailedRequests() {
 			if (handle == nint.Zero) {
 				return false;
 			}
@@ -1656,7 +1656,7 @@ namespace App.RecordLists {
 			return _retVal;
 		}
 
-		internal void qL(bool value) {
+		internal void SetProcessFailedRequests(bool value) {
 			if (handle == nint.Zero) {
 				return;
 			}
@@ -1742,7 +1742,7 @@ namespace App.RecordLists {
 		/// Unlike the other int properties, this one reads through the GetBoolValue entry and
 		/// writes through SetIntValue. Both map to the same native Get and Set with an int result.
 		/// </summary>
-		internal unsafe int bw() {
+		internal unsafe int GetSerializeEvents() {
 			if (handle == nint.Zero) {
 				return 0;
 			}
@@ -1754,7 +1754,7 @@ namespace App.RecordLists {
 			return _retVal;
 		}
 
-		internal void Aq(int value) {
+		internal void SetSerializeEvents(int value) {
 			if (handle == nint.Zero) {
 				return;
 			}
@@ -1764,7 +1764,7 @@ namespace App.RecordLists {
 			}
 		}
 
-		internal unsafe long bv() {
+		internal unsafe long GetTag() {
 			if (handle == nint.Zero) {
 				return 0;
 			}
@@ -1777,7 +1777,7 @@ namespace App.RecordLists {
 			return _retVal;
 		}
 
-		internal void AA(long value) {
+		internal void SetTag(long value) {
 			if (handle == nint.Zero) {
 				return;
 			}
@@ -2007,19 +2007,19 @@ namespace App.RecordLists {
 			}
 		}
 
-		internal FileEvents bs() {
+		internal FileEvents GetDefaultRules() {
 			return fileEvents;
 		}
 
-		internal VolumeEvents bm() {
+		internal VolumeEvents GetFilterRules() {
 			return volumeEvents;
 		}
 
-		internal StreamEvents bk() {
+		internal StreamEvents GetPassthroughRules() {
 			return streamEvents;
 		}
 
-		internal ProcessEvents bG() {
+		internal ProcessEvents GetReparseRules() {
 			return processEvents;
 		}
 

@@ -238,13 +238,13 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			obj.SetProductName("CydaVik");
 			obj.SetConfigValue("8678");
 			// The starting values mirror the DefaultValue attributes of the properties.
-			obj.Jd("");
-			obj.qJ(0);
-			obj.qh(0);
-			obj.qd(false);
-			obj.qL(false);
-			obj.Aq(0);
-			obj.AA(0L);
+			obj.SetAltitude("");
+			obj.SetFileFlushingBehavior(0);
+			obj.SetFireVolumeEvents(0);
+			obj.SetProcessCachedIORequests(false);
+			obj.SetProcessFailedRequests(false);
+			obj.SetSerializeEvents(0);
+			obj.SetTag(0L);
 		} catch (cbf220X.oT e) {
 			throw new CydaVikCbfilterException(e);
 		}

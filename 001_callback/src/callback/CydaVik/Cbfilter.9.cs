@@ -110,7 +110,7 @@ namespace callback.CydaVik {
       // exception type from these members.
       get {
         try {
-          return obj.d();
+          return obj.GetActive();
         }
         catch (oT e) {
           throw (new CydaVikCbfilterException(e)); 
@@ -126,7 +126,7 @@ namespace callback.CydaVik {
     public string Altitude {
       get {
         try {
-          return obj.o();
+          return obj.GetAltitude();
         }
         catch (oT e) {
           throw (new CydaVikCbfilterException(e)); 
@@ -134,7 +134,7 @@ namespace callback.CydaVik {
       }
       set {
         try {
-          obj.Jd(value);
+          obj.SetAltitude(value);
         }
         catch (oT e) {
           throw (new CydaVikCbfilterException(e)); 
@@ -151,7 +151,7 @@ namespace callback.CydaVik {
         try {
           // Each read creates a new list wrapper over the data from obj, so two reads give two
           // different wrapper objects.
-          return new FileDefaultRuleList(obj.bs(), true);
+          return new FileDefaultRuleList(obj.GetDefaultRules(), true);
         }
         catch (oT e) {
           throw (new CydaVikCbfilterException(e)); 
@@ -167,7 +167,7 @@ namespace callback.CydaVik {
     public int FileFlushingBehavior {
       get {
         try {
-          return obj.U();
+          return obj.GetFileFlushingBehavior();
         }
         catch (oT e) {
           throw (new CydaVikCbfilterException(e)); 
@@ -175,7 +175,7 @@ namespace callback.CydaVik {
       }
       set {
         try {
-          obj.qJ(value);
+          obj.SetFileFlushingBehavior(value);
         }
         catch (oT e) {
           throw (new CydaVikCbfilterException(e)); 
@@ -191,7 +191,7 @@ namespace callback.CydaVik {
       get {
         try {
           // Each read creates a new list wrapper, the same as DefaultRules.
-          return new FileFilterRuleList(obj.bm(), true);
+          return new FileFilterRuleList(obj.GetFilterRules(), true);
         }
         catch (oT e) {
           throw (new CydaVikCbfilterException(e)); 
@@ -207,7 +207,7 @@ namespace callback.CydaVik {
     public int FireVolumeEvents {
       get {
         try {
-          return obj.bx();
+          return obj.GetFireVolumeEvents();
         }
         catch (oT e) {
           throw (new CydaVikCbfilterException(e)); 
@@ -215,7 +215,7 @@ namespace callback.CydaVik {
       }
       set {
         try {
-          obj.qh(value);
+          obj.SetFireVolumeEvents(value);
         }
         catch (oT e) {
           throw (new CydaVikCbfilterException(e)); 
@@ -231,7 +231,7 @@ namespace callback.CydaVik {
       get {
         try {
           // Each read creates a new list wrapper, the same as DefaultRules.
-          return new FilePassthroughRuleList(obj.bk(), true);
+          return new FilePassthroughRuleList(obj.GetPassthroughRules(), true);
         }
         catch (oT e) {
           throw (new CydaVikCbfilterException(e)); 
@@ -247,7 +247,7 @@ namespace callback.CydaVik {
     public bool ProcessCachedIORequests {
       get {
         try {
-          return obj.bJ();
+          return obj.GetProcessCachedIORequests();
         }
         catch (oT e) {
           throw (new CydaVikCbfilterException(e)); 
@@ -255,7 +255,7 @@ namespace callback.CydaVik {
       }
       set {
         try {
-          obj.qd(value);
+          obj.SetProcessCachedIORequests(value);
         }
         catch (oT e) {
           throw (new CydaVikCbfilterException(e)); 
@@ -271,7 +271,7 @@ namespace callback.CydaVik {
     public bool ProcessFailedRequests {
       get {
         try {
-          return obj.bq();
+          return obj.GetProcessFailedRequests();
         }
         catch (oT e) {
           throw (new CydaVikCbfilterException(e)); 
@@ -279,7 +279,7 @@ namespace callback.CydaVik {
       }
       set {
         try {
-          obj.qL(value);
+          obj.SetProcessFailedRequests(value);
         }
         catch (oT e) {
           throw (new CydaVikCbfilterException(e)); 
@@ -295,7 +295,7 @@ namespace callback.CydaVik {
       get {
         try {
           // Each read creates a new list wrapper, the same as DefaultRules.
-          return new FileReparseRuleList(obj.bG(), true);
+          return new FileReparseRuleList(obj.GetReparseRules(), true);
         }
         catch (oT e) {
           throw (new CydaVikCbfilterException(e)); 
@@ -313,7 +313,7 @@ namespace callback.CydaVik {
         try {
           // The integer from obj is cast to the enum without range checking. A value outside the
           // declared members passes through unchanged.
-          return (CbfilterSerializeEvents) obj.bw();
+          return (CbfilterSerializeEvents) obj.GetSerializeEvents();
         }
         catch (oT e) {
           throw (new CydaVikCbfilterException(e)); 
@@ -322,7 +322,7 @@ namespace callback.CydaVik {
       set {
         try {
           // The setter stores the enum as its underlying int.
-          obj.Aq((int) value);
+          obj.SetSerializeEvents((int) value);
         }
         catch (oT e) {
           throw (new CydaVikCbfilterException(e)); 
@@ -338,7 +338,7 @@ namespace callback.CydaVik {
     public long Tag {
       get {
         try {
-          return obj.bv();
+          return obj.GetTag();
         }
         catch (oT e) {
           throw (new CydaVikCbfilterException(e)); 
@@ -346,7 +346,7 @@ namespace callback.CydaVik {
       }
       set {
         try {
-          obj.AA(value);
+          obj.SetTag(value);
         }
         catch (oT e) {
           throw (new CydaVikCbfilterException(e)); 
