@@ -2026,7 +2026,7 @@ namespace App.RecordLists {
 
 		// Public methods
 
-		public unsafe bool R(string mask, int flags, string value) {
+		public unsafe bool AddDefaultRule(string mask, int flags, string value) {
 			// Four slots for three arguments. _params[3] is filled by the native call with the
 			// boolean result.
 			nint* _params = stackalloc nint[4];
@@ -2051,7 +2051,7 @@ namespace App.RecordLists {
 			return _params[3] != nint.Zero;
 		}
 
-		public unsafe bool W(string mask, int flags, long value1, long value2) {
+		public unsafe bool AddFilterRule(string mask, int flags, long value1, long value2) {
 			nint* _params = stackalloc nint[5];
 			int* _paramcb = stackalloc int[5];
 			for (int _p = 0; _p <= 4; _p++) { _paramcb[_p] = 0; }
@@ -2076,7 +2076,7 @@ namespace App.RecordLists {
 		/// Nine arguments: two strings, the flags, then six 64-bit values by pointer in slots 3 to
 		/// 8. The result arrives in slot 9.
 		/// </summary>
-		public unsafe bool G(string mask, string secondary, int flags, long value1, long value2, long value3, long value4, long value5, long value6) {
+		public unsafe bool AddFilterRuleEx(string mask, string secondary, int flags, long value1, long value2, long value3, long value4, long value5, long value6) {
 			nint* _params = stackalloc nint[10];
 			int* _paramcb = stackalloc int[10];
 			for (int _p = 0; _p <= 9; _p++) { _paramcb[_p] = 0; }
@@ -2109,7 +2109,7 @@ namespace App.RecordLists {
 			return _params[9] != nint.Zero;
 		}
 
-		public unsafe bool f(string mask, int flags, long value1, long value2) {
+		public unsafe bool AddPassthroughRule(string mask, int flags, long value1, long value2) {
 			nint* _params = stackalloc nint[5];
 			int* _paramcb = stackalloc int[5];
 			for (int _p = 0; _p <= 4; _p++) { _paramcb[_p] = 0; }
@@ -2128,7 +2128,7 @@ namespace App.RecordLists {
 			return _params[4] != nint.Zero;
 		}
 
-		public unsafe bool p(string mask, string secondary, int flags, long value1, long value2, long value3, long value4, long value5, long value6) {
+		public unsafe bool AddPassthroughRuleEx(string mask, string secondary, int flags, long value1, long value2, long value3, long value4, long value5, long value6) {
 			nint* _params = stackalloc nint[10];
 			int* _paramcb = stackalloc int[10];
 			for (int _p = 0; _p <= 9; _p++) { _paramcb[_p] = 0; }
@@ -2161,7 +2161,7 @@ namespace App.RecordLists {
 			return _params[9] != nint.Zero;
 		}
 
-		public unsafe bool x(string first, string second, string third, int flags) {
+		public unsafe bool AddReparseRule(string first, string second, string third, int flags) {
 			nint* _params = stackalloc nint[5];
 			int* _paramcb = stackalloc int[5];
 			for (int _p = 0; _p <= 4; _p++) { _paramcb[_p] = 0; }
@@ -2213,7 +2213,7 @@ namespace App.RecordLists {
 		/// <summary>
 		/// Zero arguments: the one-slot arrays exist only because a pointer must be passed.
 		/// </summary>
-		public unsafe void bT() {
+		public unsafe void CloseDefaultRulesSnapshot() {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
@@ -2222,7 +2222,7 @@ namespace App.RecordLists {
 				throw new FilterException(_ret_code, ReadLastError(handle));
 		}
 
-		public unsafe void bN() {
+		public unsafe void CloseReparseRulesSnapshot() {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
@@ -2252,7 +2252,7 @@ namespace App.RecordLists {
 			return Marshal.PtrToStringAnsi(_params[1]);
 		}
 
-		public unsafe void Ag(string configuration) {
+		public unsafe void CreateDefaultRulesSnapshot(string configuration) {
 			nint* _params = stackalloc nint[2];
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
@@ -2315,7 +2315,7 @@ namespace App.RecordLists {
 			return (_params[7] != nint.Zero) ? new FilterObject(_params[7]) : null;
 		}
 
-		public unsafe void AP(string name) {
+		public unsafe void CreateReparseRulesSnapshot(string name) {
 			nint* _params = stackalloc nint[2];
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
@@ -2326,7 +2326,7 @@ namespace App.RecordLists {
 				throw new FilterException(_ret_code, ReadLastError(handle));
 		}
 
-		public unsafe bool bA() {
+		public unsafe bool DeleteAllFilterRules() {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
@@ -2336,7 +2336,7 @@ namespace App.RecordLists {
 			return _params[0] != nint.Zero;
 		}
 
-		public unsafe bool bh() {
+		public unsafe bool DeleteAllPassthroughRules() {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
@@ -2346,7 +2346,7 @@ namespace App.RecordLists {
 			return _params[0] != nint.Zero;
 		}
 
-		public unsafe bool As(string name) {
+		public unsafe bool DeleteAllReparseRules(string name) {
 			nint* _params = stackalloc nint[2];
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
@@ -2358,7 +2358,7 @@ namespace App.RecordLists {
 			return _params[1] != nint.Zero;
 		}
 
-		public unsafe bool z(string mask, int flags, string value) {
+		public unsafe bool DeleteDefaultRule(string mask, int flags, string value) {
 			nint* _params = stackalloc nint[4];
 			int* _paramcb = stackalloc int[4];
 			for (int _p = 0; _p <= 3; _p++) { _paramcb[_p] = 0; }
@@ -2373,7 +2373,7 @@ namespace App.RecordLists {
 			return _params[3] != nint.Zero;
 		}
 
-		public unsafe bool c(string mask, int flags, long value1, long value2) {
+		public unsafe bool DeleteFilterRule(string mask, int flags, long value1, long value2) {
 			nint* _params = stackalloc nint[5];
 			int* _paramcb = stackalloc int[5];
 			for (int _p = 0; _p <= 4; _p++) { _paramcb[_p] = 0; }
@@ -2392,7 +2392,7 @@ namespace App.RecordLists {
 			return _params[4] != nint.Zero;
 		}
 
-		public unsafe bool E(string mask, int flags, long value1, long value2) {
+		public unsafe bool DeletePassthroughRule(string mask, int flags, long value1, long value2) {
 			nint* _params = stackalloc nint[5];
 			int* _paramcb = stackalloc int[5];
 			for (int _p = 0; _p <= 4; _p++) { _paramcb[_p] = 0; }
@@ -2411,7 +2411,7 @@ namespace App.RecordLists {
 			return _params[4] != nint.Zero;
 		}
 
-		public unsafe bool d(string source, string target) {
+		public unsafe bool DeleteReparseRule(string source, string target) {
 			nint* _params = stackalloc nint[3];
 			int* _paramcb = stackalloc int[3];
 			for (int _p = 0; _p <= 2; _p++) { _paramcb[_p] = 0; }
@@ -2608,7 +2608,7 @@ namespace App.RecordLists {
 				throw new FilterException(_ret_code, ReadLastError(handle));
 		}
 
-		public unsafe string C(string path, string context) {
+		public unsafe string GetReparseRuleByMask(string path, string context) {
 			nint* _params = stackalloc nint[3];
 			int* _paramcb = stackalloc int[3];
 			for (int _p = 0; _p <= 2; _p++) { _paramcb[_p] = 0; }
@@ -2668,7 +2668,7 @@ namespace App.RecordLists {
 			return _params[5] != nint.Zero;
 		}
 
-		public unsafe bool Ah(string name) {
+		public unsafe bool IsFileFiltered(string name) {
 			nint* _params = stackalloc nint[2];
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
@@ -2860,7 +2860,7 @@ namespace App.RecordLists {
 				throw new FilterException(_ret_code, ReadLastError(handle));
 		}
 
-		public unsafe bool Ar(string path) {
+		public unsafe bool SuspendDefaultRules(string path) {
 			nint* _params = stackalloc nint[2];
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }

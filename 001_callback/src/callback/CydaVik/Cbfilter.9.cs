@@ -367,7 +367,7 @@ namespace callback.CydaVik {
 
     public bool AddDefaultRule(string mask, int accessFlags, string productGUID) {
       try {
-        return obj.R(mask, accessFlags, productGUID);
+        return obj.AddDefaultRule(mask, accessFlags, productGUID);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -376,7 +376,7 @@ namespace callback.CydaVik {
 
     public bool AddFilterRule(string mask, int accessFlags, long controlFlags, long notifyFlags) {
       try {
-        return obj.W(mask, accessFlags, controlFlags, notifyFlags);
+        return obj.AddFilterRule(mask, accessFlags, controlFlags, notifyFlags);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -389,7 +389,7 @@ namespace callback.CydaVik {
     /// </summary>
     public bool AddFilterRuleEx(string mask, string eaName, int accessFlags, long controlFlags, long notifyFlags, long minSize, long maxSize, long includedAttributes, long excludedAttributes) {
       try {
-        return obj.G(mask, eaName, accessFlags, controlFlags, notifyFlags, minSize, maxSize, includedAttributes, excludedAttributes);
+        return obj.AddFilterRuleEx(mask, eaName, accessFlags, controlFlags, notifyFlags, minSize, maxSize, includedAttributes, excludedAttributes);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -398,7 +398,7 @@ namespace callback.CydaVik {
 
     public bool AddPassthroughRule(string mask, int accessFlags, long controlFlags, long notifyFlags) {
       try {
-        return obj.f(mask, accessFlags, controlFlags, notifyFlags);
+        return obj.AddPassthroughRule(mask, accessFlags, controlFlags, notifyFlags);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -411,7 +411,7 @@ namespace callback.CydaVik {
     /// </summary>
     public bool AddPassthroughRuleEx(string mask, string eaName, int accessFlags, long controlFlags, long notifyFlags, long minSize, long maxSize, long includedAttributes, long excludedAttributes) {
       try {
-        return obj.p(mask, eaName, accessFlags, controlFlags, notifyFlags, minSize, maxSize, includedAttributes, excludedAttributes);
+        return obj.AddPassthroughRuleEx(mask, eaName, accessFlags, controlFlags, notifyFlags, minSize, maxSize, includedAttributes, excludedAttributes);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -420,7 +420,7 @@ namespace callback.CydaVik {
 
     public bool AddReparseRule(string mask, string reparseMask, string productGUID, int flags) {
       try {
-        return obj.x(mask, reparseMask, productGUID, flags);
+        return obj.AddReparseRule(mask, reparseMask, productGUID, flags);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -433,7 +433,7 @@ namespace callback.CydaVik {
     /// </summary>
     public void CloseDefaultRulesSnapshot() {
       try {
-        obj.bT();
+        obj.CloseDefaultRulesSnapshot();
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -445,7 +445,7 @@ namespace callback.CydaVik {
     /// </summary>
     public void CloseReparseRulesSnapshot() {
       try {
-        obj.bN();
+        obj.CloseReparseRulesSnapshot();
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -463,7 +463,7 @@ namespace callback.CydaVik {
 
     public void CreateDefaultRulesSnapshot(string productGUID) {
       try {
-        obj.Ag(productGUID);
+        obj.CreateDefaultRulesSnapshot(productGUID);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -493,7 +493,7 @@ namespace callback.CydaVik {
 
     public void CreateReparseRulesSnapshot(string productGUID) {
       try {
-        obj.AP(productGUID);
+        obj.CreateReparseRulesSnapshot(productGUID);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -511,7 +511,7 @@ namespace callback.CydaVik {
 
     public bool DeleteAllFilterRules() {
       try {
-        return obj.bA();
+        return obj.DeleteAllFilterRules();
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -520,7 +520,7 @@ namespace callback.CydaVik {
 
     public bool DeleteAllPassthroughRules() {
       try {
-        return obj.bh();
+        return obj.DeleteAllPassthroughRules();
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -529,7 +529,7 @@ namespace callback.CydaVik {
 
     public bool DeleteAllReparseRules(string productGUID) {
       try {
-        return obj.As(productGUID);
+        return obj.DeleteAllReparseRules(productGUID);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -538,7 +538,7 @@ namespace callback.CydaVik {
 
     public bool DeleteDefaultRule(string mask, int accessFlags, string productGUID) {
       try {
-        return obj.z(mask, accessFlags, productGUID);
+        return obj.DeleteDefaultRule(mask, accessFlags, productGUID);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -550,7 +550,7 @@ namespace callback.CydaVik {
     /// </summary>
     public bool DeleteFilterRule(string mask, int accessFlags, long controlFlags, long notifyFlags) {
       try {
-        return obj.c(mask, accessFlags, controlFlags, notifyFlags);
+        return obj.DeleteFilterRule(mask, accessFlags, controlFlags, notifyFlags);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -562,7 +562,7 @@ namespace callback.CydaVik {
     /// </summary>
     public bool DeletePassthroughRule(string mask, int accessFlags, long controlFlags, long notifyFlags) {
       try {
-        return obj.E(mask, accessFlags, controlFlags, notifyFlags);
+        return obj.DeletePassthroughRule(mask, accessFlags, controlFlags, notifyFlags);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -571,7 +571,7 @@ namespace callback.CydaVik {
 
     public bool DeleteReparseRule(string mask, string productGUID) {
       try {
-        return obj.d(mask, productGUID);
+        return obj.DeleteReparseRule(mask, productGUID);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -710,7 +710,7 @@ namespace callback.CydaVik {
 
     public string GetReparseRuleByMask(string mask, string productGUID) {
       try {
-        return obj.C(mask, productGUID);
+        return obj.GetReparseRuleByMask(mask, productGUID);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -750,7 +750,7 @@ namespace callback.CydaVik {
 
     public bool IsFileFiltered(string fileName) {
       try {
-        return obj.Ah(fileName);
+        return obj.IsFileFiltered(fileName);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -822,7 +822,7 @@ namespace callback.CydaVik {
 
     public bool SuspendDefaultRules(string productGUID) {
       try {
-        return obj.Ar(productGUID);
+        return obj.SuspendDefaultRules(productGUID);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
