@@ -2235,7 +2235,7 @@ namespace App.RecordLists {
 		/// LastError and LastErrorCode are answered locally from the last-error state. Every other
 		/// name is passed to method 11 as ANSI on all platforms and read back as ANSI.
 		/// </summary>
-		public unsafe string AU(string name) {
+		public unsafe string Config(string name) {
 			if (name == "LastError")
 				return ReadLastError(handle);
 			if (name == "LastErrorCode")
@@ -2267,7 +2267,7 @@ namespace App.RecordLists {
 		/// The id comes back in the 64-bit out value, not in a slot, so it is not cut to pointer
 		/// size.
 		/// </summary>
-		public unsafe long H(string name, bool enabled, int value1, int value2, int value3, int value4, bool synchronous) {
+		public unsafe long CreateFileDirect(string name, bool enabled, int value1, int value2, int value3, int value4, bool synchronous) {
 			nint* _params = stackalloc nint[8];
 			int* _paramcb = stackalloc int[8];
 			for (int _p = 0; _p <= 7; _p++) { _paramcb[_p] = 0; }
@@ -2291,7 +2291,7 @@ namespace App.RecordLists {
 		/// context is in/out: it is boxed in slot 6 and read back after the call even when the call
 		/// fails, before the error is raised.
 		/// </summary>
-		public unsafe FilterObject S(string name, bool enabled, int value1, int value2, int value3, int value4, ref long context) {
+		public unsafe FilterObject CreateFileDirectAsStream(string name, bool enabled, int value1, int value2, int value3, int value4, ref long context) {
 			nint* _params = stackalloc nint[8];
 			int* _paramcb = stackalloc int[8];
 			for (int _p = 0; _p <= 7; _p++) { _paramcb[_p] = 0; }
@@ -2425,7 +2425,7 @@ namespace App.RecordLists {
 			return _params[2] != nint.Zero;
 		}
 
-		public unsafe bool nE(string source, string target, bool replace) {
+		public unsafe bool FileMatchesMask(string source, string target, bool replace) {
 			nint* _params = stackalloc nint[4];
 			int* _paramcb = stackalloc int[4];
 			for (int _p = 0; _p <= 3; _p++) { _paramcb[_p] = 0; }
@@ -2440,7 +2440,7 @@ namespace App.RecordLists {
 			return _params[3] != nint.Zero;
 		}
 
-		public unsafe int AV(string name) {
+		public unsafe int GetDriverStatus(string name) {
 			nint* _params = stackalloc nint[2];
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
@@ -2454,7 +2454,7 @@ namespace App.RecordLists {
 			return (int)(_params[1].ToInt64() & 0xFFFFFFFF);
 		}
 
-		public unsafe long Ak(string name) {
+		public unsafe long GetDriverVersion(string name) {
 			nint* _params = stackalloc nint[2];
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
@@ -2467,7 +2467,7 @@ namespace App.RecordLists {
 			return _outVal;
 		}
 
-		public unsafe string bE() {
+		public unsafe string GetEventFilename() {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
@@ -2480,7 +2480,7 @@ namespace App.RecordLists {
 				return Marshal.PtrToStringAnsi(_params[0]);
 		}
 
-		public unsafe int bd() {
+		public unsafe int GetHandleCreatorProcessId() {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
@@ -2490,7 +2490,7 @@ namespace App.RecordLists {
 			return (int)(_params[0].ToInt64() & 0xFFFFFFFF);
 		}
 
-		public unsafe string bo() {
+		public unsafe string GetHandleCreatorProcessName() {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
@@ -2503,7 +2503,7 @@ namespace App.RecordLists {
 				return Marshal.PtrToStringAnsi(_params[0]);
 		}
 
-		public unsafe int bi() {
+		public unsafe int GetHandleCreatorThreadId() {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
@@ -2513,7 +2513,7 @@ namespace App.RecordLists {
 			return (int)(_params[0].ToInt64() & 0xFFFFFFFF);
 		}
 
-		public unsafe long bC() {
+		public unsafe long GetHandleCreatorToken() {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
@@ -2524,7 +2524,7 @@ namespace App.RecordLists {
 			return _outVal;
 		}
 
-		public unsafe System.DateTime bp() {
+		public unsafe System.DateTime GetOperationTime() {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
@@ -2535,7 +2535,7 @@ namespace App.RecordLists {
 			return DateTime.FromFileTimeUtc(_outVal);
 		}
 
-		public unsafe int bU() {
+		public unsafe int GetOriginatorProcessId() {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
@@ -2545,7 +2545,7 @@ namespace App.RecordLists {
 			return (int)(_params[0].ToInt64() & 0xFFFFFFFF);
 		}
 
-		public unsafe string br() {
+		public unsafe string GetOriginatorProcessName() {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
@@ -2558,7 +2558,7 @@ namespace App.RecordLists {
 				return Marshal.PtrToStringAnsi(_params[0]);
 		}
 
-		public unsafe int bF() {
+		public unsafe int GetOriginatorThreadId() {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
@@ -2568,7 +2568,7 @@ namespace App.RecordLists {
 			return (int)(_params[0].ToInt64() & 0xFFFFFFFF);
 		}
 
-		public unsafe long bl() {
+		public unsafe long GetOriginatorToken() {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
@@ -2584,7 +2584,7 @@ namespace App.RecordLists {
 		/// pointer, so the native side may replace it. The replaced string is decoded before the
 		/// original copy is freed.
 		/// </summary>
-		public unsafe void nn(ref string name, System.IntPtr buffer, ref int size) {
+		public unsafe void GetRemoteAccessInformation(ref string name, System.IntPtr buffer, ref int size) {
 			nint* _params = stackalloc nint[4];
 			int* _paramcb = stackalloc int[4];
 			for (int _p = 0; _p <= 3; _p++) { _paramcb[_p] = 0; }
@@ -2625,7 +2625,7 @@ namespace App.RecordLists {
 				return Marshal.PtrToStringAnsi(_params[2]);
 		}
 
-		public unsafe string bZ() {
+		public unsafe string GetVolumeGUID() {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
@@ -2638,7 +2638,7 @@ namespace App.RecordLists {
 				return Marshal.PtrToStringAnsi(_params[0]);
 		}
 
-		public unsafe void AY(string name) {
+		public unsafe void Initialize(string name) {
 			nint* _params = stackalloc nint[2];
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
@@ -2649,7 +2649,7 @@ namespace App.RecordLists {
 				throw new FilterException(_ret_code, ReadLastError(handle));
 		}
 
-		public unsafe bool bN(string first, string second, string third, string fourth, int flags) {
+		public unsafe bool Install(string first, string second, string third, string fourth, int flags) {
 			nint* _params = stackalloc nint[6];
 			int* _paramcb = stackalloc int[6];
 			for (int _p = 0; _p <= 5; _p++) { _paramcb[_p] = 0; }
@@ -2680,7 +2680,7 @@ namespace App.RecordLists {
 			return _params[1] != nint.Zero;
 		}
 
-		public unsafe int Aw(int id) {
+		public unsafe int NtStatusToWin32Error(int id) {
 			nint* _params = stackalloc nint[2];
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
@@ -2757,7 +2757,7 @@ namespace App.RecordLists {
 			return _params[1] != nint.Zero;
 		}
 
-		public unsafe bool Ac(int id) {
+		public unsafe bool ResetTimeout(int id) {
 			nint* _params = stackalloc nint[2];
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
@@ -2772,7 +2772,7 @@ namespace App.RecordLists {
 		/// The buffer is pinned only for the duration of the call. Its full length is sent as the
 		/// size, next to count.
 		/// </summary>
-		public unsafe void nc(long position, int count, byte[] buffer) {
+		public unsafe void SetFileInformationDirect(long position, int count, byte[] buffer) {
 			nint* _params = stackalloc nint[4];
 			int* _paramcb = stackalloc int[4];
 			for (int _p = 0; _p <= 3; _p++) { _paramcb[_p] = 0; }
@@ -2809,7 +2809,7 @@ namespace App.RecordLists {
 		/// <summary>
 		/// Both arguments are 64-bit and passed by pointer. The boolean result arrives in slot 2.
 		/// </summary>
-		public unsafe bool Z(long source, long target) {
+		public unsafe bool SetFileSizeDirect(long source, long target) {
 			nint* _params = stackalloc nint[3];
 			int* _paramcb = stackalloc int[3];
 			for (int _p = 0; _p <= 2; _p++) { _paramcb[_p] = 0; }
@@ -2825,7 +2825,7 @@ namespace App.RecordLists {
 			return _params[2] != nint.Zero;
 		}
 
-		public unsafe bool h(string mask, int flags, bool first, bool second) {
+		public unsafe bool ShutdownSystem(string mask, int flags, bool first, bool second) {
 			nint* _params = stackalloc nint[5];
 			int* _paramcb = stackalloc int[5];
 			for (int _p = 0; _p <= 4; _p++) { _paramcb[_p] = 0; }
@@ -2840,7 +2840,7 @@ namespace App.RecordLists {
 			return _params[4] != nint.Zero;
 		}
 
-		public unsafe void AI(int id) {
+		public unsafe void StartFilter(int id) {
 			nint* _params = stackalloc nint[2];
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
@@ -2850,7 +2850,7 @@ namespace App.RecordLists {
 				throw new FilterException(_ret_code, ReadLastError(handle));
 		}
 
-		public unsafe void AF(bool reserved) {
+		public unsafe void StopFilter(bool reserved) {
 			nint* _params = stackalloc nint[2];
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
@@ -2872,7 +2872,7 @@ namespace App.RecordLists {
 			return _params[1] != nint.Zero;
 		}
 
-		public unsafe void Jx() {
+		public unsafe void SuspendFileEvents() {
 			nint* _params = stackalloc nint[1];
 			int* _paramcb = stackalloc int[1];
 			for (int _p = 0; _p <= 0; _p++) { _paramcb[_p] = 0; }
@@ -2884,7 +2884,7 @@ namespace App.RecordLists {
 		/// <summary>
 		/// The flag is passed inline as 1 or 0. The result arrives in slot 1.
 		/// </summary>
-		public unsafe bool AB(bool enabled) {
+		public unsafe bool ToggleProcessProtection(bool enabled) {
 			nint* _params = stackalloc nint[2];
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
@@ -2895,7 +2895,7 @@ namespace App.RecordLists {
 			return _params[1] != nint.Zero;
 		}
 
-		public unsafe bool k(string first, string second, string third, int flags) {
+		public unsafe bool Uninstall(string first, string second, string third, int flags) {
 			nint* _params = stackalloc nint[5];
 			int* _paramcb = stackalloc int[5];
 			for (int _p = 0; _p <= 4; _p++) { _paramcb[_p] = 0; }
@@ -2940,7 +2940,7 @@ namespace App.RecordLists {
 			return _params[7] != nint.Zero;
 		}
 
-		public unsafe bool AX(int extraBytes) {
+		public unsafe bool AddBytesToWriteBuffer(int extraBytes) {
 			nint* _params = stackalloc nint[2];
 			int* _paramcb = stackalloc int[2];
 			for (int _p = 0; _p <= 1; _p++) { _paramcb[_p] = 0; }
@@ -2951,7 +2951,7 @@ namespace App.RecordLists {
 			return _params[1] != nint.Zero;
 		}
 
-		public unsafe long bR(string name, int value1, int value2, int value3, int value4) {
+		public unsafe long CreateVirtualFile(string name, int value1, int value2, int value3, int value4) {
 			nint* _params = stackalloc nint[6];
 			int* _paramcb = stackalloc int[6];
 			for (int _p = 0; _p <= 5; _p++) { _paramcb[_p] = 0; }

@@ -358,7 +358,7 @@ namespace callback.CydaVik {
 
     public bool AddBytesToWriteBuffer(int extraBytes) {
       try {
-        return obj.AX(extraBytes);
+        return obj.AddBytesToWriteBuffer(extraBytes);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -454,7 +454,7 @@ namespace callback.CydaVik {
 
     public string Config(string configurationString) {
       try {
-        return obj.AU(configurationString);
+        return obj.Config(configurationString);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -472,7 +472,7 @@ namespace callback.CydaVik {
 
     public long CreateFileDirect(string fileName, bool synchronize, int desiredAccess, int shareMode, int creationDisposition, int flagsAndAttributes, bool closeImmediately) {
       try {
-        return obj.H(fileName, synchronize, desiredAccess, shareMode, creationDisposition, flagsAndAttributes, closeImmediately);
+        return obj.CreateFileDirect(fileName, synchronize, desiredAccess, shareMode, creationDisposition, flagsAndAttributes, closeImmediately);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -484,7 +484,7 @@ namespace callback.CydaVik {
     /// </summary>
     public CydaVikStream CreateFileDirectAsStream(string fileName, bool synchronize, int desiredAccess, int shareMode, int creationDisposition, int flagsAndAttributes, ref long handle) {
       try {
-        return new CydaVikStream(obj.S(fileName, synchronize, desiredAccess, shareMode, creationDisposition, flagsAndAttributes, ref handle));
+        return new CydaVikStream(obj.CreateFileDirectAsStream(fileName, synchronize, desiredAccess, shareMode, creationDisposition, flagsAndAttributes, ref handle));
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -502,7 +502,7 @@ namespace callback.CydaVik {
 
     public long CreateVirtualFile(string fileName, int desiredAccess, int shareMode, int creationDisposition, int flagsAndAttributes) {
       try {
-        return obj.bR(fileName, desiredAccess, shareMode, creationDisposition, flagsAndAttributes);
+        return obj.CreateVirtualFile(fileName, desiredAccess, shareMode, creationDisposition, flagsAndAttributes);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -580,7 +580,7 @@ namespace callback.CydaVik {
 
     public bool FileMatchesMask(string mask, string fileName, bool caseSensitive) {
       try {
-        return obj.nE(mask, fileName, caseSensitive);
+        return obj.FileMatchesMask(mask, fileName, caseSensitive);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -589,7 +589,7 @@ namespace callback.CydaVik {
 
     public int GetDriverStatus(string productGUID) {
       try {
-        return obj.AV(productGUID);
+        return obj.GetDriverStatus(productGUID);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -598,7 +598,7 @@ namespace callback.CydaVik {
 
     public long GetDriverVersion(string productGUID) {
       try {
-        return obj.Ak(productGUID);
+        return obj.GetDriverVersion(productGUID);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -607,7 +607,7 @@ namespace callback.CydaVik {
 
     public string GetEventFilename() {
       try {
-        return obj.bE();
+        return obj.GetEventFilename();
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -616,7 +616,7 @@ namespace callback.CydaVik {
 
     public int GetHandleCreatorProcessId() {
       try {
-        return obj.bd();
+        return obj.GetHandleCreatorProcessId();
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -625,7 +625,7 @@ namespace callback.CydaVik {
 
     public string GetHandleCreatorProcessName() {
       try {
-        return obj.bo();
+        return obj.GetHandleCreatorProcessName();
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -634,7 +634,7 @@ namespace callback.CydaVik {
 
     public int GetHandleCreatorThreadId() {
       try {
-        return obj.bi();
+        return obj.GetHandleCreatorThreadId();
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -643,7 +643,7 @@ namespace callback.CydaVik {
 
     public long GetHandleCreatorToken() {
       try {
-        return obj.bC();
+        return obj.GetHandleCreatorToken();
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -652,7 +652,7 @@ namespace callback.CydaVik {
 
     public DateTime GetOperationTime() {
       try {
-        return obj.bp();
+        return obj.GetOperationTime();
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -661,7 +661,7 @@ namespace callback.CydaVik {
 
     public int GetOriginatorProcessId() {
       try {
-        return obj.bU();
+        return obj.GetOriginatorProcessId();
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -670,7 +670,7 @@ namespace callback.CydaVik {
 
     public string GetOriginatorProcessName() {
       try {
-        return obj.br();
+        return obj.GetOriginatorProcessName();
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -679,7 +679,7 @@ namespace callback.CydaVik {
 
     public int GetOriginatorThreadId() {
       try {
-        return obj.bF();
+        return obj.GetOriginatorThreadId();
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -688,7 +688,7 @@ namespace callback.CydaVik {
 
     public long GetOriginatorToken() {
       try {
-        return obj.bl();
+        return obj.GetOriginatorToken();
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -701,7 +701,7 @@ namespace callback.CydaVik {
     /// </summary>
     public void GetRemoteAccessInformation(ref string shareName, IntPtr clientSocketAddressBuffer, ref int clientSocketAddressBufferSize) {
       try {
-        obj.nn(ref shareName, clientSocketAddressBuffer, ref clientSocketAddressBufferSize);
+        obj.GetRemoteAccessInformation(ref shareName, clientSocketAddressBuffer, ref clientSocketAddressBufferSize);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -719,7 +719,7 @@ namespace callback.CydaVik {
 
     public string GetVolumeGUID() {
       try {
-        return obj.bZ();
+        return obj.GetVolumeGUID();
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -728,7 +728,7 @@ namespace callback.CydaVik {
 
     public void Initialize(string productGUID) {
       try {
-        obj.AY(productGUID);
+        obj.Initialize(productGUID);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -741,7 +741,7 @@ namespace callback.CydaVik {
     /// </summary>
     public bool Install(string cabFileName, string productGUID, string pathToInstall, string altitude, int flags) {
       try {
-        return obj.bN(cabFileName, productGUID, pathToInstall, altitude, flags);
+        return obj.Install(cabFileName, productGUID, pathToInstall, altitude, flags);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -759,7 +759,7 @@ namespace callback.CydaVik {
 
     public int NtStatusToWin32Error(int status) {
       try {
-        return obj.Aw(status);
+        return obj.NtStatusToWin32Error(status);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -768,7 +768,7 @@ namespace callback.CydaVik {
 
     public bool ResetTimeout(int timeout) {
       try {
-        return obj.Ac(timeout);
+        return obj.ResetTimeout(timeout);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -777,7 +777,7 @@ namespace callback.CydaVik {
 
     public void SetFileInformationDirect(long fileHandle, int informationClass, byte[] fileInformation) {
       try {
-        obj.nc(fileHandle, informationClass, fileInformation);
+        obj.SetFileInformationDirect(fileHandle, informationClass, fileInformation);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -786,7 +786,7 @@ namespace callback.CydaVik {
 
     public bool SetFileSizeDirect(long fileHandle, long size) {
       try {
-        return obj.Z(fileHandle, size);
+        return obj.SetFileSizeDirect(fileHandle, size);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -795,7 +795,7 @@ namespace callback.CydaVik {
 
     public bool ShutdownSystem(string shutdownPrompt, int timeout, bool forceCloseApps, bool reboot) {
       try {
-        return obj.h(shutdownPrompt, timeout, forceCloseApps, reboot);
+        return obj.ShutdownSystem(shutdownPrompt, timeout, forceCloseApps, reboot);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -804,7 +804,7 @@ namespace callback.CydaVik {
 
     public void StartFilter(int timeout) {
       try {
-        obj.AI(timeout);
+        obj.StartFilter(timeout);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -813,7 +813,7 @@ namespace callback.CydaVik {
 
     public void StopFilter(bool reserved) {
       try {
-        obj.AF(reserved);
+        obj.StopFilter(reserved);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -831,7 +831,7 @@ namespace callback.CydaVik {
 
     public void SuspendFileEvents() {
       try {
-        obj.Jx();
+        obj.SuspendFileEvents();
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -840,7 +840,7 @@ namespace callback.CydaVik {
 
     public bool ToggleProcessProtection(bool enabled) {
       try {
-        return obj.AB(enabled);
+        return obj.ToggleProcessProtection(enabled);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
@@ -852,7 +852,7 @@ namespace callback.CydaVik {
     /// </summary>
     public bool Uninstall(string cabFileName, string productGUID, string installedPath, int flags) {
       try {
-        return obj.k(cabFileName, productGUID, installedPath, flags);
+        return obj.Uninstall(cabFileName, productGUID, installedPath, flags);
       }
       catch (oT e) {
         throw (new CydaVikCbfilterException(e)); 
