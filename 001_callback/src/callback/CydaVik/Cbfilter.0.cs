@@ -9,109 +9,109 @@ namespace callback.CydaVik
 public partial class Cbfilter : System.ComponentModel.Component, oX
 {
 	private App.RecordLists.FilterHandle obj;
-	private OnAfterCanFileBeDeletedHandler kv;
-	private OnAfterCleanupFileHandler kw;
-	private OnAfterCloseEnumerationHandler kx;
-	private OnAfterCloseFileHandler ky;
-	private OnAfterCreateFileHandler kz;
-	private OnAfterCreateHardLinkHandler la;
-	private OnAfterDeleteFileHandler lb;
-	private OnAfterDeleteReparsePointHandler lc;
-	private OnAfterEnumerateDirectoryHandler ld;
-	private OnAfterFilterAttachToVolumeHandler le;
-	private OnAfterFilterDetachFromVolumeHandler lf;
-	private OnAfterFsctlHandler lg;
-	private OnAfterGetFileSecurityHandler lh;
-	private OnAfterGetFileSizesHandler li;
-	private OnAfterGetReparsePointHandler lj;
-	private OnAfterIoctlHandler lk;
-	private OnAfterLockHandler ll;
-	private OnAfterOpenFileHandler lm;
-	private OnAfterQueryEaHandler ln;
-	private OnAfterQueryFileInfoHandler lo;
-	private OnAfterReadFileHandler ls;
-	private OnAfterRenameOrMoveFileHandler lt;
-	private OnAfterSetAllocationSizeHandler lu;
-	private OnAfterSetEaHandler lv;
-	private OnAfterSetFileAttributesHandler lw;
-	private OnAfterSetFileInfoHandler lx;
-	private OnAfterSetFileSecurityHandler ly;
-	private OnAfterSetFileSizeHandler lz;
-	private OnAfterSetReparsePointHandler mc;
-	private OnAfterUnlockAllHandler md;
-	private OnAfterUnlockAllByKeyHandler mf;
-	private OnAfterUnlockSingleHandler mh;
-	private OnAfterWriteFileHandler mi;
-	private OnBeforeCanFileBeDeletedHandler mk;
-	private OnBeforeCleanupFileHandler mq;
-	private OnBeforeCloseFileHandler mr;
-	private OnBeforeCreateFileHandler ms;
-	private OnBeforeCreateHardLinkHandler mt;
-	private OnBeforeDeleteFileHandler mu;
-	private OnBeforeDeleteReparsePointHandler mw;
-	private OnBeforeEnumerateDirectoryHandler mx;
-	private OnBeforeFilterAttachToVolumeHandler my;
-	private OnBeforeFsctlHandler mz;
-	private OnBeforeGetFileSecurityHandler nb;
-	private OnBeforeGetReparsePointHandler nf;
-	private OnBeforeIoctlHandler nh;
-	private OnBeforeLockHandler np;
-	private OnBeforeOpenFileHandler ns;
-	private OnBeforeQueryEaHandler nt;
-	private OnBeforeQueryFileInfoHandler nu;
-	private OnBeforeReadFileHandler nw;
-	private OnBeforeRenameOrMoveFileHandler nx;
-	private OnBeforeSetAllocationSizeHandler nz;
-	private OnBeforeSetEaHandler ob;
-	private OnBeforeSetFileAttributesHandler of;
-	private OnBeforeSetFileInfoHandler oh;
-	private OnBeforeSetFileSecurityHandler op;
-	private OnBeforeSetFileSizeHandler os;
-	private OnBeforeSetReparsePointHandler ot;
-	private OnBeforeUnlockAllHandler ou;
-	private OnBeforeUnlockAllByKeyHandler ow;
-	private OnBeforeUnlockSingleHandler ox;
-	private OnBeforeWriteFileHandler oz;
-	private OnCleanupContextHandler pc;
-	private OnErrorHandler pd;
-	private OnFilterStartHandler pf;
-	private OnFilterStopHandler ph;
-	private OnNotifyCanFileBeDeletedHandler pi;
-	private OnNotifyCleanupFileHandler pk;
-	private OnNotifyCloseFileHandler pn;
-	private OnNotifyCreateFileHandler po;
-	private OnNotifyCreateHardLinkHandler pq;
-	private OnNotifyDeleteFileHandler pr;
-	private OnNotifyDeleteReparsePointHandler ps;
-	private OnNotifyEnumerateDirectoryHandler pt;
-	private OnNotifyFilterAttachToVolumeHandler pu;
-	private OnNotifyFilterDetachFromVolumeHandler pw;
-	private OnNotifyFsctlHandler px;
-	private OnNotifyGetFileSecurityHandler py;
-	private OnNotifyGetFileSizesHandler pz;
-	private OnNotifyGetReparsePointHandler qa;
-	private OnNotifyIoctlHandler qb;
-	private OnNotifyLockHandler qe;
-	private OnNotifyOpenFileHandler qf;
-	private OnNotifyQueryEaHandler qi;
-	private OnNotifyQueryFileInfoHandler qj;
-	private OnNotifyReadFileHandler ql;
-	private OnNotifyRenameOrMoveFileHandler qo;
-	private OnNotifySetAllocationSizeHandler qp;
-	private OnNotifySetEaHandler qt;
-	private OnNotifySetFileAttributesHandler qu;
-	private OnNotifySetFileInfoHandler qv;
-	private OnNotifySetFileSecurityHandler qx;
-	private OnNotifySetFileSizeHandler qy;
-	private OnNotifySetReparsePointHandler rb;
-	private OnNotifyUnlockAllHandler rg;
-	private OnNotifyUnlockAllByKeyHandler rh;
-	private OnNotifyUnlockSingleHandler rk;
-	private OnNotifyWriteFileHandler rm;
-	private OnReparseFileNameHandler ro;
-	private OnReparseWithTagHandler rp;
-	private OnWorkerThreadCreationHandler rq;
-	private OnWorkerThreadTerminationHandler rs;
+	private OnAfterCanFileBeDeletedHandler onAfterCanFileBeDeleted;
+	private OnAfterCleanupFileHandler onAfterCleanupFile;
+	private OnAfterCloseEnumerationHandler onAfterCloseEnumeration;
+	private OnAfterCloseFileHandler onAfterCloseFile;
+	private OnAfterCreateFileHandler onAfterCreateFile;
+	private OnAfterCreateHardLinkHandler onAfterCreateHardLink;
+	private OnAfterDeleteFileHandler onAfterDeleteFile;
+	private OnAfterDeleteReparsePointHandler onAfterDeleteReparsePoint;
+	private OnAfterEnumerateDirectoryHandler onAfterEnumerateDirectory;
+	private OnAfterFilterAttachToVolumeHandler onAfterFilterAttachToVolume;
+	private OnAfterFilterDetachFromVolumeHandler onAfterFilterDetachFromVolume;
+	private OnAfterFsctlHandler onAfterFsctl;
+	private OnAfterGetFileSecurityHandler onAfterGetFileSecurity;
+	private OnAfterGetFileSizesHandler onAfterGetFileSizes;
+	private OnAfterGetReparsePointHandler onAfterGetReparsePoint;
+	private OnAfterIoctlHandler onAfterIoctl;
+	private OnAfterLockHandler onAfterLock;
+	private OnAfterOpenFileHandler onAfterOpenFile;
+	private OnAfterQueryEaHandler onAfterQueryEa;
+	private OnAfterQueryFileInfoHandler onAfterQueryFileInfo;
+	private OnAfterReadFileHandler onAfterReadFile;
+	private OnAfterRenameOrMoveFileHandler onAfterRenameOrMoveFile;
+	private OnAfterSetAllocationSizeHandler onAfterSetAllocationSize;
+	private OnAfterSetEaHandler onAfterSetEa;
+	private OnAfterSetFileAttributesHandler onAfterSetFileAttributes;
+	private OnAfterSetFileInfoHandler onAfterSetFileInfo;
+	private OnAfterSetFileSecurityHandler onAfterSetFileSecurity;
+	private OnAfterSetFileSizeHandler onAfterSetFileSize;
+	private OnAfterSetReparsePointHandler onAfterSetReparsePoint;
+	private OnAfterUnlockAllHandler onAfterUnlockAll;
+	private OnAfterUnlockAllByKeyHandler onAfterUnlockAllByKey;
+	private OnAfterUnlockSingleHandler onAfterUnlockSingle;
+	private OnAfterWriteFileHandler onAfterWriteFile;
+	private OnBeforeCanFileBeDeletedHandler onBeforeCanFileBeDeleted;
+	private OnBeforeCleanupFileHandler onBeforeCleanupFile;
+	private OnBeforeCloseFileHandler onBeforeCloseFile;
+	private OnBeforeCreateFileHandler onBeforeCreateFile;
+	private OnBeforeCreateHardLinkHandler onBeforeCreateHardLink;
+	private OnBeforeDeleteFileHandler onBeforeDeleteFile;
+	private OnBeforeDeleteReparsePointHandler onBeforeDeleteReparsePoint;
+	private OnBeforeEnumerateDirectoryHandler onBeforeEnumerateDirectory;
+	private OnBeforeFilterAttachToVolumeHandler onBeforeFilterAttachToVolume;
+	private OnBeforeFsctlHandler onBeforeFsctl;
+	private OnBeforeGetFileSecurityHandler onBeforeGetFileSecurity;
+	private OnBeforeGetReparsePointHandler onBeforeGetReparsePoint;
+	private OnBeforeIoctlHandler onBeforeIoctl;
+	private OnBeforeLockHandler onBeforeLock;
+	private OnBeforeOpenFileHandler onBeforeOpenFile;
+	private OnBeforeQueryEaHandler onBeforeQueryEa;
+	private OnBeforeQueryFileInfoHandler onBeforeQueryFileInfo;
+	private OnBeforeReadFileHandler onBeforeReadFile;
+	private OnBeforeRenameOrMoveFileHandler onBeforeRenameOrMoveFile;
+	private OnBeforeSetAllocationSizeHandler onBeforeSetAllocationSize;
+	private OnBeforeSetEaHandler onBeforeSetEa;
+	private OnBeforeSetFileAttributesHandler onBeforeSetFileAttributes;
+	private OnBeforeSetFileInfoHandler onBeforeSetFileInfo;
+	private OnBeforeSetFileSecurityHandler onBeforeSetFileSecurity;
+	private OnBeforeSetFileSizeHandler onBeforeSetFileSize;
+	private OnBeforeSetReparsePointHandler onBeforeSetReparsePoint;
+	private OnBeforeUnlockAllHandler onBeforeUnlockAll;
+	private OnBeforeUnlockAllByKeyHandler onBeforeUnlockAllByKey;
+	private OnBeforeUnlockSingleHandler onBeforeUnlockSingle;
+	private OnBeforeWriteFileHandler onBeforeWriteFile;
+	private OnCleanupContextHandler onCleanupContext;
+	private OnErrorHandler onError;
+	private OnFilterStartHandler onFilterStart;
+	private OnFilterStopHandler onFilterStop;
+	private OnNotifyCanFileBeDeletedHandler onNotifyCanFileBeDeleted;
+	private OnNotifyCleanupFileHandler onNotifyCleanupFile;
+	private OnNotifyCloseFileHandler onNotifyCloseFile;
+	private OnNotifyCreateFileHandler onNotifyCreateFile;
+	private OnNotifyCreateHardLinkHandler onNotifyCreateHardLink;
+	private OnNotifyDeleteFileHandler onNotifyDeleteFile;
+	private OnNotifyDeleteReparsePointHandler onNotifyDeleteReparsePoint;
+	private OnNotifyEnumerateDirectoryHandler onNotifyEnumerateDirectory;
+	private OnNotifyFilterAttachToVolumeHandler onNotifyFilterAttachToVolume;
+	private OnNotifyFilterDetachFromVolumeHandler onNotifyFilterDetachFromVolume;
+	private OnNotifyFsctlHandler onNotifyFsctl;
+	private OnNotifyGetFileSecurityHandler onNotifyGetFileSecurity;
+	private OnNotifyGetFileSizesHandler onNotifyGetFileSizes;
+	private OnNotifyGetReparsePointHandler onNotifyGetReparsePoint;
+	private OnNotifyIoctlHandler onNotifyIoctl;
+	private OnNotifyLockHandler onNotifyLock;
+	private OnNotifyOpenFileHandler onNotifyOpenFile;
+	private OnNotifyQueryEaHandler onNotifyQueryEa;
+	private OnNotifyQueryFileInfoHandler onNotifyQueryFileInfo;
+	private OnNotifyReadFileHandler onNotifyReadFile;
+	private OnNotifyRenameOrMoveFileHandler onNotifyRenameOrMoveFile;
+	private OnNotifySetAllocationSizeHandler onNotifySetAllocationSize;
+	private OnNotifySetEaHandler onNotifySetEa;
+	private OnNotifySetFileAttributesHandler onNotifySetFileAttributes;
+	private OnNotifySetFileInfoHandler onNotifySetFileInfo;
+	private OnNotifySetFileSecurityHandler onNotifySetFileSecurity;
+	private OnNotifySetFileSizeHandler onNotifySetFileSize;
+	private OnNotifySetReparsePointHandler onNotifySetReparsePoint;
+	private OnNotifyUnlockAllHandler onNotifyUnlockAll;
+	private OnNotifyUnlockAllByKeyHandler onNotifyUnlockAllByKey;
+	private OnNotifyUnlockSingleHandler onNotifyUnlockSingle;
+	private OnNotifyWriteFileHandler onNotifyWriteFile;
+	private OnReparseFileNameHandler onReparseFileName;
+	private OnReparseWithTagHandler onReparseWithTag;
+	private OnWorkerThreadCreationHandler onWorkerThreadCreation;
+	private OnWorkerThreadTerminationHandler onWorkerThreadTermination;
 	private CbfilterAfterCanFileBeDeletedEventArgsPool cbfilterAfterCanFileBeDeletedEventArgsPool = new CbfilterAfterCanFileBeDeletedEventArgsPool();
 	private CbfilterAfterCleanupFileEventArgsPool cbfilterAfterCleanupFileEventArgsPool = new CbfilterAfterCleanupFileEventArgsPool();
 	private CbfilterAfterCloseEnumerationEventArgsPool cbfilterAfterCloseEnumerationEventArgsPool = new CbfilterAfterCloseEnumerationEventArgsPool();
@@ -327,8 +327,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[Description("This event fires after the OS marks a file or directory for deletion or removes such a mark.")]
 	public event OnAfterCanFileBeDeletedHandler OnAfterCanFileBeDeleted
 	{
-		add { kv += value; }
-		remove { kv -= value; }
+		add { onAfterCanFileBeDeleted += value; }
+		remove { onAfterCanFileBeDeleted -= value; }
 	}
 
 	/// <summary>
@@ -337,7 +337,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	unsafe public void FireAfterCanFileBeDeleted(int cparam, IntPtr* param, int* cbparam) 
 	{
-		if (kv != null)
+		if (onAfterCanFileBeDeleted != null)
 		{
 			CbfilterAfterCanFileBeDeletedEventArgs e = cbfilterAfterCanFileBeDeletedEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -349,9 +349,9 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			e._ResultCode = (int) param[6];
 			try{
 				if (invoker != null && invoker != SynchronizationContext.Current)
-					InvokeEvent(kv, e);
+					InvokeEvent(onAfterCanFileBeDeleted, e);
 				else
-					kv(this, e);
+					onAfterCanFileBeDeleted(this, e);
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterCanFileBeDeleted event handler: " + ex.Message);
 				ReportEventError(ee);
@@ -369,8 +369,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[Description("This event fires after a file or directory handle is closed.")]
 	public event OnAfterCleanupFileHandler OnAfterCleanupFile
 	{
-		add { kw += value; }
-		remove { kw -= value; }
+		add { onAfterCleanupFile += value; }
+		remove { onAfterCleanupFile -= value; }
 	}
 
 	/// <summary>
@@ -379,7 +379,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	unsafe public void FireAfterCleanupFile(int cparam, IntPtr* param, int* cbparam) 
 	{
-		if (kw != null)
+		if (onAfterCleanupFile != null)
 		{
 			CbfilterAfterCleanupFileEventArgs e = cbfilterAfterCleanupFileEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -388,9 +388,9 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			e._ResultCode = (int) param[3];
 			try{
 				if (invoker != null && invoker != SynchronizationContext.Current)
-					InvokeEvent(kw, e);
+					InvokeEvent(onAfterCleanupFile, e);
 				else
-					kw(this, e);
+					onAfterCleanupFile(this, e);
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterCleanupFile event handler: " + ex.Message);
 				ReportEventError(ee);
@@ -407,8 +407,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[Description("This event fires after a directory enumeration is closed.")]
 	public event OnAfterCloseEnumerationHandler OnAfterCloseEnumeration
 	{
-		add { kx += value; }
-		remove { kx -= value; }
+		add { onAfterCloseEnumeration += value; }
+		remove { onAfterCloseEnumeration -= value; }
 	}
 
 	/// <summary>
@@ -417,7 +417,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	unsafe public void FireAfterCloseEnumeration(int cparam, IntPtr* param, int* cbparam) 
 	{
-		if (kx != null)
+		if (onAfterCloseEnumeration != null)
 		{
 			CbfilterAfterCloseEnumerationEventArgs e = cbfilterAfterCloseEnumerationEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._DirectoryName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -427,9 +427,9 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			e._ResultCode = (int) param[4];
 			try{
 				if (invoker != null && invoker != SynchronizationContext.Current)
-					InvokeEvent(kx, e);
+					InvokeEvent(onAfterCloseEnumeration, e);
 				else
-					kx(this, e);
+					onAfterCloseEnumeration(this, e);
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterCloseEnumeration event handler: " + ex.Message);
 				ReportEventError(ee);
@@ -444,8 +444,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[Description("This event fires after a file or directory is closed.")]
 	public event OnAfterCloseFileHandler OnAfterCloseFile
 	{
-		add { ky += value; }
-		remove { ky -= value; }
+		add { onAfterCloseFile += value; }
+		remove { onAfterCloseFile -= value; }
 	}
 
 	/// <summary>
@@ -454,7 +454,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	unsafe public void FireAfterCloseFile(int cparam, IntPtr* param, int* cbparam) 
 	{
-		if (ky != null)
+		if (onAfterCloseFile != null)
 		{
 			CbfilterAfterCloseFileEventArgs e = cbfilterAfterCloseFileEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -463,9 +463,9 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			e._ResultCode = (int) param[3];
 			try{
 				if (invoker != null && invoker != SynchronizationContext.Current)
-					InvokeEvent(ky, e);
+					InvokeEvent(onAfterCloseFile, e);
 				else
-					ky(this, e);
+					onAfterCloseFile(this, e);
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterCloseFile event handler: " + ex.Message);
 				ReportEventError(ee);
@@ -482,8 +482,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[Description("This event fires after a file or directory is created.")]
 	public event OnAfterCreateFileHandler OnAfterCreateFile
 	{
-		add { kz += value; }
-		remove { kz -= value; }
+		add { onAfterCreateFile += value; }
+		remove { onAfterCreateFile -= value; }
 	}
 
 	/// <summary>
@@ -492,7 +492,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	unsafe public void FireAfterCreateFile(int cparam, IntPtr* param, int* cbparam) 
 	{
-		if (kz != null)
+		if (onAfterCreateFile != null)
 		{
 			CbfilterAfterCreateFileEventArgs e = cbfilterAfterCreateFileEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -512,9 +512,9 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			e._ResultCode = (int) param[14];
 			try{
 				if (invoker != null && invoker != SynchronizationContext.Current)
-					InvokeEvent(kz, e);
+					InvokeEvent(onAfterCreateFile, e);
 				else
-					kz(this, e);
+					onAfterCreateFile(this, e);
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterCreateFile event handler: " + ex.Message);
 				ReportEventError(ee);
@@ -532,8 +532,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[Description("This event fires after a hard link is created.")]
 	public event OnAfterCreateHardLinkHandler OnAfterCreateHardLink
 	{
-		add { la += value; }
-		remove { la -= value; }
+		add { onAfterCreateHardLink += value; }
+		remove { onAfterCreateHardLink -= value; }
 	}
 
 	/// <summary>
@@ -542,7 +542,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	unsafe public void FireAfterCreateHardLink(int cparam, IntPtr* param, int* cbparam) 
 	{
-		if (la != null)
+		if (onAfterCreateHardLink != null)
 		{
 			CbfilterAfterCreateHardLinkEventArgs e = cbfilterAfterCreateHardLinkEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -553,9 +553,9 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			e._ResultCode = (int) param[5];
 			try{
 				if (invoker != null && invoker != SynchronizationContext.Current)
-					InvokeEvent(la, e);
+					InvokeEvent(onAfterCreateHardLink, e);
 				else
-					la(this, e);
+					onAfterCreateHardLink(this, e);
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterCreateHardLink event handler: " + ex.Message);
 				ReportEventError(ee);
@@ -573,8 +573,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[Description("This event fires after a file or directory is deleted.")]
 	public event OnAfterDeleteFileHandler OnAfterDeleteFile
 	{
-		add { lb += value; }
-		remove { lb -= value; }
+		add { onAfterDeleteFile += value; }
+		remove { onAfterDeleteFile -= value; }
 	}
 
 	/// <summary>
@@ -583,7 +583,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	unsafe public void FireAfterDeleteFile(int cparam, IntPtr* param, int* cbparam) 
 	{
-		if (lb != null)
+		if (onAfterDeleteFile != null)
 		{
 			CbfilterAfterDeleteFileEventArgs e = cbfilterAfterDeleteFileEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -593,9 +593,9 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			e._ResultCode = (int) param[4];
 			try{
 				if (invoker != null && invoker != SynchronizationContext.Current)
-					InvokeEvent(lb, e);
+					InvokeEvent(onAfterDeleteFile, e);
 				else
-					lb(this, e);
+					onAfterDeleteFile(this, e);
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterDeleteFile event handler: " + ex.Message);
 				ReportEventError(ee);
@@ -612,8 +612,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[Description("This event fires after a reparse point is deleted from a file or directory.")]
 	public event OnAfterDeleteReparsePointHandler OnAfterDeleteReparsePoint
 	{
-		add { lc += value; }
-		remove { lc -= value; }
+		add { onAfterDeleteReparsePoint += value; }
+		remove { onAfterDeleteReparsePoint -= value; }
 	}
 
 	/// <summary>
@@ -622,7 +622,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	unsafe public void FireAfterDeleteReparsePoint(int cparam, IntPtr* param, int* cbparam) 
 	{
-		if (lc != null)
+		if (onAfterDeleteReparsePoint != null)
 		{
 			CbfilterAfterDeleteReparsePointEventArgs e = cbfilterAfterDeleteReparsePointEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -634,9 +634,9 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			e._ResultCode = (int) param[6];
 			try{
 				if (invoker != null && invoker != SynchronizationContext.Current)
-					InvokeEvent(lc, e);
+					InvokeEvent(onAfterDeleteReparsePoint, e);
 				else
-					lc(this, e);
+					onAfterDeleteReparsePoint(this, e);
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterDeleteReparsePoint event handler: " + ex.Message);
 				ReportEventError(ee);
@@ -654,8 +654,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[Description("This event fires after a directory entry is returned during directory enumeration.")]
 	public event OnAfterEnumerateDirectoryHandler OnAfterEnumerateDirectory
 	{
-		add { ld += value; }
-		remove { ld -= value; }
+		add { onAfterEnumerateDirectory += value; }
+		remove { onAfterEnumerateDirectory -= value; }
 	}
 
 	/// <summary>
@@ -664,7 +664,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	unsafe public void FireAfterEnumerateDirectory(int cparam, IntPtr* param, int* cbparam) 
 	{
-		if (ld != null)
+		if (onAfterEnumerateDirectory != null)
 		{
 			CbfilterAfterEnumerateDirectoryEventArgs e = cbfilterAfterEnumerateDirectoryEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._DirectoryName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -691,9 +691,9 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			e._ResultCode = (int) param[17];
 			try{
 				if (invoker != null && invoker != SynchronizationContext.Current)
-					InvokeEvent(ld, e);
+					InvokeEvent(onAfterEnumerateDirectory, e);
 				else
-					ld(this, e);
+					onAfterEnumerateDirectory(this, e);
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterEnumerateDirectory event handler: " + ex.Message);
 				ReportEventError(ee);
@@ -722,8 +722,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[Description("This event fires after the filter attaches to a newly mounted filesystem volume.")]
 	public event OnAfterFilterAttachToVolumeHandler OnAfterFilterAttachToVolume
 	{
-		add { le += value; }
-		remove { le -= value; }
+		add { onAfterFilterAttachToVolume += value; }
+		remove { onAfterFilterAttachToVolume -= value; }
 	}
 
 	/// <summary>
@@ -732,16 +732,16 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	unsafe public void FireAfterFilterAttachToVolume(int cparam, IntPtr* param, int* cbparam) 
 	{
-		if (le != null)
+		if (onAfterFilterAttachToVolume != null)
 		{
 			CbfilterAfterFilterAttachToVolumeEventArgs e = cbfilterAfterFilterAttachToVolumeEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._VolumeName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			e._ResultCode = (int) param[1];
 			try{
 				if (invoker != null && invoker != SynchronizationContext.Current)
-					InvokeEvent(le, e);
+					InvokeEvent(onAfterFilterAttachToVolume, e);
 				else
-					le(this, e);
+					onAfterFilterAttachToVolume(this, e);
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterFilterAttachToVolume event handler: " + ex.Message);
 				ReportEventError(ee);
@@ -756,8 +756,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[Description("This event fires after the filter detaches from a filesystem volume.")]
 	public event OnAfterFilterDetachFromVolumeHandler OnAfterFilterDetachFromVolume
 	{
-		add { lf += value; }
-		remove { lf -= value; }
+		add { onAfterFilterDetachFromVolume += value; }
+		remove { onAfterFilterDetachFromVolume -= value; }
 	}
 
 	/// <summary>
@@ -766,16 +766,16 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	unsafe public void FireAfterFilterDetachFromVolume(int cparam, IntPtr* param, int* cbparam) 
 	{
-		if (lf != null)
+		if (onAfterFilterDetachFromVolume != null)
 		{
 			CbfilterAfterFilterDetachFromVolumeEventArgs e = cbfilterAfterFilterDetachFromVolumeEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._VolumeName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
 			e._ResultCode = (int) param[1];
 			try{
 				if (invoker != null && invoker != SynchronizationContext.Current)
-					InvokeEvent(lf, e);
+					InvokeEvent(onAfterFilterDetachFromVolume, e);
 				else
-					lf(this, e);
+					onAfterFilterDetachFromVolume(this, e);
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterFilterDetachFromVolume event handler: " + ex.Message);
 				ReportEventError(ee);
@@ -790,8 +790,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[Description("This event fires after an IRP_MJ_FILE_SYSTEM_CONTROL request is processed.")]
 	public event OnAfterFsctlHandler OnAfterFsctl
 	{
-		add { lg += value; }
-		remove { lg -= value; }
+		add { onAfterFsctl += value; }
+		remove { onAfterFsctl -= value; }
 	}
 
 	/// <summary>
@@ -800,7 +800,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	unsafe public void FireAfterFsctl(int cparam, IntPtr* param, int* cbparam) 
 	{
-		if (lg != null)
+		if (onAfterFsctl != null)
 		{
 			CbfilterAfterFsctlEventArgs e = cbfilterAfterFsctlEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -817,9 +817,9 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			e._ResultCode = (int) param[11];
 			try{
 				if (invoker != null && invoker != SynchronizationContext.Current)
-					InvokeEvent(lg, e);
+					InvokeEvent(onAfterFsctl, e);
 				else
-					lg(this, e);
+					onAfterFsctl(this, e);
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterFsctl event handler: " + ex.Message);
 				ReportEventError(ee);
@@ -838,8 +838,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[Description("This event fires after a file or directory's security attributes are retrieved.")]
 	public event OnAfterGetFileSecurityHandler OnAfterGetFileSecurity
 	{
-		add { lh += value; }
-		remove { lh -= value; }
+		add { onAfterGetFileSecurity += value; }
+		remove { onAfterGetFileSecurity -= value; }
 	}
 
 	/// <summary>
@@ -848,7 +848,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	unsafe public void FireAfterGetFileSecurity(int cparam, IntPtr* param, int* cbparam) 
 	{
-		if (lh != null)
+		if (onAfterGetFileSecurity != null)
 		{
 			CbfilterAfterGetFileSecurityEventArgs e = cbfilterAfterGetFileSecurityEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -862,9 +862,9 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			e._ResultCode = (int) param[8];
 			try{
 				if (invoker != null && invoker != SynchronizationContext.Current)
-					InvokeEvent(lh, e);
+					InvokeEvent(onAfterGetFileSecurity, e);
 				else
-					lh(this, e);
+					onAfterGetFileSecurity(this, e);
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterGetFileSecurity event handler: " + ex.Message);
 				ReportEventError(ee);
@@ -883,8 +883,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[Description("This event fires after a file's size information is retrieved.")]
 	public event OnAfterGetFileSizesHandler OnAfterGetFileSizes
 	{
-		add { li += value; }
-		remove { li -= value; }
+		add { onAfterGetFileSizes += value; }
+		remove { onAfterGetFileSizes -= value; }
 	}
 
 	/// <summary>
@@ -893,7 +893,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	unsafe public void FireAfterGetFileSizes(int cparam, IntPtr* param, int* cbparam) 
 	{
-		if (li != null)
+		if (onAfterGetFileSizes != null)
 		{
 			CbfilterAfterGetFileSizesEventArgs e = cbfilterAfterGetFileSizesEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -905,9 +905,9 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			e._ResultCode = (int) param[6];
 			try{
 				if (invoker != null && invoker != SynchronizationContext.Current)
-					InvokeEvent(li, e);
+					InvokeEvent(onAfterGetFileSizes, e);
 				else
-					li(this, e);
+					onAfterGetFileSizes(this, e);
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterGetFileSizes event handler: " + ex.Message);
 				ReportEventError(ee);
@@ -927,8 +927,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[Description("This event fires after a file or directory's reparse point information is retrieved.")]
 	public event OnAfterGetReparsePointHandler OnAfterGetReparsePoint
 	{
-		add { lj += value; }
-		remove { lj -= value; }
+		add { onAfterGetReparsePoint += value; }
+		remove { onAfterGetReparsePoint -= value; }
 	}
 
 	/// <summary>
@@ -937,7 +937,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	unsafe public void FireAfterGetReparsePoint(int cparam, IntPtr* param, int* cbparam) 
 	{
-		if (lj != null)
+		if (onAfterGetReparsePoint != null)
 		{
 			CbfilterAfterGetReparsePointEventArgs e = cbfilterAfterGetReparsePointEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -951,9 +951,9 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			e._ResultCode = (int) param[8];
 			try{
 				if (invoker != null && invoker != SynchronizationContext.Current)
-					InvokeEvent(lj, e);
+					InvokeEvent(onAfterGetReparsePoint, e);
 				else
-					lj(this, e);
+					onAfterGetReparsePoint(this, e);
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterGetReparsePoint event handler: " + ex.Message);
 				ReportEventError(ee);
@@ -973,8 +973,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[Description("This event fires after an IRP_MJ_DEVICE_CONTROL request is processed.")]
 	public event OnAfterIoctlHandler OnAfterIoctl
 	{
-		add { lk += value; }
-		remove { lk -= value; }
+		add { onAfterIoctl += value; }
+		remove { onAfterIoctl -= value; }
 	}
 
 	/// <summary>
@@ -983,7 +983,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	unsafe public void FireAfterIoctl(int cparam, IntPtr* param, int* cbparam) 
 	{
-		if (lk != null)
+		if (onAfterIoctl != null)
 		{
 			CbfilterAfterIoctlEventArgs e = cbfilterAfterIoctlEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -1000,9 +1000,9 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			e._ResultCode = (int) param[11];
 			try{
 				if (invoker != null && invoker != SynchronizationContext.Current)
-					InvokeEvent(lk, e);
+					InvokeEvent(onAfterIoctl, e);
 				else
-					lk(this, e);
+					onAfterIoctl(this, e);
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterIoctl event handler: " + ex.Message);
 				ReportEventError(ee);
@@ -1021,8 +1021,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[Description("This event fires after a range of bytes in a file is locked.")]
 	public event OnAfterLockHandler OnAfterLock
 	{
-		add { ll += value; }
-		remove { ll -= value; }
+		add { onAfterLock += value; }
+		remove { onAfterLock -= value; }
 	}
 
 	/// <summary>
@@ -1031,7 +1031,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	unsafe public void FireAfterLock(int cparam, IntPtr* param, int* cbparam) 
 	{
-		if (ll != null)
+		if (onAfterLock != null)
 		{
 			CbfilterAfterLockEventArgs e = cbfilterAfterLockEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -1046,9 +1046,9 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			e._ResultCode = (int) param[9];
 			try{
 				if (invoker != null && invoker != SynchronizationContext.Current)
-					InvokeEvent(ll, e);
+					InvokeEvent(onAfterLock, e);
 				else
-					ll(this, e);
+					onAfterLock(this, e);
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterLock event handler: " + ex.Message);
 				ReportEventError(ee);
@@ -1066,8 +1066,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[Description("This event fires after a file or directory is opened.")]
 	public event OnAfterOpenFileHandler OnAfterOpenFile
 	{
-		add { lm += value; }
-		remove { lm -= value; }
+		add { onAfterOpenFile += value; }
+		remove { onAfterOpenFile -= value; }
 	}
 
 	/// <summary>
@@ -1076,7 +1076,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	unsafe public void FireAfterOpenFile(int cparam, IntPtr* param, int* cbparam) 
 	{
-		if (lm != null)
+		if (onAfterOpenFile != null)
 		{
 			CbfilterAfterOpenFileEventArgs e = cbfilterAfterOpenFileEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -1096,9 +1096,9 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			e._ResultCode = (int) param[14];
 			try{
 				if (invoker != null && invoker != SynchronizationContext.Current)
-					InvokeEvent(lm, e);
+					InvokeEvent(onAfterOpenFile, e);
 				else
-					lm(this, e);
+					onAfterOpenFile(this, e);
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterOpenFile event handler: " + ex.Message);
 				ReportEventError(ee);
@@ -1116,8 +1116,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[Description("This event fires after information about extended attributes of a file is retrieved.")]
 	public event OnAfterQueryEaHandler OnAfterQueryEa
 	{
-		add { ln += value; }
-		remove { ln -= value; }
+		add { onAfterQueryEa += value; }
+		remove { onAfterQueryEa -= value; }
 	}
 
 	/// <summary>
@@ -1126,7 +1126,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	unsafe public void FireAfterQueryEa(int cparam, IntPtr* param, int* cbparam) 
 	{
-		if (ln != null)
+		if (onAfterQueryEa != null)
 		{
 			CbfilterAfterQueryEaEventArgs e = cbfilterAfterQueryEaEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -1144,9 +1144,9 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			e._ResultCode = (int) param[12];
 			try{
 				if (invoker != null && invoker != SynchronizationContext.Current)
-					InvokeEvent(ln, e);
+					InvokeEvent(onAfterQueryEa, e);
 				else
-					ln(this, e);
+					onAfterQueryEa(this, e);
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterQueryEa event handler: " + ex.Message);
 				ReportEventError(ee);
@@ -1165,8 +1165,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[Description("This event fires after information about a file or directory is retrieved.")]
 	public event OnAfterQueryFileInfoHandler OnAfterQueryFileInfo
 	{
-		add { lo += value; }
-		remove { lo -= value; }
+		add { onAfterQueryFileInfo += value; }
+		remove { onAfterQueryFileInfo -= value; }
 	}
 
 	/// <summary>
@@ -1175,7 +1175,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	unsafe public void FireAfterQueryFileInfo(int cparam, IntPtr* param, int* cbparam) 
 	{
-		if (lo != null)
+		if (onAfterQueryFileInfo != null)
 		{
 			CbfilterAfterQueryFileInfoEventArgs e = cbfilterAfterQueryFileInfoEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -1189,9 +1189,9 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			e._ResultCode = (int) param[8];
 			try{
 				if (invoker != null && invoker != SynchronizationContext.Current)
-					InvokeEvent(lo, e);
+					InvokeEvent(onAfterQueryFileInfo, e);
 				else
-					lo(this, e);
+					onAfterQueryFileInfo(this, e);
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterQueryFileInfo event handler: " + ex.Message);
 				ReportEventError(ee);

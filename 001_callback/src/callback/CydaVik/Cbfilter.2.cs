@@ -7,8 +7,8 @@ namespace callback.CydaVik
 
     [System.ComponentModel.Description("This event fires after all locked byte ranges in a file, associated with a particular key, are unlocked.")]
     public event OnAfterUnlockAllByKeyHandler OnAfterUnlockAllByKey {
-      add { mf += value; }
-      remove { mf -= value; }
+      add { onAfterUnlockAllByKey += value; }
+      remove { onAfterUnlockAllByKey -= value; }
     }
 
     [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -16,7 +16,7 @@ namespace callback.CydaVik
     {
       // The event args object is taken from a pool only when at least one handler is attached;
       // with no handlers the native parameters are left exactly as the driver passed them.
-      if (mf != null) {
+      if (onAfterUnlockAllByKey != null) {
         CbfilterAfterUnlockAllByKeyEventArgs e = cbfilterAfterUnlockAllByKeyEventArgsPool.Take();
         e.Charset = obj.GetCharset();
         // When useUTF8() is true the name is read with PtrToStringAnsi, otherwise as a UTF-16
@@ -37,8 +37,8 @@ namespace callback.CydaVik
           // differs from the calling thread's context; otherwise they run directly on the
           // notification thread.
           if (this.invoker != null && this.invoker != System.Threading.SynchronizationContext.Current) {
-            InvokeEvent(mf, e);
-          } else mf(this, e);
+            InvokeEvent(onAfterUnlockAllByKey, e);
+          } else onAfterUnlockAllByKey(this, e);
         } catch (System.Exception ex) {
           cbf220X.oT le = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterUnlockAllByKey event handler: " + ex.Message);
           this.ReportEventError(le);
@@ -58,14 +58,14 @@ namespace callback.CydaVik
 
     [System.ComponentModel.Description("This event fires after a particular locked byte range in a file is unlocked.")]
     public event OnAfterUnlockSingleHandler OnAfterUnlockSingle {
-      add { mh += value; }
-      remove { mh -= value; }
+      add { onAfterUnlockSingle += value; }
+      remove { onAfterUnlockSingle -= value; }
     }
 
     [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
     public unsafe void FireAfterUnlockSingle(int cparam, System.IntPtr* param, int* cbparam)
     {
-      if (mh != null) {
+      if (onAfterUnlockSingle != null) {
         CbfilterAfterUnlockSingleEventArgs e = cbfilterAfterUnlockSingleEventArgsPool.Take();
         e.Charset = obj.GetCharset();
         e._FileName = (this.useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]));
@@ -80,8 +80,8 @@ namespace callback.CydaVik
         e._ResultCode = (System.Int32)param[7];
         try {
           if (this.invoker != null && this.invoker != System.Threading.SynchronizationContext.Current) {
-            InvokeEvent(mh, e);
-          } else mh(this, e);
+            InvokeEvent(onAfterUnlockSingle, e);
+          } else onAfterUnlockSingle(this, e);
         } catch (System.Exception ex) {
           cbf220X.oT le = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterUnlockSingle event handler: " + ex.Message);
           this.ReportEventError(le);
@@ -98,14 +98,14 @@ namespace callback.CydaVik
 
     [System.ComponentModel.Description("This event fires after data are written to a file.")]
     public event OnAfterWriteFileHandler OnAfterWriteFile {
-      add { mi += value; }
-      remove { mi -= value; }
+      add { onAfterWriteFile += value; }
+      remove { onAfterWriteFile -= value; }
     }
 
     [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
     public unsafe void FireAfterWriteFile(int cparam, System.IntPtr* param, int* cbparam)
     {
-      if (mi != null) {
+      if (onAfterWriteFile != null) {
         CbfilterAfterWriteFileEventArgs e = cbfilterAfterWriteFileEventArgsPool.Take();
         e.Charset = obj.GetCharset();
         e._FileName = (this.useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]));
@@ -125,8 +125,8 @@ namespace callback.CydaVik
         e._ResultCode = (System.Int32)param[10];
         try {
           if (this.invoker != null && this.invoker != System.Threading.SynchronizationContext.Current) {
-            InvokeEvent(mi, e);
-          } else mi(this, e);
+            InvokeEvent(onAfterWriteFile, e);
+          } else onAfterWriteFile(this, e);
         } catch (System.Exception ex) {
           cbf220X.oT le = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterWriteFile event handler: " + ex.Message);
           this.ReportEventError(le);
@@ -145,14 +145,14 @@ namespace callback.CydaVik
 
     [System.ComponentModel.Description("This event fires before the OS attempts to mark a file or directory for deletion or remove such a mark.")]
     public event OnBeforeCanFileBeDeletedHandler OnBeforeCanFileBeDeleted {
-      add { mk += value; }
-      remove { mk -= value; }
+      add { onBeforeCanFileBeDeleted += value; }
+      remove { onBeforeCanFileBeDeleted -= value; }
     }
 
     [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
     public unsafe void FireBeforeCanFileBeDeleted(int cparam, System.IntPtr* param, int* cbparam)
     {
-      if (mk != null) {
+      if (onBeforeCanFileBeDeleted != null) {
         CbfilterBeforeCanFileBeDeletedEventArgs e = cbfilterBeforeCanFileBeDeletedEventArgsPool.Take();
         e.Charset = obj.GetCharset();
         e._FileName = (this.useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]));
@@ -165,8 +165,8 @@ namespace callback.CydaVik
         e._ResultCode = (System.Int32)param[6];
         try {
           if (this.invoker != null && this.invoker != System.Threading.SynchronizationContext.Current) {
-            InvokeEvent(mk, e);
-          } else mk(this, e);
+            InvokeEvent(onBeforeCanFileBeDeleted, e);
+          } else onBeforeCanFileBeDeleted(this, e);
         } catch (System.Exception ex) {
           cbf220X.oT le = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeCanFileBeDeleted event handler: " + ex.Message);
           this.ReportEventError(le);
@@ -184,14 +184,14 @@ namespace callback.CydaVik
 
     [System.ComponentModel.Description("This event fires before a file or directory handle is closed.")]
     public event OnBeforeCleanupFileHandler OnBeforeCleanupFile {
-      add { mq += value; }
-      remove { mq -= value; }
+      add { onBeforeCleanupFile += value; }
+      remove { onBeforeCleanupFile -= value; }
     }
 
     [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
     public unsafe void FireBeforeCleanupFile(int cparam, System.IntPtr* param, int* cbparam)
     {
-      if (mq != null) {
+      if (onBeforeCleanupFile != null) {
         CbfilterBeforeCleanupFileEventArgs e = cbfilterBeforeCleanupFileEventArgsPool.Take();
         e.Charset = obj.GetCharset();
         e._FileName = (this.useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]));
@@ -200,8 +200,8 @@ namespace callback.CydaVik
         e._ResultCode = (System.Int32)param[3];
         try {
           if (this.invoker != null && this.invoker != System.Threading.SynchronizationContext.Current) {
-            InvokeEvent(mq, e);
-          } else mq(this, e);
+            InvokeEvent(onBeforeCleanupFile, e);
+          } else onBeforeCleanupFile(this, e);
         } catch (System.Exception ex) {
           cbf220X.oT le = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeCleanupFile event handler: " + ex.Message);
           this.ReportEventError(le);
@@ -216,14 +216,14 @@ namespace callback.CydaVik
 
     [System.ComponentModel.Description("This event fires before a file or directory is closed.")]
     public event OnBeforeCloseFileHandler OnBeforeCloseFile {
-      add { mr += value; }
-      remove { mr -= value; }
+      add { onBeforeCloseFile += value; }
+      remove { onBeforeCloseFile -= value; }
     }
 
     [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
     public unsafe void FireBeforeCloseFile(int cparam, System.IntPtr* param, int* cbparam)
     {
-      if (mr != null) {
+      if (onBeforeCloseFile != null) {
         CbfilterBeforeCloseFileEventArgs e = cbfilterBeforeCloseFileEventArgsPool.Take();
         e.Charset = obj.GetCharset();
         e._FileName = (this.useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]));
@@ -232,8 +232,8 @@ namespace callback.CydaVik
         e._ResultCode = (System.Int32)param[3];
         try {
           if (this.invoker != null && this.invoker != System.Threading.SynchronizationContext.Current) {
-            InvokeEvent(mr, e);
-          } else mr(this, e);
+            InvokeEvent(onBeforeCloseFile, e);
+          } else onBeforeCloseFile(this, e);
         } catch (System.Exception ex) {
           cbf220X.oT le = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeCloseFile event handler: " + ex.Message);
           this.ReportEventError(le);
@@ -248,14 +248,14 @@ namespace callback.CydaVik
 
     [System.ComponentModel.Description("This event fires before a file or directory is created.")]
     public event OnBeforeCreateFileHandler OnBeforeCreateFile {
-      add { ms += value; }
-      remove { ms -= value; }
+      add { onBeforeCreateFile += value; }
+      remove { onBeforeCreateFile -= value; }
     }
 
     [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
     public unsafe void FireBeforeCreateFile(int cparam, System.IntPtr* param, int* cbparam)
     {
-      if (ms != null) {
+      if (onBeforeCreateFile != null) {
         CbfilterBeforeCreateFileEventArgs e = cbfilterBeforeCreateFileEventArgsPool.Take();
         e.Charset = obj.GetCharset();
         e._FileName = (this.useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]));
@@ -278,8 +278,8 @@ namespace callback.CydaVik
         e._ResultCode = (System.Int32)param[14];
         try {
           if (this.invoker != null && this.invoker != System.Threading.SynchronizationContext.Current) {
-            InvokeEvent(ms, e);
-          } else ms(this, e);
+            InvokeEvent(onBeforeCreateFile, e);
+          } else onBeforeCreateFile(this, e);
         } catch (System.Exception ex) {
           cbf220X.oT le = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeCreateFile event handler: " + ex.Message);
           this.ReportEventError(le);
@@ -308,14 +308,14 @@ namespace callback.CydaVik
 
     [System.ComponentModel.Description("This event fires before a hard link is created.")]
     public event OnBeforeCreateHardLinkHandler OnBeforeCreateHardLink {
-      add { mt += value; }
-      remove { mt -= value; }
+      add { onBeforeCreateHardLink += value; }
+      remove { onBeforeCreateHardLink -= value; }
     }
 
     [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
     public unsafe void FireBeforeCreateHardLink(int cparam, System.IntPtr* param, int* cbparam)
     {
-      if (mt != null) {
+      if (onBeforeCreateHardLink != null) {
         CbfilterBeforeCreateHardLinkEventArgs e = cbfilterBeforeCreateHardLinkEventArgsPool.Take();
         e.Charset = obj.GetCharset();
         e._FileName = (this.useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]));
@@ -327,8 +327,8 @@ namespace callback.CydaVik
         e._ResultCode = (System.Int32)param[6];
         try {
           if (this.invoker != null && this.invoker != System.Threading.SynchronizationContext.Current) {
-            InvokeEvent(mt, e);
-          } else mt(this, e);
+            InvokeEvent(onBeforeCreateHardLink, e);
+          } else onBeforeCreateHardLink(this, e);
         } catch (System.Exception ex) {
           cbf220X.oT le = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeCreateHardLink event handler: " + ex.Message);
           this.ReportEventError(le);
@@ -347,14 +347,14 @@ namespace callback.CydaVik
 
     [System.ComponentModel.Description("This event fires before a file or directory is deleted.")]
     public event OnBeforeDeleteFileHandler OnBeforeDeleteFile {
-      add { mu += value; }
-      remove { mu -= value; }
+      add { onBeforeDeleteFile += value; }
+      remove { onBeforeDeleteFile -= value; }
     }
 
     [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
     public unsafe void FireBeforeDeleteFile(int cparam, System.IntPtr* param, int* cbparam)
     {
-      if (mu != null) {
+      if (onBeforeDeleteFile != null) {
         CbfilterBeforeDeleteFileEventArgs e = cbfilterBeforeDeleteFileEventArgsPool.Take();
         e.Charset = obj.GetCharset();
         e._FileName = (this.useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]));
@@ -364,8 +364,8 @@ namespace callback.CydaVik
         e._ResultCode = (System.Int32)param[4];
         try {
           if (this.invoker != null && this.invoker != System.Threading.SynchronizationContext.Current) {
-            InvokeEvent(mu, e);
-          } else mu(this, e);
+            InvokeEvent(onBeforeDeleteFile, e);
+          } else onBeforeDeleteFile(this, e);
         } catch (System.Exception ex) {
           cbf220X.oT le = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeDeleteFile event handler: " + ex.Message);
           this.ReportEventError(le);
@@ -381,14 +381,14 @@ namespace callback.CydaVik
 
     [System.ComponentModel.Description("This event fires when the OS wants to delete a reparse point from a file or directory.")]
     public event OnBeforeDeleteReparsePointHandler OnBeforeDeleteReparsePoint {
-      add { mw += value; }
-      remove { mw -= value; }
+      add { onBeforeDeleteReparsePoint += value; }
+      remove { onBeforeDeleteReparsePoint -= value; }
     }
 
     [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
     public unsafe void FireBeforeDeleteReparsePoint(int cparam, System.IntPtr* param, int* cbparam)
     {
-      if (mw != null) {
+      if (onBeforeDeleteReparsePoint != null) {
         CbfilterBeforeDeleteReparsePointEventArgs e = cbfilterBeforeDeleteReparsePointEventArgsPool.Take();
         e.Charset = obj.GetCharset();
         e._FileName = (this.useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(param[0]) : System.Runtime.InteropServices.Marshal.PtrToStringUni(param[0]));
@@ -402,8 +402,8 @@ namespace callback.CydaVik
         e._ResultCode = (System.Int32)param[6];
         try {
           if (this.invoker != null && this.invoker != System.Threading.SynchronizationContext.Current) {
-            InvokeEvent(mw, e);
-          } else mw(this, e);
+            InvokeEvent(onBeforeDeleteReparsePoint, e);
+          } else onBeforeDeleteReparsePoint(this, e);
         } catch (System.Exception ex) {
           cbf220X.oT le = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeDeleteReparsePoint event handler: " + ex.Message);
           this.ReportEventError(le);

@@ -16,7 +16,7 @@ public partial class Cbfilter : Component, ICbf {
   public event OnBeforeEnumerateDirectoryHandler OnBeforeEnumerateDirectory {
     // Lock-free subscribe: take a snapshot of the handler field, build a new combined delegate
     // from it, and publish it only if the field still holds that snapshot.
-    add { OnBeforeEnumerateDirectoryHandler handler = mx;
+    add { OnBeforeEnumerateDirectoryHandler handler = onBeforeEnumerateDirectory;
       OnBeforeEnumerateDirectoryHandler newHandler;
       do {
         newHandler = handler;
@@ -24,18 +24,18 @@ public partial class Cbfilter : Component, ICbf {
         // CompareExchange returns the value it found. If that differs from the snapshot, another
         // thread changed the list in between, so the loop retries with the fresher value. Without
         // the retry, a concurrent add or remove would be lost.
-        handler = Interlocked.CompareExchange<OnBeforeEnumerateDirectoryHandler>(ref mx, eventHandler, newHandler);
+        handler = Interlocked.CompareExchange<OnBeforeEnumerateDirectoryHandler>(ref onBeforeEnumerateDirectory, eventHandler, newHandler);
       } while (handler != newHandler); 
     }
     // Mirror of the add accessor. Delegate.Remove returns a new delegate, or null when the last
     // handler goes. The same compare-and-retry loop keeps concurrent removals from overwriting
     // each other.
-    remove { OnBeforeEnumerateDirectoryHandler handler = mx;
+    remove { OnBeforeEnumerateDirectoryHandler handler = onBeforeEnumerateDirectory;
       OnBeforeEnumerateDirectoryHandler newHandler;
       do {
         newHandler = handler;
         OnBeforeEnumerateDirectoryHandler eventHandler = (OnBeforeEnumerateDirectoryHandler)Delegate.Remove((OnBeforeEnumerateDirectoryHandler)newHandler, value);
-        handler = Interlocked.CompareExchange<OnBeforeEnumerateDirectoryHandler>(ref mx, eventHandler, newHandler);
+        handler = Interlocked.CompareExchange<OnBeforeEnumerateDirectoryHandler>(ref onBeforeEnumerateDirectory, eventHandler, newHandler);
       } while (handler != newHandler);
     }
   }
@@ -48,7 +48,7 @@ public partial class Cbfilter : Component, ICbf {
 
     // With no subscriber the native slots are left untouched, so the request goes ahead with the
     // values it arrived with.
-    if (mx != null) {
+    if (onBeforeEnumerateDirectory != null) {
       // Event-args objects are pooled to avoid an allocation per filesystem request. This instance
       // is handed back at the end of the method, so nothing may keep a reference to it after that.
       CbfilterBeforeEnumerateDirectoryEventArgs e = cbfilterBeforeEnumerateDirectoryEventArgsPool.Take();
@@ -72,8 +72,8 @@ public partial class Cbfilter : Component, ICbf {
         // Comparing against SynchronizationContext.Current avoids re-posting to the context from a
         // thread that is already inside it.
         if (invoker != null && invoker != SynchronizationContext.Current)
-          InvokeEvent(mx, e);
-        else mx(this, e);
+          InvokeEvent(onBeforeEnumerateDirectory, e);
+        else onBeforeEnumerateDirectory(this, e);
       }
       catch(Exception ex) {
         // A handler exception is wrapped with code -1, reported and handed to the core object's
@@ -102,20 +102,20 @@ public partial class Cbfilter : Component, ICbf {
   /// </summary>
   [Description("This event fires before the filter attaches to a newly mounted filesystem volume.")]
   public event OnBeforeFilterAttachToVolumeHandler OnBeforeFilterAttachToVolume {
-    add { OnBeforeFilterAttachToVolumeHandler handler = my;
+    add { OnBeforeFilterAttachToVolumeHandler handler = onBeforeFilterAttachToVolume;
       OnBeforeFilterAttachToVolumeHandler newHandler;
       do {
         newHandler = handler;
         OnBeforeFilterAttachToVolumeHandler eventHandler = (OnBeforeFilterAttachToVolumeHandler)Delegate.Combine((OnBeforeFilterAttachToVolumeHandler)newHandler, value);
-        handler = Interlocked.CompareExchange<OnBeforeFilterAttachToVolumeHandler>(ref my, eventHandler, newHandler);
+        handler = Interlocked.CompareExchange<OnBeforeFilterAttachToVolumeHandler>(ref onBeforeFilterAttachToVolume, eventHandler, newHandler);
       } while (handler != newHandler); 
     }
-    remove { OnBeforeFilterAttachToVolumeHandler handler = my;
+    remove { OnBeforeFilterAttachToVolumeHandler handler = onBeforeFilterAttachToVolume;
       OnBeforeFilterAttachToVolumeHandler newHandler;
       do {
         newHandler = handler;
         OnBeforeFilterAttachToVolumeHandler eventHandler = (OnBeforeFilterAttachToVolumeHandler)Delegate.Remove((OnBeforeFilterAttachToVolumeHandler)newHandler, value);
-        handler = Interlocked.CompareExchange<OnBeforeFilterAttachToVolumeHandler>(ref my, eventHandler, newHandler);
+        handler = Interlocked.CompareExchange<OnBeforeFilterAttachToVolumeHandler>(ref onBeforeFilterAttachToVolume, eventHandler, newHandler);
       } while (handler != newHandler);
     }
   }
@@ -128,7 +128,7 @@ public partial class Cbfilter : Component, ICbf {
 
     // Same marshalling pattern as above. Here slot 0 is the volume name, slot 1 the skip flag and
     // slot 2 the result code.
-    if (my != null) {
+    if (onBeforeFilterAttachToVolume != null) {
       CbfilterBeforeFilterAttachToVolumeEventArgs e = cbfilterBeforeFilterAttachToVolumeEventArgsPool.Take();
       e.Charset = obj.GetCharset();
       e._VolumeName = useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param);
@@ -137,8 +137,8 @@ public partial class Cbfilter : Component, ICbf {
 
       try {
         if (invoker != null && invoker != SynchronizationContext.Current)
-          InvokeEvent(my, e);
-        else my(this, e);
+          InvokeEvent(onBeforeFilterAttachToVolume, e);
+        else onBeforeFilterAttachToVolume(this, e);
       }
       catch(Exception ex) {
         CBFilterException cbe = new CBFilterException(ex, -1, "An unhandled error occurred in the BeforeFilterAttachToVolume event handler: " + ex.Message);
@@ -159,20 +159,20 @@ public partial class Cbfilter : Component, ICbf {
   /// </summary>
   [Description("This event fires before an IRP_MJ_FILE_SYSTEM_CONTROL request is processed.")]
   public event OnBeforeFsctlHandler OnBeforeFsctl {
-    add { OnBeforeFsctlHandler handler = mz;
+    add { OnBeforeFsctlHandler handler = onBeforeFsctl;
       OnBeforeFsctlHandler newHandler;
       do {
         newHandler = handler;
         OnBeforeFsctlHandler eventHandler = (OnBeforeFsctlHandler)Delegate.Combine((OnBeforeFsctlHandler)newHandler, value);
-        handler = Interlocked.CompareExchange<OnBeforeFsctlHandler>(ref mz, eventHandler, newHandler);
+        handler = Interlocked.CompareExchange<OnBeforeFsctlHandler>(ref onBeforeFsctl, eventHandler, newHandler);
       } while (handler != newHandler); 
     }
-    remove { OnBeforeFsctlHandler handler = mz;
+    remove { OnBeforeFsctlHandler handler = onBeforeFsctl;
       OnBeforeFsctlHandler newHandler;
       do {
         newHandler = handler;
         OnBeforeFsctlHandler eventHandler = (OnBeforeFsctlHandler)Delegate.Remove((OnBeforeFsctlHandler)newHandler, value);
-        handler = Interlocked.CompareExchange<OnBeforeFsctlHandler>(ref mz, eventHandler, newHandler);
+        handler = Interlocked.CompareExchange<OnBeforeFsctlHandler>(ref onBeforeFsctl, eventHandler, newHandler);
       } while (handler != newHandler);
     }
   }
@@ -185,7 +185,7 @@ public partial class Cbfilter : Component, ICbf {
 
     // Slot layout: 0 name, 1 control code, 2–4 input buffer, length and valid bytes, 5–7 output
     // buffer, length and valid bytes, 8–9 contexts, 10 process flag, 11 result.
-    if (mz != null) {
+    if (onBeforeFsctl != null) {
       CbfilterBeforeFsctlEventArgs e = cbfilterBeforeFsctlEventArgsPool.Take();
       e.Charset = obj.GetCharset();
       e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param);
@@ -205,8 +205,8 @@ public partial class Cbfilter : Component, ICbf {
 
       try {
         if (invoker != null && invoker != SynchronizationContext.Current)
-          InvokeEvent(mz, e);
-        else mz(this, e);
+          InvokeEvent(onBeforeFsctl, e);
+        else onBeforeFsctl(this, e);
       }
       catch(Exception ex) {
         CBFilterException cbe = new CBFilterException(ex, -1, "An unhandled error occurred in the BeforeFsctl event handler: " + ex.Message);
@@ -231,20 +231,20 @@ public partial class Cbfilter : Component, ICbf {
   /// </summary>
   [Description("This event fires before a file or directory's security attributes are retrieved.")]
   public event OnBeforeGetFileSecurityHandler OnBeforeGetFileSecurity {
-    add { OnBeforeGetFileSecurityHandler handler = nb;
+    add { OnBeforeGetFileSecurityHandler handler = onBeforeGetFileSecurity;
       OnBeforeGetFileSecurityHandler newHandler;
       do {
         newHandler = handler;
         OnBeforeGetFileSecurityHandler eventHandler = (OnBeforeGetFileSecurityHandler)Delegate.Combine((OnBeforeGetFileSecurityHandler)newHandler, value);
-        handler = Interlocked.CompareExchange<OnBeforeGetFileSecurityHandler>(ref nb, eventHandler, newHandler);
+        handler = Interlocked.CompareExchange<OnBeforeGetFileSecurityHandler>(ref onBeforeGetFileSecurity, eventHandler, newHandler);
       } while (handler != newHandler); 
     }
-    remove { OnBeforeGetFileSecurityHandler handler = nb;
+    remove { OnBeforeGetFileSecurityHandler handler = onBeforeGetFileSecurity;
       OnBeforeGetFileSecurityHandler newHandler;
       do {
         newHandler = handler;
         OnBeforeGetFileSecurityHandler eventHandler = (OnBeforeGetFileSecurityHandler)Delegate.Remove((OnBeforeGetFileSecurityHandler)newHandler, value);
-        handler = Interlocked.CompareExchange<OnBeforeGetFileSecurityHandler>(ref nb, eventHandler, newHandler);
+        handler = Interlocked.CompareExchange<OnBeforeGetFileSecurityHandler>(ref onBeforeGetFileSecurity, eventHandler, newHandler);
       } while (handler != newHandler);
     }
   }
@@ -257,7 +257,7 @@ public partial class Cbfilter : Component, ICbf {
 
     // Slot 3 is the capacity of the descriptor buffer, and slot 4 is the size the handler reports
     // as needed.
-    if (nb != null) {
+    if (onBeforeGetFileSecurity != null) {
       CbfilterBeforeGetFileSecurityEventArgs e = cbfilterBeforeGetFileSecurityEventArgsPool.Take();
       e.Charset = obj.GetCharset();
       e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param);
@@ -272,8 +272,8 @@ public partial class Cbfilter : Component, ICbf {
 
       try {
         if (invoker != null && invoker != SynchronizationContext.Current)
-          InvokeEvent(nb, e);
-        else nb(this, e);
+          InvokeEvent(onBeforeGetFileSecurity, e);
+        else onBeforeGetFileSecurity(this, e);
       }
       catch(Exception ex) {
         CBFilterException cbe = new CBFilterException(ex, -1, "An unhandled error occurred in the BeforeGetFileSecurity event handler: " + ex.Message);
@@ -297,20 +297,20 @@ public partial class Cbfilter : Component, ICbf {
   /// </summary>
   [Description("This event fires when the OS wants to read a reparse point for a file or directory.")]
   public event OnBeforeGetReparsePointHandler OnBeforeGetReparsePoint {
-    add { OnBeforeGetReparsePointHandler handler = nf;
+    add { OnBeforeGetReparsePointHandler handler = onBeforeGetReparsePoint;
       OnBeforeGetReparsePointHandler newHandler;
       do {
         newHandler = handler;
         OnBeforeGetReparsePointHandler eventHandler = (OnBeforeGetReparsePointHandler)Delegate.Combine((OnBeforeGetReparsePointHandler)newHandler, value);
-        handler = Interlocked.CompareExchange<OnBeforeGetReparsePointHandler>(ref nf, eventHandler, newHandler);
+        handler = Interlocked.CompareExchange<OnBeforeGetReparsePointHandler>(ref onBeforeGetReparsePoint, eventHandler, newHandler);
       } while (handler != newHandler); 
     }
-    remove { OnBeforeGetReparsePointHandler handler = nf;
+    remove { OnBeforeGetReparsePointHandler handler = onBeforeGetReparsePoint;
       OnBeforeGetReparsePointHandler newHandler;
       do {
         newHandler = handler;
         OnBeforeGetReparsePointHandler eventHandler = (OnBeforeGetReparsePointHandler)Delegate.Remove((OnBeforeGetReparsePointHandler)newHandler, value);
-        handler = Interlocked.CompareExchange<OnBeforeGetReparsePointHandler>(ref nf, eventHandler, newHandler);
+        handler = Interlocked.CompareExchange<OnBeforeGetReparsePointHandler>(ref onBeforeGetReparsePoint, eventHandler, newHandler);
       } while (handler != newHandler);
     }
   }
@@ -322,7 +322,7 @@ public partial class Cbfilter : Component, ICbf {
   public unsafe void FireBeforeGetReparsePoint(int cparam, IntPtr* param, int* cbparam) {
 
     // Slot 2 carries the reparse buffer length in both directions.
-    if (nf != null) {
+    if (onBeforeGetReparsePoint != null) {
       CbfilterBeforeGetReparsePointEventArgs e = cbfilterBeforeGetReparsePointEventArgsPool.Take();
       e.Charset = obj.GetCharset();
       e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param);
@@ -335,8 +335,8 @@ public partial class Cbfilter : Component, ICbf {
 
       try {
         if (invoker != null && invoker != SynchronizationContext.Current)
-          InvokeEvent(nf, e);
-        else nf(this, e);
+          InvokeEvent(onBeforeGetReparsePoint, e);
+        else onBeforeGetReparsePoint(this, e);
       }
       catch(Exception ex) {
         CBFilterException cbe = new CBFilterException(ex, -1, "An unhandled error occurred in the BeforeGetReparsePoint event handler: " + ex.Message);
@@ -360,20 +360,20 @@ public partial class Cbfilter : Component, ICbf {
   /// </summary>
   [Description("This event fires before an IRP_MJ_DEVICE_CONTROL request is processed.")]
   public event OnBeforeIoctlHandler OnBeforeIoctl {
-    add { OnBeforeIoctlHandler handler = nh;
+    add { OnBeforeIoctlHandler handler = onBeforeIoctl;
       OnBeforeIoctlHandler newHandler;
       do {
         newHandler = handler;
         OnBeforeIoctlHandler eventHandler = (OnBeforeIoctlHandler)Delegate.Combine((OnBeforeIoctlHandler)newHandler, value);
-        handler = Interlocked.CompareExchange<OnBeforeIoctlHandler>(ref nh, eventHandler, newHandler);
+        handler = Interlocked.CompareExchange<OnBeforeIoctlHandler>(ref onBeforeIoctl, eventHandler, newHandler);
       } while (handler != newHandler); 
     }
-    remove { OnBeforeIoctlHandler handler = nh;
+    remove { OnBeforeIoctlHandler handler = onBeforeIoctl;
       OnBeforeIoctlHandler newHandler;
       do {
         newHandler = handler;
         OnBeforeIoctlHandler eventHandler = (OnBeforeIoctlHandler)Delegate.Remove((OnBeforeIoctlHandler)newHandler, value);
-        handler = Interlocked.CompareExchange<OnBeforeIoctlHandler>(ref nh, eventHandler, newHandler);
+        handler = Interlocked.CompareExchange<OnBeforeIoctlHandler>(ref onBeforeIoctl, eventHandler, newHandler);
       } while (handler != newHandler);
     }
   }
@@ -385,7 +385,7 @@ public partial class Cbfilter : Component, ICbf {
   public unsafe void FireBeforeIoctl(int cparam, IntPtr* param, int* cbparam) {
 
     // Same slot layout as the file system control event, with the IOCTL code in slot 1.
-    if (nh != null) {
+    if (onBeforeIoctl != null) {
       CbfilterBeforeIoctlEventArgs e = cbfilterBeforeIoctlEventArgsPool.Take();
       e.Charset = obj.GetCharset();
       e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param);
@@ -403,8 +403,8 @@ public partial class Cbfilter : Component, ICbf {
 
       try {
         if (invoker != null && invoker != SynchronizationContext.Current)
-          InvokeEvent(nh, e);
-        else nh(this, e);
+          InvokeEvent(onBeforeIoctl, e);
+        else onBeforeIoctl(this, e);
       }
       catch(Exception ex) {
         CBFilterException cbe = new CBFilterException(ex, -1, "An unhandled error occurred in the BeforeIoctl event handler: " + ex.Message);
@@ -429,20 +429,20 @@ public partial class Cbfilter : Component, ICbf {
   /// </summary>
   [Description("This event fires before a range of bytes in a file is locked.")]
   public event OnBeforeLockHandler OnBeforeLock {
-    add { OnBeforeLockHandler handler = np;
+    add { OnBeforeLockHandler handler = onBeforeLock;
       OnBeforeLockHandler newHandler;
       do {
         newHandler = handler;
         OnBeforeLockHandler eventHandler = (OnBeforeLockHandler)Delegate.Combine((OnBeforeLockHandler)newHandler, value);
-        handler = Interlocked.CompareExchange<OnBeforeLockHandler>(ref np, eventHandler, newHandler);
+        handler = Interlocked.CompareExchange<OnBeforeLockHandler>(ref onBeforeLock, eventHandler, newHandler);
       } while (handler != newHandler); 
     }
-    remove { OnBeforeLockHandler handler = np;
+    remove { OnBeforeLockHandler handler = onBeforeLock;
       OnBeforeLockHandler newHandler;
       do {
         newHandler = handler;
         OnBeforeLockHandler eventHandler = (OnBeforeLockHandler)Delegate.Remove((OnBeforeLockHandler)newHandler, value);
-        handler = Interlocked.CompareExchange<OnBeforeLockHandler>(ref np, eventHandler, newHandler);
+        handler = Interlocked.CompareExchange<OnBeforeLockHandler>(ref onBeforeLock, eventHandler, newHandler);
       } while (handler != newHandler);
     }
   }
@@ -455,7 +455,7 @@ public partial class Cbfilter : Component, ICbf {
 
     // Unlike the other events, offset, length and key are passed by reference. Slots 1–3 point to
     // 64-bit values instead of holding the values themselves.
-    if (np != null) {
+    if (onBeforeLock != null) {
       CbfilterBeforeLockEventArgs e = cbfilterBeforeLockEventArgsPool.Take();
       e.Charset = obj.GetCharset();
       e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param);
@@ -473,8 +473,8 @@ public partial class Cbfilter : Component, ICbf {
 
       try {
         if (invoker != null && invoker != SynchronizationContext.Current)
-          InvokeEvent(np, e);
-        else np(this, e);
+          InvokeEvent(onBeforeLock, e);
+        else onBeforeLock(this, e);
       }
       catch(Exception ex) {
         CBFilterException cbe = new CBFilterException(ex, -1, "An unhandled error occurred in the BeforeLock event handler: " + ex.Message);
@@ -501,20 +501,20 @@ public partial class Cbfilter : Component, ICbf {
   /// </summary>
   [Description("This event fires before a file or directory is opened.")]
   public event OnBeforeOpenFileHandler OnBeforeOpenFile {
-    add { OnBeforeOpenFileHandler handler = ns;
+    add { OnBeforeOpenFileHandler handler = onBeforeOpenFile;
       OnBeforeOpenFileHandler newHandler;
       do {
         newHandler = handler;
         OnBeforeOpenFileHandler eventHandler = (OnBeforeOpenFileHandler)Delegate.Combine((OnBeforeOpenFileHandler)newHandler, value);
-        handler = Interlocked.CompareExchange<OnBeforeOpenFileHandler>(ref ns, eventHandler, newHandler);
+        handler = Interlocked.CompareExchange<OnBeforeOpenFileHandler>(ref onBeforeOpenFile, eventHandler, newHandler);
       } while (handler != newHandler); 
     }
-    remove { OnBeforeOpenFileHandler handler = ns;
+    remove { OnBeforeOpenFileHandler handler = onBeforeOpenFile;
       OnBeforeOpenFileHandler newHandler;
       do {
         newHandler = handler;
         OnBeforeOpenFileHandler eventHandler = (OnBeforeOpenFileHandler)Delegate.Remove((OnBeforeOpenFileHandler)newHandler, value);
-        handler = Interlocked.CompareExchange<OnBeforeOpenFileHandler>(ref ns, eventHandler, newHandler);
+        handler = Interlocked.CompareExchange<OnBeforeOpenFileHandler>(ref onBeforeOpenFile, eventHandler, newHandler);
       } while (handler != newHandler);
     }
   }
@@ -528,7 +528,7 @@ public partial class Cbfilter : Component, ICbf {
     // Slot layout: 0 name, 1 existing attributes, 2 isolate flag, 3 backend name buffer, 4–8
     // access, attributes, share mode, options and disposition, 9–10 security descriptor and
     // length, 11–12 contexts, 13 process flag, 14 result.
-    if (ns != null) {
+    if (onBeforeOpenFile != null) {
       CbfilterBeforeOpenFileEventArgs e = cbfilterBeforeOpenFileEventArgsPool.Take();
       e.Charset = obj.GetCharset();
       e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param);
@@ -551,8 +551,8 @@ public partial class Cbfilter : Component, ICbf {
 
       try {
         if (invoker != null && invoker != SynchronizationContext.Current)
-          InvokeEvent(ns, e);
-        else ns(this, e);
+          InvokeEvent(onBeforeOpenFile, e);
+        else onBeforeOpenFile(this, e);
       }
       catch(Exception ex) {
         CBFilterException cbe = new CBFilterException(ex, -1, "An unhandled error occurred in the BeforeOpenFile event handler: " + ex.Message);
@@ -587,20 +587,20 @@ public partial class Cbfilter : Component, ICbf {
   /// </summary>
   [Description("This event fires before information about extended attributes of a file is retrieved.")]
   public event OnBeforeQueryEaHandler OnBeforeQueryEa {
-    add { OnBeforeQueryEaHandler handler = nt;
+    add { OnBeforeQueryEaHandler handler = onBeforeQueryEa;
       OnBeforeQueryEaHandler newHandler;
       do {
         newHandler = handler;
         OnBeforeQueryEaHandler eventHandler = (OnBeforeQueryEaHandler)Delegate.Combine((OnBeforeQueryEaHandler)newHandler, value);
-        handler = Interlocked.CompareExchange<OnBeforeQueryEaHandler>(ref nt, eventHandler, newHandler);
+        handler = Interlocked.CompareExchange<OnBeforeQueryEaHandler>(ref onBeforeQueryEa, eventHandler, newHandler);
       } while (handler != newHandler); 
     }
-    remove { OnBeforeQueryEaHandler handler = nt;
+    remove { OnBeforeQueryEaHandler handler = onBeforeQueryEa;
       OnBeforeQueryEaHandler newHandler;
       do {
         newHandler = handler;
         OnBeforeQueryEaHandler eventHandler = (OnBeforeQueryEaHandler)Delegate.Remove((OnBeforeQueryEaHandler)newHandler, value);
-        handler = Interlocked.CompareExchange<OnBeforeQueryEaHandler>(ref nt, eventHandler, newHandler);
+        handler = Interlocked.CompareExchange<OnBeforeQueryEaHandler>(ref onBeforeQueryEa, eventHandler, newHandler);
       } while (handler != newHandler);
     }
   }
@@ -614,7 +614,7 @@ public partial class Cbfilter : Component, ICbf {
     // Slot layout: 0 name, 1–2 output buffer and length, 3 single-entry flag, 4–5 EA list and its
     // length, 6 index, 7 restart flag, 8 length returned, 9–10 contexts, 11 process flag, 12
     // result.
-    if (nt != null) {
+    if (onBeforeQueryEa != null) {
       CbfilterBeforeQueryEaEventArgs e = cbfilterBeforeQueryEaEventArgsPool.Take();
       e.Charset = obj.GetCharset();
       e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param);
@@ -633,8 +633,8 @@ public partial class Cbfilter : Component, ICbf {
 
       try {
         if (invoker != null && invoker != SynchronizationContext.Current)
-          InvokeEvent(nt, e);
-        else nt(this, e);
+          InvokeEvent(onBeforeQueryEa, e);
+        else onBeforeQueryEa(this, e);
       }
       catch(Exception ex) {
         CBFilterException cbe = new CBFilterException(ex, -1, "An unhandled error occurred in the BeforeQueryEa event handler: " + ex.Message);

@@ -15,22 +15,22 @@ namespace callback.CydaVik
       // concurrent add or remove is lost.
       add
       {
-        OnBeforeQueryFileInfoHandler seen, current = nu;
+        OnBeforeQueryFileInfoHandler seen, current = onBeforeQueryFileInfo;
         do
         {
           seen = current;
-          current = System.Threading.Interlocked.CompareExchange(ref nu, (OnBeforeQueryFileInfoHandler)System.Delegate.Combine(seen, value), seen);
+          current = System.Threading.Interlocked.CompareExchange(ref onBeforeQueryFileInfo, (OnBeforeQueryFileInfoHandler)System.Delegate.Combine(seen, value), seen);
         } while ((object)current != (object)seen);
       }
       // Same retry loop as add. Removing a handler that was never added leaves the list unchanged,
       // and the loop then ends after one pass.
       remove
       {
-        OnBeforeQueryFileInfoHandler seen, current = nu;
+        OnBeforeQueryFileInfoHandler seen, current = onBeforeQueryFileInfo;
         do
         {
           seen = current;
-          current = System.Threading.Interlocked.CompareExchange(ref nu, (OnBeforeQueryFileInfoHandler)System.Delegate.Remove(seen, value), seen);
+          current = System.Threading.Interlocked.CompareExchange(ref onBeforeQueryFileInfo, (OnBeforeQueryFileInfoHandler)System.Delegate.Remove(seen, value), seen);
         } while ((object)current != (object)seen);
       }
     }
@@ -45,7 +45,7 @@ namespace callback.CydaVik
     {
       // With no handler attached, the method returns before anything is read, so every slot in
       // param keeps exactly the value the caller passed in.
-      if(nu == null)
+      if(onBeforeQueryFileInfo == null)
         return;
 
       // The args object comes from a pool and goes back to it at the end of this method. A handler
@@ -83,11 +83,11 @@ namespace callback.CydaVik
         if(invoker != null && invoker !=
         System.Threading.SynchronizationContext.Current)
         {
-          InvokeEvent(nu, _e);
+          InvokeEvent(onBeforeQueryFileInfo, _e);
         }
         else 
           
-          nu(this , _e);
+          onBeforeQueryFileInfo(this , _e);
       }
       catch(System.Exception ex)
       {
@@ -123,20 +123,20 @@ namespace callback.CydaVik
     {
       add
       {
-        OnBeforeReadFileHandler seen, current = nw;
+        OnBeforeReadFileHandler seen, current = onBeforeReadFile;
         do
         {
           seen = current;
-          current = System.Threading.Interlocked.CompareExchange(ref nw, (OnBeforeReadFileHandler)System.Delegate.Combine(seen, value), seen);
+          current = System.Threading.Interlocked.CompareExchange(ref onBeforeReadFile, (OnBeforeReadFileHandler)System.Delegate.Combine(seen, value), seen);
         } while ((object)current != (object)seen);
       }
       remove
       {
-        OnBeforeReadFileHandler seen, current = nw;
+        OnBeforeReadFileHandler seen, current = onBeforeReadFile;
         do
         {
           seen = current;
-          current = System.Threading.Interlocked.CompareExchange(ref nw, (OnBeforeReadFileHandler)System.Delegate.Remove(seen, value), seen);
+          current = System.Threading.Interlocked.CompareExchange(ref onBeforeReadFile, (OnBeforeReadFileHandler)System.Delegate.Remove(seen, value), seen);
         } while ((object)current != (object)seen);
       }
     }
@@ -149,7 +149,7 @@ namespace callback.CydaVik
         System.IntPtr* param,
         int* cbparam )
     {
-      if(nw == null)
+      if(onBeforeReadFile == null)
         return;
 
       CbfilterBeforeReadFileEventArgs _e = cbfilterBeforeReadFileEventArgsPool.Take();
@@ -180,11 +180,11 @@ namespace callback.CydaVik
         if(invoker != null && invoker !=
         System.Threading.SynchronizationContext.Current)
         {
-          InvokeEvent(nw, _e);
+          InvokeEvent(onBeforeReadFile, _e);
         }
         else 
           
-          nw(this , _e);
+          onBeforeReadFile(this , _e);
       }
       catch(System.Exception ex)
       {
@@ -216,20 +216,20 @@ namespace callback.CydaVik
     {
       add
       {
-        OnBeforeRenameOrMoveFileHandler seen, current = nx;
+        OnBeforeRenameOrMoveFileHandler seen, current = onBeforeRenameOrMoveFile;
         do
         {
           seen = current;
-          current = System.Threading.Interlocked.CompareExchange(ref nx, (OnBeforeRenameOrMoveFileHandler)System.Delegate.Combine(seen, value), seen);
+          current = System.Threading.Interlocked.CompareExchange(ref onBeforeRenameOrMoveFile, (OnBeforeRenameOrMoveFileHandler)System.Delegate.Combine(seen, value), seen);
         } while ((object)current != (object)seen);
       }
       remove
       {
-        OnBeforeRenameOrMoveFileHandler seen, current = nx;
+        OnBeforeRenameOrMoveFileHandler seen, current = onBeforeRenameOrMoveFile;
         do
         {
           seen = current;
-          current = System.Threading.Interlocked.CompareExchange(ref nx, (OnBeforeRenameOrMoveFileHandler)System.Delegate.Remove(seen, value), seen);
+          current = System.Threading.Interlocked.CompareExchange(ref onBeforeRenameOrMoveFile, (OnBeforeRenameOrMoveFileHandler)System.Delegate.Remove(seen, value), seen);
         } while ((object)current != (object)seen);
       }
     }
@@ -242,7 +242,7 @@ namespace callback.CydaVik
         System.IntPtr* param,
         int* cbparam )
     {
-      if(nx == null)
+      if(onBeforeRenameOrMoveFile == null)
         return;
 
       CbfilterBeforeRenameOrMoveFileEventArgs _e = cbfilterBeforeRenameOrMoveFileEventArgsPool.Take();
@@ -263,11 +263,11 @@ namespace callback.CydaVik
         if(invoker != null && invoker !=
         System.Threading.SynchronizationContext.Current)
         {
-          InvokeEvent(nx, _e);
+          InvokeEvent(onBeforeRenameOrMoveFile, _e);
         }
         else 
           
-          nx(this , _e);
+          onBeforeRenameOrMoveFile(this , _e);
       }
       catch(System.Exception ex)
       {
@@ -297,20 +297,20 @@ namespace callback.CydaVik
     {
       add
       {
-        OnBeforeSetAllocationSizeHandler seen, current = nz;
+        OnBeforeSetAllocationSizeHandler seen, current = onBeforeSetAllocationSize;
         do
         {
           seen = current;
-          current = System.Threading.Interlocked.CompareExchange(ref nz, (OnBeforeSetAllocationSizeHandler)System.Delegate.Combine(seen, value), seen);
+          current = System.Threading.Interlocked.CompareExchange(ref onBeforeSetAllocationSize, (OnBeforeSetAllocationSizeHandler)System.Delegate.Combine(seen, value), seen);
         } while ((object)current != (object)seen);
       }
       remove
       {
-        OnBeforeSetAllocationSizeHandler seen, current = nz;
+        OnBeforeSetAllocationSizeHandler seen, current = onBeforeSetAllocationSize;
         do
         {
           seen = current;
-          current = System.Threading.Interlocked.CompareExchange(ref nz, (OnBeforeSetAllocationSizeHandler)System.Delegate.Remove(seen, value), seen);
+          current = System.Threading.Interlocked.CompareExchange(ref onBeforeSetAllocationSize, (OnBeforeSetAllocationSizeHandler)System.Delegate.Remove(seen, value), seen);
         } while ((object)current != (object)seen);
       }
     }
@@ -323,7 +323,7 @@ namespace callback.CydaVik
         System.IntPtr* param,
         int* cbparam )
     {
-      if(nz == null)
+      if(onBeforeSetAllocationSize == null)
         return;
 
       CbfilterBeforeSetAllocationSizeEventArgs _e = cbfilterBeforeSetAllocationSizeEventArgsPool.Take();
@@ -343,11 +343,11 @@ namespace callback.CydaVik
         if(invoker != null && invoker !=
         System.Threading.SynchronizationContext.Current)
         {
-          InvokeEvent(nz, _e);
+          InvokeEvent(onBeforeSetAllocationSize, _e);
         }
         else 
           
-          nz(this , _e);
+          onBeforeSetAllocationSize(this , _e);
       }
       catch(System.Exception ex)
       {
@@ -375,20 +375,20 @@ namespace callback.CydaVik
     {
       add
       {
-        OnBeforeSetEaHandler seen, current = ob;
+        OnBeforeSetEaHandler seen, current = onBeforeSetEa;
         do
         {
           seen = current;
-          current = System.Threading.Interlocked.CompareExchange(ref ob, (OnBeforeSetEaHandler)System.Delegate.Combine(seen, value), seen);
+          current = System.Threading.Interlocked.CompareExchange(ref onBeforeSetEa, (OnBeforeSetEaHandler)System.Delegate.Combine(seen, value), seen);
         } while ((object)current != (object)seen);
       }
       remove
       {
-        OnBeforeSetEaHandler seen, current = ob;
+        OnBeforeSetEaHandler seen, current = onBeforeSetEa;
         do
         {
           seen = current;
-          current = System.Threading.Interlocked.CompareExchange(ref ob, (OnBeforeSetEaHandler)System.Delegate.Remove(seen, value), seen);
+          current = System.Threading.Interlocked.CompareExchange(ref onBeforeSetEa, (OnBeforeSetEaHandler)System.Delegate.Remove(seen, value), seen);
         } while ((object)current != (object)seen);
       }
     }
@@ -401,7 +401,7 @@ namespace callback.CydaVik
         System.IntPtr* param,
         int* cbparam )
     {
-      if(ob == null)
+      if(onBeforeSetEa == null)
         return;
 
       CbfilterBeforeSetEaEventArgs _e = cbfilterBeforeSetEaEventArgsPool.Take();
@@ -425,11 +425,11 @@ namespace callback.CydaVik
         if(invoker != null && invoker !=
         System.Threading.SynchronizationContext.Current)
         {
-          InvokeEvent(ob, _e);
+          InvokeEvent(onBeforeSetEa, _e);
         }
         else 
           
-          ob(this , _e);
+          onBeforeSetEa(this , _e);
       }
       catch(System.Exception ex)
       {
@@ -456,20 +456,20 @@ namespace callback.CydaVik
     {
       add
       {
-        OnBeforeSetFileAttributesHandler seen, current = of;
+        OnBeforeSetFileAttributesHandler seen, current = onBeforeSetFileAttributes;
         do
         {
           seen = current;
-          current = System.Threading.Interlocked.CompareExchange(ref of, (OnBeforeSetFileAttributesHandler)System.Delegate.Combine(seen, value), seen);
+          current = System.Threading.Interlocked.CompareExchange(ref onBeforeSetFileAttributes, (OnBeforeSetFileAttributesHandler)System.Delegate.Combine(seen, value), seen);
         } while ((object)current != (object)seen);
       }
       remove
       {
-        OnBeforeSetFileAttributesHandler seen, current = of;
+        OnBeforeSetFileAttributesHandler seen, current = onBeforeSetFileAttributes;
         do
         {
           seen = current;
-          current = System.Threading.Interlocked.CompareExchange(ref of, (OnBeforeSetFileAttributesHandler)System.Delegate.Remove(seen, value), seen);
+          current = System.Threading.Interlocked.CompareExchange(ref onBeforeSetFileAttributes, (OnBeforeSetFileAttributesHandler)System.Delegate.Remove(seen, value), seen);
         } while ((object)current != (object)seen);
       }
     }
@@ -482,7 +482,7 @@ namespace callback.CydaVik
         System.IntPtr* param,
         int* cbparam )
     {
-      if(of == null)
+      if(onBeforeSetFileAttributes == null)
         return;
 
       CbfilterBeforeSetFileAttributesEventArgs _e = cbfilterBeforeSetFileAttributesEventArgsPool.Take();
@@ -511,11 +511,11 @@ namespace callback.CydaVik
         if(invoker != null && invoker !=
         System.Threading.SynchronizationContext.Current)
         {
-          InvokeEvent(of, _e);
+          InvokeEvent(onBeforeSetFileAttributes, _e);
         }
         else 
           
-          of(this , _e);
+          onBeforeSetFileAttributes(this , _e);
       }
       catch(System.Exception ex)
       {
@@ -550,20 +550,20 @@ namespace callback.CydaVik
     {
       add
       {
-        OnBeforeSetFileInfoHandler seen, current = oh;
+        OnBeforeSetFileInfoHandler seen, current = onBeforeSetFileInfo;
         do
         {
           seen = current;
-          current = System.Threading.Interlocked.CompareExchange(ref oh, (OnBeforeSetFileInfoHandler)System.Delegate.Combine(seen, value), seen);
+          current = System.Threading.Interlocked.CompareExchange(ref onBeforeSetFileInfo, (OnBeforeSetFileInfoHandler)System.Delegate.Combine(seen, value), seen);
         } while ((object)current != (object)seen);
       }
       remove
       {
-        OnBeforeSetFileInfoHandler seen, current = oh;
+        OnBeforeSetFileInfoHandler seen, current = onBeforeSetFileInfo;
         do
         {
           seen = current;
-          current = System.Threading.Interlocked.CompareExchange(ref oh, (OnBeforeSetFileInfoHandler)System.Delegate.Remove(seen, value), seen);
+          current = System.Threading.Interlocked.CompareExchange(ref onBeforeSetFileInfo, (OnBeforeSetFileInfoHandler)System.Delegate.Remove(seen, value), seen);
         } while ((object)current != (object)seen);
       }
     }
@@ -576,7 +576,7 @@ namespace callback.CydaVik
         System.IntPtr* param,
         int* cbparam )
     {
-      if(oh == null)
+      if(onBeforeSetFileInfo == null)
         return;
 
       CbfilterBeforeSetFileInfoEventArgs _e = cbfilterBeforeSetFileInfoEventArgsPool.Take();
@@ -602,11 +602,11 @@ namespace callback.CydaVik
         if(invoker != null && invoker !=
         System.Threading.SynchronizationContext.Current)
         {
-          InvokeEvent(oh, _e);
+          InvokeEvent(onBeforeSetFileInfo, _e);
         }
         else 
           
-          oh(this , _e);
+          onBeforeSetFileInfo(this , _e);
       }
       catch(System.Exception ex)
       {
@@ -634,20 +634,20 @@ namespace callback.CydaVik
     {
       add
       {
-        OnBeforeSetFileSecurityHandler seen, current = op;
+        OnBeforeSetFileSecurityHandler seen, current = onBeforeSetFileSecurity;
         do
         {
           seen = current;
-          current = System.Threading.Interlocked.CompareExchange(ref op, (OnBeforeSetFileSecurityHandler)System.Delegate.Combine(seen, value), seen);
+          current = System.Threading.Interlocked.CompareExchange(ref onBeforeSetFileSecurity, (OnBeforeSetFileSecurityHandler)System.Delegate.Combine(seen, value), seen);
         } while ((object)current != (object)seen);
       }
       remove
       {
-        OnBeforeSetFileSecurityHandler seen, current = op;
+        OnBeforeSetFileSecurityHandler seen, current = onBeforeSetFileSecurity;
         do
         {
           seen = current;
-          current = System.Threading.Interlocked.CompareExchange(ref op, (OnBeforeSetFileSecurityHandler)System.Delegate.Remove(seen, value), seen);
+          current = System.Threading.Interlocked.CompareExchange(ref onBeforeSetFileSecurity, (OnBeforeSetFileSecurityHandler)System.Delegate.Remove(seen, value), seen);
         } while ((object)current != (object)seen);
       }
     }
@@ -660,7 +660,7 @@ namespace callback.CydaVik
         System.IntPtr* param,
         int* cbparam )
     {
-      if(op == null)
+      if(onBeforeSetFileSecurity == null)
         return;
 
       CbfilterBeforeSetFileSecurityEventArgs _e = cbfilterBeforeSetFileSecurityEventArgsPool.Take();
@@ -686,11 +686,11 @@ namespace callback.CydaVik
         if(invoker != null && invoker !=
         System.Threading.SynchronizationContext.Current)
         {
-          InvokeEvent(op, _e);
+          InvokeEvent(onBeforeSetFileSecurity, _e);
         }
         else 
           
-          op(this , _e);
+          onBeforeSetFileSecurity(this , _e);
       }
       catch(System.Exception ex)
       {
@@ -718,20 +718,20 @@ namespace callback.CydaVik
     {
       add
       {
-        OnBeforeSetFileSizeHandler seen, current = os;
+        OnBeforeSetFileSizeHandler seen, current = onBeforeSetFileSize;
         do
         {
           seen = current;
-          current = System.Threading.Interlocked.CompareExchange(ref os, (OnBeforeSetFileSizeHandler)System.Delegate.Combine(seen, value), seen);
+          current = System.Threading.Interlocked.CompareExchange(ref onBeforeSetFileSize, (OnBeforeSetFileSizeHandler)System.Delegate.Combine(seen, value), seen);
         } while ((object)current != (object)seen);
       }
       remove
       {
-        OnBeforeSetFileSizeHandler seen, current = os;
+        OnBeforeSetFileSizeHandler seen, current = onBeforeSetFileSize;
         do
         {
           seen = current;
-          current = System.Threading.Interlocked.CompareExchange(ref os, (OnBeforeSetFileSizeHandler)System.Delegate.Remove(seen, value), seen);
+          current = System.Threading.Interlocked.CompareExchange(ref onBeforeSetFileSize, (OnBeforeSetFileSizeHandler)System.Delegate.Remove(seen, value), seen);
         } while ((object)current != (object)seen);
       }
     }
@@ -744,7 +744,7 @@ namespace callback.CydaVik
         System.IntPtr* param,
         int* cbparam )
     {
-      if(os == null)
+      if(onBeforeSetFileSize == null)
         return;
 
       CbfilterBeforeSetFileSizeEventArgs _e = cbfilterBeforeSetFileSizeEventArgsPool.Take();
@@ -764,11 +764,11 @@ namespace callback.CydaVik
         if(invoker != null && invoker !=
         System.Threading.SynchronizationContext.Current)
         {
-          InvokeEvent(os, _e);
+          InvokeEvent(onBeforeSetFileSize, _e);
         }
         else 
           
-          os(this , _e);
+          onBeforeSetFileSize(this , _e);
       }
       catch(System.Exception ex)
       {
@@ -798,20 +798,20 @@ namespace callback.CydaVik
       // Same lock-free subscribe pattern as the other events, on the field that backs this event.
       add
       {
-        OnBeforeSetReparsePointHandler seen, current = ot;
+        OnBeforeSetReparsePointHandler seen, current = onBeforeSetReparsePoint;
         do
         {
           seen = current;
-          current = System.Threading.Interlocked.CompareExchange(ref ot, (OnBeforeSetReparsePointHandler)System.Delegate.Combine(seen, value), seen);
+          current = System.Threading.Interlocked.CompareExchange(ref onBeforeSetReparsePoint, (OnBeforeSetReparsePointHandler)System.Delegate.Combine(seen, value), seen);
         } while ((object)current != (object)seen);
       }
       remove
       {
-        OnBeforeSetReparsePointHandler seen, current = ot;
+        OnBeforeSetReparsePointHandler seen, current = onBeforeSetReparsePoint;
         do
         {
           seen = current;
-          current = System.Threading.Interlocked.CompareExchange(ref ot, (OnBeforeSetReparsePointHandler)System.Delegate.Remove(seen, value), seen);
+          current = System.Threading.Interlocked.CompareExchange(ref onBeforeSetReparsePoint, (OnBeforeSetReparsePointHandler)System.Delegate.Remove(seen, value), seen);
         } while ((object)current != (object)seen);
       }
     }

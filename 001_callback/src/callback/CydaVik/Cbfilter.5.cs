@@ -16,7 +16,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
 public unsafe void FireBeforeSetReparsePoint(int cparam, IntPtr* param, int* cbparam) {
-	if (ot != null) {
+	if (onBeforeSetReparsePoint != null) {
 		// The args object comes from a pool and is reused across calls, so every field read below
 		// must be set again here. A handler must not keep e after it returns.
 		CbfilterBeforeSetReparsePointEventArgs e = cbfilterBeforeSetReparsePointEventArgsPool.Take();
@@ -43,8 +43,8 @@ public unsafe void FireBeforeSetReparsePoint(int cparam, IntPtr* param, int* cbp
 			// handlers go through InvokeEvent. Otherwise they run directly on the calling thread,
 			// so nothing is posted to a context the thread already owns.
 			if (invoker != null && invoker != SynchronizationContext.Current) {
-				InvokeEvent(ot, e);
-			} else ot(this, e);
+				InvokeEvent(onBeforeSetReparsePoint, e);
+			} else onBeforeSetReparsePoint(this, e);
 		} catch (Exception ex) {
 			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeSetReparsePoint event handler: " + ex.Message);
 			ReportEventError(exc);
@@ -72,22 +72,22 @@ public event OnBeforeUnlockAllHandler OnBeforeUnlockAll {
 	// lost.
 	add {
 		OnBeforeUnlockAllHandler tmpHandler;
-		OnBeforeUnlockAllHandler origHandler = ou;
+		OnBeforeUnlockAllHandler origHandler = onBeforeUnlockAll;
 		do {
 			tmpHandler = origHandler;
 			OnBeforeUnlockAllHandler newHandler = (OnBeforeUnlockAllHandler)Delegate.Combine(tmpHandler, value);
-			origHandler = Interlocked.CompareExchange<OnBeforeUnlockAllHandler>(ref this.ou, newHandler, tmpHandler);
+			origHandler = Interlocked.CompareExchange<OnBeforeUnlockAllHandler>(ref this.onBeforeUnlockAll, newHandler, tmpHandler);
 		} while (origHandler != tmpHandler);
 	}
 	// Same compare-and-swap loop for removal. Removing a handler that was never added leaves the
 	// list unchanged, and removing the last one sets the field to null.
 	remove {
 		OnBeforeUnlockAllHandler tmpHandler;
-		OnBeforeUnlockAllHandler origHandler = ou;
+		OnBeforeUnlockAllHandler origHandler = onBeforeUnlockAll;
 		do {
 			tmpHandler = origHandler;
 			OnBeforeUnlockAllHandler newHandler = (OnBeforeUnlockAllHandler)Delegate.Remove(tmpHandler, value);
-			origHandler = Interlocked.CompareExchange<OnBeforeUnlockAllHandler>(ref this.ou, newHandler, tmpHandler);
+			origHandler = Interlocked.CompareExchange<OnBeforeUnlockAllHandler>(ref this.onBeforeUnlockAll, newHandler, tmpHandler);
 		} while (origHandler != tmpHandler);
 	}
 }
@@ -96,7 +96,7 @@ public event OnBeforeUnlockAllHandler OnBeforeUnlockAll {
 public unsafe void FireBeforeUnlockAll(int cparam, IntPtr* param, int* cbparam) {
 	// With no subscribers the native values are left exactly as they arrived, and no pooled args
 	// object is taken.
-	if (ou != null) {
+	if (onBeforeUnlockAll != null) {
 		CbfilterBeforeUnlockAllEventArgs e = cbfilterBeforeUnlockAllEventArgsPool.Take();
 		e.Charset = obj.GetCharset();
 
@@ -110,8 +110,8 @@ public unsafe void FireBeforeUnlockAll(int cparam, IntPtr* param, int* cbparam) 
 
 		try {
 			if (invoker != null && invoker != SynchronizationContext.Current) {
-				InvokeEvent(ou, e);
-			} else ou(this, e);
+				InvokeEvent(onBeforeUnlockAll, e);
+			} else onBeforeUnlockAll(this, e);
 		} catch (Exception ex) {
 			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeUnlockAll event handler: " + ex.Message);
 			// ReportEventError runs before obj.SetEventError, the same order used in every event except
@@ -136,27 +136,27 @@ public unsafe void FireBeforeUnlockAll(int cparam, IntPtr* param, int* cbparam) 
 public event OnBeforeUnlockAllByKeyHandler OnBeforeUnlockAllByKey {
 	add {
 		OnBeforeUnlockAllByKeyHandler tmpHandler;
-		OnBeforeUnlockAllByKeyHandler origHandler = ow;
+		OnBeforeUnlockAllByKeyHandler origHandler = onBeforeUnlockAllByKey;
 		do {
 			tmpHandler = origHandler;
 			OnBeforeUnlockAllByKeyHandler newHandler = (OnBeforeUnlockAllByKeyHandler)Delegate.Combine(tmpHandler, value);
-			origHandler = Interlocked.CompareExchange<OnBeforeUnlockAllByKeyHandler>(ref this.ow, newHandler, tmpHandler);
+			origHandler = Interlocked.CompareExchange<OnBeforeUnlockAllByKeyHandler>(ref this.onBeforeUnlockAllByKey, newHandler, tmpHandler);
 		} while (origHandler != tmpHandler);
 	}
 	remove {
 		OnBeforeUnlockAllByKeyHandler tmpHandler;
-		OnBeforeUnlockAllByKeyHandler origHandler = ow;
+		OnBeforeUnlockAllByKeyHandler origHandler = onBeforeUnlockAllByKey;
 		do {
 			tmpHandler = origHandler;
 			OnBeforeUnlockAllByKeyHandler newHandler = (OnBeforeUnlockAllByKeyHandler)Delegate.Remove(tmpHandler, value);
-			origHandler = Interlocked.CompareExchange<OnBeforeUnlockAllByKeyHandler>(ref this.ow, newHandler, tmpHandler);
+			origHandler = Interlocked.CompareExchange<OnBeforeUnlockAllByKeyHandler>(ref this.onBeforeUnlockAllByKey, newHandler, tmpHandler);
 		} while (origHandler != tmpHandler);
 	}
 }
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
 public unsafe void FireBeforeUnlockAllByKey(int cparam, IntPtr* param, int* cbparam) {
-	if (ow != null) {
+	if (onBeforeUnlockAllByKey != null) {
 		CbfilterBeforeUnlockAllByKeyEventArgs e = cbfilterBeforeUnlockAllByKeyEventArgsPool.Take();
 		e.Charset = obj.GetCharset();
 
@@ -173,8 +173,8 @@ public unsafe void FireBeforeUnlockAllByKey(int cparam, IntPtr* param, int* cbpa
 
 		try {
 			if (invoker != null && invoker != SynchronizationContext.Current) {
-				InvokeEvent(ow, e);
-			} else ow(this, e);
+				InvokeEvent(onBeforeUnlockAllByKey, e);
+			} else onBeforeUnlockAllByKey(this, e);
 		} catch (Exception ex) {
 			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeUnlockAllByKey event handler: " + ex.Message);
 			ReportEventError(exc);
@@ -197,27 +197,27 @@ public unsafe void FireBeforeUnlockAllByKey(int cparam, IntPtr* param, int* cbpa
 public event OnBeforeUnlockSingleHandler OnBeforeUnlockSingle {
 	add {
 		OnBeforeUnlockSingleHandler tmpHandler;
-		OnBeforeUnlockSingleHandler origHandler = ox;
+		OnBeforeUnlockSingleHandler origHandler = onBeforeUnlockSingle;
 		do {
 			tmpHandler = origHandler;
 			OnBeforeUnlockSingleHandler newHandler = (OnBeforeUnlockSingleHandler)Delegate.Combine(tmpHandler, value);
-			origHandler = Interlocked.CompareExchange<OnBeforeUnlockSingleHandler>(ref this.ox, newHandler, tmpHandler);
+			origHandler = Interlocked.CompareExchange<OnBeforeUnlockSingleHandler>(ref this.onBeforeUnlockSingle, newHandler, tmpHandler);
 		} while (origHandler != tmpHandler);
 	}
 	remove {
 		OnBeforeUnlockSingleHandler tmpHandler;
-		OnBeforeUnlockSingleHandler origHandler = ox;
+		OnBeforeUnlockSingleHandler origHandler = onBeforeUnlockSingle;
 		do {
 			tmpHandler = origHandler;
 			OnBeforeUnlockSingleHandler newHandler = (OnBeforeUnlockSingleHandler)Delegate.Remove(tmpHandler, value);
-			origHandler = Interlocked.CompareExchange<OnBeforeUnlockSingleHandler>(ref this.ox, newHandler, tmpHandler);
+			origHandler = Interlocked.CompareExchange<OnBeforeUnlockSingleHandler>(ref this.onBeforeUnlockSingle, newHandler, tmpHandler);
 		} while (origHandler != tmpHandler);
 	}
 }
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
 public unsafe void FireBeforeUnlockSingle(int cparam, IntPtr* param, int* cbparam) {
-	if (ox != null) {
+	if (onBeforeUnlockSingle != null) {
 		CbfilterBeforeUnlockSingleEventArgs e = cbfilterBeforeUnlockSingleEventArgsPool.Take();
 		e.Charset = obj.GetCharset();
 
@@ -236,8 +236,8 @@ public unsafe void FireBeforeUnlockSingle(int cparam, IntPtr* param, int* cbpara
 
 		try {
 			if (invoker != null && invoker != SynchronizationContext.Current) {
-				InvokeEvent(ox, e);
-			} else ox(this, e);
+				InvokeEvent(onBeforeUnlockSingle, e);
+			} else onBeforeUnlockSingle(this, e);
 		} catch (Exception ex) {
 			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeUnlockSingle event handler: " + ex.Message);
 			ReportEventError(exc);
@@ -262,27 +262,27 @@ public unsafe void FireBeforeUnlockSingle(int cparam, IntPtr* param, int* cbpara
 public event OnBeforeWriteFileHandler OnBeforeWriteFile {
 	add {
 		OnBeforeWriteFileHandler tmpHandler;
-		OnBeforeWriteFileHandler origHandler = oz;
+		OnBeforeWriteFileHandler origHandler = onBeforeWriteFile;
 		do {
 			tmpHandler = origHandler;
 			OnBeforeWriteFileHandler newHandler = (OnBeforeWriteFileHandler)Delegate.Combine(tmpHandler, value);
-			origHandler = Interlocked.CompareExchange<OnBeforeWriteFileHandler>(ref this.oz, newHandler, tmpHandler);
+			origHandler = Interlocked.CompareExchange<OnBeforeWriteFileHandler>(ref this.onBeforeWriteFile, newHandler, tmpHandler);
 		} while (origHandler != tmpHandler);
 	}
 	remove {
 		OnBeforeWriteFileHandler tmpHandler;
-		OnBeforeWriteFileHandler origHandler = oz;
+		OnBeforeWriteFileHandler origHandler = onBeforeWriteFile;
 		do {
 			tmpHandler = origHandler;
 			OnBeforeWriteFileHandler newHandler = (OnBeforeWriteFileHandler)Delegate.Remove(tmpHandler, value);
-			origHandler = Interlocked.CompareExchange<OnBeforeWriteFileHandler>(ref this.oz, newHandler, tmpHandler);
+			origHandler = Interlocked.CompareExchange<OnBeforeWriteFileHandler>(ref this.onBeforeWriteFile, newHandler, tmpHandler);
 		} while (origHandler != tmpHandler);
 	}
 }
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
 public unsafe void FireBeforeWriteFile(int cparam, IntPtr* param, int* cbparam) {
-	if (oz != null) {
+	if (onBeforeWriteFile != null) {
 		CbfilterBeforeWriteFileEventArgs e = cbfilterBeforeWriteFileEventArgsPool.Take();
 		e.Charset = obj.GetCharset();
 
@@ -306,8 +306,8 @@ public unsafe void FireBeforeWriteFile(int cparam, IntPtr* param, int* cbparam) 
 
 		try {
 			if (invoker != null && invoker != SynchronizationContext.Current) {
-				InvokeEvent(oz, e);
-			} else oz(this, e);
+				InvokeEvent(onBeforeWriteFile, e);
+			} else onBeforeWriteFile(this, e);
 		} catch (Exception ex) {
 			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeWriteFile event handler: " + ex.Message);
 			ReportEventError(exc);
@@ -333,27 +333,27 @@ public unsafe void FireBeforeWriteFile(int cparam, IntPtr* param, int* cbparam) 
 public event OnCleanupContextHandler OnCleanupContext {
 	add {
 		OnCleanupContextHandler tmpHandler;
-		OnCleanupContextHandler origHandler = pc;
+		OnCleanupContextHandler origHandler = onCleanupContext;
 		do {
 			tmpHandler = origHandler;
 			OnCleanupContextHandler newHandler = (OnCleanupContextHandler)Delegate.Combine(tmpHandler, value);
-			origHandler = Interlocked.CompareExchange<OnCleanupContextHandler>(ref this.pc, newHandler, tmpHandler);
+			origHandler = Interlocked.CompareExchange<OnCleanupContextHandler>(ref this.onCleanupContext, newHandler, tmpHandler);
 		} while (origHandler != tmpHandler);
 	}
 	remove {
 		OnCleanupContextHandler tmpHandler;
-		OnCleanupContextHandler origHandler = pc;
+		OnCleanupContextHandler origHandler = onCleanupContext;
 		do {
 			tmpHandler = origHandler;
 			OnCleanupContextHandler newHandler = (OnCleanupContextHandler)Delegate.Remove(tmpHandler, value);
-			origHandler = Interlocked.CompareExchange<OnCleanupContextHandler>(ref this.pc, newHandler, tmpHandler);
+			origHandler = Interlocked.CompareExchange<OnCleanupContextHandler>(ref this.onCleanupContext, newHandler, tmpHandler);
 		} while (origHandler != tmpHandler);
 	}
 }
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
 public unsafe void FireCleanupContext(int cparam, IntPtr* param, int* cbparam) {
-	if (pc != null) {
+	if (onCleanupContext != null) {
 		CbfilterCleanupContextEventArgs e = cbfilterCleanupContextEventArgsPool.Take();
 		e.Charset = obj.GetCharset();
 
@@ -365,8 +365,8 @@ public unsafe void FireCleanupContext(int cparam, IntPtr* param, int* cbparam) {
 
 		try {
 			if (invoker != null && invoker != SynchronizationContext.Current) {
-				InvokeEvent(pc, e);
-			} else pc(this, e);
+				InvokeEvent(onCleanupContext, e);
+			} else onCleanupContext(this, e);
 		} catch (Exception ex) {
 			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the CleanupContext event handler: " + ex.Message);
 			ReportEventError(exc);
@@ -386,20 +386,20 @@ public unsafe void FireCleanupContext(int cparam, IntPtr* param, int* cbparam) {
 public event OnErrorHandler OnError {
 	add {
 		OnErrorHandler tmpHandler;
-		OnErrorHandler origHandler = pd;
+		OnErrorHandler origHandler = onError;
 		do {
 			tmpHandler = origHandler;
 			OnErrorHandler newHandler = (OnErrorHandler)Delegate.Combine(tmpHandler, value);
-			origHandler = Interlocked.CompareExchange<OnErrorHandler>(ref this.pd, newHandler, tmpHandler);
+			origHandler = Interlocked.CompareExchange<OnErrorHandler>(ref this.onError, newHandler, tmpHandler);
 		} while (origHandler != tmpHandler);
 	}
 	remove {
 		OnErrorHandler tmpHandler;
-		OnErrorHandler origHandler = pd;
+		OnErrorHandler origHandler = onError;
 		do {
 			tmpHandler = origHandler;
 			OnErrorHandler newHandler = (OnErrorHandler)Delegate.Remove(tmpHandler, value);
-			origHandler = Interlocked.CompareExchange<OnErrorHandler>(ref this.pd, newHandler, tmpHandler);
+			origHandler = Interlocked.CompareExchange<OnErrorHandler>(ref this.onError, newHandler, tmpHandler);
 		} while (origHandler != tmpHandler);
 	}
 }
@@ -407,7 +407,7 @@ public event OnErrorHandler OnError {
 		[EditorBrowsable(EditorBrowsableState.Never)]
 public unsafe void FireError(int cparam, IntPtr* param, int* cbparam) {
 	// The Error event has no by-ref values, so nothing is written back after the handlers run.
-	if (pd != null) {
+	if (onError != null) {
 		CbfilterErrorEventArgs e = cbfilterErrorEventArgsPool.Take();
 		e.Charset = obj.GetCharset();
 
@@ -420,8 +420,8 @@ public unsafe void FireError(int cparam, IntPtr* param, int* cbparam) {
 
 		try {
 			if (invoker != null && invoker != SynchronizationContext.Current) {
-				InvokeEvent(pd, e);
-			} else pd(this, e);
+				InvokeEvent(onError, e);
+			} else onError(this, e);
 		} catch (Exception ex) {
 			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the Error event handler: " + ex.Message);
 			obj.SetEventError(exc);
@@ -439,27 +439,27 @@ public unsafe void FireError(int cparam, IntPtr* param, int* cbparam) {
 public event OnFilterStartHandler OnFilterStart {
 	add {
 		OnFilterStartHandler tmpHandler;
-		OnFilterStartHandler origHandler = pf;
+		OnFilterStartHandler origHandler = onFilterStart;
 		do {
 			tmpHandler = origHandler;
 			OnFilterStartHandler newHandler = (OnFilterStartHandler)Delegate.Combine(tmpHandler, value);
-			origHandler = Interlocked.CompareExchange<OnFilterStartHandler>(ref this.pf, newHandler, tmpHandler);
+			origHandler = Interlocked.CompareExchange<OnFilterStartHandler>(ref this.onFilterStart, newHandler, tmpHandler);
 		} while (origHandler != tmpHandler);
 	}
 	remove {
 		OnFilterStartHandler tmpHandler;
-		OnFilterStartHandler origHandler = pf;
+		OnFilterStartHandler origHandler = onFilterStart;
 		do {
 			tmpHandler = origHandler;
 			OnFilterStartHandler newHandler = (OnFilterStartHandler)Delegate.Remove(tmpHandler, value);
-			origHandler = Interlocked.CompareExchange<OnFilterStartHandler>(ref this.pf, newHandler, tmpHandler);
+			origHandler = Interlocked.CompareExchange<OnFilterStartHandler>(ref this.onFilterStart, newHandler, tmpHandler);
 		} while (origHandler != tmpHandler);
 	}
 }
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
 public unsafe void FireFilterStart(int cparam, IntPtr* param, int* cbparam) {
-	if (pf != null) {
+	if (onFilterStart != null) {
 		CbfilterFilterStartEventArgs e = cbfilterFilterStartEventArgsPool.Take();
 		e.Charset = obj.GetCharset();
 
@@ -469,8 +469,8 @@ public unsafe void FireFilterStart(int cparam, IntPtr* param, int* cbparam) {
 
 		try {
 			if (invoker != null && invoker != SynchronizationContext.Current) {
-				InvokeEvent(pf, e);
-			} else pf(this, e);
+				InvokeEvent(onFilterStart, e);
+			} else onFilterStart(this, e);
 		} catch (Exception ex) {
 			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the FilterStart event handler: " + ex.Message);
 			ReportEventError(exc);
@@ -490,27 +490,27 @@ public unsafe void FireFilterStart(int cparam, IntPtr* param, int* cbparam) {
 public event OnFilterStopHandler OnFilterStop {
 	add {
 		OnFilterStopHandler tmpHandler;
-		OnFilterStopHandler origHandler = ph;
+		OnFilterStopHandler origHandler = onFilterStop;
 		do {
 			tmpHandler = origHandler;
 			OnFilterStopHandler newHandler = (OnFilterStopHandler)Delegate.Combine(tmpHandler, value);
-			origHandler = Interlocked.CompareExchange<OnFilterStopHandler>(ref this.ph, newHandler, tmpHandler);
+			origHandler = Interlocked.CompareExchange<OnFilterStopHandler>(ref this.onFilterStop, newHandler, tmpHandler);
 		} while (origHandler != tmpHandler);
 	}
 	remove {
 		OnFilterStopHandler tmpHandler;
-		OnFilterStopHandler origHandler = ph;
+		OnFilterStopHandler origHandler = onFilterStop;
 		do {
 			tmpHandler = origHandler;
 			OnFilterStopHandler newHandler = (OnFilterStopHandler)Delegate.Remove(tmpHandler, value);
-			origHandler = Interlocked.CompareExchange<OnFilterStopHandler>(ref this.ph, newHandler, tmpHandler);
+			origHandler = Interlocked.CompareExchange<OnFilterStopHandler>(ref this.onFilterStop, newHandler, tmpHandler);
 		} while (origHandler != tmpHandler);
 	}
 }
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
 public unsafe void FireFilterStop(int cparam, IntPtr* param, int* cbparam) {
-	if (ph != null) {
+	if (onFilterStop != null) {
 		CbfilterFilterStopEventArgs e = cbfilterFilterStopEventArgsPool.Take();
 		e.Charset = obj.GetCharset();
 
@@ -520,8 +520,8 @@ public unsafe void FireFilterStop(int cparam, IntPtr* param, int* cbparam) {
 
 		try {
 			if (invoker != null && invoker != SynchronizationContext.Current) {
-				InvokeEvent(ph, e);
-			} else ph(this, e);
+				InvokeEvent(onFilterStop, e);
+			} else onFilterStop(this, e);
 		} catch (Exception ex) {
 			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the FilterStop event handler: " + ex.Message);
 			ReportEventError(exc);
@@ -541,27 +541,27 @@ public unsafe void FireFilterStop(int cparam, IntPtr* param, int* cbparam) {
 public event OnNotifyCanFileBeDeletedHandler OnNotifyCanFileBeDeleted {
 	add {
 		OnNotifyCanFileBeDeletedHandler tmpHandler;
-		OnNotifyCanFileBeDeletedHandler origHandler = pi;
+		OnNotifyCanFileBeDeletedHandler origHandler = onNotifyCanFileBeDeleted;
 		do {
 			tmpHandler = origHandler;
 			OnNotifyCanFileBeDeletedHandler newHandler = (OnNotifyCanFileBeDeletedHandler)Delegate.Combine(tmpHandler, value);
-			origHandler = Interlocked.CompareExchange<OnNotifyCanFileBeDeletedHandler>(ref this.pi, newHandler, tmpHandler);
+			origHandler = Interlocked.CompareExchange<OnNotifyCanFileBeDeletedHandler>(ref this.onNotifyCanFileBeDeleted, newHandler, tmpHandler);
 		} while (origHandler != tmpHandler);
 	}
 	remove {
 		OnNotifyCanFileBeDeletedHandler tmpHandler;
-		OnNotifyCanFileBeDeletedHandler origHandler = pi;
+		OnNotifyCanFileBeDeletedHandler origHandler = onNotifyCanFileBeDeleted;
 		do {
 			tmpHandler = origHandler;
 			OnNotifyCanFileBeDeletedHandler newHandler = (OnNotifyCanFileBeDeletedHandler)Delegate.Remove(tmpHandler, value);
-			origHandler = Interlocked.CompareExchange<OnNotifyCanFileBeDeletedHandler>(ref this.pi, newHandler, tmpHandler);
+			origHandler = Interlocked.CompareExchange<OnNotifyCanFileBeDeletedHandler>(ref this.onNotifyCanFileBeDeleted, newHandler, tmpHandler);
 		} while (origHandler != tmpHandler);
 	}
 }
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
 public unsafe void FireNotifyCanFileBeDeleted(int cparam, IntPtr* param, int* cbparam) {
-	if (pi != null) {
+	if (onNotifyCanFileBeDeleted != null) {
 		CbfilterNotifyCanFileBeDeletedEventArgs e = cbfilterNotifyCanFileBeDeletedEventArgsPool.Take();
 		e.Charset = obj.GetCharset();
 
@@ -578,8 +578,8 @@ public unsafe void FireNotifyCanFileBeDeleted(int cparam, IntPtr* param, int* cb
 
 		try {
 			if (invoker != null && invoker != SynchronizationContext.Current) {
-				InvokeEvent(pi, e);
-			} else pi(this, e);
+				InvokeEvent(onNotifyCanFileBeDeleted, e);
+			} else onNotifyCanFileBeDeleted(this, e);
 		} catch (Exception ex) {
 			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyCanFileBeDeleted event handler: " + ex.Message);
 			ReportEventError(exc);
@@ -599,27 +599,27 @@ public unsafe void FireNotifyCanFileBeDeleted(int cparam, IntPtr* param, int* cb
 public event OnNotifyCleanupFileHandler OnNotifyCleanupFile {
 	add {
 		OnNotifyCleanupFileHandler tmpHandler;
-		OnNotifyCleanupFileHandler origHandler = pk;
+		OnNotifyCleanupFileHandler origHandler = onNotifyCleanupFile;
 		do {
 			tmpHandler = origHandler;
 			OnNotifyCleanupFileHandler newHandler = (OnNotifyCleanupFileHandler)Delegate.Combine(tmpHandler, value);
-			origHandler = Interlocked.CompareExchange<OnNotifyCleanupFileHandler>(ref this.pk, newHandler, tmpHandler);
+			origHandler = Interlocked.CompareExchange<OnNotifyCleanupFileHandler>(ref this.onNotifyCleanupFile, newHandler, tmpHandler);
 		} while (origHandler != tmpHandler);
 	}
 	remove {
 		OnNotifyCleanupFileHandler tmpHandler;
-		OnNotifyCleanupFileHandler origHandler = pk;
+		OnNotifyCleanupFileHandler origHandler = onNotifyCleanupFile;
 		do {
 			tmpHandler = origHandler;
 			OnNotifyCleanupFileHandler newHandler = (OnNotifyCleanupFileHandler)Delegate.Remove(tmpHandler, value);
-			origHandler = Interlocked.CompareExchange<OnNotifyCleanupFileHandler>(ref this.pk, newHandler, tmpHandler);
+			origHandler = Interlocked.CompareExchange<OnNotifyCleanupFileHandler>(ref this.onNotifyCleanupFile, newHandler, tmpHandler);
 		} while (origHandler != tmpHandler);
 	}
 }
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
 public unsafe void FireNotifyCleanupFile(int cparam, IntPtr* param, int* cbparam) {
-	if (pk != null) {
+	if (onNotifyCleanupFile != null) {
 		CbfilterNotifyCleanupFileEventArgs e = cbfilterNotifyCleanupFileEventArgsPool.Take();
 		e.Charset = obj.GetCharset();
 
@@ -632,8 +632,8 @@ public unsafe void FireNotifyCleanupFile(int cparam, IntPtr* param, int* cbparam
 
 		try {
 			if (invoker != null && invoker != SynchronizationContext.Current) {
-				InvokeEvent(pk, e);
-			} else pk(this, e);
+				InvokeEvent(onNotifyCleanupFile, e);
+			} else onNotifyCleanupFile(this, e);
 		} catch (Exception ex) {
 			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyCleanupFile event handler: " + ex.Message);
 			ReportEventError(exc);
@@ -653,27 +653,27 @@ public unsafe void FireNotifyCleanupFile(int cparam, IntPtr* param, int* cbparam
 public event OnNotifyCloseFileHandler OnNotifyCloseFile {
 	add {
 		OnNotifyCloseFileHandler tmpHandler;
-		OnNotifyCloseFileHandler origHandler = pn;
+		OnNotifyCloseFileHandler origHandler = onNotifyCloseFile;
 		do {
 			tmpHandler = origHandler;
 			OnNotifyCloseFileHandler newHandler = (OnNotifyCloseFileHandler)Delegate.Combine(tmpHandler, value);
-			origHandler = Interlocked.CompareExchange<OnNotifyCloseFileHandler>(ref this.pn, newHandler, tmpHandler);
+			origHandler = Interlocked.CompareExchange<OnNotifyCloseFileHandler>(ref this.onNotifyCloseFile, newHandler, tmpHandler);
 		} while (origHandler != tmpHandler);
 	}
 	remove {
 		OnNotifyCloseFileHandler tmpHandler;
-		OnNotifyCloseFileHandler origHandler = pn;
+		OnNotifyCloseFileHandler origHandler = onNotifyCloseFile;
 		do {
 			tmpHandler = origHandler;
 			OnNotifyCloseFileHandler newHandler = (OnNotifyCloseFileHandler)Delegate.Remove(tmpHandler, value);
-			origHandler = Interlocked.CompareExchange<OnNotifyCloseFileHandler>(ref this.pn, newHandler, tmpHandler);
+			origHandler = Interlocked.CompareExchange<OnNotifyCloseFileHandler>(ref this.onNotifyCloseFile, newHandler, tmpHandler);
 		} while (origHandler != tmpHandler);
 	}
 }
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
 public unsafe void FireNotifyCloseFile(int cparam, IntPtr* param, int* cbparam) {
-	if (pn != null) {
+	if (onNotifyCloseFile != null) {
 		CbfilterNotifyCloseFileEventArgs e = cbfilterNotifyCloseFileEventArgsPool.Take();
 		e.Charset = obj.GetCharset();
 
@@ -685,8 +685,8 @@ public unsafe void FireNotifyCloseFile(int cparam, IntPtr* param, int* cbparam) 
 
 		try {
 			if (invoker != null && invoker != SynchronizationContext.Current) {
-				InvokeEvent(pn, e);
-			} else pn(this, e);
+				InvokeEvent(onNotifyCloseFile, e);
+			} else onNotifyCloseFile(this, e);
 		} catch (Exception ex) {
 			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyCloseFile event handler: " + ex.Message);
 			ReportEventError(exc);

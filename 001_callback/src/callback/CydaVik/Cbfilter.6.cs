@@ -14,27 +14,27 @@ using System.Runtime.InteropServices;
     public event OnNotifyCreateFileHandler OnNotifyCreateFile {
       add {
         OnNotifyCreateFileHandler d;
-        OnNotifyCreateFileHandler d2 = po;
+        OnNotifyCreateFileHandler d2 = onNotifyCreateFile;
         // This is a lock-free update. A new combined delegate is built from the snapshot and
         // published only if the field still holds that snapshot; otherwise the loop retries with
         // the value another thread stored. No add or remove is lost under contention.
         do {
           d = d2;
           OnNotifyCreateFileHandler d3 = (OnNotifyCreateFileHandler)Delegate.Combine(d, value);
-          d2 = System.Threading.Interlocked.CompareExchange(ref po, d3, d);
+          d2 = System.Threading.Interlocked.CompareExchange(ref onNotifyCreateFile, d3, d);
         }
         while (d2 != d);
       }
       remove {
         OnNotifyCreateFileHandler d;
-        OnNotifyCreateFileHandler d2 = po;
+        OnNotifyCreateFileHandler d2 = onNotifyCreateFile;
         do {
           d = d2;
           // Removing a handler that was never added leaves the delegate unchanged, so the exchange
           // succeeds and the loop ends without error. Removing the last handler sets the field to
           // null, which stops the Fire method from building event objects at all.
           OnNotifyCreateFileHandler d3 = (OnNotifyCreateFileHandler)Delegate.Remove(d, value);
-          d2 = System.Threading.Interlocked.CompareExchange(ref po, d3, d);
+          d2 = System.Threading.Interlocked.CompareExchange(ref onNotifyCreateFile, d3, d);
         }
         while (d2 != d);
       }
@@ -49,7 +49,7 @@ using System.Runtime.InteropServices;
       // The handler field is read here and again at the raise, so a concurrent remove of the last
       // handler between the two reads leaves it null at the raise; the exception is caught below
       // and reported rather than escaping into native code.
-      if (po != null) {
+      if (onNotifyCreateFile != null) {
         CbfilterNotifyCreateFileEventArgs e = cbfilterNotifyCreateFileEventArgsPool.Take();
         e.Charset = obj.GetCharset();
         // The first slot holds a pointer to the file name. useUTF8() selects ANSI or UTF-16
@@ -77,9 +77,9 @@ using System.Runtime.InteropServices;
           // way the result code is read after this call, so the marshalled call has to complete
           // before it returns.
           if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) {
-            this.InvokeEvent(po, e);
+            this.InvokeEvent(onNotifyCreateFile, e);
           } else {
-            po((object)this, e);
+            onNotifyCreateFile((object)this, e);
           }
         } catch (Exception ex) {
           cbf220X.oT e2 = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyCreateFile event handler: " + ex.Message);
@@ -104,21 +104,21 @@ using System.Runtime.InteropServices;
     public event OnNotifyCreateHardLinkHandler OnNotifyCreateHardLink {
       add {
         OnNotifyCreateHardLinkHandler d;
-        OnNotifyCreateHardLinkHandler d2 = pq;
+        OnNotifyCreateHardLinkHandler d2 = onNotifyCreateHardLink;
         do {
           d = d2;
           OnNotifyCreateHardLinkHandler d3 = (OnNotifyCreateHardLinkHandler)Delegate.Combine(d, value);
-          d2 = System.Threading.Interlocked.CompareExchange(ref pq, d3, d);
+          d2 = System.Threading.Interlocked.CompareExchange(ref onNotifyCreateHardLink, d3, d);
         }
         while (d2 != d);
       }
       remove {
         OnNotifyCreateHardLinkHandler d;
-        OnNotifyCreateHardLinkHandler d2 = pq;
+        OnNotifyCreateHardLinkHandler d2 = onNotifyCreateHardLink;
         do {
           d = d2;
           OnNotifyCreateHardLinkHandler d3 = (OnNotifyCreateHardLinkHandler)Delegate.Remove(d, value);
-          d2 = System.Threading.Interlocked.CompareExchange(ref pq, d3, d);
+          d2 = System.Threading.Interlocked.CompareExchange(ref onNotifyCreateHardLink, d3, d);
         }
         while (d2 != d);
       }
@@ -130,7 +130,7 @@ using System.Runtime.InteropServices;
     [System.ComponentModel.EditorBrowsable(
       System.ComponentModel.EditorBrowsableState.Never)]
     public unsafe void FireNotifyCreateHardLink(int cparam, nint* param, int* cbparam){
-      if (pq != null) {
+      if (onNotifyCreateHardLink != null) {
         CbfilterNotifyCreateHardLinkEventArgs e = cbfilterNotifyCreateHardLinkEventArgsPool.Take();
         e.Charset = obj.GetCharset();
         e._FileName = (useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param));
@@ -141,9 +141,9 @@ using System.Runtime.InteropServices;
         e._ResultCode = (int)param[3];
         try {
           if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) {
-            this.InvokeEvent(pq, e);
+            this.InvokeEvent(onNotifyCreateHardLink, e);
           } else {
-            pq((object)this, e);
+            onNotifyCreateHardLink((object)this, e);
           }
         } catch (Exception ex) {
           cbf220X.oT e2 = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyCreateHardLink event handler: " + ex.Message);
@@ -161,21 +161,21 @@ using System.Runtime.InteropServices;
     public event OnNotifyDeleteFileHandler OnNotifyDeleteFile {
       add {
         OnNotifyDeleteFileHandler d;
-        OnNotifyDeleteFileHandler d2 = pr;
+        OnNotifyDeleteFileHandler d2 = onNotifyDeleteFile;
         do {
           d = d2;
           OnNotifyDeleteFileHandler d3 = (OnNotifyDeleteFileHandler)Delegate.Combine(d, value);
-          d2 = System.Threading.Interlocked.CompareExchange(ref pr, d3, d);
+          d2 = System.Threading.Interlocked.CompareExchange(ref onNotifyDeleteFile, d3, d);
         }
         while (d2 != d);
       }
       remove {
         OnNotifyDeleteFileHandler d;
-        OnNotifyDeleteFileHandler d2 = pr;
+        OnNotifyDeleteFileHandler d2 = onNotifyDeleteFile;
         do {
           d = d2;
           OnNotifyDeleteFileHandler d3 = (OnNotifyDeleteFileHandler)Delegate.Remove(d, value);
-          d2 = System.Threading.Interlocked.CompareExchange(ref pr, d3, d);
+          d2 = System.Threading.Interlocked.CompareExchange(ref onNotifyDeleteFile, d3, d);
         }
         while (d2 != d);
       }
@@ -187,7 +187,7 @@ using System.Runtime.InteropServices;
     [System.ComponentModel.EditorBrowsable(
       System.ComponentModel.EditorBrowsableState.Never)]
     public unsafe void FireNotifyDeleteFile(int cparam, nint* param, int* cbparam){
-      if (pr != null) {
+      if (onNotifyDeleteFile != null) {
         CbfilterNotifyDeleteFileEventArgs e = cbfilterNotifyDeleteFileEventArgsPool.Take();
         e.Charset = obj.GetCharset();
         e._FileName = (useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param));
@@ -197,9 +197,9 @@ using System.Runtime.InteropServices;
         e._ResultCode = (int)param[2];
         try {
           if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) {
-            this.InvokeEvent(pr, e);
+            this.InvokeEvent(onNotifyDeleteFile, e);
           } else {
-            pr((object)this, e);
+            onNotifyDeleteFile((object)this, e);
           }
         } catch (Exception ex) {
           cbf220X.oT e2 = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyDeleteFile event handler: " + ex.Message);
@@ -217,21 +217,21 @@ using System.Runtime.InteropServices;
     public event OnNotifyDeleteReparsePointHandler OnNotifyDeleteReparsePoint {
       add {
         OnNotifyDeleteReparsePointHandler d;
-        OnNotifyDeleteReparsePointHandler d2 = ps;
+        OnNotifyDeleteReparsePointHandler d2 = onNotifyDeleteReparsePoint;
         do {
           d = d2;
           OnNotifyDeleteReparsePointHandler d3 = (OnNotifyDeleteReparsePointHandler)Delegate.Combine(d, value);
-          d2 = System.Threading.Interlocked.CompareExchange(ref ps, d3, d);
+          d2 = System.Threading.Interlocked.CompareExchange(ref onNotifyDeleteReparsePoint, d3, d);
         }
         while (d2 != d);
       }
       remove {
         OnNotifyDeleteReparsePointHandler d;
-        OnNotifyDeleteReparsePointHandler d2 = ps;
+        OnNotifyDeleteReparsePointHandler d2 = onNotifyDeleteReparsePoint;
         do {
           d = d2;
           OnNotifyDeleteReparsePointHandler d3 = (OnNotifyDeleteReparsePointHandler)Delegate.Remove(d, value);
-          d2 = System.Threading.Interlocked.CompareExchange(ref ps, d3, d);
+          d2 = System.Threading.Interlocked.CompareExchange(ref onNotifyDeleteReparsePoint, d3, d);
         }
         while (d2 != d);
       }
@@ -243,7 +243,7 @@ using System.Runtime.InteropServices;
     [System.ComponentModel.EditorBrowsable(
       System.ComponentModel.EditorBrowsableState.Never)]
     public unsafe void FireNotifyDeleteReparsePoint(int cparam, nint* param, int* cbparam){
-      if (ps != null) {
+      if (onNotifyDeleteReparsePoint != null) {
         CbfilterNotifyDeleteReparsePointEventArgs e = cbfilterNotifyDeleteReparsePointEventArgsPool.Take();
         e.Charset = obj.GetCharset();
         e._FileName = (useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param));
@@ -251,9 +251,9 @@ using System.Runtime.InteropServices;
         e._ResultCode = (int)param[2];
         try {
           if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) {
-            this.InvokeEvent(ps, e);
+            this.InvokeEvent(onNotifyDeleteReparsePoint, e);
           } else {
-            ps((object)this, e);
+            onNotifyDeleteReparsePoint((object)this, e);
           }
         } catch (Exception ex) {
           cbf220X.oT e2 = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyDeleteReparsePoint event handler: " + ex.Message);
@@ -271,21 +271,21 @@ using System.Runtime.InteropServices;
     public event OnNotifyEnumerateDirectoryHandler OnNotifyEnumerateDirectory {
       add {
         OnNotifyEnumerateDirectoryHandler d;
-        OnNotifyEnumerateDirectoryHandler d2 = pt;
+        OnNotifyEnumerateDirectoryHandler d2 = onNotifyEnumerateDirectory;
         do {
           d = d2;
           OnNotifyEnumerateDirectoryHandler d3 = (OnNotifyEnumerateDirectoryHandler)Delegate.Combine(d, value);
-          d2 = System.Threading.Interlocked.CompareExchange(ref pt, d3, d);
+          d2 = System.Threading.Interlocked.CompareExchange(ref onNotifyEnumerateDirectory, d3, d);
         }
         while (d2 != d);
       }
       remove {
         OnNotifyEnumerateDirectoryHandler d;
-        OnNotifyEnumerateDirectoryHandler d2 = pt;
+        OnNotifyEnumerateDirectoryHandler d2 = onNotifyEnumerateDirectory;
         do {
           d = d2;
           OnNotifyEnumerateDirectoryHandler d3 = (OnNotifyEnumerateDirectoryHandler)Delegate.Remove(d, value);
-          d2 = System.Threading.Interlocked.CompareExchange(ref pt, d3, d);
+          d2 = System.Threading.Interlocked.CompareExchange(ref onNotifyEnumerateDirectory, d3, d);
         }
         while (d2 != d);
       }
@@ -297,7 +297,7 @@ using System.Runtime.InteropServices;
     [System.ComponentModel.EditorBrowsable(
       System.ComponentModel.EditorBrowsableState.Never)]
     public unsafe void FireNotifyEnumerateDirectory(int cparam, nint* param, int* cbparam){
-      if (pt != null) {
+      if (onNotifyEnumerateDirectory != null) {
         CbfilterNotifyEnumerateDirectoryEventArgs e = cbfilterNotifyEnumerateDirectoryEventArgsPool.Take();
         e.Charset = obj.GetCharset();
         e._DirectoryName = (useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param));
@@ -328,9 +328,9 @@ using System.Runtime.InteropServices;
         e._ResultCode = (int)param[13];
         try {
           if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) {
-            this.InvokeEvent(pt, e);
+            this.InvokeEvent(onNotifyEnumerateDirectory, e);
           } else {
-            pt((object)this, e);
+            onNotifyEnumerateDirectory((object)this, e);
           }
         } catch (Exception ex) {
           cbf220X.oT e2 = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyEnumerateDirectory event handler: " + ex.Message);
@@ -350,21 +350,21 @@ using System.Runtime.InteropServices;
     public event OnNotifyFilterAttachToVolumeHandler OnNotifyFilterAttachToVolume {
       add {
         OnNotifyFilterAttachToVolumeHandler d;
-        OnNotifyFilterAttachToVolumeHandler d2 = pu;
+        OnNotifyFilterAttachToVolumeHandler d2 = onNotifyFilterAttachToVolume;
         do {
           d = d2;
           OnNotifyFilterAttachToVolumeHandler d3 = (OnNotifyFilterAttachToVolumeHandler)Delegate.Combine(d, value);
-          d2 = System.Threading.Interlocked.CompareExchange(ref pu, d3, d);
+          d2 = System.Threading.Interlocked.CompareExchange(ref onNotifyFilterAttachToVolume, d3, d);
         }
         while (d2 != d);
       }
       remove {
         OnNotifyFilterAttachToVolumeHandler d;
-        OnNotifyFilterAttachToVolumeHandler d2 = pu;
+        OnNotifyFilterAttachToVolumeHandler d2 = onNotifyFilterAttachToVolume;
         do {
           d = d2;
           OnNotifyFilterAttachToVolumeHandler d3 = (OnNotifyFilterAttachToVolumeHandler)Delegate.Remove(d, value);
-          d2 = System.Threading.Interlocked.CompareExchange(ref pu, d3, d);
+          d2 = System.Threading.Interlocked.CompareExchange(ref onNotifyFilterAttachToVolume, d3, d);
         }
         while (d2 != d);
       }
@@ -376,7 +376,7 @@ using System.Runtime.InteropServices;
     [System.ComponentModel.EditorBrowsable(
       System.ComponentModel.EditorBrowsableState.Never)]
     public unsafe void FireNotifyFilterAttachToVolume(int cparam, nint* param, int* cbparam){
-      if (pu != null) {
+      if (onNotifyFilterAttachToVolume != null) {
         CbfilterNotifyFilterAttachToVolumeEventArgs e = cbfilterNotifyFilterAttachToVolumeEventArgsPool.Take();
         e.Charset = obj.GetCharset();
         // Attach and detach carry only the volume name and the result code, so the result code is
@@ -385,9 +385,9 @@ using System.Runtime.InteropServices;
         e._ResultCode = (int)param[1];
         try {
           if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) {
-            this.InvokeEvent(pu, e);
+            this.InvokeEvent(onNotifyFilterAttachToVolume, e);
           } else {
-            pu((object)this, e);
+            onNotifyFilterAttachToVolume((object)this, e);
           }
         } catch (Exception ex) {
           cbf220X.oT e2 = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyFilterAttachToVolume event handler: " + ex.Message);
@@ -405,21 +405,21 @@ using System.Runtime.InteropServices;
     public event OnNotifyFilterDetachFromVolumeHandler OnNotifyFilterDetachFromVolume {
       add {
         OnNotifyFilterDetachFromVolumeHandler d;
-        OnNotifyFilterDetachFromVolumeHandler d2 = pw;
+        OnNotifyFilterDetachFromVolumeHandler d2 = onNotifyFilterDetachFromVolume;
         do {
           d = d2;
           OnNotifyFilterDetachFromVolumeHandler d3 = (OnNotifyFilterDetachFromVolumeHandler)Delegate.Combine(d, value);
-          d2 = System.Threading.Interlocked.CompareExchange(ref pw, d3, d);
+          d2 = System.Threading.Interlocked.CompareExchange(ref onNotifyFilterDetachFromVolume, d3, d);
         }
         while (d2 != d);
       }
       remove {
         OnNotifyFilterDetachFromVolumeHandler d;
-        OnNotifyFilterDetachFromVolumeHandler d2 = pw;
+        OnNotifyFilterDetachFromVolumeHandler d2 = onNotifyFilterDetachFromVolume;
         do {
           d = d2;
           OnNotifyFilterDetachFromVolumeHandler d3 = (OnNotifyFilterDetachFromVolumeHandler)Delegate.Remove(d, value);
-          d2 = System.Threading.Interlocked.CompareExchange(ref pw, d3, d);
+          d2 = System.Threading.Interlocked.CompareExchange(ref onNotifyFilterDetachFromVolume, d3, d);
         }
         while (d2 != d);
       }
@@ -431,16 +431,16 @@ using System.Runtime.InteropServices;
     [System.ComponentModel.EditorBrowsable(
       System.ComponentModel.EditorBrowsableState.Never)]
     public unsafe void FireNotifyFilterDetachFromVolume(int cparam, nint* param, int* cbparam){
-      if (pw != null) {
+      if (onNotifyFilterDetachFromVolume != null) {
         CbfilterNotifyFilterDetachFromVolumeEventArgs e = cbfilterNotifyFilterDetachFromVolumeEventArgsPool.Take();
         e.Charset = obj.GetCharset();
         e._VolumeName = (useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param));
         e._ResultCode = (int)param[1];
         try {
           if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) {
-            this.InvokeEvent(pw, e);
+            this.InvokeEvent(onNotifyFilterDetachFromVolume, e);
           } else {
-            pw((object)this, e);
+            onNotifyFilterDetachFromVolume((object)this, e);
           }
         } catch (Exception ex) {
           cbf220X.oT e2 = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyFilterDetachFromVolume event handler: " + ex.Message);
@@ -458,21 +458,21 @@ using System.Runtime.InteropServices;
     public event OnNotifyFsctlHandler OnNotifyFsctl {
       add {
         OnNotifyFsctlHandler d;
-        OnNotifyFsctlHandler d2 = px;
+        OnNotifyFsctlHandler d2 = onNotifyFsctl;
         do {
           d = d2;
           OnNotifyFsctlHandler d3 = (OnNotifyFsctlHandler)Delegate.Combine(d, value);
-          d2 = System.Threading.Interlocked.CompareExchange(ref px, d3, d);
+          d2 = System.Threading.Interlocked.CompareExchange(ref onNotifyFsctl, d3, d);
         }
         while (d2 != d);
       }
       remove {
         OnNotifyFsctlHandler d;
-        OnNotifyFsctlHandler d2 = px;
+        OnNotifyFsctlHandler d2 = onNotifyFsctl;
         do {
           d = d2;
           OnNotifyFsctlHandler d3 = (OnNotifyFsctlHandler)Delegate.Remove(d, value);
-          d2 = System.Threading.Interlocked.CompareExchange(ref px, d3, d);
+          d2 = System.Threading.Interlocked.CompareExchange(ref onNotifyFsctl, d3, d);
         }
         while (d2 != d);
       }
@@ -484,7 +484,7 @@ using System.Runtime.InteropServices;
     [System.ComponentModel.EditorBrowsable(
       System.ComponentModel.EditorBrowsableState.Never)]
     public unsafe void FireNotifyFsctl(int cparam, nint* param, int* cbparam){
-      if (px != null) {
+      if (onNotifyFsctl != null) {
         CbfilterNotifyFsctlEventArgs e = cbfilterNotifyFsctlEventArgsPool.Take();
         e.Charset = obj.GetCharset();
         e._FileName = (useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param));
@@ -504,9 +504,9 @@ using System.Runtime.InteropServices;
         e._ResultCode = (int)param[9];
         try {
           if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) {
-            this.InvokeEvent(px, e);
+            this.InvokeEvent(onNotifyFsctl, e);
           } else {
-            px((object)this, e);
+            onNotifyFsctl((object)this, e);
           }
         } catch (Exception ex) {
           cbf220X.oT e2 = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyFsctl event handler: " + ex.Message);
@@ -524,21 +524,21 @@ using System.Runtime.InteropServices;
     public event OnNotifyGetFileSecurityHandler OnNotifyGetFileSecurity {
       add {
         OnNotifyGetFileSecurityHandler d;
-        OnNotifyGetFileSecurityHandler d2 = py;
+        OnNotifyGetFileSecurityHandler d2 = onNotifyGetFileSecurity;
         do {
           d = d2;
           OnNotifyGetFileSecurityHandler d3 = (OnNotifyGetFileSecurityHandler)Delegate.Combine(d, value);
-          d2 = System.Threading.Interlocked.CompareExchange(ref py, d3, d);
+          d2 = System.Threading.Interlocked.CompareExchange(ref onNotifyGetFileSecurity, d3, d);
         }
         while (d2 != d);
       }
       remove {
         OnNotifyGetFileSecurityHandler d;
-        OnNotifyGetFileSecurityHandler d2 = py;
+        OnNotifyGetFileSecurityHandler d2 = onNotifyGetFileSecurity;
         do {
           d = d2;
           OnNotifyGetFileSecurityHandler d3 = (OnNotifyGetFileSecurityHandler)Delegate.Remove(d, value);
-          d2 = System.Threading.Interlocked.CompareExchange(ref py, d3, d);
+          d2 = System.Threading.Interlocked.CompareExchange(ref onNotifyGetFileSecurity, d3, d);
         }
         while (d2 != d);
       }
@@ -550,7 +550,7 @@ using System.Runtime.InteropServices;
     [System.ComponentModel.EditorBrowsable(
       System.ComponentModel.EditorBrowsableState.Never)]
     public unsafe void FireNotifyGetFileSecurity(int cparam, nint* param, int* cbparam){
-      if (py != null) {
+      if (onNotifyGetFileSecurity != null) {
         CbfilterNotifyGetFileSecurityEventArgs e = cbfilterNotifyGetFileSecurityEventArgsPool.Take();
         e.Charset = obj.GetCharset();
         e._FileName = (useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param));
@@ -563,9 +563,9 @@ using System.Runtime.InteropServices;
         e._ResultCode = (int)param[5];
         try {
           if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) {
-            this.InvokeEvent(py, e);
+            this.InvokeEvent(onNotifyGetFileSecurity, e);
           } else {
-            py((object)this, e);
+            onNotifyGetFileSecurity((object)this, e);
           }
         } catch (Exception ex) {
           cbf220X.oT e2 = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyGetFileSecurity event handler: " + ex.Message);
@@ -583,21 +583,21 @@ using System.Runtime.InteropServices;
     public event OnNotifyGetFileSizesHandler OnNotifyGetFileSizes {
       add {
         OnNotifyGetFileSizesHandler d;
-        OnNotifyGetFileSizesHandler d2 = pz;
+        OnNotifyGetFileSizesHandler d2 = onNotifyGetFileSizes;
         do {
           d = d2;
           OnNotifyGetFileSizesHandler d3 = (OnNotifyGetFileSizesHandler)Delegate.Combine(d, value);
-          d2 = System.Threading.Interlocked.CompareExchange(ref pz, d3, d);
+          d2 = System.Threading.Interlocked.CompareExchange(ref onNotifyGetFileSizes, d3, d);
         }
         while (d2 != d);
       }
       remove {
         OnNotifyGetFileSizesHandler d;
-        OnNotifyGetFileSizesHandler d2 = pz;
+        OnNotifyGetFileSizesHandler d2 = onNotifyGetFileSizes;
         do {
           d = d2;
           OnNotifyGetFileSizesHandler d3 = (OnNotifyGetFileSizesHandler)Delegate.Remove(d, value);
-          d2 = System.Threading.Interlocked.CompareExchange(ref pz, d3, d);
+          d2 = System.Threading.Interlocked.CompareExchange(ref onNotifyGetFileSizes, d3, d);
         }
         while (d2 != d);
       }
@@ -609,7 +609,7 @@ using System.Runtime.InteropServices;
     [System.ComponentModel.EditorBrowsable(
       System.ComponentModel.EditorBrowsableState.Never)]
     public unsafe void FireNotifyGetFileSizes(int cparam, nint* param, int* cbparam){
-      if (pz != null) {
+      if (onNotifyGetFileSizes != null) {
         CbfilterNotifyGetFileSizesEventArgs e = cbfilterNotifyGetFileSizesEventArgsPool.Take();
         e.Charset = obj.GetCharset();
         e._FileName = (useUTF8() ? Marshal.PtrToStringAnsi(*param) : Marshal.PtrToStringUni(*param));
@@ -621,9 +621,9 @@ using System.Runtime.InteropServices;
         e._ResultCode = (int)param[4];
         try {
           if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) {
-            this.InvokeEvent(pz, e);
+            this.InvokeEvent(onNotifyGetFileSizes, e);
           } else {
-            pz((object)this, e);
+            onNotifyGetFileSizes((object)this, e);
           }
         } catch (Exception ex) {
           cbf220X.oT e2 = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyGetFileSizes event handler: " + ex.Message);
@@ -643,21 +643,21 @@ using System.Runtime.InteropServices;
         OnNotifyGetReparsePointHandler d;
         // Same compare-and-swap pattern as the other events, applied to the reparse-point query
         // handler field.
-        OnNotifyGetReparsePointHandler d2 = qa;
+        OnNotifyGetReparsePointHandler d2 = onNotifyGetReparsePoint;
         do {
           d = d2;
           OnNotifyGetReparsePointHandler d3 = (OnNotifyGetReparsePointHandler)Delegate.Combine(d, value);
-          d2 = System.Threading.Interlocked.CompareExchange(ref qa, d3, d);
+          d2 = System.Threading.Interlocked.CompareExchange(ref onNotifyGetReparsePoint, d3, d);
         }
         while (d2 != d);
       }
       remove {
         OnNotifyGetReparsePointHandler d;
-        OnNotifyGetReparsePointHandler d2 = qa;
+        OnNotifyGetReparsePointHandler d2 = onNotifyGetReparsePoint;
         do {
           d = d2;
           OnNotifyGetReparsePointHandler d3 = (OnNotifyGetReparsePointHandler)Delegate.Remove(d, value);
-          d2 = System.Threading.Interlocked.CompareExchange(ref qa, d3, d);
+          d2 = System.Threading.Interlocked.CompareExchange(ref onNotifyGetReparsePoint, d3, d);
         }
         while (d2 != d);
       }

@@ -10,7 +10,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 	public unsafe void FireNotifyGetReparsePoint(int cparam, System.IntPtr* param, int* cbparam) {
 		// Nothing is read from the parameter block when no handler is attached, so the result code
 		// the driver supplied stays unchanged.
-		if (qa != null) {
+		if (onNotifyGetReparsePoint != null) {
 			// The event-args object comes from a pool and goes back to it once the result code is
 			// copied out. A handler must not keep a reference to it after returning, because a
 			// later notification will overwrite its fields.
@@ -27,8 +27,8 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 				// Handlers are marshalled through InvokeEvent only when a synchronization context
 				// is set and the caller is on a different one. On that context they run inline, so
 				// the call is never posted back to the thread that is already running it.
-				if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) InvokeEvent(qa, pan);
-				else qa(this, pan);
+				if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) InvokeEvent(onNotifyGetReparsePoint, pan);
+				else onNotifyGetReparsePoint(this, pan);
 			}
 			catch (System.Exception box) {
 				// Handler exceptions are caught so they do not unwind into the native caller. They
@@ -56,7 +56,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 		// still holds the delegate it was built from; otherwise the loop retries with the current
 		// value.
 		add {
-			OnNotifyIoctlHandler newOnNotifyIoctlDelegate = qb;
+			OnNotifyIoctlHandler newOnNotifyIoctlDelegate = onNotifyIoctl;
 			OnNotifyIoctlHandler oldOnNotifyIoctlDelegate;
 			do {
 				oldOnNotifyIoctlDelegate = newOnNotifyIoctlDelegate;
@@ -64,19 +64,19 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 				temp = (OnNotifyIoctlHandler)System.Delegate.Combine(oldOnNotifyIoctlDelegate, value);
 				// CompareExchange returns the value it found. If that differs from the snapshot,
 				// another thread changed the list in between, and the loop repeats.
-				newOnNotifyIoctlDelegate = System.Threading.Interlocked.CompareExchange<OnNotifyIoctlHandler>(ref qb, temp, oldOnNotifyIoctlDelegate);
+				newOnNotifyIoctlDelegate = System.Threading.Interlocked.CompareExchange<OnNotifyIoctlHandler>(ref onNotifyIoctl, temp, oldOnNotifyIoctlDelegate);
 			} while ((object)newOnNotifyIoctlDelegate != (object)oldOnNotifyIoctlDelegate);
 		}
 		// Unsubscribing uses the same retry loop as subscribing, so a concurrent add or remove is
 		// never lost. Removing a handler that was never added leaves the list as it is.
 		remove {
-			OnNotifyIoctlHandler newOnNotifyIoctlDelegate = qb;
+			OnNotifyIoctlHandler newOnNotifyIoctlDelegate = onNotifyIoctl;
 			OnNotifyIoctlHandler oldOnNotifyIoctlDelegate;
 			do {
 				oldOnNotifyIoctlDelegate = newOnNotifyIoctlDelegate;
 				OnNotifyIoctlHandler temp;
 				temp = (OnNotifyIoctlHandler)System.Delegate.Remove(oldOnNotifyIoctlDelegate, value);
-				newOnNotifyIoctlDelegate = System.Threading.Interlocked.CompareExchange<OnNotifyIoctlHandler>(ref qb, temp, oldOnNotifyIoctlDelegate);
+				newOnNotifyIoctlDelegate = System.Threading.Interlocked.CompareExchange<OnNotifyIoctlHandler>(ref onNotifyIoctl, temp, oldOnNotifyIoctlDelegate);
 			} while ((object)newOnNotifyIoctlDelegate != (object)oldOnNotifyIoctlDelegate);
 		}
 	}
@@ -89,7 +89,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 	public unsafe void FireNotifyIoctl(int cparam, System.IntPtr* param, int* cbparam) {
 		// The layout here runs from slot 0 (file name) to slot 9 (result code). Only slot 9 is
 		// written back.
-		if (qb != null) {
+		if (onNotifyIoctl != null) {
 			CbfilterNotifyIoctlEventArgs pan = cbfilterNotifyIoctlEventArgsPool.Take();
 			pan.Charset = obj.GetCharset();
 			pan._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*param) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*param);
@@ -107,8 +107,8 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 			pan._Status = (int)param[8];
 			pan._ResultCode = (int)param[9];
 			try {
-				if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) InvokeEvent(qb, pan);
-				else qb(this, pan);
+				if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) InvokeEvent(onNotifyIoctl, pan);
+				else onNotifyIoctl(this, pan);
 			}
 			catch (System.Exception box) {
 				cbf220X.oT pa = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifyIoctl event handler: " + box.Message);
@@ -129,23 +129,23 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 	[Description("This event fires when a range of bytes in a file has been locked.")]
 	public event OnNotifyLockHandler OnNotifyLock {
 		add {
-			OnNotifyLockHandler newOnNotifyLockDelegate = qe;
+			OnNotifyLockHandler newOnNotifyLockDelegate = onNotifyLock;
 			OnNotifyLockHandler oldOnNotifyLockDelegate;
 			do {
 				oldOnNotifyLockDelegate = newOnNotifyLockDelegate;
 				OnNotifyLockHandler temp;
 				temp = (OnNotifyLockHandler)System.Delegate.Combine(oldOnNotifyLockDelegate, value);
-				newOnNotifyLockDelegate = System.Threading.Interlocked.CompareExchange<OnNotifyLockHandler>(ref qe, temp, oldOnNotifyLockDelegate);
+				newOnNotifyLockDelegate = System.Threading.Interlocked.CompareExchange<OnNotifyLockHandler>(ref onNotifyLock, temp, oldOnNotifyLockDelegate);
 			} while ((object)newOnNotifyLockDelegate != (object)oldOnNotifyLockDelegate);
 		}
 		remove {
-			OnNotifyLockHandler newOnNotifyLockDelegate = qe;
+			OnNotifyLockHandler newOnNotifyLockDelegate = onNotifyLock;
 			OnNotifyLockHandler oldOnNotifyLockDelegate;
 			do {
 				oldOnNotifyLockDelegate = newOnNotifyLockDelegate;
 				OnNotifyLockHandler temp;
 				temp = (OnNotifyLockHandler)System.Delegate.Remove(oldOnNotifyLockDelegate, value);
-				newOnNotifyLockDelegate = System.Threading.Interlocked.CompareExchange<OnNotifyLockHandler>(ref qe, temp, oldOnNotifyLockDelegate);
+				newOnNotifyLockDelegate = System.Threading.Interlocked.CompareExchange<OnNotifyLockHandler>(ref onNotifyLock, temp, oldOnNotifyLockDelegate);
 			} while ((object)newOnNotifyLockDelegate != (object)oldOnNotifyLockDelegate);
 		}
 	}
@@ -156,7 +156,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 	/// </remarks>
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	public unsafe void FireNotifyLock(int cparam, System.IntPtr* param, int* cbparam) {
-		if (qe != null) {
+		if (onNotifyLock != null) {
 			CbfilterNotifyLockEventArgs pan = cbfilterNotifyLockEventArgsPool.Take();
 			pan.Charset = obj.GetCharset();
 			pan._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*param) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*param);
@@ -172,8 +172,8 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 			pan._Status = (int)param[6];
 			pan._ResultCode = (int)param[7];
 			try {
-				if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) InvokeEvent(qe, pan);
-				else qe(this, pan);
+				if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) InvokeEvent(onNotifyLock, pan);
+				else onNotifyLock(this, pan);
 			}
 			catch (System.Exception box) {
 				cbf220X.oT pa = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifyLock event handler: " + box.Message);
@@ -193,23 +193,23 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 	[Description("This event fires when a file or directory has been opened.")]
 	public event OnNotifyOpenFileHandler OnNotifyOpenFile {
 		add {
-			OnNotifyOpenFileHandler newOnNotifyOpenFileDelegate = qf;
+			OnNotifyOpenFileHandler newOnNotifyOpenFileDelegate = onNotifyOpenFile;
 			OnNotifyOpenFileHandler oldOnNotifyOpenFileDelegate;
 			do {
 				oldOnNotifyOpenFileDelegate = newOnNotifyOpenFileDelegate;
 				OnNotifyOpenFileHandler temp;
 				temp = (OnNotifyOpenFileHandler)System.Delegate.Combine(oldOnNotifyOpenFileDelegate, value);
-				newOnNotifyOpenFileDelegate = System.Threading.Interlocked.CompareExchange<OnNotifyOpenFileHandler>(ref qf, temp, oldOnNotifyOpenFileDelegate);
+				newOnNotifyOpenFileDelegate = System.Threading.Interlocked.CompareExchange<OnNotifyOpenFileHandler>(ref onNotifyOpenFile, temp, oldOnNotifyOpenFileDelegate);
 			} while ((object)newOnNotifyOpenFileDelegate != (object)oldOnNotifyOpenFileDelegate);
 		}
 		remove {
-			OnNotifyOpenFileHandler newOnNotifyOpenFileDelegate = qf;
+			OnNotifyOpenFileHandler newOnNotifyOpenFileDelegate = onNotifyOpenFile;
 			OnNotifyOpenFileHandler oldOnNotifyOpenFileDelegate;
 			do {
 				oldOnNotifyOpenFileDelegate = newOnNotifyOpenFileDelegate;
 				OnNotifyOpenFileHandler temp;
 				temp = (OnNotifyOpenFileHandler)System.Delegate.Remove(oldOnNotifyOpenFileDelegate, value);
-				newOnNotifyOpenFileDelegate = System.Threading.Interlocked.CompareExchange<OnNotifyOpenFileHandler>(ref qf, temp, oldOnNotifyOpenFileDelegate);
+				newOnNotifyOpenFileDelegate = System.Threading.Interlocked.CompareExchange<OnNotifyOpenFileHandler>(ref onNotifyOpenFile, temp, oldOnNotifyOpenFileDelegate);
 			} while ((object)newOnNotifyOpenFileDelegate != (object)oldOnNotifyOpenFileDelegate);
 		}
 	}
@@ -220,7 +220,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 	/// </remarks>
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	public unsafe void FireNotifyOpenFile(int cparam, System.IntPtr* param, int* cbparam) {
-		if (qf != null) {
+		if (onNotifyOpenFile != null) {
 			CbfilterNotifyOpenFileEventArgs pan = cbfilterNotifyOpenFileEventArgsPool.Take();
 			pan.Charset = obj.GetCharset();
 			pan._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*param) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*param);
@@ -237,8 +237,8 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 			pan._Status = (int)param[9];
 			pan._ResultCode = (int)param[10];
 			try {
-				if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) InvokeEvent(qf, pan);
-				else qf(this, pan);
+				if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) InvokeEvent(onNotifyOpenFile, pan);
+				else onNotifyOpenFile(this, pan);
 			}
 			catch (System.Exception box) {
 				cbf220X.oT pa = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifyOpenFile event handler: " + box.Message);
@@ -258,23 +258,23 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 	[Description("This event fires when information about the extended attributes of a file has been retrieved.")]
 	public event OnNotifyQueryEaHandler OnNotifyQueryEa {
 		add {
-			OnNotifyQueryEaHandler newOnNotifyQueryEaDelegate = qi;
+			OnNotifyQueryEaHandler newOnNotifyQueryEaDelegate = onNotifyQueryEa;
 			OnNotifyQueryEaHandler oldOnNotifyQueryEaDelegate;
 			do {
 				oldOnNotifyQueryEaDelegate = newOnNotifyQueryEaDelegate;
 				OnNotifyQueryEaHandler temp;
 				temp = (OnNotifyQueryEaHandler)System.Delegate.Combine(oldOnNotifyQueryEaDelegate, value);
-				newOnNotifyQueryEaDelegate = System.Threading.Interlocked.CompareExchange<OnNotifyQueryEaHandler>(ref qi, temp, oldOnNotifyQueryEaDelegate);
+				newOnNotifyQueryEaDelegate = System.Threading.Interlocked.CompareExchange<OnNotifyQueryEaHandler>(ref onNotifyQueryEa, temp, oldOnNotifyQueryEaDelegate);
 			} while ((object)newOnNotifyQueryEaDelegate != (object)oldOnNotifyQueryEaDelegate);
 		}
 		remove {
-			OnNotifyQueryEaHandler newOnNotifyQueryEaDelegate = qi;
+			OnNotifyQueryEaHandler newOnNotifyQueryEaDelegate = onNotifyQueryEa;
 			OnNotifyQueryEaHandler oldOnNotifyQueryEaDelegate;
 			do {
 				oldOnNotifyQueryEaDelegate = newOnNotifyQueryEaDelegate;
 				OnNotifyQueryEaHandler temp;
 				temp = (OnNotifyQueryEaHandler)System.Delegate.Remove(oldOnNotifyQueryEaDelegate, value);
-				newOnNotifyQueryEaDelegate = System.Threading.Interlocked.CompareExchange<OnNotifyQueryEaHandler>(ref qi, temp, oldOnNotifyQueryEaDelegate);
+				newOnNotifyQueryEaDelegate = System.Threading.Interlocked.CompareExchange<OnNotifyQueryEaHandler>(ref onNotifyQueryEa, temp, oldOnNotifyQueryEaDelegate);
 			} while ((object)newOnNotifyQueryEaDelegate != (object)oldOnNotifyQueryEaDelegate);
 		}
 	}
@@ -285,7 +285,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 	/// </remarks>
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	public unsafe void FireNotifyQueryEa(int cparam, System.IntPtr* param, int* cbparam) {
-		if (qi != null) {
+		if (onNotifyQueryEa != null) {
 			CbfilterNotifyQueryEaEventArgs pan = cbfilterNotifyQueryEaEventArgsPool.Take();
 			pan.Charset = obj.GetCharset();
 			pan._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*param) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*param);
@@ -303,8 +303,8 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 			pan._Status = (int)param[9];
 			pan._ResultCode = (int)param[10];
 			try {
-				if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) InvokeEvent(qi, pan);
-				else qi(this, pan);
+				if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) InvokeEvent(onNotifyQueryEa, pan);
+				else onNotifyQueryEa(this, pan);
 			}
 			catch (System.Exception box) {
 				cbf220X.oT pa = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifyQueryEa event handler: " + box.Message);
@@ -324,23 +324,23 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 	[Description("This event fires when information about a file or directory has been retrieved.")]
 	public event OnNotifyQueryFileInfoHandler OnNotifyQueryFileInfo {
 		add {
-			OnNotifyQueryFileInfoHandler newOnNotifyQueryFileInfoDelegate = qj;
+			OnNotifyQueryFileInfoHandler newOnNotifyQueryFileInfoDelegate = onNotifyQueryFileInfo;
 			OnNotifyQueryFileInfoHandler oldOnNotifyQueryFileInfoDelegate;
 			do {
 				oldOnNotifyQueryFileInfoDelegate = newOnNotifyQueryFileInfoDelegate;
 				OnNotifyQueryFileInfoHandler temp;
 				temp = (OnNotifyQueryFileInfoHandler)System.Delegate.Combine(oldOnNotifyQueryFileInfoDelegate, value);
-				newOnNotifyQueryFileInfoDelegate = System.Threading.Interlocked.CompareExchange<OnNotifyQueryFileInfoHandler>(ref qj, temp, oldOnNotifyQueryFileInfoDelegate);
+				newOnNotifyQueryFileInfoDelegate = System.Threading.Interlocked.CompareExchange<OnNotifyQueryFileInfoHandler>(ref onNotifyQueryFileInfo, temp, oldOnNotifyQueryFileInfoDelegate);
 			} while ((object)newOnNotifyQueryFileInfoDelegate != (object)oldOnNotifyQueryFileInfoDelegate);
 		}
 		remove {
-			OnNotifyQueryFileInfoHandler newOnNotifyQueryFileInfoDelegate = qj;
+			OnNotifyQueryFileInfoHandler newOnNotifyQueryFileInfoDelegate = onNotifyQueryFileInfo;
 			OnNotifyQueryFileInfoHandler oldOnNotifyQueryFileInfoDelegate;
 			do {
 				oldOnNotifyQueryFileInfoDelegate = newOnNotifyQueryFileInfoDelegate;
 				OnNotifyQueryFileInfoHandler temp;
 				temp = (OnNotifyQueryFileInfoHandler)System.Delegate.Remove(oldOnNotifyQueryFileInfoDelegate, value);
-				newOnNotifyQueryFileInfoDelegate = System.Threading.Interlocked.CompareExchange<OnNotifyQueryFileInfoHandler>(ref qj, temp, oldOnNotifyQueryFileInfoDelegate);
+				newOnNotifyQueryFileInfoDelegate = System.Threading.Interlocked.CompareExchange<OnNotifyQueryFileInfoHandler>(ref onNotifyQueryFileInfo, temp, oldOnNotifyQueryFileInfoDelegate);
 			} while ((object)newOnNotifyQueryFileInfoDelegate != (object)oldOnNotifyQueryFileInfoDelegate);
 		}
 	}
@@ -351,7 +351,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 	/// </remarks>
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	public unsafe void FireNotifyQueryFileInfo(int cparam, System.IntPtr* param, int* cbparam) {
-		if (qj != null) {
+		if (onNotifyQueryFileInfo != null) {
 			CbfilterNotifyQueryFileInfoEventArgs pan = cbfilterNotifyQueryFileInfoEventArgsPool.Take();
 			pan.Charset = obj.GetCharset();
 			pan._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*param) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*param);
@@ -363,8 +363,8 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 			pan._Status = (int)param[5];
 			pan._ResultCode = (int)param[6];
 			try {
-				if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) InvokeEvent(qj, pan);
-				else qj(this, pan);
+				if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) InvokeEvent(onNotifyQueryFileInfo, pan);
+				else onNotifyQueryFileInfo(this, pan);
 			}
 			catch (System.Exception box) {
 				cbf220X.oT pa = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifyQueryFileInfo event handler: " + box.Message);
@@ -384,23 +384,23 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 	[Description("This event fires when data have been read from a file.")]
 	public event OnNotifyReadFileHandler OnNotifyReadFile {
 		add {
-			OnNotifyReadFileHandler newOnNotifyReadFileDelegate = ql;
+			OnNotifyReadFileHandler newOnNotifyReadFileDelegate = onNotifyReadFile;
 			OnNotifyReadFileHandler oldOnNotifyReadFileDelegate;
 			do {
 				oldOnNotifyReadFileDelegate = newOnNotifyReadFileDelegate;
 				OnNotifyReadFileHandler temp;
 				temp = (OnNotifyReadFileHandler)System.Delegate.Combine(oldOnNotifyReadFileDelegate, value);
-				newOnNotifyReadFileDelegate = System.Threading.Interlocked.CompareExchange<OnNotifyReadFileHandler>(ref ql, temp, oldOnNotifyReadFileDelegate);
+				newOnNotifyReadFileDelegate = System.Threading.Interlocked.CompareExchange<OnNotifyReadFileHandler>(ref onNotifyReadFile, temp, oldOnNotifyReadFileDelegate);
 			} while ((object)newOnNotifyReadFileDelegate != (object)oldOnNotifyReadFileDelegate);
 		}
 		remove {
-			OnNotifyReadFileHandler newOnNotifyReadFileDelegate = ql;
+			OnNotifyReadFileHandler newOnNotifyReadFileDelegate = onNotifyReadFile;
 			OnNotifyReadFileHandler oldOnNotifyReadFileDelegate;
 			do {
 				oldOnNotifyReadFileDelegate = newOnNotifyReadFileDelegate;
 				OnNotifyReadFileHandler temp;
 				temp = (OnNotifyReadFileHandler)System.Delegate.Remove(oldOnNotifyReadFileDelegate, value);
-				newOnNotifyReadFileDelegate = System.Threading.Interlocked.CompareExchange<OnNotifyReadFileHandler>(ref ql, temp, oldOnNotifyReadFileDelegate);
+				newOnNotifyReadFileDelegate = System.Threading.Interlocked.CompareExchange<OnNotifyReadFileHandler>(ref onNotifyReadFile, temp, oldOnNotifyReadFileDelegate);
 			} while ((object)newOnNotifyReadFileDelegate != (object)oldOnNotifyReadFileDelegate);
 		}
 	}
@@ -411,7 +411,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 	/// </remarks>
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	public unsafe void FireNotifyReadFile(int cparam, System.IntPtr* param, int* cbparam) {
-		if (ql != null) {
+		if (onNotifyReadFile != null) {
 			CbfilterNotifyReadFileEventArgs pan = cbfilterNotifyReadFileEventArgsPool.Take();
 			pan.Charset = obj.GetCharset();
 			pan._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*param) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*param);
@@ -424,8 +424,8 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 			pan._Status = (int)param[5];
 			pan._ResultCode = (int)param[6];
 			try {
-				if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) InvokeEvent(ql, pan);
-				else ql(this, pan);
+				if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) InvokeEvent(onNotifyReadFile, pan);
+				else onNotifyReadFile(this, pan);
 			}
 			catch (System.Exception box) {
 				cbf220X.oT pa = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifyReadFile event handler: " + box.Message);
@@ -445,23 +445,23 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 	[Description("This event fires when a file or directory has been renamed or moved.")]
 	public event OnNotifyRenameOrMoveFileHandler OnNotifyRenameOrMoveFile {
 		add {
-			OnNotifyRenameOrMoveFileHandler newOnNotifyRenameOrMoveFileDelegate = qo;
+			OnNotifyRenameOrMoveFileHandler newOnNotifyRenameOrMoveFileDelegate = onNotifyRenameOrMoveFile;
 			OnNotifyRenameOrMoveFileHandler oldOnNotifyRenameOrMoveFileDelegate;
 			do {
 				oldOnNotifyRenameOrMoveFileDelegate = newOnNotifyRenameOrMoveFileDelegate;
 				OnNotifyRenameOrMoveFileHandler temp;
 				temp = (OnNotifyRenameOrMoveFileHandler)System.Delegate.Combine(oldOnNotifyRenameOrMoveFileDelegate, value);
-				newOnNotifyRenameOrMoveFileDelegate = System.Threading.Interlocked.CompareExchange<OnNotifyRenameOrMoveFileHandler>(ref qo, temp, oldOnNotifyRenameOrMoveFileDelegate);
+				newOnNotifyRenameOrMoveFileDelegate = System.Threading.Interlocked.CompareExchange<OnNotifyRenameOrMoveFileHandler>(ref onNotifyRenameOrMoveFile, temp, oldOnNotifyRenameOrMoveFileDelegate);
 			} while ((object)newOnNotifyRenameOrMoveFileDelegate != (object)oldOnNotifyRenameOrMoveFileDelegate);
 		}
 		remove {
-			OnNotifyRenameOrMoveFileHandler newOnNotifyRenameOrMoveFileDelegate = qo;
+			OnNotifyRenameOrMoveFileHandler newOnNotifyRenameOrMoveFileDelegate = onNotifyRenameOrMoveFile;
 			OnNotifyRenameOrMoveFileHandler oldOnNotifyRenameOrMoveFileDelegate;
 			do {
 				oldOnNotifyRenameOrMoveFileDelegate = newOnNotifyRenameOrMoveFileDelegate;
 				OnNotifyRenameOrMoveFileHandler temp;
 				temp = (OnNotifyRenameOrMoveFileHandler)System.Delegate.Remove(oldOnNotifyRenameOrMoveFileDelegate, value);
-				newOnNotifyRenameOrMoveFileDelegate = System.Threading.Interlocked.CompareExchange<OnNotifyRenameOrMoveFileHandler>(ref qo, temp, oldOnNotifyRenameOrMoveFileDelegate);
+				newOnNotifyRenameOrMoveFileDelegate = System.Threading.Interlocked.CompareExchange<OnNotifyRenameOrMoveFileHandler>(ref onNotifyRenameOrMoveFile, temp, oldOnNotifyRenameOrMoveFileDelegate);
 			} while ((object)newOnNotifyRenameOrMoveFileDelegate != (object)oldOnNotifyRenameOrMoveFileDelegate);
 		}
 	}
@@ -472,7 +472,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 	/// </remarks>
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	public unsafe void FireNotifyRenameOrMoveFile(int cparam, System.IntPtr* param, int* cbparam) {
-		if (qo != null) {
+		if (onNotifyRenameOrMoveFile != null) {
 			CbfilterNotifyRenameOrMoveFileEventArgs pan = cbfilterNotifyRenameOrMoveFileEventArgsPool.Take();
 			pan.Charset = obj.GetCharset();
 			pan._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*param) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*param);
@@ -482,8 +482,8 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 			pan._Status = (int)param[2];
 			pan._ResultCode = (int)param[3];
 			try {
-				if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) InvokeEvent(qo, pan);
-				else qo(this, pan);
+				if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) InvokeEvent(onNotifyRenameOrMoveFile, pan);
+				else onNotifyRenameOrMoveFile(this, pan);
 			}
 			catch (System.Exception box) {
 				cbf220X.oT pa = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifyRenameOrMoveFile event handler: " + box.Message);
@@ -503,23 +503,23 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 	[Description("This event fires when a file's allocation size has been changed.")]
 	public event OnNotifySetAllocationSizeHandler OnNotifySetAllocationSize {
 		add {
-			OnNotifySetAllocationSizeHandler newOnNotifySetAllocationSizeDelegate = qp;
+			OnNotifySetAllocationSizeHandler newOnNotifySetAllocationSizeDelegate = onNotifySetAllocationSize;
 			OnNotifySetAllocationSizeHandler oldOnNotifySetAllocationSizeDelegate;
 			do {
 				oldOnNotifySetAllocationSizeDelegate = newOnNotifySetAllocationSizeDelegate;
 				OnNotifySetAllocationSizeHandler temp;
 				temp = (OnNotifySetAllocationSizeHandler)System.Delegate.Combine(oldOnNotifySetAllocationSizeDelegate, value);
-				newOnNotifySetAllocationSizeDelegate = System.Threading.Interlocked.CompareExchange<OnNotifySetAllocationSizeHandler>(ref qp, temp, oldOnNotifySetAllocationSizeDelegate);
+				newOnNotifySetAllocationSizeDelegate = System.Threading.Interlocked.CompareExchange<OnNotifySetAllocationSizeHandler>(ref onNotifySetAllocationSize, temp, oldOnNotifySetAllocationSizeDelegate);
 			} while ((object)newOnNotifySetAllocationSizeDelegate != (object)oldOnNotifySetAllocationSizeDelegate);
 		}
 		remove {
-			OnNotifySetAllocationSizeHandler newOnNotifySetAllocationSizeDelegate = qp;
+			OnNotifySetAllocationSizeHandler newOnNotifySetAllocationSizeDelegate = onNotifySetAllocationSize;
 			OnNotifySetAllocationSizeHandler oldOnNotifySetAllocationSizeDelegate;
 			do {
 				oldOnNotifySetAllocationSizeDelegate = newOnNotifySetAllocationSizeDelegate;
 				OnNotifySetAllocationSizeHandler temp;
 				temp = (OnNotifySetAllocationSizeHandler)System.Delegate.Remove(oldOnNotifySetAllocationSizeDelegate, value);
-				newOnNotifySetAllocationSizeDelegate = System.Threading.Interlocked.CompareExchange<OnNotifySetAllocationSizeHandler>(ref qp, temp, oldOnNotifySetAllocationSizeDelegate);
+				newOnNotifySetAllocationSizeDelegate = System.Threading.Interlocked.CompareExchange<OnNotifySetAllocationSizeHandler>(ref onNotifySetAllocationSize, temp, oldOnNotifySetAllocationSizeDelegate);
 			} while ((object)newOnNotifySetAllocationSizeDelegate != (object)oldOnNotifySetAllocationSizeDelegate);
 		}
 	}
@@ -530,7 +530,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 	/// </remarks>
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	public unsafe void FireNotifySetAllocationSize(int cparam, System.IntPtr* param, int* cbparam) {
-		if (qp != null) {
+		if (onNotifySetAllocationSize != null) {
 			CbfilterNotifySetAllocationSizeEventArgs pan = cbfilterNotifySetAllocationSizeEventArgsPool.Take();
 			pan.Charset = obj.GetCharset();
 			pan._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*param) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*param);
@@ -539,8 +539,8 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 			pan._Status = (int)param[2];
 			pan._ResultCode = (int)param[3];
 			try {
-				if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) InvokeEvent(qp, pan);
-				else qp(this, pan);
+				if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) InvokeEvent(onNotifySetAllocationSize, pan);
+				else onNotifySetAllocationSize(this, pan);
 			}
 			catch (System.Exception box) {
 				cbf220X.oT pa = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifySetAllocationSize event handler: " + box.Message);
@@ -560,23 +560,23 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 	[Description("This event fires when information about the extended attributes of a file has been changed.")]
 	public event OnNotifySetEaHandler OnNotifySetEa {
 		add {
-			OnNotifySetEaHandler newOnNotifySetEaDelegate = qt;
+			OnNotifySetEaHandler newOnNotifySetEaDelegate = onNotifySetEa;
 			OnNotifySetEaHandler oldOnNotifySetEaDelegate;
 			do {
 				oldOnNotifySetEaDelegate = newOnNotifySetEaDelegate;
 				OnNotifySetEaHandler temp;
 				temp = (OnNotifySetEaHandler)System.Delegate.Combine(oldOnNotifySetEaDelegate, value);
-				newOnNotifySetEaDelegate = System.Threading.Interlocked.CompareExchange<OnNotifySetEaHandler>(ref qt, temp, oldOnNotifySetEaDelegate);
+				newOnNotifySetEaDelegate = System.Threading.Interlocked.CompareExchange<OnNotifySetEaHandler>(ref onNotifySetEa, temp, oldOnNotifySetEaDelegate);
 			} while ((object)newOnNotifySetEaDelegate != (object)oldOnNotifySetEaDelegate);
 		}
 		remove {
-			OnNotifySetEaHandler newOnNotifySetEaDelegate = qt;
+			OnNotifySetEaHandler newOnNotifySetEaDelegate = onNotifySetEa;
 			OnNotifySetEaHandler oldOnNotifySetEaDelegate;
 			do {
 				oldOnNotifySetEaDelegate = newOnNotifySetEaDelegate;
 				OnNotifySetEaHandler temp;
 				temp = (OnNotifySetEaHandler)System.Delegate.Remove(oldOnNotifySetEaDelegate, value);
-				newOnNotifySetEaDelegate = System.Threading.Interlocked.CompareExchange<OnNotifySetEaHandler>(ref qt, temp, oldOnNotifySetEaDelegate);
+				newOnNotifySetEaDelegate = System.Threading.Interlocked.CompareExchange<OnNotifySetEaHandler>(ref onNotifySetEa, temp, oldOnNotifySetEaDelegate);
 			} while ((object)newOnNotifySetEaDelegate != (object)oldOnNotifySetEaDelegate);
 		}
 	}
@@ -587,7 +587,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 	/// </remarks>
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	public unsafe void FireNotifySetEa(int cparam, System.IntPtr* param, int* cbparam) {
-		if (qt != null) {
+		if (onNotifySetEa != null) {
 			CbfilterNotifySetEaEventArgs pan = cbfilterNotifySetEaEventArgsPool.Take();
 			pan.Charset = obj.GetCharset();
 			pan._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*param) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*param);
@@ -597,8 +597,8 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 			pan._Status = (int)param[3];
 			pan._ResultCode = (int)param[4];
 			try {
-				if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) InvokeEvent(qt, pan);
-				else qt(this, pan);
+				if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) InvokeEvent(onNotifySetEa, pan);
+				else onNotifySetEa(this, pan);
 			}
 			catch (System.Exception box) {
 				cbf220X.oT pa = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifySetEa event handler: " + box.Message);
@@ -618,23 +618,23 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 	[Description("This event fires when a file or directory's attributes or times have been changed.")]
 	public event OnNotifySetFileAttributesHandler OnNotifySetFileAttributes {
 		add {
-			OnNotifySetFileAttributesHandler newOnNotifySetFileAttributesDelegate = qu;
+			OnNotifySetFileAttributesHandler newOnNotifySetFileAttributesDelegate = onNotifySetFileAttributes;
 			OnNotifySetFileAttributesHandler oldOnNotifySetFileAttributesDelegate;
 			do {
 				oldOnNotifySetFileAttributesDelegate = newOnNotifySetFileAttributesDelegate;
 				OnNotifySetFileAttributesHandler temp;
 				temp = (OnNotifySetFileAttributesHandler)System.Delegate.Combine(oldOnNotifySetFileAttributesDelegate, value);
-				newOnNotifySetFileAttributesDelegate = System.Threading.Interlocked.CompareExchange<OnNotifySetFileAttributesHandler>(ref qu, temp, oldOnNotifySetFileAttributesDelegate);
+				newOnNotifySetFileAttributesDelegate = System.Threading.Interlocked.CompareExchange<OnNotifySetFileAttributesHandler>(ref onNotifySetFileAttributes, temp, oldOnNotifySetFileAttributesDelegate);
 			} while ((object)newOnNotifySetFileAttributesDelegate != (object)oldOnNotifySetFileAttributesDelegate);
 		}
 		remove {
-			OnNotifySetFileAttributesHandler newOnNotifySetFileAttributesDelegate = qu;
+			OnNotifySetFileAttributesHandler newOnNotifySetFileAttributesDelegate = onNotifySetFileAttributes;
 			OnNotifySetFileAttributesHandler oldOnNotifySetFileAttributesDelegate;
 			do {
 				oldOnNotifySetFileAttributesDelegate = newOnNotifySetFileAttributesDelegate;
 				OnNotifySetFileAttributesHandler temp;
 				temp = (OnNotifySetFileAttributesHandler)System.Delegate.Remove(oldOnNotifySetFileAttributesDelegate, value);
-				newOnNotifySetFileAttributesDelegate = System.Threading.Interlocked.CompareExchange<OnNotifySetFileAttributesHandler>(ref qu, temp, oldOnNotifySetFileAttributesDelegate);
+				newOnNotifySetFileAttributesDelegate = System.Threading.Interlocked.CompareExchange<OnNotifySetFileAttributesHandler>(ref onNotifySetFileAttributes, temp, oldOnNotifySetFileAttributesDelegate);
 			} while ((object)newOnNotifySetFileAttributesDelegate != (object)oldOnNotifySetFileAttributesDelegate);
 		}
 	}
@@ -645,7 +645,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 	/// </remarks>
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	public unsafe void FireNotifySetFileAttributes(int cparam, System.IntPtr* param, int* cbparam) {
-		if (qu != null) {
+		if (onNotifySetFileAttributes != null) {
 			CbfilterNotifySetFileAttributesEventArgs pan = cbfilterNotifySetFileAttributesEventArgsPool.Take();
 			pan.Charset = obj.GetCharset();
 			pan._FileName = useUTF8() ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*param) : System.Runtime.InteropServices.Marshal.PtrToStringUni(*param);
@@ -673,8 +673,8 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 			pan._Status = (int)param[6];
 			pan._ResultCode = (int)param[7];
 			try {
-				if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) InvokeEvent(qu, pan);
-				else qu(this, pan);
+				if (invoker != null && invoker != System.Threading.SynchronizationContext.Current) InvokeEvent(onNotifySetFileAttributes, pan);
+				else onNotifySetFileAttributes(this, pan);
 			}
 			catch (System.Exception box) {
 				cbf220X.oT pf = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifySetFileAttributes event handler: " + box.Message);

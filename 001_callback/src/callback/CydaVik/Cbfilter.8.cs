@@ -18,8 +18,8 @@ namespace callback.CydaVik {
     /// This event fires when information about a file or directory has been changed.
     [Description("This event fires when information about a file or directory has been changed.")]
     public event OnNotifySetFileInfoHandler OnNotifySetFileInfo {
-      add { qv += value; }
-      remove { qv -= value; }
+      add { onNotifySetFileInfo += value; }
+      remove { onNotifySetFileInfo -= value; }
     }
 
     /// <summary>
@@ -31,7 +31,7 @@ namespace callback.CydaVik {
     public unsafe void FireNotifySetFileInfo(int cparam, IntPtr* param, int* cbparam) {
       // When no handler is attached nothing is marshaled and param[6] is left untouched, so the
       // driver keeps its original result code.
-      if (qv != null) {
+      if (onNotifySetFileInfo != null) {
         CbfilterNotifySetFileInfoEventArgs args = cbfilterNotifySetFileInfoEventArgsPool.Take();
         args.Charset = obj.GetCharset();
         // The charset decides how every string parameter is decoded: ANSI marshaling when
@@ -51,9 +51,9 @@ namespace callback.CydaVik {
           // the handlers are dispatched through InvokeEvent; otherwise they are called directly on
           // the current thread.
           if (invoker!=null && invoker!=SynchronizationContext.Current)
-            InvokeEvent(qv, args);
+            InvokeEvent(onNotifySetFileInfo, args);
           else
-            qv(this, args);
+            onNotifySetFileInfo(this, args);
         }
         catch (System.Exception ex) {
           // A handler exception must not escape into the native caller. It is wrapped with code
@@ -76,8 +76,8 @@ namespace callback.CydaVik {
     /// This event fires when a file or directory's security attributes have been changed.
     [Description("This event fires when a file or directory's security attributes have been changed.")]
     public event OnNotifySetFileSecurityHandler OnNotifySetFileSecurity {
-      add { qx += value; }
-      remove { qx -= value; }
+      add { onNotifySetFileSecurity += value; }
+      remove { onNotifySetFileSecurity -= value; }
     }
 
     /// <summary>
@@ -86,7 +86,7 @@ namespace callback.CydaVik {
     /// </summary>
     [EditorBrowsable(EditorBrowsableState.Never)]
     public unsafe void FireNotifySetFileSecurity(int cparam, IntPtr* param, int* cbparam) {
-      if (qx != null) {
+      if (onNotifySetFileSecurity != null) {
         CbfilterNotifySetFileSecurityEventArgs args = cbfilterNotifySetFileSecurityEventArgsPool.Take();
         args.Charset = obj.GetCharset();
         args._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -97,9 +97,9 @@ namespace callback.CydaVik {
         args._ResultCode = (int)param[5];
         try {
           if (invoker!=null && invoker!=SynchronizationContext.Current)
-            InvokeEvent(qx, args);
+            InvokeEvent(onNotifySetFileSecurity, args);
           else
-            qx(this, args);
+            onNotifySetFileSecurity(this, args);
         }
         catch (System.Exception ex) {
           oT e = new oT(ex, -1, "An unhandled error occurred in the NotifySetFileSecurity event handler: " + ex.Message);
@@ -114,8 +114,8 @@ namespace callback.CydaVik {
     /// This event fires when a file has been resized.
     [Description("This event fires when a file has been resized.")]
     public event OnNotifySetFileSizeHandler OnNotifySetFileSize {
-      add { qy += value; }
-      remove { qy -= value; }
+      add { onNotifySetFileSize += value; }
+      remove { onNotifySetFileSize -= value; }
     }
 
     /// <summary>
@@ -123,7 +123,7 @@ namespace callback.CydaVik {
     /// </summary>
     [EditorBrowsable(EditorBrowsableState.Never)]
     public unsafe void FireNotifySetFileSize(int cparam, IntPtr* param, int* cbparam) {
-      if (qy != null) {
+      if (onNotifySetFileSize != null) {
         CbfilterNotifySetFileSizeEventArgs args = cbfilterNotifySetFileSizeEventArgsPool.Take();
         args.Charset = obj.GetCharset();
         args._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -134,9 +134,9 @@ namespace callback.CydaVik {
         args._ResultCode = (int)param[3];
         try {
           if (invoker!=null && invoker!=SynchronizationContext.Current)
-            InvokeEvent(qy, args);
+            InvokeEvent(onNotifySetFileSize, args);
           else
-            qy(this, args);
+            onNotifySetFileSize(this, args);
         }
         catch (System.Exception ex) {
           oT e = new oT(ex, -1, "An unhandled error occurred in the NotifySetFileSize event handler: " + ex.Message);
@@ -151,8 +151,8 @@ namespace callback.CydaVik {
     /// This event fires when a file or directory's reparse point has been created or updated.
     [Description("This event fires when a file or directory's reparse point has been created or updated.")]
     public event OnNotifySetReparsePointHandler OnNotifySetReparsePoint {
-      add { rb += value; }
-      remove { rb -= value; }
+      add { onNotifySetReparsePoint += value; }
+      remove { onNotifySetReparsePoint -= value; }
     }
 
     /// <summary>
@@ -160,7 +160,7 @@ namespace callback.CydaVik {
     /// </summary>
     [EditorBrowsable(EditorBrowsableState.Never)]
     public unsafe void FireNotifySetReparsePoint(int cparam, IntPtr* param, int* cbparam) {
-      if (rb != null) {
+      if (onNotifySetReparsePoint != null) {
         CbfilterNotifySetReparsePointEventArgs args = cbfilterNotifySetReparsePointEventArgsPool.Take();
         args.Charset = obj.GetCharset();
         args._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -171,9 +171,9 @@ namespace callback.CydaVik {
         args._ResultCode = (int)param[3];
         try {
           if (invoker!=null && invoker!=SynchronizationContext.Current)
-            InvokeEvent(rb, args);
+            InvokeEvent(onNotifySetReparsePoint, args);
           else
-            rb(this, args);
+            onNotifySetReparsePoint(this, args);
         }
         catch (System.Exception ex) {
           oT e = new oT(ex, -1, "An unhandled error occurred in the NotifySetReparsePoint event handler: " + ex.Message);
@@ -188,8 +188,8 @@ namespace callback.CydaVik {
     /// This event fires when all locked byte ranges in a file have been unlocked.
     [Description("This event fires when all locked byte ranges in a file have been unlocked.")]
     public event OnNotifyUnlockAllHandler OnNotifyUnlockAll {
-      add { rg += value; }
-      remove { rg -= value; }
+      add { onNotifyUnlockAll += value; }
+      remove { onNotifyUnlockAll -= value; }
     }
 
     /// <summary>
@@ -197,7 +197,7 @@ namespace callback.CydaVik {
     /// </summary>
     [EditorBrowsable(EditorBrowsableState.Never)]
     public unsafe void FireNotifyUnlockAll(int cparam, IntPtr* param, int* cbparam) {
-      if (rg != null) {
+      if (onNotifyUnlockAll != null) {
         CbfilterNotifyUnlockAllEventArgs args = cbfilterNotifyUnlockAllEventArgsPool.Take();
         args.Charset = obj.GetCharset();
         args._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -205,9 +205,9 @@ namespace callback.CydaVik {
         args._ResultCode = (int)param[2];
         try {
           if (invoker!=null && invoker!=SynchronizationContext.Current)
-            InvokeEvent(rg, args);
+            InvokeEvent(onNotifyUnlockAll, args);
           else
-            rg(this, args);
+            onNotifyUnlockAll(this, args);
         }
         catch (System.Exception ex) {
           oT e = new oT(ex, -1, "An unhandled error occurred in the NotifyUnlockAll event handler: " + ex.Message);
@@ -222,8 +222,8 @@ namespace callback.CydaVik {
     /// This event fires when all locked byte ranges in a file, associated with a particular key, have been unlocked.
     [Description("This event fires when all locked byte ranges in a file, associated with a particular key, have been unlocked.")]
     public event OnNotifyUnlockAllByKeyHandler OnNotifyUnlockAllByKey {
-      add { rh += value; }
-      remove { rh -= value; }
+      add { onNotifyUnlockAllByKey += value; }
+      remove { onNotifyUnlockAllByKey -= value; }
     }
 
     /// <summary>
@@ -231,7 +231,7 @@ namespace callback.CydaVik {
     /// </summary>
     [EditorBrowsable(EditorBrowsableState.Never)]
     public unsafe void FireNotifyUnlockAllByKey(int cparam, IntPtr* param, int* cbparam) {
-      if (rh != null) {
+      if (onNotifyUnlockAllByKey != null) {
         CbfilterNotifyUnlockAllByKeyEventArgs args = cbfilterNotifyUnlockAllByKeyEventArgsPool.Take();
         args.Charset = obj.GetCharset();
         args._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -240,9 +240,9 @@ namespace callback.CydaVik {
         args._ResultCode = (int)param[3];
         try {
           if (invoker!=null && invoker!=SynchronizationContext.Current)
-            InvokeEvent(rh, args);
+            InvokeEvent(onNotifyUnlockAllByKey, args);
           else
-            rh(this, args);
+            onNotifyUnlockAllByKey(this, args);
         }
         catch (System.Exception ex) {
           oT e = new oT(ex, -1, "An unhandled error occurred in the NotifyUnlockAllByKey event handler: " + ex.Message);
@@ -257,13 +257,13 @@ namespace callback.CydaVik {
     /// This event fires when a particular locked byte range in a file has been unlocked.
     [Description("This event fires when a particular locked byte range in a file has been unlocked.")]
     public event OnNotifyUnlockSingleHandler OnNotifyUnlockSingle {
-      add { rk += value; }
-      remove { rk -= value; }
+      add { onNotifyUnlockSingle += value; }
+      remove { onNotifyUnlockSingle -= value; }
     }
 
     [EditorBrowsable(EditorBrowsableState.Never)]
     public unsafe void FireNotifyUnlockSingle(int cparam, IntPtr* param, int* cbparam) {
-      if (rk != null) {
+      if (onNotifyUnlockSingle != null) {
         CbfilterNotifyUnlockSingleEventArgs args = cbfilterNotifyUnlockSingleEventArgsPool.Take();
         args.Charset = obj.GetCharset();
         args._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -276,9 +276,9 @@ namespace callback.CydaVik {
         args._ResultCode = (int)param[5];
         try {
           if (invoker!=null && invoker!=SynchronizationContext.Current)
-            InvokeEvent(rk, args);
+            InvokeEvent(onNotifyUnlockSingle, args);
           else
-            rk(this, args);
+            onNotifyUnlockSingle(this, args);
         }
         catch (System.Exception ex) {
           oT e = new oT(ex, -1, "An unhandled error occurred in the NotifyUnlockSingle event handler: " + ex.Message);
@@ -293,13 +293,13 @@ namespace callback.CydaVik {
     /// This event fires when data have been written to a file.
     [Description("This event fires when data have been written to a file.")]
     public event OnNotifyWriteFileHandler OnNotifyWriteFile {
-      add { rm += value; }
-      remove { rm -= value; }
+      add { onNotifyWriteFile += value; }
+      remove { onNotifyWriteFile -= value; }
     }
 
     [EditorBrowsable(EditorBrowsableState.Never)]
     public unsafe void FireNotifyWriteFile(int cparam, IntPtr* param, int* cbparam) {
-      if (rm != null) {
+      if (onNotifyWriteFile != null) {
         CbfilterNotifyWriteFileEventArgs args = cbfilterNotifyWriteFileEventArgsPool.Take();
         args.Charset = obj.GetCharset();
         args._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -313,9 +313,9 @@ namespace callback.CydaVik {
         args._ResultCode = (int)param[6];
         try {
           if (invoker!=null && invoker!=SynchronizationContext.Current)
-            InvokeEvent(rm, args);
+            InvokeEvent(onNotifyWriteFile, args);
           else
-            rm(this, args);
+            onNotifyWriteFile(this, args);
         }
         catch (System.Exception ex) {
           oT e = new oT(ex, -1, "An unhandled error occurred in the NotifyWriteFile event handler: " + ex.Message);
@@ -330,8 +330,8 @@ namespace callback.CydaVik {
     /// This event fires to allow file access to be dynamically redirected to another location.
     [Description("This event fires to allow file access to be dynamically redirected to another location.")]
     public event OnReparseFileNameHandler OnReparseFileName {
-      add { ro += value; }
-      remove { ro -= value; }
+      add { onReparseFileName += value; }
+      remove { onReparseFileName -= value; }
     }
 
     /// <summary>
@@ -340,7 +340,7 @@ namespace callback.CydaVik {
     /// </summary>
     [EditorBrowsable(EditorBrowsableState.Never)]
     public unsafe void FireReparseFileName(int cparam, IntPtr* param, int* cbparam) {
-      if (ro != null) {
+      if (onReparseFileName != null) {
         CbfilterReparseFileNameEventArgs args = cbfilterReparseFileNameEventArgsPool.Take();
         args.Charset = obj.GetCharset();
         args._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -352,9 +352,9 @@ namespace callback.CydaVik {
         args._ResultCode = (int)param[4];
         try {
           if (invoker!=null && invoker!=SynchronizationContext.Current)
-            InvokeEvent(ro, args);
+            InvokeEvent(onReparseFileName, args);
           else
-            ro(this, args);
+            onReparseFileName(this, args);
         }
         catch (System.Exception ex) {
           oT e = new oT(ex, -1, "An unhandled error occurred in the ReparseFileName event handler: " + ex.Message);
@@ -373,8 +373,8 @@ namespace callback.CydaVik {
     /// This event fires if an open operation returns STATUS_REPARSE so that the application can respond to the reparse point.
     [Description("This event fires if an open operation returns STATUS_REPARSE so that the application can respond to the reparse point.")]
     public event OnReparseWithTagHandler OnReparseWithTag {
-      add { rp += value; }
-      remove { rp -= value; }
+      add { onReparseWithTag += value; }
+      remove { onReparseWithTag -= value; }
     }
 
     /// <summary>
@@ -382,7 +382,7 @@ namespace callback.CydaVik {
     /// </summary>
     [EditorBrowsable(EditorBrowsableState.Never)]
     public unsafe void FireReparseWithTag(int cparam, IntPtr* param, int* cbparam) {
-      if (rp != null) {
+      if (onReparseWithTag != null) {
         CbfilterReparseWithTagEventArgs args = cbfilterReparseWithTagEventArgsPool.Take();
         args.Charset = obj.GetCharset();
         args._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -397,9 +397,9 @@ namespace callback.CydaVik {
         args._ResultCode = (int)param[6];
         try {
           if (invoker!=null && invoker!=SynchronizationContext.Current)
-            InvokeEvent(rp, args);
+            InvokeEvent(onReparseWithTag, args);
           else
-            rp(this, args);
+            onReparseWithTag(this, args);
         }
         catch (System.Exception ex) {
           oT e = new oT(ex, -1, "An unhandled error occurred in the ReparseWithTag event handler: " + ex.Message);
@@ -417,13 +417,13 @@ namespace callback.CydaVik {
     /// Fires just after a new worker thread is created.
     [Description("Fires just after a new worker thread is created.")]
     public event OnWorkerThreadCreationHandler OnWorkerThreadCreation {
-      add { rq += value; }
-      remove { rq -= value; }
+      add { onWorkerThreadCreation += value; }
+      remove { onWorkerThreadCreation -= value; }
     }
 
     [EditorBrowsable(EditorBrowsableState.Never)]
     public unsafe void FireWorkerThreadCreation(int cparam, IntPtr* param, int* cbparam) {
-      if (rq != null) {
+      if (onWorkerThreadCreation != null) {
         CbfilterWorkerThreadCreationEventArgs args = cbfilterWorkerThreadCreationEventArgsPool.Take();
         args.Charset = obj.GetCharset();
 
@@ -432,9 +432,9 @@ namespace callback.CydaVik {
         args._ResultCode = (int)param[0];
         try {
           if (invoker!=null && invoker!=SynchronizationContext.Current)
-            InvokeEvent(rq, args);
+            InvokeEvent(onWorkerThreadCreation, args);
           else
-            rq(this, args);
+            onWorkerThreadCreation(this, args);
         }
         catch (System.Exception ex) {
           oT e = new oT(ex, -1, "An unhandled error occurred in the WorkerThreadCreation event handler: " + ex.Message);

@@ -12,7 +12,7 @@ namespace callback.CydaVik {
     public unsafe void FireWorkerThreadTermination(int cparam, IntPtr* param, int* cbparam) {
       // The null check on the subscriber comes first, so no pooled argument object is taken when
       // nobody listens to this event.
-      if (rs != null) { // if event is null, no need to create args and process, just return
+      if (onWorkerThreadTermination != null) { // if event is null, no need to create args and process, just return
         // The argument object comes from a pool and goes back to it after the handler runs. A
         // handler must not keep a reference to e or use it after returning, because the same
         // instance will be handed out again.
@@ -23,8 +23,8 @@ namespace callback.CydaVik {
           // not already running under it. Otherwise the handler runs directly on the calling
           // worker thread.
           if ((invoker != null) && (!invoker.Equals(SynchronizationContext.Current))) {
-            InvokeEvent(rs, e);
-          } else rs(this, e);
+            InvokeEvent(onWorkerThreadTermination, e);
+          } else onWorkerThreadTermination(this, e);
         }
         catch (Exception ex) {
           // An exception thrown by the handler does not escape to the native caller. It is wrapped
@@ -47,12 +47,12 @@ namespace callback.CydaVik {
     /// arguments that copy the error code and description from ce.
     /// </summary>
     private void ReportEventError(oT ce) {
-      if (pd != null) {
+      if (onError != null) {
         CbfilterErrorEventArgs e = new CbfilterErrorEventArgs();
         e._ErrorCode = ce.s();
         e._Description = ce.M();
         try {
-          pd(this, e);
+          onError(this, e);
         } catch (Exception) {
           // The caller still stores the original error through SetEventError.
         }
@@ -999,13 +999,13 @@ namespace callback.CydaVik {
     public delegate void OnNotifyCleanupFileHandler(Object sender, CbfilterNotifyCleanupFileEventArgs e);
 
     /// <summary>
-    /// The event is backed by the rs field. FireWorkerThreadTermination reads rs to decide whether
-    /// to build arguments at all.
+    /// The event is backed by the onWorkerThreadTermination field. FireWorkerThreadTermination
+    /// reads that field to decide whether to build arguments at all.
     /// </summary>
     [Description("Fires just before a worker thread is terminated.")]
     public event OnWorkerThreadTerminationHandler OnWorkerThreadTermination {
-      add { rs += value; }
-      remove { rs -= value; }
+      add { onWorkerThreadTermination += value; }
+      remove { onWorkerThreadTermination -= value; }
     }
 
     #endregion

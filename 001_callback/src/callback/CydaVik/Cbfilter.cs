@@ -12,8 +12,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[Description("This event fires after data are read from a file.")]
 	public event OnAfterReadFileHandler OnAfterReadFile
 	{
-		add { ls += value; }
-		remove { ls -= value; }
+		add { onAfterReadFile += value; }
+		remove { onAfterReadFile -= value; }
 	}
 
 	/// <summary>
@@ -25,7 +25,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 		// Nothing is read or written back when no handler is subscribed, so the native side keeps
 		// its own values for every slot. This is the only path that touches param; with no
 		// subscriber the method returns having changed nothing.
-		if (ls != null)
+		if (onAfterReadFile != null)
 		{
 			// Args objects come from a pool and go back to it once the write-back is done. A
 			// handler must not keep a reference to e past its call, because a later event can
@@ -56,9 +56,9 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 				// When a synchronization context is set and this is not it, the handlers run
 				// through InvokeEvent. Otherwise they run directly on the calling thread.
 				if (invoker != null && invoker != SynchronizationContext.Current)
-					InvokeEvent(ls, e);
+					InvokeEvent(onAfterReadFile, e);
 				else
-					ls(this, e);
+					onAfterReadFile(this, e);
 			}catch(Exception ex) {
 				// The code -1 and the handler name in the message mark where the error came from.
 				// The error is reported through ReportEventError and also passed to obj.SetEventError.
@@ -85,8 +85,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[Description("This event fires after a file or directory is renamed or moved.")]
 	public event OnAfterRenameOrMoveFileHandler OnAfterRenameOrMoveFile
 	{
-		add { lt += value; }
-		remove { lt -= value; }
+		add { onAfterRenameOrMoveFile += value; }
+		remove { onAfterRenameOrMoveFile -= value; }
 	}
 
 	/// <summary>
@@ -95,7 +95,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	unsafe public void FireAfterRenameOrMoveFile(int cparam, IntPtr* param, int* cbparam) 
 	{
-		if (lt != null)
+		if (onAfterRenameOrMoveFile != null)
 		{
 			CbfilterAfterRenameOrMoveFileEventArgs e = cbfilterAfterRenameOrMoveFileEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -106,9 +106,9 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			e._ResultCode = (int) param[5];
 			try{
 				if (invoker != null && invoker != SynchronizationContext.Current)
-					InvokeEvent(lt, e);
+					InvokeEvent(onAfterRenameOrMoveFile, e);
 				else
-					lt(this, e);
+					onAfterRenameOrMoveFile(this, e);
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterRenameOrMoveFile event handler: " + ex.Message);
 				ReportEventError(ee);
@@ -126,8 +126,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[Description("This event fires after a file's allocation size is changed.")]
 	public event OnAfterSetAllocationSizeHandler OnAfterSetAllocationSize
 	{
-		add { lu += value; }
-		remove { lu -= value; }
+		add { onAfterSetAllocationSize += value; }
+		remove { onAfterSetAllocationSize -= value; }
 	}
 
 	/// <summary>
@@ -136,7 +136,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	unsafe public void FireAfterSetAllocationSize(int cparam, IntPtr* param, int* cbparam) 
 	{
-		if (lu != null)
+		if (onAfterSetAllocationSize != null)
 		{
 			CbfilterAfterSetAllocationSizeEventArgs e = cbfilterAfterSetAllocationSizeEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -147,9 +147,9 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			e._ResultCode = (int) param[5];
 			try{
 				if (invoker != null && invoker != SynchronizationContext.Current)
-					InvokeEvent(lu, e);
+					InvokeEvent(onAfterSetAllocationSize, e);
 				else
-					lu(this, e);
+					onAfterSetAllocationSize(this, e);
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterSetAllocationSize event handler: " + ex.Message);
 				ReportEventError(ee);
@@ -167,8 +167,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[Description("This event fires after extended attributes of a file are changed.")]
 	public event OnAfterSetEaHandler OnAfterSetEa
 	{
-		add { lv += value; }
-		remove { lv -= value; }
+		add { onAfterSetEa += value; }
+		remove { onAfterSetEa -= value; }
 	}
 
 	/// <summary>
@@ -177,7 +177,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	unsafe public void FireAfterSetEa(int cparam, IntPtr* param, int* cbparam) 
 	{
-		if (lv != null)
+		if (onAfterSetEa != null)
 		{
 			CbfilterAfterSetEaEventArgs e = cbfilterAfterSetEaEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -191,9 +191,9 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			e._ResultCode = (int) param[6];
 			try{
 				if (invoker != null && invoker != SynchronizationContext.Current)
-					InvokeEvent(lv, e);
+					InvokeEvent(onAfterSetEa, e);
 				else
-					lv(this, e);
+					onAfterSetEa(this, e);
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterSetEa event handler: " + ex.Message);
 				ReportEventError(ee);
@@ -211,8 +211,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[Description("This event fires after a file or directory's attributes or times are changed.")]
 	public event OnAfterSetFileAttributesHandler OnAfterSetFileAttributes
 	{
-		add { lw += value; }
-		remove { lw -= value; }
+		add { onAfterSetFileAttributes += value; }
+		remove { onAfterSetFileAttributes -= value; }
 	}
 
 	/// <summary>
@@ -221,7 +221,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	unsafe public void FireAfterSetFileAttributes(int cparam, IntPtr* param, int* cbparam) 
 	{
-		if (lw != null)
+		if (onAfterSetFileAttributes != null)
 		{
 			CbfilterAfterSetFileAttributesEventArgs e = cbfilterAfterSetFileAttributesEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -250,9 +250,9 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			e._ResultCode = (int) param[9];
 			try{
 				if (invoker != null && invoker != SynchronizationContext.Current)
-					InvokeEvent(lw, e);
+					InvokeEvent(onAfterSetFileAttributes, e);
 				else
-					lw(this, e);
+					onAfterSetFileAttributes(this, e);
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterSetFileAttributes event handler: " + ex.Message);
 				ReportEventError(ee);
@@ -270,8 +270,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[Description("This event fires after information about a file or directory is changed.")]
 	public event OnAfterSetFileInfoHandler OnAfterSetFileInfo
 	{
-		add { lx += value; }
-		remove { lx -= value; }
+		add { onAfterSetFileInfo += value; }
+		remove { onAfterSetFileInfo -= value; }
 	}
 
 	/// <summary>
@@ -280,7 +280,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	unsafe public void FireAfterSetFileInfo(int cparam, IntPtr* param, int* cbparam) 
 	{
-		if (lx != null)
+		if (onAfterSetFileInfo != null)
 		{
 			CbfilterAfterSetFileInfoEventArgs e = cbfilterAfterSetFileInfoEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -296,9 +296,9 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			e._ResultCode = (int) param[8];
 			try{
 				if (invoker != null && invoker != SynchronizationContext.Current)
-					InvokeEvent(lx, e);
+					InvokeEvent(onAfterSetFileInfo, e);
 				else
-					lx(this, e);
+					onAfterSetFileInfo(this, e);
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterSetFileInfo event handler: " + ex.Message);
 				ReportEventError(ee);
@@ -318,8 +318,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[Description("This event fires after a file or directory's security attributes are changed.")]
 	public event OnAfterSetFileSecurityHandler OnAfterSetFileSecurity
 	{
-		add { ly += value; }
-		remove { ly -= value; }
+		add { onAfterSetFileSecurity += value; }
+		remove { onAfterSetFileSecurity -= value; }
 	}
 
 	/// <summary>
@@ -328,7 +328,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	unsafe public void FireAfterSetFileSecurity(int cparam, IntPtr* param, int* cbparam) 
 	{
-		if (ly != null)
+		if (onAfterSetFileSecurity != null)
 		{
 			CbfilterAfterSetFileSecurityEventArgs e = cbfilterAfterSetFileSecurityEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -343,9 +343,9 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			e._ResultCode = (int) param[7];
 			try{
 				if (invoker != null && invoker != SynchronizationContext.Current)
-					InvokeEvent(ly, e);
+					InvokeEvent(onAfterSetFileSecurity, e);
 				else
-					ly(this, e);
+					onAfterSetFileSecurity(this, e);
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterSetFileSecurity event handler: " + ex.Message);
 				ReportEventError(ee);
@@ -363,8 +363,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[Description("This event fires after a file is resized.")]
 	public event OnAfterSetFileSizeHandler OnAfterSetFileSize
 	{
-		add { lz += value; }
-		remove { lz -= value; }
+		add { onAfterSetFileSize += value; }
+		remove { onAfterSetFileSize -= value; }
 	}
 
 	/// <summary>
@@ -373,7 +373,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	unsafe public void FireAfterSetFileSize(int cparam, IntPtr* param, int* cbparam) 
 	{
-		if (lz != null)
+		if (onAfterSetFileSize != null)
 		{
 			CbfilterAfterSetFileSizeEventArgs e = cbfilterAfterSetFileSizeEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -384,9 +384,9 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			e._ResultCode = (int) param[5];
 			try{
 				if (invoker != null && invoker != SynchronizationContext.Current)
-					InvokeEvent(lz, e);
+					InvokeEvent(onAfterSetFileSize, e);
 				else
-					lz(this, e);
+					onAfterSetFileSize(this, e);
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterSetFileSize event handler: " + ex.Message);
 				ReportEventError(ee);
@@ -404,8 +404,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[Description("This event fires after the OS creates or updates a reparse point on a file or directory.")]
 	public event OnAfterSetReparsePointHandler OnAfterSetReparsePoint
 	{
-		add { mc += value; }
-		remove { mc -= value; }
+		add { onAfterSetReparsePoint += value; }
+		remove { onAfterSetReparsePoint -= value; }
 	}
 
 	/// <summary>
@@ -414,7 +414,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	unsafe public void FireAfterSetReparsePoint(int cparam, IntPtr* param, int* cbparam) 
 	{
-		if (mc != null)
+		if (onAfterSetReparsePoint != null)
 		{
 			CbfilterAfterSetReparsePointEventArgs e = cbfilterAfterSetReparsePointEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -430,9 +430,9 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			e._ResultCode = (int) param[8];
 			try{
 				if (invoker != null && invoker != SynchronizationContext.Current)
-					InvokeEvent(mc, e);
+					InvokeEvent(onAfterSetReparsePoint, e);
 				else
-					mc(this, e);
+					onAfterSetReparsePoint(this, e);
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterSetReparsePoint event handler: " + ex.Message);
 				ReportEventError(ee);
@@ -450,8 +450,8 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[Description("This event fires after all locked byte ranges in a file are unlocked.")]
 	public event OnAfterUnlockAllHandler OnAfterUnlockAll
 	{
-		add { md += value; }
-		remove { md -= value; }
+		add { onAfterUnlockAll += value; }
+		remove { onAfterUnlockAll -= value; }
 	}
 
 	/// <summary>
@@ -460,7 +460,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	unsafe public void FireAfterUnlockAll(int cparam, IntPtr* param, int* cbparam) 
 	{
-		if (md != null)
+		if (onAfterUnlockAll != null)
 		{
 			CbfilterAfterUnlockAllEventArgs e = cbfilterAfterUnlockAllEventArgsPool.Take();e.Charset = obj.GetCharset();
 			e._FileName = useUTF8() ? Marshal.PtrToStringAnsi(param[0]) : Marshal.PtrToStringUni(param[0]);
@@ -472,9 +472,9 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			e._ResultCode = (int) param[4];
 			try{
 				if (invoker != null && invoker != SynchronizationContext.Current)
-					InvokeEvent(md, e);
+					InvokeEvent(onAfterUnlockAll, e);
 				else
-					md(this, e);
+					onAfterUnlockAll(this, e);
 			}catch(Exception ex) {
 				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterUnlockAll event handler: " + ex.Message);
 				ReportEventError(ee);
