@@ -1,5 +1,5 @@
 using PlatformChecks = cbf220__QA.PlatformDetector;
-using RegistryException = cbf220X.oT;
+using RegistryException = cbf220X.FilterException;
 using System;
 using System.Runtime.InteropServices;
 namespace CbfFilter {

@@ -7,8 +7,8 @@ using System.Collections.Generic;
 using System.Threading;
 using cbf220__QA;
 using NativeEventSink = CbfFilter.NativeEventSink;
-using IMonitorEvents = cbf220X.oU;
-using FilterException = cbf220X.oT;
+using IMonitorEvents = cbf220X.IMonitorEvents;
+using FilterException = cbf220X.FilterException;
 
 namespace cbf220X {
 	/// <summary>
@@ -16,7 +16,7 @@ namespace cbf220X {
 	/// GCHandle to itself and the callback delegate, and releases them through Dispose or the
 	/// finalizer.
 	/// </summary>
-	unsafe internal class ov : IDisposable {
+	unsafe internal class FilterMonitor : IDisposable {
 		/// <summary>
 		/// The delegate types mirror the native signatures. Several names share one native entry
 		/// point and differ only in how the return value or arguments are marshalled.
@@ -439,7 +439,7 @@ namespace cbf220X {
 		/// </summary>
 		public void SetEventError(FilterException error) {
 			if (error == null) SetEventErrorAndCode(handle, 0, null);
-			else SetEventErrorAndCode(handle, error._ye(), error._aL());
+			else SetEventErrorAndCode(handle, error.GetCode(), error.GetDescription());
 		}
 
 		/// <summary>
@@ -485,14 +485,14 @@ namespace cbf220X {
 		private MonitorFilterRules filterRules;
 		private MonitorPassthroughRules passthroughRules;
 
-		public ov(object sink, object owner, String key) {
+		public FilterMonitor(object sink, object owner, String key) {
 			// The generic library is probed first, and the result is handed to PlatformDetector.
 			// This runs before the branch below, which picks a set of bindings from what
 			// PlatformDetector reports.
-			if (PlatformDetector._4E()) PlatformDetector._IO(IsGenericLibraryAvailable() ? PlatformDetector.PlatformKind.En : PlatformDetector.PlatformKind.En_LIB);
+			if (PlatformDetector.NeedsDetection()) PlatformDetector.SetPlatform(IsGenericLibraryAvailable() ? PlatformDetector.PlatformKind.Generic : PlatformDetector.PlatformKind.Default);
 			// Every native entry point is rebound on each construction. The delegates are static,
 			// so the most recent instance decides the bindings that all instances use.
-			if (PlatformDetector._is()) {
+			if (PlatformDetector.IsLinux()) {
 				CreateMonitor = CreateMonitorLinux;
 				DestroyMonitor = DestroyMonitorLinux;
 				CheckIndex = CheckIndexLinux;
@@ -523,7 +523,7 @@ namespace cbf220X {
 				GetEventError = GetEventErrorLinux;
 				SetEventErrorAndCode = SetEventErrorAndCodeLinux;
 			}
-			else if (PlatformDetector._ae()) {
+			else if (PlatformDetector.IsGeneric()) {
 				CreateMonitor = CreateMonitorGeneric;
 				DestroyMonitor = DestroyMonitorGeneric;
 				CheckIndex = CheckIndexGeneric;
@@ -554,7 +554,7 @@ namespace cbf220X {
 				GetEventError = GetEventErrorGeneric;
 				SetEventErrorAndCode = SetEventErrorAndCodeGeneric;
 			}
-			else if (PlatformDetector._8r()) {
+			else if (PlatformDetector.IsMac()) {
 				CreateMonitor = CreateMonitorMac;
 				DestroyMonitor = DestroyMonitorMac;
 				CheckIndex = CheckIndexMac;
@@ -585,7 +585,7 @@ namespace cbf220X {
 				GetEventError = GetEventErrorMac;
 				SetEventErrorAndCode = SetEventErrorAndCodeMac;
 			}
-			else if (PlatformDetector._zC()) {
+			else if (PlatformDetector.IsStaticLink()) {
 				CreateMonitor = CreateMonitorInternal;
 				DestroyMonitor = DestroyMonitorInternal;
 				CheckIndex = CheckIndexInternal;
@@ -669,11 +669,11 @@ namespace cbf220X {
 		/// The finalizer only frees native resources. It passes false because managed objects may
 		/// already have been collected.
 		/// </summary>
-		~ov() {
+		~FilterMonitor() {
 			ReleaseHandle(false);
 		}
 
-		static ov() {
+		static FilterMonitor() {
 		}
 		private static bool? notWindows;
 		/// <summary>
@@ -733,7 +733,7 @@ namespace cbf220X {
 		internal static unsafe int HandleCallback(nint context, int eventId, int paramCount, nint *args, int *sizes) {
 			// Casting the context back to a GCHandle only works because the constructor passed the
 			// GCHandle itself as the context pointer.
-			ov monitor = (ov) ((GCHandle) context).Target;
+			FilterMonitor monitor = (FilterMonitor) ((GCHandle) context).Target;
 			// When the monitor has been collected or has no event handler, the callback returns 0
 			// without touching the args or sizes arrays.
 			if (monitor == null || monitor.eventSink == null) return 0;

@@ -4,45 +4,40 @@ using System.Threading;
 namespace cbf220X
 {
     /// <summary>
-    /// The error a core raises: a code and a description. The v22 monitor core names it FilterException
-    /// (its code through _ye(), its text through _aL()); the public classes read s() and M().
+    /// The error a core raises: a code and a description.
     /// </summary>
-    internal class oT : Exception
+    internal class FilterException : Exception
     {
         private readonly int code;
 
-        public oT(int code, string message) : base(message)
+        public FilterException(int code, string message) : base(message)
         {
             this.code = code;
         }
 
-        public oT(Exception inner, int code, string message) : base(message, inner)
+        public FilterException(Exception inner, int code, string message) : base(message, inner)
         {
             this.code = code;
         }
 
-        public int s() => code;
-        public string M() => Message;
-        public int _ye() => code;
-        public string _aL() => Message;
         public int GetCode() => code;
         public string GetDescription() => Message;
     }
 
     /// <summary>The 40 events of the v22 monitor, the same set the v24 volume interface has less BypassIORequest.</summary>
-    internal interface oU : CbfFilter.IVolumeFilterEvents
+    internal interface IMonitorEvents : CbfFilter.IVolumeFilterEvents
     {
     }
 
     /// <summary>The 103 events of the v22 filter, the same set the v24 file system interface has less BypassIORequest.</summary>
-    internal interface oX : CbfFilter.IFileSystemEvents
+    internal interface IFilterEvents : CbfFilter.IFileSystemEvents
     {
     }
 
     /// <summary>Waits on an object's monitor while an event that was handed to another thread runs.</summary>
-    internal static class om
+    internal static class NativeSyncHelper
     {
-        public static void m(object sync, int milliseconds)
+        public static void Wait(object sync, int milliseconds)
         {
             lock (sync)
             {

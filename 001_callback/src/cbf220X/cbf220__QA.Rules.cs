@@ -7,9 +7,9 @@ namespace cbf220__QA
     /// <summary>The v22 monitor core's filter rules: the count is property 3, the nine fields of a rule are properties 4 to 12.</summary>
     internal class MonitorFilterRules : IFileRuleListHelper
     {
-        private readonly ov core;
+        private readonly FilterMonitor core;
 
-        public MonitorFilterRules(ov core)
+        public MonitorFilterRules(FilterMonitor core)
         {
             this.core = core;
         }
@@ -64,9 +64,9 @@ namespace cbf220__QA
     /// <summary>The v22 monitor core's passthrough rules: the count is property 14, the nine fields of a rule are properties 15 to 23.</summary>
     internal class MonitorPassthroughRules : IFileRuleListHelper
     {
-        private readonly ov core;
+        private readonly FilterMonitor core;
 
-        public MonitorPassthroughRules(ov core)
+        public MonitorPassthroughRules(FilterMonitor core)
         {
             this.core = core;
         }

@@ -4,12 +4,11 @@ namespace cbf220__QA
 {
     /// <summary>
     /// Decides once per process which set of native bindings the v22 cores use. The generic (unversioned)
-    /// library wins where it can be loaded; otherwise the operating system decides. The monitor and filter
-    /// cores call it by the short names, the filter's native stream by the readable ones.
+    /// library wins where it can be loaded; otherwise the operating system decides.
     /// </summary>
     internal static class PlatformDetector
     {
-        internal enum PlatformKind { Default, Generic, En = Generic, En_LIB = Default }
+        internal enum PlatformKind { Default, Generic }
 
         private static PlatformKind? kind;
 
@@ -19,12 +18,5 @@ namespace cbf220__QA
         public static bool IsLinux() => !IsGeneric() && RuntimeInformation.IsOSPlatform(OSPlatform.Linux);
         public static bool IsMac() => !IsGeneric() && RuntimeInformation.IsOSPlatform(OSPlatform.OSX);
         public static bool IsStaticLink() => !IsGeneric() && System.OperatingSystem.IsIOS();
-
-        public static bool _4E() => NeedsDetection();
-        public static void _IO(PlatformKind value) => SetPlatform(value);
-        public static bool _ae() => IsGeneric();
-        public static bool _is() => IsLinux();
-        public static bool _8r() => IsMac();
-        public static bool _zC() => IsStaticLink();
     }
 }

@@ -6,8 +6,8 @@ using System.Text;
 using System.Threading;
 using cbf220__QA;
 using EventSink = CbfFilter.NativeEventSink;
-using IFilterEvents = cbf220X.oX;
-using FilterException = cbf220X.oT;
+using IFilterEvents = cbf220X.IFilterEvents;
+using FilterException = cbf220X.FilterException;
 using FilterObject = CbfFilter.DefaultNativeStreamHandle;
 
 namespace App.RecordLists {
@@ -496,10 +496,10 @@ namespace App.RecordLists {
 		public unsafe FilterHandle(object eventTarget, object context, string runtimeKey) {
 			// The first construction decides the platform kind. It probes whether the generic
 			// library can be loaded.
-			if (PlatformDetector._4E()) PlatformDetector._IO(IsGenericLibraryAvailable() ? PlatformDetector.PlatformKind.En : PlatformDetector.PlatformKind.En_LIB);
+			if (PlatformDetector.NeedsDetection()) PlatformDetector.SetPlatform(IsGenericLibraryAvailable() ? PlatformDetector.PlatformKind.Generic : PlatformDetector.PlatformKind.Default);
 			// The Linux, generic, macOS and statically linked ("__Internal") sets are tried in
 			// turn; any other platform uses the Windows library.
-			if (PlatformDetector._is()) {
+			if (PlatformDetector.IsLinux()) {
 				CreateFilter = LinuxCreate;
 				DestroyFilter = LinuxDestroy;
 				CheckIndex = LinuxCheckIndex;
@@ -526,7 +526,7 @@ namespace App.RecordLists {
 				GetEventErrorCode = LinuxGetEventErrorCode;
 				GetEventError = LinuxGetEventError;
 				SetErrorHandler = LinuxSetEventErrorAndCode;
-			} else if (PlatformDetector._ae()) {
+			} else if (PlatformDetector.IsGeneric()) {
 				CreateFilter = GenericCreate;
 				DestroyFilter = GenericDestroy;
 				CheckIndex = GenericCheckIndex;
@@ -553,7 +553,7 @@ namespace App.RecordLists {
 				GetEventErrorCode = GenericGetEventErrorCode;
 				GetEventError = GenericGetEventError;
 				SetErrorHandler = GenericSetEventErrorAndCode;
-			} else if (PlatformDetector._8r()) {
+			} else if (PlatformDetector.IsMac()) {
 				CreateFilter = MacCreate;
 				DestroyFilter = MacDestroy;
 				CheckIndex = MacCheckIndex;
@@ -580,7 +580,7 @@ namespace App.RecordLists {
 				GetEventErrorCode = MacGetEventErrorCode;
 				GetEventError = MacGetEventError;
 				SetErrorHandler = MacSetEventErrorAndCode;
-			} else if (PlatformDetector._zC()) {
+			} else if (PlatformDetector.IsStaticLink()) {
 				CreateFilter = IosCreate;
 				DestroyFilter = IosDestroy;
 				CheckIndex = IosCheckIndex;

@@ -870,7 +870,7 @@ namespace callback.CydaVik {
     }
   }
 
-  public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
+  public partial class Cbfilter : System.ComponentModel.Component, cbf220X.IFilterEvents {
     /// <summary>
     /// Handler types for the filter component. Each takes the sender and its own Cbfilter
     /// event-args type, so a handler written for one event cannot be attached to another.
@@ -929,6 +929,6 @@ namespace callback.CydaVik {
     public override void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) {
       base.GetObjectData(info, context);
     }
-    internal CydaVikCbmonitorException(cbf220X.oT e) : base(e) {}
+    internal CydaVikCbmonitorException(cbf220X.FilterException e) : base(e) {}
   }
 }

@@ -6,7 +6,7 @@ using cbf220X;
 
 namespace callback.CydaVik
 {
-public partial class Cbfilter : System.ComponentModel.Component, oX
+public partial class Cbfilter : System.ComponentModel.Component, IFilterEvents
 {
 	private App.RecordLists.FilterHandle obj;
 	private OnAfterCanFileBeDeletedHandler onAfterCanFileBeDeleted;
@@ -245,7 +245,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			obj.SetProcessFailedRequests(false);
 			obj.SetSerializeEvents(0);
 			obj.SetTag(0L);
-		} catch (cbf220X.oT e) {
+		} catch (cbf220X.FilterException e) {
 			throw new CydaVikCbfilterException(e);
 		}
 	}
@@ -353,7 +353,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 				else
 					onAfterCanFileBeDeleted(this, e);
 			}catch(Exception ex) {
-				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterCanFileBeDeleted event handler: " + ex.Message);
+				cbf220X.FilterException ee = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterCanFileBeDeleted event handler: " + ex.Message);
 				ReportEventError(ee);
 				obj.SetEventError(ee);
 			}
@@ -392,7 +392,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 				else
 					onAfterCleanupFile(this, e);
 			}catch(Exception ex) {
-				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterCleanupFile event handler: " + ex.Message);
+				cbf220X.FilterException ee = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterCleanupFile event handler: " + ex.Message);
 				ReportEventError(ee);
 				obj.SetEventError(ee);
 			}
@@ -431,7 +431,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 				else
 					onAfterCloseEnumeration(this, e);
 			}catch(Exception ex) {
-				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterCloseEnumeration event handler: " + ex.Message);
+				cbf220X.FilterException ee = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterCloseEnumeration event handler: " + ex.Message);
 				ReportEventError(ee);
 				obj.SetEventError(ee);
 			}
@@ -467,7 +467,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 				else
 					onAfterCloseFile(this, e);
 			}catch(Exception ex) {
-				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterCloseFile event handler: " + ex.Message);
+				cbf220X.FilterException ee = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterCloseFile event handler: " + ex.Message);
 				ReportEventError(ee);
 				obj.SetEventError(ee);
 			}
@@ -516,7 +516,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 				else
 					onAfterCreateFile(this, e);
 			}catch(Exception ex) {
-				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterCreateFile event handler: " + ex.Message);
+				cbf220X.FilterException ee = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterCreateFile event handler: " + ex.Message);
 				ReportEventError(ee);
 				obj.SetEventError(ee);
 			}
@@ -557,7 +557,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 				else
 					onAfterCreateHardLink(this, e);
 			}catch(Exception ex) {
-				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterCreateHardLink event handler: " + ex.Message);
+				cbf220X.FilterException ee = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterCreateHardLink event handler: " + ex.Message);
 				ReportEventError(ee);
 				obj.SetEventError(ee);
 			}
@@ -597,7 +597,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 				else
 					onAfterDeleteFile(this, e);
 			}catch(Exception ex) {
-				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterDeleteFile event handler: " + ex.Message);
+				cbf220X.FilterException ee = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterDeleteFile event handler: " + ex.Message);
 				ReportEventError(ee);
 				obj.SetEventError(ee);
 			}
@@ -638,7 +638,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 				else
 					onAfterDeleteReparsePoint(this, e);
 			}catch(Exception ex) {
-				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterDeleteReparsePoint event handler: " + ex.Message);
+				cbf220X.FilterException ee = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterDeleteReparsePoint event handler: " + ex.Message);
 				ReportEventError(ee);
 				obj.SetEventError(ee);
 			}
@@ -695,7 +695,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 				else
 					onAfterEnumerateDirectory(this, e);
 			}catch(Exception ex) {
-				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterEnumerateDirectory event handler: " + ex.Message);
+				cbf220X.FilterException ee = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterEnumerateDirectory event handler: " + ex.Message);
 				ReportEventError(ee);
 				obj.SetEventError(ee);
 			}
@@ -743,7 +743,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 				else
 					onAfterFilterAttachToVolume(this, e);
 			}catch(Exception ex) {
-				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterFilterAttachToVolume event handler: " + ex.Message);
+				cbf220X.FilterException ee = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterFilterAttachToVolume event handler: " + ex.Message);
 				ReportEventError(ee);
 				obj.SetEventError(ee);
 			}
@@ -777,7 +777,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 				else
 					onAfterFilterDetachFromVolume(this, e);
 			}catch(Exception ex) {
-				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterFilterDetachFromVolume event handler: " + ex.Message);
+				cbf220X.FilterException ee = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterFilterDetachFromVolume event handler: " + ex.Message);
 				ReportEventError(ee);
 				obj.SetEventError(ee);
 			}
@@ -821,7 +821,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 				else
 					onAfterFsctl(this, e);
 			}catch(Exception ex) {
-				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterFsctl event handler: " + ex.Message);
+				cbf220X.FilterException ee = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterFsctl event handler: " + ex.Message);
 				ReportEventError(ee);
 				obj.SetEventError(ee);
 			}
@@ -866,7 +866,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 				else
 					onAfterGetFileSecurity(this, e);
 			}catch(Exception ex) {
-				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterGetFileSecurity event handler: " + ex.Message);
+				cbf220X.FilterException ee = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterGetFileSecurity event handler: " + ex.Message);
 				ReportEventError(ee);
 				obj.SetEventError(ee);
 			}
@@ -909,7 +909,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 				else
 					onAfterGetFileSizes(this, e);
 			}catch(Exception ex) {
-				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterGetFileSizes event handler: " + ex.Message);
+				cbf220X.FilterException ee = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterGetFileSizes event handler: " + ex.Message);
 				ReportEventError(ee);
 				obj.SetEventError(ee);
 			}
@@ -955,7 +955,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 				else
 					onAfterGetReparsePoint(this, e);
 			}catch(Exception ex) {
-				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterGetReparsePoint event handler: " + ex.Message);
+				cbf220X.FilterException ee = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterGetReparsePoint event handler: " + ex.Message);
 				ReportEventError(ee);
 				obj.SetEventError(ee);
 			}
@@ -1004,7 +1004,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 				else
 					onAfterIoctl(this, e);
 			}catch(Exception ex) {
-				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterIoctl event handler: " + ex.Message);
+				cbf220X.FilterException ee = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterIoctl event handler: " + ex.Message);
 				ReportEventError(ee);
 				obj.SetEventError(ee);
 			}
@@ -1050,7 +1050,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 				else
 					onAfterLock(this, e);
 			}catch(Exception ex) {
-				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterLock event handler: " + ex.Message);
+				cbf220X.FilterException ee = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterLock event handler: " + ex.Message);
 				ReportEventError(ee);
 				obj.SetEventError(ee);
 			}
@@ -1100,7 +1100,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 				else
 					onAfterOpenFile(this, e);
 			}catch(Exception ex) {
-				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterOpenFile event handler: " + ex.Message);
+				cbf220X.FilterException ee = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterOpenFile event handler: " + ex.Message);
 				ReportEventError(ee);
 				obj.SetEventError(ee);
 			}
@@ -1148,7 +1148,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 				else
 					onAfterQueryEa(this, e);
 			}catch(Exception ex) {
-				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterQueryEa event handler: " + ex.Message);
+				cbf220X.FilterException ee = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterQueryEa event handler: " + ex.Message);
 				ReportEventError(ee);
 				obj.SetEventError(ee);
 			}
@@ -1193,7 +1193,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 				else
 					onAfterQueryFileInfo(this, e);
 			}catch(Exception ex) {
-				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterQueryFileInfo event handler: " + ex.Message);
+				cbf220X.FilterException ee = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterQueryFileInfo event handler: " + ex.Message);
 				ReportEventError(ee);
 				obj.SetEventError(ee);
 			}

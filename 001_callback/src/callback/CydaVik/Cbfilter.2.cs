@@ -2,7 +2,7 @@ using System;
 
 namespace callback.CydaVik
 {
-  public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX
+  public partial class Cbfilter : System.ComponentModel.Component, cbf220X.IFilterEvents
   {
 
     [System.ComponentModel.Description("This event fires after all locked byte ranges in a file, associated with a particular key, are unlocked.")]
@@ -40,7 +40,7 @@ namespace callback.CydaVik
             InvokeEvent(onAfterUnlockAllByKey, e);
           } else onAfterUnlockAllByKey(this, e);
         } catch (System.Exception ex) {
-          cbf220X.oT le = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterUnlockAllByKey event handler: " + ex.Message);
+          cbf220X.FilterException le = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterUnlockAllByKey event handler: " + ex.Message);
           this.ReportEventError(le);
           obj.SetEventError(le);
         }
@@ -83,7 +83,7 @@ namespace callback.CydaVik
             InvokeEvent(onAfterUnlockSingle, e);
           } else onAfterUnlockSingle(this, e);
         } catch (System.Exception ex) {
-          cbf220X.oT le = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterUnlockSingle event handler: " + ex.Message);
+          cbf220X.FilterException le = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterUnlockSingle event handler: " + ex.Message);
           this.ReportEventError(le);
           obj.SetEventError(le);
         }
@@ -128,7 +128,7 @@ namespace callback.CydaVik
             InvokeEvent(onAfterWriteFile, e);
           } else onAfterWriteFile(this, e);
         } catch (System.Exception ex) {
-          cbf220X.oT le = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterWriteFile event handler: " + ex.Message);
+          cbf220X.FilterException le = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterWriteFile event handler: " + ex.Message);
           this.ReportEventError(le);
           obj.SetEventError(le);
         }
@@ -168,7 +168,7 @@ namespace callback.CydaVik
             InvokeEvent(onBeforeCanFileBeDeleted, e);
           } else onBeforeCanFileBeDeleted(this, e);
         } catch (System.Exception ex) {
-          cbf220X.oT le = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeCanFileBeDeleted event handler: " + ex.Message);
+          cbf220X.FilterException le = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the BeforeCanFileBeDeleted event handler: " + ex.Message);
           this.ReportEventError(le);
           obj.SetEventError(le);
         }
@@ -203,7 +203,7 @@ namespace callback.CydaVik
             InvokeEvent(onBeforeCleanupFile, e);
           } else onBeforeCleanupFile(this, e);
         } catch (System.Exception ex) {
-          cbf220X.oT le = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeCleanupFile event handler: " + ex.Message);
+          cbf220X.FilterException le = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the BeforeCleanupFile event handler: " + ex.Message);
           this.ReportEventError(le);
           obj.SetEventError(le);
         }
@@ -235,7 +235,7 @@ namespace callback.CydaVik
             InvokeEvent(onBeforeCloseFile, e);
           } else onBeforeCloseFile(this, e);
         } catch (System.Exception ex) {
-          cbf220X.oT le = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeCloseFile event handler: " + ex.Message);
+          cbf220X.FilterException le = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the BeforeCloseFile event handler: " + ex.Message);
           this.ReportEventError(le);
           obj.SetEventError(le);
         }
@@ -281,7 +281,7 @@ namespace callback.CydaVik
             InvokeEvent(onBeforeCreateFile, e);
           } else onBeforeCreateFile(this, e);
         } catch (System.Exception ex) {
-          cbf220X.oT le = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeCreateFile event handler: " + ex.Message);
+          cbf220X.FilterException le = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the BeforeCreateFile event handler: " + ex.Message);
           this.ReportEventError(le);
           obj.SetEventError(le);
         }
@@ -330,7 +330,7 @@ namespace callback.CydaVik
             InvokeEvent(onBeforeCreateHardLink, e);
           } else onBeforeCreateHardLink(this, e);
         } catch (System.Exception ex) {
-          cbf220X.oT le = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeCreateHardLink event handler: " + ex.Message);
+          cbf220X.FilterException le = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the BeforeCreateHardLink event handler: " + ex.Message);
           this.ReportEventError(le);
           obj.SetEventError(le);
         }
@@ -367,7 +367,7 @@ namespace callback.CydaVik
             InvokeEvent(onBeforeDeleteFile, e);
           } else onBeforeDeleteFile(this, e);
         } catch (System.Exception ex) {
-          cbf220X.oT le = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeDeleteFile event handler: " + ex.Message);
+          cbf220X.FilterException le = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the BeforeDeleteFile event handler: " + ex.Message);
           this.ReportEventError(le);
           obj.SetEventError(le);
         }
@@ -405,7 +405,7 @@ namespace callback.CydaVik
             InvokeEvent(onBeforeDeleteReparsePoint, e);
           } else onBeforeDeleteReparsePoint(this, e);
         } catch (System.Exception ex) {
-          cbf220X.oT le = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeDeleteReparsePoint event handler: " + ex.Message);
+          cbf220X.FilterException le = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the BeforeDeleteReparsePoint event handler: " + ex.Message);
           this.ReportEventError(le);
           obj.SetEventError(le);
         }

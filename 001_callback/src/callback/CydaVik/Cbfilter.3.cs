@@ -1,7 +1,7 @@
 namespace callback.CydaVik {
 using cbf220X;
-using ICbf = cbf220X.oX;
-using CBFilterException = cbf220X.oT;
+using ICbf = cbf220X.IFilterEvents;
+using CBFilterException = cbf220X.FilterException;
 using System;
 using System.Runtime.InteropServices;
 using System.ComponentModel;

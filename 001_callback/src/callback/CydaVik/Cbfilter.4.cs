@@ -1,7 +1,7 @@
 using cbf220X;
 namespace callback.CydaVik
 {
-  public partial class Cbfilter : System.ComponentModel.Component, oX
+  public partial class Cbfilter : System.ComponentModel.Component, IFilterEvents
   {
     #region BeforeQueryFileInfoEvent
 
@@ -93,7 +93,7 @@ namespace callback.CydaVik
       {
         // The wrapped error carries code -1 and the handler's message. It is both reported and
         // handed to obj.SetEventError, and the request is not aborted here.
-        cbf220X.oT ex2 = new cbf220X.oT( ex , -1 ,
+        cbf220X.FilterException ex2 = new cbf220X.FilterException( ex , -1 ,
           "An unhandled error occurred in the BeforeQueryFileInfo event handler: " + ex.Message);
         ReportEventError(ex2);
         obj.SetEventError(ex2);
@@ -188,7 +188,7 @@ namespace callback.CydaVik
       }
       catch(System.Exception ex)
       {
-        cbf220X.oT ex2 = new cbf220X.oT( ex , -1 ,
+        cbf220X.FilterException ex2 = new cbf220X.FilterException( ex , -1 ,
           "An unhandled error occurred in the BeforeReadFile event handler: " + ex.Message);
         ReportEventError(ex2);
         obj.SetEventError(ex2);
@@ -271,7 +271,7 @@ namespace callback.CydaVik
       }
       catch(System.Exception ex)
       {
-        cbf220X.oT ex2 = new cbf220X.oT( ex , -1 ,
+        cbf220X.FilterException ex2 = new cbf220X.FilterException( ex , -1 ,
           "An unhandled error occurred in the BeforeRenameOrMoveFile event handler: " + ex.Message);
         ReportEventError(ex2);
         obj.SetEventError(ex2);
@@ -351,7 +351,7 @@ namespace callback.CydaVik
       }
       catch(System.Exception ex)
       {
-        cbf220X.oT ex2 = new cbf220X.oT( ex , -1 ,
+        cbf220X.FilterException ex2 = new cbf220X.FilterException( ex , -1 ,
           "An unhandled error occurred in the BeforeSetAllocationSize event handler: " + ex.Message);
         ReportEventError(ex2);
         obj.SetEventError(ex2);
@@ -433,7 +433,7 @@ namespace callback.CydaVik
       }
       catch(System.Exception ex)
       {
-        cbf220X.oT ex2 = new cbf220X.oT( ex , -1 ,
+        cbf220X.FilterException ex2 = new cbf220X.FilterException( ex , -1 ,
           "An unhandled error occurred in the BeforeSetEa event handler: " + ex.Message);
         ReportEventError(ex2);
         obj.SetEventError(ex2);
@@ -519,7 +519,7 @@ namespace callback.CydaVik
       }
       catch(System.Exception ex)
       {
-        cbf220X.oT ex2 = new cbf220X.oT( ex , -1 ,
+        cbf220X.FilterException ex2 = new cbf220X.FilterException( ex , -1 ,
           "An unhandled error occurred in the BeforeSetFileAttributes event handler: " + ex.Message);
         ReportEventError(ex2);
         obj.SetEventError(ex2);
@@ -610,7 +610,7 @@ namespace callback.CydaVik
       }
       catch(System.Exception ex)
       {
-        cbf220X.oT ex2 = new cbf220X.oT( ex , -1 ,
+        cbf220X.FilterException ex2 = new cbf220X.FilterException( ex , -1 ,
           "An unhandled error occurred in the BeforeSetFileInfo event handler: " + ex.Message);
         ReportEventError(ex2);
         obj.SetEventError(ex2);
@@ -694,7 +694,7 @@ namespace callback.CydaVik
       }
       catch(System.Exception ex)
       {
-        cbf220X.oT ex2 = new cbf220X.oT( ex , -1 ,
+        cbf220X.FilterException ex2 = new cbf220X.FilterException( ex , -1 ,
           "An unhandled error occurred in the BeforeSetFileSecurity event handler: " + ex.Message);
         ReportEventError(ex2);
         obj.SetEventError(ex2);
@@ -772,7 +772,7 @@ namespace callback.CydaVik
       }
       catch(System.Exception ex)
       {
-        cbf220X.oT ex2 = new cbf220X.oT( ex , -1 ,
+        cbf220X.FilterException ex2 = new cbf220X.FilterException( ex , -1 ,
           "An unhandled error occurred in the BeforeSetFileSize event handler: " + ex.Message);
         ReportEventError(ex2);
         obj.SetEventError(ex2);

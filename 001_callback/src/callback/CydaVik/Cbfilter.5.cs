@@ -12,7 +12,7 @@ namespace callback.CydaVik
 /// <summary>
 ///The Cbfilter class allows subscribing to and manipulating file saving and opening operations.
 /// </summary>
-public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
+public partial class Cbfilter : System.ComponentModel.Component, cbf220X.IFilterEvents {
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
 public unsafe void FireBeforeSetReparsePoint(int cparam, IntPtr* param, int* cbparam) {
@@ -46,7 +46,7 @@ public unsafe void FireBeforeSetReparsePoint(int cparam, IntPtr* param, int* cbp
 				InvokeEvent(onBeforeSetReparsePoint, e);
 			} else onBeforeSetReparsePoint(this, e);
 		} catch (Exception ex) {
-			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeSetReparsePoint event handler: " + ex.Message);
+			cbf220X.FilterException exc = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the BeforeSetReparsePoint event handler: " + ex.Message);
 			ReportEventError(exc);
 			obj.SetEventError(exc);
 		}
@@ -113,7 +113,7 @@ public unsafe void FireBeforeUnlockAll(int cparam, IntPtr* param, int* cbparam) 
 				InvokeEvent(onBeforeUnlockAll, e);
 			} else onBeforeUnlockAll(this, e);
 		} catch (Exception ex) {
-			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeUnlockAll event handler: " + ex.Message);
+			cbf220X.FilterException exc = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the BeforeUnlockAll event handler: " + ex.Message);
 			// ReportEventError runs before obj.SetEventError, the same order used in every event except
 			// Error.
 			ReportEventError(exc);
@@ -176,7 +176,7 @@ public unsafe void FireBeforeUnlockAllByKey(int cparam, IntPtr* param, int* cbpa
 				InvokeEvent(onBeforeUnlockAllByKey, e);
 			} else onBeforeUnlockAllByKey(this, e);
 		} catch (Exception ex) {
-			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeUnlockAllByKey event handler: " + ex.Message);
+			cbf220X.FilterException exc = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the BeforeUnlockAllByKey event handler: " + ex.Message);
 			ReportEventError(exc);
 			obj.SetEventError(exc);
 		}
@@ -239,7 +239,7 @@ public unsafe void FireBeforeUnlockSingle(int cparam, IntPtr* param, int* cbpara
 				InvokeEvent(onBeforeUnlockSingle, e);
 			} else onBeforeUnlockSingle(this, e);
 		} catch (Exception ex) {
-			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeUnlockSingle event handler: " + ex.Message);
+			cbf220X.FilterException exc = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the BeforeUnlockSingle event handler: " + ex.Message);
 			ReportEventError(exc);
 			obj.SetEventError(exc);
 		}
@@ -309,7 +309,7 @@ public unsafe void FireBeforeWriteFile(int cparam, IntPtr* param, int* cbparam) 
 				InvokeEvent(onBeforeWriteFile, e);
 			} else onBeforeWriteFile(this, e);
 		} catch (Exception ex) {
-			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeWriteFile event handler: " + ex.Message);
+			cbf220X.FilterException exc = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the BeforeWriteFile event handler: " + ex.Message);
 			ReportEventError(exc);
 			obj.SetEventError(exc);
 		}
@@ -368,7 +368,7 @@ public unsafe void FireCleanupContext(int cparam, IntPtr* param, int* cbparam) {
 				InvokeEvent(onCleanupContext, e);
 			} else onCleanupContext(this, e);
 		} catch (Exception ex) {
-			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the CleanupContext event handler: " + ex.Message);
+			cbf220X.FilterException exc = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the CleanupContext event handler: " + ex.Message);
 			ReportEventError(exc);
 			obj.SetEventError(exc);
 		}
@@ -423,7 +423,7 @@ public unsafe void FireError(int cparam, IntPtr* param, int* cbparam) {
 				InvokeEvent(onError, e);
 			} else onError(this, e);
 		} catch (Exception ex) {
-			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the Error event handler: " + ex.Message);
+			cbf220X.FilterException exc = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the Error event handler: " + ex.Message);
 			obj.SetEventError(exc);
 		}
 
@@ -472,7 +472,7 @@ public unsafe void FireFilterStart(int cparam, IntPtr* param, int* cbparam) {
 				InvokeEvent(onFilterStart, e);
 			} else onFilterStart(this, e);
 		} catch (Exception ex) {
-			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the FilterStart event handler: " + ex.Message);
+			cbf220X.FilterException exc = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the FilterStart event handler: " + ex.Message);
 			ReportEventError(exc);
 			obj.SetEventError(exc);
 		}
@@ -523,7 +523,7 @@ public unsafe void FireFilterStop(int cparam, IntPtr* param, int* cbparam) {
 				InvokeEvent(onFilterStop, e);
 			} else onFilterStop(this, e);
 		} catch (Exception ex) {
-			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the FilterStop event handler: " + ex.Message);
+			cbf220X.FilterException exc = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the FilterStop event handler: " + ex.Message);
 			ReportEventError(exc);
 			obj.SetEventError(exc);
 		}
@@ -581,7 +581,7 @@ public unsafe void FireNotifyCanFileBeDeleted(int cparam, IntPtr* param, int* cb
 				InvokeEvent(onNotifyCanFileBeDeleted, e);
 			} else onNotifyCanFileBeDeleted(this, e);
 		} catch (Exception ex) {
-			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyCanFileBeDeleted event handler: " + ex.Message);
+			cbf220X.FilterException exc = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyCanFileBeDeleted event handler: " + ex.Message);
 			ReportEventError(exc);
 			obj.SetEventError(exc);
 		}
@@ -635,7 +635,7 @@ public unsafe void FireNotifyCleanupFile(int cparam, IntPtr* param, int* cbparam
 				InvokeEvent(onNotifyCleanupFile, e);
 			} else onNotifyCleanupFile(this, e);
 		} catch (Exception ex) {
-			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyCleanupFile event handler: " + ex.Message);
+			cbf220X.FilterException exc = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyCleanupFile event handler: " + ex.Message);
 			ReportEventError(exc);
 			obj.SetEventError(exc);
 		}
@@ -688,7 +688,7 @@ public unsafe void FireNotifyCloseFile(int cparam, IntPtr* param, int* cbparam) 
 				InvokeEvent(onNotifyCloseFile, e);
 			} else onNotifyCloseFile(this, e);
 		} catch (Exception ex) {
-			cbf220X.oT exc = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyCloseFile event handler: " + ex.Message);
+			cbf220X.FilterException exc = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyCloseFile event handler: " + ex.Message);
 			ReportEventError(exc);
 			obj.SetEventError(exc);
 		}

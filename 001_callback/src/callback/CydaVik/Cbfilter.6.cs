@@ -5,7 +5,7 @@ using cbf220X;
 using System.Runtime.InteropServices;
 
 
-  public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
+  public partial class Cbfilter : System.ComponentModel.Component, cbf220X.IFilterEvents {
 
     ///<summary>    <p>This event fires when a file or directory has been created.</p>
     ///    <p>CBFS Filter will notify you of a file or directory creation after it has been created.</p>
@@ -82,7 +82,7 @@ using System.Runtime.InteropServices;
             onNotifyCreateFile((object)this, e);
           }
         } catch (Exception ex) {
-          cbf220X.oT e2 = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyCreateFile event handler: " + ex.Message);
+          cbf220X.FilterException e2 = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyCreateFile event handler: " + ex.Message);
           ReportEventError(e2);
           obj.SetEventError(e2);
         }
@@ -146,7 +146,7 @@ using System.Runtime.InteropServices;
             onNotifyCreateHardLink((object)this, e);
           }
         } catch (Exception ex) {
-          cbf220X.oT e2 = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyCreateHardLink event handler: " + ex.Message);
+          cbf220X.FilterException e2 = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyCreateHardLink event handler: " + ex.Message);
           ReportEventError(e2);
           obj.SetEventError(e2);
         }
@@ -202,7 +202,7 @@ using System.Runtime.InteropServices;
             onNotifyDeleteFile((object)this, e);
           }
         } catch (Exception ex) {
-          cbf220X.oT e2 = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyDeleteFile event handler: " + ex.Message);
+          cbf220X.FilterException e2 = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyDeleteFile event handler: " + ex.Message);
           ReportEventError(e2);
           obj.SetEventError(e2);
         }
@@ -256,7 +256,7 @@ using System.Runtime.InteropServices;
             onNotifyDeleteReparsePoint((object)this, e);
           }
         } catch (Exception ex) {
-          cbf220X.oT e2 = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyDeleteReparsePoint event handler: " + ex.Message);
+          cbf220X.FilterException e2 = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyDeleteReparsePoint event handler: " + ex.Message);
           ReportEventError(e2);
           obj.SetEventError(e2);
         }
@@ -333,7 +333,7 @@ using System.Runtime.InteropServices;
             onNotifyEnumerateDirectory((object)this, e);
           }
         } catch (Exception ex) {
-          cbf220X.oT e2 = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyEnumerateDirectory event handler: " + ex.Message);
+          cbf220X.FilterException e2 = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyEnumerateDirectory event handler: " + ex.Message);
           ReportEventError(e2);
           obj.SetEventError(e2);
         }
@@ -390,7 +390,7 @@ using System.Runtime.InteropServices;
             onNotifyFilterAttachToVolume((object)this, e);
           }
         } catch (Exception ex) {
-          cbf220X.oT e2 = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyFilterAttachToVolume event handler: " + ex.Message);
+          cbf220X.FilterException e2 = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyFilterAttachToVolume event handler: " + ex.Message);
           ReportEventError(e2);
           obj.SetEventError(e2);
         }
@@ -443,7 +443,7 @@ using System.Runtime.InteropServices;
             onNotifyFilterDetachFromVolume((object)this, e);
           }
         } catch (Exception ex) {
-          cbf220X.oT e2 = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyFilterDetachFromVolume event handler: " + ex.Message);
+          cbf220X.FilterException e2 = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyFilterDetachFromVolume event handler: " + ex.Message);
           ReportEventError(e2);
           obj.SetEventError(e2);
         }
@@ -509,7 +509,7 @@ using System.Runtime.InteropServices;
             onNotifyFsctl((object)this, e);
           }
         } catch (Exception ex) {
-          cbf220X.oT e2 = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyFsctl event handler: " + ex.Message);
+          cbf220X.FilterException e2 = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyFsctl event handler: " + ex.Message);
           ReportEventError(e2);
           obj.SetEventError(e2);
         }
@@ -568,7 +568,7 @@ using System.Runtime.InteropServices;
             onNotifyGetFileSecurity((object)this, e);
           }
         } catch (Exception ex) {
-          cbf220X.oT e2 = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyGetFileSecurity event handler: " + ex.Message);
+          cbf220X.FilterException e2 = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyGetFileSecurity event handler: " + ex.Message);
           ReportEventError(e2);
           obj.SetEventError(e2);
         }
@@ -626,7 +626,7 @@ using System.Runtime.InteropServices;
             onNotifyGetFileSizes((object)this, e);
           }
         } catch (Exception ex) {
-          cbf220X.oT e2 = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyGetFileSizes event handler: " + ex.Message);
+          cbf220X.FilterException e2 = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyGetFileSizes event handler: " + ex.Message);
           ReportEventError(e2);
           obj.SetEventError(e2);
         }

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 
 namespace callback.CydaVik {
-public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
+public partial class Cbfilter : System.ComponentModel.Component, cbf220X.IFilterEvents {
 #region Public Events
 	/// <summary>Fired when reparse points are retrieved.</summary>
 	[EditorBrowsable(EditorBrowsableState.Never)]
@@ -33,7 +33,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 			catch (System.Exception box) {
 				// Handler exceptions are caught so they do not unwind into the native caller. They
 				// are wrapped with code -1, reported, and passed to obj.SetEventError.
-				cbf220X.oT pa = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifyGetReparsePoint event handler: " + box.Message);
+				cbf220X.FilterException pa = new cbf220X.FilterException(box, -1, "An unhandled error occurred in the NotifyGetReparsePoint event handler: " + box.Message);
 				ReportEventError(pa);
 				obj.SetEventError(pa);
 			}
@@ -111,7 +111,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 				else onNotifyIoctl(this, pan);
 			}
 			catch (System.Exception box) {
-				cbf220X.oT pa = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifyIoctl event handler: " + box.Message);
+				cbf220X.FilterException pa = new cbf220X.FilterException(box, -1, "An unhandled error occurred in the NotifyIoctl event handler: " + box.Message);
 				ReportEventError(pa);
 				obj.SetEventError(pa);
 			}
@@ -176,7 +176,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 				else onNotifyLock(this, pan);
 			}
 			catch (System.Exception box) {
-				cbf220X.oT pa = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifyLock event handler: " + box.Message);
+				cbf220X.FilterException pa = new cbf220X.FilterException(box, -1, "An unhandled error occurred in the NotifyLock event handler: " + box.Message);
 				ReportEventError(pa);
 				obj.SetEventError(pa);
 			}
@@ -241,7 +241,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 				else onNotifyOpenFile(this, pan);
 			}
 			catch (System.Exception box) {
-				cbf220X.oT pa = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifyOpenFile event handler: " + box.Message);
+				cbf220X.FilterException pa = new cbf220X.FilterException(box, -1, "An unhandled error occurred in the NotifyOpenFile event handler: " + box.Message);
 				ReportEventError(pa);
 				obj.SetEventError(pa);
 			}
@@ -307,7 +307,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 				else onNotifyQueryEa(this, pan);
 			}
 			catch (System.Exception box) {
-				cbf220X.oT pa = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifyQueryEa event handler: " + box.Message);
+				cbf220X.FilterException pa = new cbf220X.FilterException(box, -1, "An unhandled error occurred in the NotifyQueryEa event handler: " + box.Message);
 				ReportEventError(pa);
 				obj.SetEventError(pa);
 			}
@@ -367,7 +367,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 				else onNotifyQueryFileInfo(this, pan);
 			}
 			catch (System.Exception box) {
-				cbf220X.oT pa = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifyQueryFileInfo event handler: " + box.Message);
+				cbf220X.FilterException pa = new cbf220X.FilterException(box, -1, "An unhandled error occurred in the NotifyQueryFileInfo event handler: " + box.Message);
 				ReportEventError(pa);
 				obj.SetEventError(pa);
 			}
@@ -428,7 +428,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 				else onNotifyReadFile(this, pan);
 			}
 			catch (System.Exception box) {
-				cbf220X.oT pa = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifyReadFile event handler: " + box.Message);
+				cbf220X.FilterException pa = new cbf220X.FilterException(box, -1, "An unhandled error occurred in the NotifyReadFile event handler: " + box.Message);
 				ReportEventError(pa);
 				obj.SetEventError(pa);
 			}
@@ -486,7 +486,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 				else onNotifyRenameOrMoveFile(this, pan);
 			}
 			catch (System.Exception box) {
-				cbf220X.oT pa = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifyRenameOrMoveFile event handler: " + box.Message);
+				cbf220X.FilterException pa = new cbf220X.FilterException(box, -1, "An unhandled error occurred in the NotifyRenameOrMoveFile event handler: " + box.Message);
 				ReportEventError(pa);
 				obj.SetEventError(pa);
 			}
@@ -543,7 +543,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 				else onNotifySetAllocationSize(this, pan);
 			}
 			catch (System.Exception box) {
-				cbf220X.oT pa = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifySetAllocationSize event handler: " + box.Message);
+				cbf220X.FilterException pa = new cbf220X.FilterException(box, -1, "An unhandled error occurred in the NotifySetAllocationSize event handler: " + box.Message);
 				ReportEventError(pa);
 				obj.SetEventError(pa);
 			}
@@ -601,7 +601,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 				else onNotifySetEa(this, pan);
 			}
 			catch (System.Exception box) {
-				cbf220X.oT pa = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifySetEa event handler: " + box.Message);
+				cbf220X.FilterException pa = new cbf220X.FilterException(box, -1, "An unhandled error occurred in the NotifySetEa event handler: " + box.Message);
 				ReportEventError(pa);
 				obj.SetEventError(pa);
 			}
@@ -677,7 +677,7 @@ public partial class Cbfilter : System.ComponentModel.Component, cbf220X.oX {
 				else onNotifySetFileAttributes(this, pan);
 			}
 			catch (System.Exception box) {
-				cbf220X.oT pf = new cbf220X.oT(box, -1, "An unhandled error occurred in the NotifySetFileAttributes event handler: " + box.Message);
+				cbf220X.FilterException pf = new cbf220X.FilterException(box, -1, "An unhandled error occurred in the NotifySetFileAttributes event handler: " + box.Message);
 				ReportEventError(pf);
 				obj.SetEventError(pf);
 			}

@@ -9,7 +9,7 @@ namespace callback.CydaVik {
 
   // CBFilter Component
 
-  public partial class Cbfilter : System.ComponentModel.Component, oX {
+  public partial class Cbfilter : System.ComponentModel.Component, IFilterEvents {
 
     #region Properties
 
@@ -59,7 +59,7 @@ namespace callback.CydaVik {
           // A handler exception must not escape into the native caller. It is wrapped with code
           // -1, reported, and passed to obj.SetEventError, and the method then carries on to write back the
           // result code.
-          oT e = new oT(ex, -1, "An unhandled error occurred in the NotifySetFileInfo event handler: " + ex.Message);
+          FilterException e = new FilterException(ex, -1, "An unhandled error occurred in the NotifySetFileInfo event handler: " + ex.Message);
           ReportEventError(e);
           obj.SetEventError(e);
         }
@@ -102,7 +102,7 @@ namespace callback.CydaVik {
             onNotifySetFileSecurity(this, args);
         }
         catch (System.Exception ex) {
-          oT e = new oT(ex, -1, "An unhandled error occurred in the NotifySetFileSecurity event handler: " + ex.Message);
+          FilterException e = new FilterException(ex, -1, "An unhandled error occurred in the NotifySetFileSecurity event handler: " + ex.Message);
           ReportEventError(e);
           obj.SetEventError(e);
         }
@@ -139,7 +139,7 @@ namespace callback.CydaVik {
             onNotifySetFileSize(this, args);
         }
         catch (System.Exception ex) {
-          oT e = new oT(ex, -1, "An unhandled error occurred in the NotifySetFileSize event handler: " + ex.Message);
+          FilterException e = new FilterException(ex, -1, "An unhandled error occurred in the NotifySetFileSize event handler: " + ex.Message);
           ReportEventError(e);
           obj.SetEventError(e);
         }
@@ -176,7 +176,7 @@ namespace callback.CydaVik {
             onNotifySetReparsePoint(this, args);
         }
         catch (System.Exception ex) {
-          oT e = new oT(ex, -1, "An unhandled error occurred in the NotifySetReparsePoint event handler: " + ex.Message);
+          FilterException e = new FilterException(ex, -1, "An unhandled error occurred in the NotifySetReparsePoint event handler: " + ex.Message);
           ReportEventError(e);
           obj.SetEventError(e);
         }
@@ -210,7 +210,7 @@ namespace callback.CydaVik {
             onNotifyUnlockAll(this, args);
         }
         catch (System.Exception ex) {
-          oT e = new oT(ex, -1, "An unhandled error occurred in the NotifyUnlockAll event handler: " + ex.Message);
+          FilterException e = new FilterException(ex, -1, "An unhandled error occurred in the NotifyUnlockAll event handler: " + ex.Message);
           ReportEventError(e);
           obj.SetEventError(e);
         }
@@ -245,7 +245,7 @@ namespace callback.CydaVik {
             onNotifyUnlockAllByKey(this, args);
         }
         catch (System.Exception ex) {
-          oT e = new oT(ex, -1, "An unhandled error occurred in the NotifyUnlockAllByKey event handler: " + ex.Message);
+          FilterException e = new FilterException(ex, -1, "An unhandled error occurred in the NotifyUnlockAllByKey event handler: " + ex.Message);
           ReportEventError(e);
           obj.SetEventError(e);
         }
@@ -281,7 +281,7 @@ namespace callback.CydaVik {
             onNotifyUnlockSingle(this, args);
         }
         catch (System.Exception ex) {
-          oT e = new oT(ex, -1, "An unhandled error occurred in the NotifyUnlockSingle event handler: " + ex.Message);
+          FilterException e = new FilterException(ex, -1, "An unhandled error occurred in the NotifyUnlockSingle event handler: " + ex.Message);
           ReportEventError(e);
           obj.SetEventError(e);
         }
@@ -318,7 +318,7 @@ namespace callback.CydaVik {
             onNotifyWriteFile(this, args);
         }
         catch (System.Exception ex) {
-          oT e = new oT(ex, -1, "An unhandled error occurred in the NotifyWriteFile event handler: " + ex.Message);
+          FilterException e = new FilterException(ex, -1, "An unhandled error occurred in the NotifyWriteFile event handler: " + ex.Message);
           ReportEventError(e);
           obj.SetEventError(e);
         }
@@ -357,7 +357,7 @@ namespace callback.CydaVik {
             onReparseFileName(this, args);
         }
         catch (System.Exception ex) {
-          oT e = new oT(ex, -1, "An unhandled error occurred in the ReparseFileName event handler: " + ex.Message);
+          FilterException e = new FilterException(ex, -1, "An unhandled error occurred in the ReparseFileName event handler: " + ex.Message);
           ReportEventError(e);
           obj.SetEventError(e);
         }
@@ -402,7 +402,7 @@ namespace callback.CydaVik {
             onReparseWithTag(this, args);
         }
         catch (System.Exception ex) {
-          oT e = new oT(ex, -1, "An unhandled error occurred in the ReparseWithTag event handler: " + ex.Message);
+          FilterException e = new FilterException(ex, -1, "An unhandled error occurred in the ReparseWithTag event handler: " + ex.Message);
           ReportEventError(e);
           obj.SetEventError(e);
         }
@@ -437,7 +437,7 @@ namespace callback.CydaVik {
             onWorkerThreadCreation(this, args);
         }
         catch (System.Exception ex) {
-          oT e = new oT(ex, -1, "An unhandled error occurred in the WorkerThreadCreation event handler: " + ex.Message);
+          FilterException e = new FilterException(ex, -1, "An unhandled error occurred in the WorkerThreadCreation event handler: " + ex.Message);
           ReportEventError(e);
           obj.SetEventError(e);
         }

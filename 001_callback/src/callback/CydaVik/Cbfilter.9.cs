@@ -6,7 +6,7 @@ using cbf220X;
 
 namespace callback.CydaVik {
 
-  public partial class Cbfilter : Component, cbf220X.oX {
+  public partial class Cbfilter : Component, cbf220X.IFilterEvents {
 
     [EditorBrowsable(EditorBrowsableState.Never)]
     public unsafe void FireWorkerThreadTermination(int cparam, IntPtr* param, int* cbparam) {
@@ -29,7 +29,7 @@ namespace callback.CydaVik {
         catch (Exception ex) {
           // An exception thrown by the handler does not escape to the native caller. It is wrapped
           // with code -1 and a message naming this event.
-          oT ce = new oT(ex, -1, 
+          FilterException ce = new FilterException(ex, -1, 
             "An unhandled error occurred in the WorkerThreadTermination event handler: " + ex.Message);
           // The wrapped error is raised through the Error event first, then passed to obj.SetEventError, so
           // both see the same object.
@@ -46,11 +46,11 @@ namespace callback.CydaVik {
     /// This raises the Error event only when it has subscribers. It builds fresh, unpooled
     /// arguments that copy the error code and description from ce.
     /// </summary>
-    private void ReportEventError(oT ce) {
+    private void ReportEventError(FilterException ce) {
       if (onError != null) {
         CbfilterErrorEventArgs e = new CbfilterErrorEventArgs();
-        e._ErrorCode = ce.s();
-        e._Description = ce.M();
+        e._ErrorCode = ce.GetCode();
+        e._Description = ce.GetDescription();
         try {
           onError(this, e);
         } catch (Exception) {
@@ -94,7 +94,7 @@ namespace callback.CydaVik {
               finished = true;
             }
          }, null);
-        while (!finished) om.m(syncObj, 10);
+        while (!finished) NativeSyncHelper.Wait(syncObj, 10);
       }
     }
 
@@ -105,14 +105,14 @@ namespace callback.CydaVik {
     [DefaultValue(false)]
     [ReadOnly(true)]
     public bool Active {
-      // Every property and method below forwards to obj and converts its internal oT exception
+      // Every property and method below forwards to obj and converts its internal FilterException
       // into the public CydaVikCbfilterException. Callers therefore only ever see the public
       // exception type from these members.
       get {
         try {
           return obj.GetActive();
         }
-        catch (oT e) {
+        catch (FilterException e) {
           throw (new CydaVikCbfilterException(e)); 
         }
       }
@@ -128,7 +128,7 @@ namespace callback.CydaVik {
         try {
           return obj.GetAltitude();
         }
-        catch (oT e) {
+        catch (FilterException e) {
           throw (new CydaVikCbfilterException(e)); 
         }
       }
@@ -136,7 +136,7 @@ namespace callback.CydaVik {
         try {
           obj.SetAltitude(value);
         }
-        catch (oT e) {
+        catch (FilterException e) {
           throw (new CydaVikCbfilterException(e)); 
         }
       }
@@ -153,7 +153,7 @@ namespace callback.CydaVik {
           // different wrapper objects.
           return new FileDefaultRuleList(obj.GetDefaultRules(), true);
         }
-        catch (oT e) {
+        catch (FilterException e) {
           throw (new CydaVikCbfilterException(e)); 
         }
       }
@@ -169,7 +169,7 @@ namespace callback.CydaVik {
         try {
           return obj.GetFileFlushingBehavior();
         }
-        catch (oT e) {
+        catch (FilterException e) {
           throw (new CydaVikCbfilterException(e)); 
         }
       }
@@ -177,7 +177,7 @@ namespace callback.CydaVik {
         try {
           obj.SetFileFlushingBehavior(value);
         }
-        catch (oT e) {
+        catch (FilterException e) {
           throw (new CydaVikCbfilterException(e)); 
         }
       }
@@ -193,7 +193,7 @@ namespace callback.CydaVik {
           // Each read creates a new list wrapper, the same as DefaultRules.
           return new FileFilterRuleList(obj.GetFilterRules(), true);
         }
-        catch (oT e) {
+        catch (FilterException e) {
           throw (new CydaVikCbfilterException(e)); 
         }
       }
@@ -209,7 +209,7 @@ namespace callback.CydaVik {
         try {
           return obj.GetFireVolumeEvents();
         }
-        catch (oT e) {
+        catch (FilterException e) {
           throw (new CydaVikCbfilterException(e)); 
         }
       }
@@ -217,7 +217,7 @@ namespace callback.CydaVik {
         try {
           obj.SetFireVolumeEvents(value);
         }
-        catch (oT e) {
+        catch (FilterException e) {
           throw (new CydaVikCbfilterException(e)); 
         }
       }
@@ -233,7 +233,7 @@ namespace callback.CydaVik {
           // Each read creates a new list wrapper, the same as DefaultRules.
           return new FilePassthroughRuleList(obj.GetPassthroughRules(), true);
         }
-        catch (oT e) {
+        catch (FilterException e) {
           throw (new CydaVikCbfilterException(e)); 
         }
       }
@@ -249,7 +249,7 @@ namespace callback.CydaVik {
         try {
           return obj.GetProcessCachedIORequests();
         }
-        catch (oT e) {
+        catch (FilterException e) {
           throw (new CydaVikCbfilterException(e)); 
         }
       }
@@ -257,7 +257,7 @@ namespace callback.CydaVik {
         try {
           obj.SetProcessCachedIORequests(value);
         }
-        catch (oT e) {
+        catch (FilterException e) {
           throw (new CydaVikCbfilterException(e)); 
         }
       }
@@ -273,7 +273,7 @@ namespace callback.CydaVik {
         try {
           return obj.GetProcessFailedRequests();
         }
-        catch (oT e) {
+        catch (FilterException e) {
           throw (new CydaVikCbfilterException(e)); 
         }
       }
@@ -281,7 +281,7 @@ namespace callback.CydaVik {
         try {
           obj.SetProcessFailedRequests(value);
         }
-        catch (oT e) {
+        catch (FilterException e) {
           throw (new CydaVikCbfilterException(e)); 
         }
       }
@@ -297,7 +297,7 @@ namespace callback.CydaVik {
           // Each read creates a new list wrapper, the same as DefaultRules.
           return new FileReparseRuleList(obj.GetReparseRules(), true);
         }
-        catch (oT e) {
+        catch (FilterException e) {
           throw (new CydaVikCbfilterException(e)); 
         }
       }
@@ -315,7 +315,7 @@ namespace callback.CydaVik {
           // declared members passes through unchanged.
           return (CbfilterSerializeEvents) obj.GetSerializeEvents();
         }
-        catch (oT e) {
+        catch (FilterException e) {
           throw (new CydaVikCbfilterException(e)); 
         }
       }
@@ -324,7 +324,7 @@ namespace callback.CydaVik {
           // The setter stores the enum as its underlying int.
           obj.SetSerializeEvents((int) value);
         }
-        catch (oT e) {
+        catch (FilterException e) {
           throw (new CydaVikCbfilterException(e)); 
         }
       }
@@ -340,7 +340,7 @@ namespace callback.CydaVik {
         try {
           return obj.GetTag();
         }
-        catch (oT e) {
+        catch (FilterException e) {
           throw (new CydaVikCbfilterException(e)); 
         }
       }
@@ -348,7 +348,7 @@ namespace callback.CydaVik {
         try {
           obj.SetTag(value);
         }
-        catch (oT e) {
+        catch (FilterException e) {
           throw (new CydaVikCbfilterException(e)); 
         }
       }
@@ -360,7 +360,7 @@ namespace callback.CydaVik {
       try {
         return obj.AddBytesToWriteBuffer(extraBytes);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -369,7 +369,7 @@ namespace callback.CydaVik {
       try {
         return obj.AddDefaultRule(mask, accessFlags, productGUID);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -378,7 +378,7 @@ namespace callback.CydaVik {
       try {
         return obj.AddFilterRule(mask, accessFlags, controlFlags, notifyFlags);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -391,7 +391,7 @@ namespace callback.CydaVik {
       try {
         return obj.AddFilterRuleEx(mask, eaName, accessFlags, controlFlags, notifyFlags, minSize, maxSize, includedAttributes, excludedAttributes);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -400,7 +400,7 @@ namespace callback.CydaVik {
       try {
         return obj.AddPassthroughRule(mask, accessFlags, controlFlags, notifyFlags);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -413,7 +413,7 @@ namespace callback.CydaVik {
       try {
         return obj.AddPassthroughRuleEx(mask, eaName, accessFlags, controlFlags, notifyFlags, minSize, maxSize, includedAttributes, excludedAttributes);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -422,7 +422,7 @@ namespace callback.CydaVik {
       try {
         return obj.AddReparseRule(mask, reparseMask, productGUID, flags);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -435,7 +435,7 @@ namespace callback.CydaVik {
       try {
         obj.CloseDefaultRulesSnapshot();
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -447,7 +447,7 @@ namespace callback.CydaVik {
       try {
         obj.CloseReparseRulesSnapshot();
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -456,7 +456,7 @@ namespace callback.CydaVik {
       try {
         return obj.Config(configurationString);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -465,7 +465,7 @@ namespace callback.CydaVik {
       try {
         obj.CreateDefaultRulesSnapshot(productGUID);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -474,7 +474,7 @@ namespace callback.CydaVik {
       try {
         return obj.CreateFileDirect(fileName, synchronize, desiredAccess, shareMode, creationDisposition, flagsAndAttributes, closeImmediately);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -486,7 +486,7 @@ namespace callback.CydaVik {
       try {
         return new CydaVikStream(obj.CreateFileDirectAsStream(fileName, synchronize, desiredAccess, shareMode, creationDisposition, flagsAndAttributes, ref handle));
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -495,7 +495,7 @@ namespace callback.CydaVik {
       try {
         obj.CreateReparseRulesSnapshot(productGUID);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -504,7 +504,7 @@ namespace callback.CydaVik {
       try {
         return obj.CreateVirtualFile(fileName, desiredAccess, shareMode, creationDisposition, flagsAndAttributes);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -513,7 +513,7 @@ namespace callback.CydaVik {
       try {
         return obj.DeleteAllFilterRules();
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -522,7 +522,7 @@ namespace callback.CydaVik {
       try {
         return obj.DeleteAllPassthroughRules();
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -531,7 +531,7 @@ namespace callback.CydaVik {
       try {
         return obj.DeleteAllReparseRules(productGUID);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -540,7 +540,7 @@ namespace callback.CydaVik {
       try {
         return obj.DeleteDefaultRule(mask, accessFlags, productGUID);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -552,7 +552,7 @@ namespace callback.CydaVik {
       try {
         return obj.DeleteFilterRule(mask, accessFlags, controlFlags, notifyFlags);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -564,7 +564,7 @@ namespace callback.CydaVik {
       try {
         return obj.DeletePassthroughRule(mask, accessFlags, controlFlags, notifyFlags);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -573,7 +573,7 @@ namespace callback.CydaVik {
       try {
         return obj.DeleteReparseRule(mask, productGUID);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -582,7 +582,7 @@ namespace callback.CydaVik {
       try {
         return obj.FileMatchesMask(mask, fileName, caseSensitive);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -591,7 +591,7 @@ namespace callback.CydaVik {
       try {
         return obj.GetDriverStatus(productGUID);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -600,7 +600,7 @@ namespace callback.CydaVik {
       try {
         return obj.GetDriverVersion(productGUID);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -609,7 +609,7 @@ namespace callback.CydaVik {
       try {
         return obj.GetEventFilename();
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -618,7 +618,7 @@ namespace callback.CydaVik {
       try {
         return obj.GetHandleCreatorProcessId();
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -627,7 +627,7 @@ namespace callback.CydaVik {
       try {
         return obj.GetHandleCreatorProcessName();
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -636,7 +636,7 @@ namespace callback.CydaVik {
       try {
         return obj.GetHandleCreatorThreadId();
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -645,7 +645,7 @@ namespace callback.CydaVik {
       try {
         return obj.GetHandleCreatorToken();
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -654,7 +654,7 @@ namespace callback.CydaVik {
       try {
         return obj.GetOperationTime();
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -663,7 +663,7 @@ namespace callback.CydaVik {
       try {
         return obj.GetOriginatorProcessId();
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -672,7 +672,7 @@ namespace callback.CydaVik {
       try {
         return obj.GetOriginatorProcessName();
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -681,7 +681,7 @@ namespace callback.CydaVik {
       try {
         return obj.GetOriginatorThreadId();
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -690,7 +690,7 @@ namespace callback.CydaVik {
       try {
         return obj.GetOriginatorToken();
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -703,7 +703,7 @@ namespace callback.CydaVik {
       try {
         obj.GetRemoteAccessInformation(ref shareName, clientSocketAddressBuffer, ref clientSocketAddressBufferSize);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -712,7 +712,7 @@ namespace callback.CydaVik {
       try {
         return obj.GetReparseRuleByMask(mask, productGUID);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -721,7 +721,7 @@ namespace callback.CydaVik {
       try {
         return obj.GetVolumeGUID();
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -730,20 +730,20 @@ namespace callback.CydaVik {
       try {
         obj.Initialize(productGUID);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
 
     /// <summary>
-    /// The result is the bool returned by obj. Failures reported as oT are rethrown as
+    /// The result is the bool returned by obj. Failures reported as FilterException are rethrown as
     /// CydaVikCbfilterException rather than returned as false.
     /// </summary>
     public bool Install(string cabFileName, string productGUID, string pathToInstall, string altitude, int flags) {
       try {
         return obj.Install(cabFileName, productGUID, pathToInstall, altitude, flags);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -752,7 +752,7 @@ namespace callback.CydaVik {
       try {
         return obj.IsFileFiltered(fileName);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -761,7 +761,7 @@ namespace callback.CydaVik {
       try {
         return obj.NtStatusToWin32Error(status);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -770,7 +770,7 @@ namespace callback.CydaVik {
       try {
         return obj.ResetTimeout(timeout);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -779,7 +779,7 @@ namespace callback.CydaVik {
       try {
         obj.SetFileInformationDirect(fileHandle, informationClass, fileInformation);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -788,7 +788,7 @@ namespace callback.CydaVik {
       try {
         return obj.SetFileSizeDirect(fileHandle, size);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -797,7 +797,7 @@ namespace callback.CydaVik {
       try {
         return obj.ShutdownSystem(shutdownPrompt, timeout, forceCloseApps, reboot);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -806,7 +806,7 @@ namespace callback.CydaVik {
       try {
         obj.StartFilter(timeout);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -815,7 +815,7 @@ namespace callback.CydaVik {
       try {
         obj.StopFilter(reserved);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -824,7 +824,7 @@ namespace callback.CydaVik {
       try {
         return obj.SuspendDefaultRules(productGUID);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -833,7 +833,7 @@ namespace callback.CydaVik {
       try {
         obj.SuspendFileEvents();
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -842,7 +842,7 @@ namespace callback.CydaVik {
       try {
         return obj.ToggleProcessProtection(enabled);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }
@@ -854,7 +854,7 @@ namespace callback.CydaVik {
       try {
         return obj.Uninstall(cabFileName, productGUID, installedPath, flags);
       }
-      catch (oT e) {
+      catch (FilterException e) {
         throw (new CydaVikCbfilterException(e)); 
       }
     }

@@ -33,10 +33,10 @@ namespace callback.CydaVik
 		public override void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) { base.GetObjectData(info, context); }
 
 		/// <summary>
-		/// This constructor is internal and takes an oT from the cbf220X namespace, so only code
+		/// This constructor is internal and takes a FilterException from the cbf220X namespace, so only code
 		/// inside this assembly can wrap that value into this exception.
 		/// </summary>
-		internal CydaVikCbfilterException(oT e) : base(e) {}
+		internal CydaVikCbfilterException(FilterException e) : base(e) {}
 
 	}
 

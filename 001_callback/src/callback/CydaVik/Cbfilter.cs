@@ -5,7 +5,7 @@ using System.ComponentModel;
 using cbf220X;
 namespace callback.CydaVik
 {
-public partial class Cbfilter : System.ComponentModel.Component, oX
+public partial class Cbfilter : System.ComponentModel.Component, IFilterEvents
 {
 	#region Public events
 
@@ -62,7 +62,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 			}catch(Exception ex) {
 				// The code -1 and the handler name in the message mark where the error came from.
 				// The error is reported through ReportEventError and also passed to obj.SetEventError.
-				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterReadFile event handler: " + ex.Message);
+				cbf220X.FilterException ee = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterReadFile event handler: " + ex.Message);
 				ReportEventError(ee);
 				obj.SetEventError(ee);
 			}
@@ -110,7 +110,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 				else
 					onAfterRenameOrMoveFile(this, e);
 			}catch(Exception ex) {
-				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterRenameOrMoveFile event handler: " + ex.Message);
+				cbf220X.FilterException ee = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterRenameOrMoveFile event handler: " + ex.Message);
 				ReportEventError(ee);
 				obj.SetEventError(ee);
 			}
@@ -151,7 +151,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 				else
 					onAfterSetAllocationSize(this, e);
 			}catch(Exception ex) {
-				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterSetAllocationSize event handler: " + ex.Message);
+				cbf220X.FilterException ee = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterSetAllocationSize event handler: " + ex.Message);
 				ReportEventError(ee);
 				obj.SetEventError(ee);
 			}
@@ -195,7 +195,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 				else
 					onAfterSetEa(this, e);
 			}catch(Exception ex) {
-				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterSetEa event handler: " + ex.Message);
+				cbf220X.FilterException ee = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterSetEa event handler: " + ex.Message);
 				ReportEventError(ee);
 				obj.SetEventError(ee);
 			}
@@ -254,7 +254,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 				else
 					onAfterSetFileAttributes(this, e);
 			}catch(Exception ex) {
-				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterSetFileAttributes event handler: " + ex.Message);
+				cbf220X.FilterException ee = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterSetFileAttributes event handler: " + ex.Message);
 				ReportEventError(ee);
 				obj.SetEventError(ee);
 			}
@@ -300,7 +300,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 				else
 					onAfterSetFileInfo(this, e);
 			}catch(Exception ex) {
-				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterSetFileInfo event handler: " + ex.Message);
+				cbf220X.FilterException ee = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterSetFileInfo event handler: " + ex.Message);
 				ReportEventError(ee);
 				obj.SetEventError(ee);
 			}
@@ -347,7 +347,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 				else
 					onAfterSetFileSecurity(this, e);
 			}catch(Exception ex) {
-				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterSetFileSecurity event handler: " + ex.Message);
+				cbf220X.FilterException ee = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterSetFileSecurity event handler: " + ex.Message);
 				ReportEventError(ee);
 				obj.SetEventError(ee);
 			}
@@ -388,7 +388,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 				else
 					onAfterSetFileSize(this, e);
 			}catch(Exception ex) {
-				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterSetFileSize event handler: " + ex.Message);
+				cbf220X.FilterException ee = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterSetFileSize event handler: " + ex.Message);
 				ReportEventError(ee);
 				obj.SetEventError(ee);
 			}
@@ -434,7 +434,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 				else
 					onAfterSetReparsePoint(this, e);
 			}catch(Exception ex) {
-				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterSetReparsePoint event handler: " + ex.Message);
+				cbf220X.FilterException ee = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterSetReparsePoint event handler: " + ex.Message);
 				ReportEventError(ee);
 				obj.SetEventError(ee);
 			}
@@ -476,7 +476,7 @@ public partial class Cbfilter : System.ComponentModel.Component, oX
 				else
 					onAfterUnlockAll(this, e);
 			}catch(Exception ex) {
-				cbf220X.oT ee = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterUnlockAll event handler: " + ex.Message);
+				cbf220X.FilterException ee = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterUnlockAll event handler: " + ex.Message);
 				ReportEventError(ee);
 				obj.SetEventError(ee);
 			}

@@ -15,8 +15,8 @@ namespace callback.CydaVik {
 	/// </summary>
 
 	[DefaultEvent("OnWorkerThreadTermination")]
-	public class Cbmonitor : Component, cbf220X.oU {
-		private cbf220X.ov obj;
+	public class Cbmonitor : Component, cbf220X.IMonitorEvents {
+		private cbf220X.FilterMonitor obj;
 		private CbmonitorAfterFilterAttachToVolumeEventArgsPool cbmonitorAfterFilterAttachToVolumeEventArgsPool = new CbmonitorAfterFilterAttachToVolumeEventArgsPool();
 		private CbmonitorAfterFilterDetachFromVolumeEventArgsPool cbmonitorAfterFilterDetachFromVolumeEventArgsPool = new CbmonitorAfterFilterDetachFromVolumeEventArgsPool();
 		private CbmonitorBeforeFilterAttachToVolumeEventArgsPool cbmonitorBeforeFilterAttachToVolumeEventArgsPool = new CbmonitorBeforeFilterAttachToVolumeEventArgsPool();
@@ -79,7 +79,7 @@ namespace callback.CydaVik {
 				syncObj = new object();
 				// The core object shares syncObj, the same lock InvokeEvent holds while waiting
 				// for marshalled events.
-				obj = new cbf220X.ov(this, syncObj, rtk);
+				obj = new cbf220X.FilterMonitor(this, syncObj, rtk);
 				// Construction errors of the core type are rethrown as the component's error.
 				obj.SetProductName("CydaVik");
 				obj.SetConfigValue("8678");
@@ -94,7 +94,7 @@ namespace callback.CydaVik {
 				// enum's default member.
 				obj.SetSerializeEvents(0);
 				obj.SetTag(0L);
-			} catch (cbf220X.oT ee) {
+			} catch (cbf220X.FilterException ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
 		}
@@ -241,7 +241,7 @@ namespace callback.CydaVik {
 					// A handler exception is wrapped with code -1 and its message, reported
 					// through OnError, and then handed to the core object, so it never unwinds
 					// into the native caller.
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterFilterAttachToVolume event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterFilterAttachToVolume event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -276,7 +276,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the AfterFilterDetachFromVolume event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the AfterFilterDetachFromVolume event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -310,7 +310,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the BeforeFilterAttachToVolume event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the BeforeFilterAttachToVolume event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -350,7 +350,7 @@ namespace callback.CydaVik {
 					// A failing Error handler is not passed to ReportEventError, because that
 					// would call the same OnError subscribers that have just thrown, possibly
 					// recursing. It goes straight to the core object.
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the Error event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the Error event handler: " + ex.Message);
 					obj.SetEventError(ce);
 				}
 
@@ -381,7 +381,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the FilterStart event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the FilterStart event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -411,7 +411,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the FilterStop event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the FilterStop event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -447,7 +447,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyCanFileBeDeleted event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyCanFileBeDeleted event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -478,7 +478,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyCleanupFile event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyCleanupFile event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -509,7 +509,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyCloseFile event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyCloseFile event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -551,7 +551,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyCreateFile event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyCreateFile event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -587,7 +587,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyCreateHardLink event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyCreateHardLink event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -619,7 +619,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyDeleteFile event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyDeleteFile event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -651,7 +651,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyDeleteReparsePoint event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyDeleteReparsePoint event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -714,7 +714,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyEnumerateDirectory event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyEnumerateDirectory event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -747,7 +747,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyFilterAttachToVolume event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyFilterAttachToVolume event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -778,7 +778,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyFilterDetachFromVolume event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyFilterDetachFromVolume event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -820,7 +820,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyFsctl event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyFsctl event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -857,7 +857,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyGetFileSecurity event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyGetFileSecurity event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -891,7 +891,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyGetFileSizes event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyGetFileSizes event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -923,7 +923,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyGetReparsePoint event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyGetReparsePoint event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -962,7 +962,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyIoctl event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyIoctl event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -1000,7 +1000,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyLock event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyLock event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -1040,7 +1040,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyOpenFile event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyOpenFile event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -1082,7 +1082,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyQueryEa event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyQueryEa event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -1118,7 +1118,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyQueryFileInfo event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyQueryFileInfo event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -1154,7 +1154,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyReadFile event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyReadFile event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -1187,7 +1187,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyRenameOrMoveFile event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyRenameOrMoveFile event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -1220,7 +1220,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifySetAllocationSize event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifySetAllocationSize event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -1254,7 +1254,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifySetEa event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifySetEa event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -1305,7 +1305,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifySetFileAttributes event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifySetFileAttributes event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -1341,7 +1341,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifySetFileInfo event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifySetFileInfo event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -1376,7 +1376,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifySetFileSecurity event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifySetFileSecurity event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -1409,7 +1409,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifySetFileSize event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifySetFileSize event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -1443,7 +1443,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifySetReparsePoint event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifySetReparsePoint event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -1475,7 +1475,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyUnlockAll event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyUnlockAll event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -1508,7 +1508,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyUnlockAllByKey event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyUnlockAllByKey event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -1543,7 +1543,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyUnlockSingle event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyUnlockSingle event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -1579,7 +1579,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the NotifyWriteFile event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the NotifyWriteFile event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -1609,7 +1609,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the WorkerThreadCreation event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the WorkerThreadCreation event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -1640,7 +1640,7 @@ namespace callback.CydaVik {
 					}
 				}
 				catch (Exception ex) {
-					cbf220X.oT ce = new cbf220X.oT(ex, -1, "An unhandled error occurred in the WorkerThreadTermination event handler: " + ex.Message);
+					cbf220X.FilterException ce = new cbf220X.FilterException(ex, -1, "An unhandled error occurred in the WorkerThreadTermination event handler: " + ex.Message);
 					ReportEventError(ce);
 					obj.SetEventError(ce);
 				}
@@ -1654,13 +1654,13 @@ namespace callback.CydaVik {
 		/// on the current thread even when InvokeThrough is set, and it does not catch exceptions
 		/// from the OnError handler itself.
 		/// </summary>
-		private void ReportEventError(cbf220X.oT ce) {
+		private void ReportEventError(cbf220X.FilterException ce) {
 			if (OnError != null) {
 				CbmonitorErrorEventArgs e = new CbmonitorErrorEventArgs();
 				// The error code and description come from the wrapped exception. For handler
 				// failures the code is the -1 given when it was built.
-				e._ErrorCode = ce.s();
-				e._Description = ce.M();
+				e._ErrorCode = ce.GetCode();
+				e._Description = ce.GetDescription();
 				try {
 					OnError(this, e);
 				} catch (Exception) {
@@ -1705,7 +1705,7 @@ namespace callback.CydaVik {
 				// signal. The loop ends only after the posted delegate has run, so if the context
 				// never runs posted work, this thread waits indefinitely.
 				while(!finished) {
-					cbf220X.om.m(syncObj, 10);
+					cbf220X.NativeSyncHelper.Wait(syncObj, 10);
 				}
 			}
 		}
@@ -1726,7 +1726,7 @@ namespace callback.CydaVik {
 					// Every property and method below translates core exceptions into
 					// CydaVikCbmonitorException, so callers see a single public exception type.
 					return obj.GetActive();
-				} catch (cbf220X.oT ee) {
+				} catch (cbf220X.FilterException ee) {
 					throw new CydaVikCbmonitorException(ee);
 				}
 			}
@@ -1742,7 +1742,7 @@ namespace callback.CydaVik {
 			get {
 				try {
 					return obj.GetAltitude();
-				} catch (cbf220X.oT ee) {
+				} catch (cbf220X.FilterException ee) {
 					throw new CydaVikCbmonitorException(ee);
 				}
 			}
@@ -1751,7 +1751,7 @@ namespace callback.CydaVik {
 					// The altitude is stored as given. The DefaultValue "" matches the value set
 					// in the constructor.
 					obj.SetAltitude(value);
-				} catch (cbf220X.oT ee) {
+				} catch (cbf220X.FilterException ee) {
 					throw new CydaVikCbmonitorException(ee);
 				}
 			}
@@ -1768,7 +1768,7 @@ namespace callback.CydaVik {
 					// Each read builds a new list wrapper over the core's rule storage, so two
 					// reads give different objects.
 					return new FileFilterRuleList(obj.GetFilterRules(), true);
-				} catch (cbf220X.oT ee) {
+				} catch (cbf220X.FilterException ee) {
 					throw new CydaVikCbmonitorException(ee);
 				}
 			}
@@ -1784,7 +1784,7 @@ namespace callback.CydaVik {
 			get {
 				try {
 					return obj.GetFireVolumeEvents();
-				} catch (cbf220X.oT ee) {
+				} catch (cbf220X.FilterException ee) {
 					throw new CydaVikCbmonitorException(ee);
 				}
 			}
@@ -1793,7 +1793,7 @@ namespace callback.CydaVik {
 					// Any int is passed through. Which values are accepted is decided by the core,
 					// which may throw.
 					obj.SetFireVolumeEvents(value);
-				} catch (cbf220X.oT ee) {
+				} catch (cbf220X.FilterException ee) {
 					throw new CydaVikCbmonitorException(ee);
 				}
 			}
@@ -1809,7 +1809,7 @@ namespace callback.CydaVik {
 				try {
 					// As with FilterRules, each read gives a new wrapper instance.
 					return new FilePassthroughRuleList(obj.GetPassthroughRules(), true);
-				} catch (cbf220X.oT ee) {
+				} catch (cbf220X.FilterException ee) {
 					throw new CydaVikCbmonitorException(ee);
 				}
 			}
@@ -1825,14 +1825,14 @@ namespace callback.CydaVik {
 			get {
 				try {
 					return obj.GetProcessCachedIORequests();
-				} catch (cbf220X.oT ee) {
+				} catch (cbf220X.FilterException ee) {
 					throw new CydaVikCbmonitorException(ee);
 				}
 			}
 			set {
 				try {
 					obj.SetProcessCachedIORequests(value);
-				} catch (cbf220X.oT ee) {
+				} catch (cbf220X.FilterException ee) {
 					throw new CydaVikCbmonitorException(ee);
 				}
 			}
@@ -1848,14 +1848,14 @@ namespace callback.CydaVik {
 			get {
 				try {
 					return obj.GetProcessFailedRequests();
-				} catch (cbf220X.oT ee) {
+				} catch (cbf220X.FilterException ee) {
 					throw new CydaVikCbmonitorException(ee);
 				}
 			}
 			set {
 				try {
 					obj.SetProcessFailedRequests(value);
-				} catch (cbf220X.oT ee) {
+				} catch (cbf220X.FilterException ee) {
 					throw new CydaVikCbmonitorException(ee);
 				}
 			}
@@ -1873,7 +1873,7 @@ namespace callback.CydaVik {
 					// The core value is cast to the enum without a range check, so an unknown int
 					// appears as an undefined enum value.
 					return (CbmonitorSerializeEvents)obj.GetSerializeEvents();
-				} catch (cbf220X.oT ee) {
+				} catch (cbf220X.FilterException ee) {
 					throw new CydaVikCbmonitorException(ee);
 				}
 			}
@@ -1881,7 +1881,7 @@ namespace callback.CydaVik {
 				try {
 					// The enum is passed to the core as its underlying int.
 					obj.SetSerializeEvents((int)value);
-				} catch (cbf220X.oT ee) {
+				} catch (cbf220X.FilterException ee) {
 					throw new CydaVikCbmonitorException(ee);
 				}
 			}
@@ -1897,7 +1897,7 @@ namespace callback.CydaVik {
 			get {
 				try {
 					return obj.GetTag();
-				} catch (cbf220X.oT ee) {
+				} catch (cbf220X.FilterException ee) {
 					throw new CydaVikCbmonitorException(ee);
 				}
 			}
@@ -1906,7 +1906,7 @@ namespace callback.CydaVik {
 					// The Tag value is stored and returned unchanged by this wrapper, and it can
 					// carry any 64-bit value the application chooses.
 					obj.SetTag(value);
-				} catch (cbf220X.oT ee) {
+				} catch (cbf220X.FilterException ee) {
 					throw new CydaVikCbmonitorException(ee);
 				}
 			}
@@ -1921,7 +1921,7 @@ namespace callback.CydaVik {
 				// The result reports the core's outcome as a bool. Failures may also arrive as
 				// exceptions, translated below.
 				return obj.AddFilterRule(mask, notifyFlags);
-			} catch (cbf220X.oT ee) {
+			} catch (cbf220X.FilterException ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
 		}
@@ -1931,7 +1931,7 @@ namespace callback.CydaVik {
 				// The extended form forwards the size range and the included and excluded
 				// attribute masks unchanged. Their meaning and validation belong to the core.
 				return obj.AddFilterRuleEx(mask, eaName, notifyFlags, minSize, maxSize, includedAttributes, excludedAttributes);
-			} catch (cbf220X.oT ee) {
+			} catch (cbf220X.FilterException ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
 		}
@@ -1941,7 +1941,7 @@ namespace callback.CydaVik {
 				// Passthrough rules are kept separately from filter rules, with parallel add and
 				// delete methods for each list.
 				return obj.AddPassthroughRule(mask, notifyFlags);
-			} catch (cbf220X.oT ee) {
+			} catch (cbf220X.FilterException ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
 		}
@@ -1949,7 +1949,7 @@ namespace callback.CydaVik {
 		public bool AddPassthroughRuleEx(string mask, string eaName, long notifyFlags, long minSize, long maxSize, long includedAttributes, long excludedAttributes) {
 			try {
 				return obj.AddPassthroughRuleEx(mask, eaName, notifyFlags, minSize, maxSize, includedAttributes, excludedAttributes);
-			} catch (cbf220X.oT ee) {
+			} catch (cbf220X.FilterException ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
 		}
@@ -1958,7 +1958,7 @@ namespace callback.CydaVik {
 			try {
 				// This passes a configuration string to the core and returns its textual result.
 				return obj.Config(configurationString);
-			} catch (cbf220X.oT ee) {
+			} catch (cbf220X.FilterException ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
 		}
@@ -1968,7 +1968,7 @@ namespace callback.CydaVik {
 				// This clears only the filter rule list. Passthrough rules need
 				// DeleteAllPassthroughRules.
 				return obj.DeleteAllFilterRules();
-			} catch (cbf220X.oT ee) {
+			} catch (cbf220X.FilterException ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
 		}
@@ -1976,7 +1976,7 @@ namespace callback.CydaVik {
 		public bool DeleteAllPassthroughRules() {
 			try {
 				return obj.DeleteAllPassthroughRules();
-			} catch (cbf220X.oT ee) {
+			} catch (cbf220X.FilterException ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
 		}
@@ -1985,7 +1985,7 @@ namespace callback.CydaVik {
 			try {
 				// The rule to delete is identified by mask and flags together.
 				return obj.DeleteFilterRule(mask, notifyFlags);
-			} catch (cbf220X.oT ee) {
+			} catch (cbf220X.FilterException ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
 		}
@@ -1993,7 +1993,7 @@ namespace callback.CydaVik {
 		public bool DeletePassthroughRule(string mask, long notifyFlags) {
 			try {
 				return obj.DeletePassthroughRule(mask, notifyFlags);
-			} catch (cbf220X.oT ee) {
+			} catch (cbf220X.FilterException ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
 		}
@@ -2002,7 +2002,7 @@ namespace callback.CydaVik {
 			try {
 				// Case sensitivity is chosen per call rather than taken from any rule.
 				return obj.FileMatchesMask(mask, fileName, caseSensitive);
-			} catch (cbf220X.oT ee) {
+			} catch (cbf220X.FilterException ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
 		}
@@ -2010,7 +2010,7 @@ namespace callback.CydaVik {
 		public string GetDOSPathName(string NTPath) {
 			try {
 				return obj.GetDOSPathName(NTPath);
-			} catch (cbf220X.oT ee) {
+			} catch (cbf220X.FilterException ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
 		}
@@ -2018,7 +2018,7 @@ namespace callback.CydaVik {
 		public int GetDriverStatus(string productGUID) {
 			try {
 				return obj.GetDriverStatus(productGUID);
-			} catch (cbf220X.oT ee) {
+			} catch (cbf220X.FilterException ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
 		}
@@ -2026,7 +2026,7 @@ namespace callback.CydaVik {
 		public long GetDriverVersion(string productGUID) {
 			try {
 				return obj.GetDriverVersion(productGUID);
-			} catch (cbf220X.oT ee) {
+			} catch (cbf220X.FilterException ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
 		}
@@ -2036,7 +2036,7 @@ namespace callback.CydaVik {
 				// This returns information about the event currently being handled, so it only
 				// makes sense to call it from inside an event handler.
 				return obj.GetEventFilename();
-			} catch (cbf220X.oT ee) {
+			} catch (cbf220X.FilterException ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
 		}
@@ -2044,7 +2044,7 @@ namespace callback.CydaVik {
 		public string GetNTPathName(string DOSPath) {
 			try {
 				return obj.GetNTPathName(DOSPath);
-			} catch (cbf220X.oT ee) {
+			} catch (cbf220X.FilterException ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
 		}
@@ -2053,7 +2053,7 @@ namespace callback.CydaVik {
 			try {
 				// This has the same event-scoped meaning as GetEventFilename.
 				return obj.GetOperationTime();
-			} catch (cbf220X.oT ee) {
+			} catch (cbf220X.FilterException ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
 		}
@@ -2062,7 +2062,7 @@ namespace callback.CydaVik {
 			try {
 				// The originator process and thread queries are also tied to the current event.
 				return obj.GetOriginatorProcessId();
-			} catch (cbf220X.oT ee) {
+			} catch (cbf220X.FilterException ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
 		}
@@ -2070,7 +2070,7 @@ namespace callback.CydaVik {
 		public string GetOriginatorProcessName() {
 			try {
 				return obj.GetOriginatorProcessName();
-			} catch (cbf220X.oT ee) {
+			} catch (cbf220X.FilterException ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
 		}
@@ -2078,7 +2078,7 @@ namespace callback.CydaVik {
 		public int GetOriginatorThreadId() {
 			try {
 				return obj.GetOriginatorThreadId();
-			} catch (cbf220X.oT ee) {
+			} catch (cbf220X.FilterException ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
 		}
@@ -2088,7 +2088,7 @@ namespace callback.CydaVik {
 				// shareName is replaced in place. The buffer size is passed by reference so the
 				// core can report the size it used or needs.
 				obj.GetRemoteAccessInformation(ref shareName, clientSocketAddressBuffer, ref clientSocketAddressBufferSize);
-			} catch (cbf220X.oT ee) {
+			} catch (cbf220X.FilterException ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
 		}
@@ -2096,7 +2096,7 @@ namespace callback.CydaVik {
 		public string GetVolumeGUID() {
 			try {
 				return obj.GetVolumeGUID();
-			} catch (cbf220X.oT ee) {
+			} catch (cbf220X.FilterException ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
 		}
@@ -2106,7 +2106,7 @@ namespace callback.CydaVik {
 				// The productGUID identifies the installed driver and should match the one given
 				// to Install.
 				obj.Initialize(productGUID);
-			} catch (cbf220X.oT ee) {
+			} catch (cbf220X.FilterException ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
 		}
@@ -2116,7 +2116,7 @@ namespace callback.CydaVik {
 				// The altitude given here is used at install time, separately from the Altitude
 				// property.
 				return obj.Install(cabFileName, productGUID, pathToInstall, altitude, flags);
-			} catch (cbf220X.oT ee) {
+			} catch (cbf220X.FilterException ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
 		}
@@ -2126,7 +2126,7 @@ namespace callback.CydaVik {
 				// This converts an NTSTATUS value, such as a Status field from an event, into a
 				// Win32 error code.
 				return obj.NtStatusToWin32Error(status);
-			} catch (cbf220X.oT ee) {
+			} catch (cbf220X.FilterException ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
 		}
@@ -2135,7 +2135,7 @@ namespace callback.CydaVik {
 			try {
 				// The timeout, force-close and reboot options are forwarded unchanged.
 				return obj.ShutdownSystem(shutdownPrompt, timeout, forceCloseApps, reboot);
-			} catch (cbf220X.oT ee) {
+			} catch (cbf220X.FilterException ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
 		}
@@ -2144,7 +2144,7 @@ namespace callback.CydaVik {
 			try {
 				// Once this returns, the events above may start arriving on worker threads.
 				obj.StartFilter();
-			} catch (cbf220X.oT ee) {
+			} catch (cbf220X.FilterException ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
 		}
@@ -2153,7 +2153,7 @@ namespace callback.CydaVik {
 			try {
 				// The reserved flag is forwarded to the core without interpretation here.
 				obj.StopFilter(reserved);
-			} catch (cbf220X.oT ee) {
+			} catch (cbf220X.FilterException ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
 		}
@@ -2163,7 +2163,7 @@ namespace callback.CydaVik {
 				// This takes the same cabFileName and productGUID pair as Install, plus the path
 				// the driver was installed to.
 				return obj.Uninstall(cabFileName, productGUID, installedPath, flags);
-			} catch (cbf220X.oT ee) {
+			} catch (cbf220X.FilterException ee) {
 				throw new CydaVikCbmonitorException(ee);
 			}
 		}

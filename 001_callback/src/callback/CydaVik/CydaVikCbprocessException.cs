@@ -45,7 +45,7 @@ namespace callback.CydaVik {
 		
 		// internal constructor used to create
 		// CbprocessException objects following an error
-		internal CydaVikCbprocessException(oT e) : base(e) { }
+		internal CydaVikCbprocessException(FilterException e) : base(e) { }
 		#endregion
 	}
 

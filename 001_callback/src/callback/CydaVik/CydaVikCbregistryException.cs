@@ -29,7 +29,7 @@ namespace callback.CydaVik {
 		/// <summary>
 		/// An internal constructor that wraps the component's internal error type.
 		/// </summary>
-		internal CydaVikCbregistryException (cbf220X.oT e) : base (e) { }
+		internal CydaVikCbregistryException (cbf220X.FilterException e) : base (e) { }
 	} /* CydaVikCbregistryException */
 	#endregion
 } /* namespace callback.CydaVik */

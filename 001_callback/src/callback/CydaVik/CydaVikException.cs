@@ -18,8 +18,8 @@ namespace callback.CydaVik {
 			code = info.GetInt32("Code");
 		}
 
-		internal CydaVikException(oT e) : base(e.M(), e) {
-			code = e.s();
+		internal CydaVikException(FilterException e) : base(e.GetDescription(), e) {
+			code = e.GetCode();
 		}
 
 		/// <summary>The error code.</summary>

@@ -38,7 +38,7 @@ namespace callback.CydaVik {
 			try {
 				stream.Flush();
 			}
-			catch (oT e) {
+			catch (FilterException e) {
 				throw new CydaVikCbfilterException(e);
 			}
 		}
@@ -47,7 +47,7 @@ namespace callback.CydaVik {
 			try {
 				return stream.Read(buffer, offset, count);
 			}
-			catch (oT e) {
+			catch (FilterException e) {
 				throw new CydaVikCbfilterException(e);
 			}
 		}
@@ -56,7 +56,7 @@ namespace callback.CydaVik {
 			try {
 				stream.Write(buffer, offset, count);
 			}
-			catch (oT e) {
+			catch (FilterException e) {
 				throw new CydaVikCbfilterException(e);
 			}
 		}
@@ -65,7 +65,7 @@ namespace callback.CydaVik {
 			try {
 				return stream.Seek(offset, (int)origin);
 			}
-			catch (oT e) {
+			catch (FilterException e) {
 				throw new CydaVikCbfilterException(e);
 			}
 		}
