@@ -78,10 +78,10 @@ namespace App.RecordLists {
 		public string ProductName = "CydaVik";
 		public string ConfigValue = "0";
 		private nint handle = nint.Zero;
-		private FileEvents fileEvents;
-		private VolumeEvents volumeEvents;
-		private StreamEvents streamEvents;
-		private ProcessEvents processEvents;
+		private FilterDefaultRules defaultRules;
+		private FilterFilterRules filterRules;
+		private FilterPassthroughRules passthroughRules;
+		private FilterReparseRules reparseRules;
 		/// <summary>
 		/// Kept in a field so the callback delegate cannot be collected while native code still
 		/// holds it.
@@ -651,10 +651,10 @@ namespace App.RecordLists {
 			// property or method is used.
 			SetStringValue(handle, 8007, 0, runtimeKey, 0);
 			// The event wrappers are built last, so they only ever see a live handle.
-			fileEvents = new FileEvents(this);
-			volumeEvents = new VolumeEvents(this);
-			streamEvents = new StreamEvents(this);
-			processEvents = new ProcessEvents(this);
+			defaultRules = new FilterDefaultRules(this);
+			filterRules = new FilterFilterRules(this);
+			passthroughRules = new FilterPassthroughRules(this);
+			reparseRules = new FilterReparseRules(this);
 		}
 
 		/// <summary>
@@ -2007,20 +2007,20 @@ namespace App.RecordLists {
 			}
 		}
 
-		internal FileEvents GetDefaultRules() {
-			return fileEvents;
+		internal FilterDefaultRules GetDefaultRules() {
+			return defaultRules;
 		}
 
-		internal VolumeEvents GetFilterRules() {
-			return volumeEvents;
+		internal FilterFilterRules GetFilterRules() {
+			return filterRules;
 		}
 
-		internal StreamEvents GetPassthroughRules() {
-			return streamEvents;
+		internal FilterPassthroughRules GetPassthroughRules() {
+			return passthroughRules;
 		}
 
-		internal ProcessEvents GetReparseRules() {
-			return processEvents;
+		internal FilterReparseRules GetReparseRules() {
+			return reparseRules;
 		}
 
 

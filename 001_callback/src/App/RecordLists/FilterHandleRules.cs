@@ -3,10 +3,10 @@ using callback.CydaVik;
 
 namespace App.RecordLists {
 	/// <summary>The filter core's default rules: the count is property 3, a rule's access flags 4 and mask 5.</summary>
-	internal class FileEvents {
+	internal class FilterDefaultRules {
 		private readonly FilterHandle core;
 
-		public FileEvents(FilterHandle core) {
+		public FilterDefaultRules(FilterHandle core) {
 			this.core = core;
 		}
 
@@ -18,10 +18,10 @@ namespace App.RecordLists {
 	}
 
 	/// <summary>The filter core's filter rules: the count is property 7, the nine fields of a rule are properties 8 to 16.</summary>
-	internal class VolumeEvents : IFileRuleListHelper {
+	internal class FilterFilterRules : IFileRuleListHelper {
 		private readonly FilterHandle core;
 
-		public VolumeEvents(FilterHandle core) {
+		public FilterFilterRules(FilterHandle core) {
 			this.core = core;
 		}
 
@@ -67,10 +67,10 @@ namespace App.RecordLists {
 	}
 
 	/// <summary>The filter core's passthrough rules: the count is property 19, the nine fields of a rule are properties 20 to 28.</summary>
-	internal class StreamEvents : IFileRuleListHelper {
+	internal class FilterPassthroughRules : IFileRuleListHelper {
 		private readonly FilterHandle core;
 
-		public StreamEvents(FilterHandle core) {
+		public FilterPassthroughRules(FilterHandle core) {
 			this.core = core;
 		}
 
@@ -116,10 +116,10 @@ namespace App.RecordLists {
 	}
 
 	/// <summary>The filter core's reparse rules: the count is property 31, a rule's mask 32 and reparse mask 33.</summary>
-	internal class ProcessEvents {
+	internal class FilterReparseRules {
 		private readonly FilterHandle core;
 
-		public ProcessEvents(FilterHandle core) {
+		public FilterReparseRules(FilterHandle core) {
 			this.core = core;
 		}
 

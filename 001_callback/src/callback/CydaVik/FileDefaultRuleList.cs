@@ -9,8 +9,8 @@ namespace callback.CydaVik {
 	/// to the core.
 	/// </summary>
 	public class FileDefaultRuleList : IEnumerable<FileDefaultRule> {
-		private FileEvents _helper;
-		internal FileDefaultRuleList(FileEvents helper, bool live) {
+		private FilterDefaultRules _helper;
+		internal FileDefaultRuleList(FilterDefaultRules helper, bool live) {
 			_helper = helper;
 		}
 		public int Count {
@@ -39,9 +39,9 @@ namespace callback.CydaVik {
 	/// to the core.
 	/// </summary>
 	public class FileDefaultRule : IntStringRecord {
-		private FileEvents _helper;
+		private FilterDefaultRules _helper;
 		private int _index;
-		internal FileDefaultRule(FileEvents helper, int index) {
+		internal FileDefaultRule(FilterDefaultRules helper, int index) {
 			_helper = helper;
 			_index = index;
 		}

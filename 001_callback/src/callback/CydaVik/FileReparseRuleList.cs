@@ -9,8 +9,8 @@ namespace callback.CydaVik {
 	/// to the core.
 	/// </summary>
 	public class FileReparseRuleList : IEnumerable<FileReparseRule> {
-		private ProcessEvents _helper;
-		internal FileReparseRuleList(ProcessEvents helper, bool live) {
+		private FilterReparseRules _helper;
+		internal FileReparseRuleList(FilterReparseRules helper, bool live) {
 			_helper = helper;
 		}
 		public int Count {
@@ -39,9 +39,9 @@ namespace callback.CydaVik {
 	/// to the core.
 	/// </summary>
 	public class FileReparseRule : NamePairRecord {
-		private ProcessEvents _helper;
+		private FilterReparseRules _helper;
 		private int _index;
-		internal FileReparseRule(ProcessEvents helper, int index) {
+		internal FileReparseRule(FilterReparseRules helper, int index) {
 			_helper = helper;
 			_index = index;
 		}
