@@ -56,6 +56,9 @@ namespace CbfFilter {
             }
             _registry.WriteLimit(count);
             for (int i = count - 1; i > index; i --) {
+                _registry.WriteLimitValue(i, _registry.ReadLimitValue(i - 1));
+                _registry.WriteLimitLong(i, _registry.ReadLimitLong(i - 1));
+                _registry.WriteLabel(i, _registry.ReadLabel(i - 1));
             }
         }
         public void Remove(object value) {
@@ -68,6 +71,9 @@ namespace CbfFilter {
                 return;
             }
             for (int i = index; i <= count - 2; i ++) {
+                _registry.WriteLimitValue(i, _registry.ReadLimitValue(i + 1));
+                _registry.WriteLimitLong(i, _registry.ReadLimitLong(i + 1));
+                _registry.WriteLabel(i, _registry.ReadLabel(i + 1));
             }
             _registry.WriteLimit(count - 1);
         }

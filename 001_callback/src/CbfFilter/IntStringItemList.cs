@@ -59,6 +59,8 @@ namespace CbfFilter {
             }
             _registry.WriteSlotCount(count);
             for (int i = count - 1; i > index; i --) {
+                _registry.WriteSlotValue(i, _registry.ReadSlotValue(i - 1));
+                _registry.WriteSlotName(i, _registry.ReadSlotName(i - 1));
             }
         }
         public void Remove(object value) {
@@ -71,6 +73,8 @@ namespace CbfFilter {
                 return;
             }
             for (int i = index; i <= count - 2; i ++) {
+                _registry.WriteSlotValue(i, _registry.ReadSlotValue(i + 1));
+                _registry.WriteSlotName(i, _registry.ReadSlotName(i + 1));
             }
             _registry.WriteSlotCount(count - 1);
         }

@@ -56,6 +56,9 @@ namespace CbfFilter {
             }
             _registry.WriteFlagCount(count);
             for (int i = count - 1; i > index; i --) {
+                _registry.WriteFlagValue(i, _registry.ReadFlagValue(i - 1));
+                _registry.WriteSlotLong(i, _registry.ReadSlotLong(i - 1));
+                _registry.WriteSlotText(i, _registry.ReadSlotText(i - 1));
             }
         }
         public void Remove(object value) {
@@ -68,6 +71,9 @@ namespace CbfFilter {
                 return;
             }
             for (int i = index; i <= count - 2; i ++) {
+                _registry.WriteFlagValue(i, _registry.ReadFlagValue(i + 1));
+                _registry.WriteSlotLong(i, _registry.ReadSlotLong(i + 1));
+                _registry.WriteSlotText(i, _registry.ReadSlotText(i + 1));
             }
             _registry.WriteFlagCount(count - 1);
         }

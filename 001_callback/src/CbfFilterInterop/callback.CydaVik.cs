@@ -752,8 +752,8 @@ namespace cbf220X {
 					// bytes past the read count are zeros.
 					byte[] readBuffer = new byte[sizes[1]];
 					// When no stream is registered under the id, readStream is null and the call
-					// throws inside the native callback. The same holds for the write, seek, flush
-					// and length cases.
+					// throws; the catch below makes that the event error, so the request fails
+					// with -1. The same holds for the write, seek, flush and length cases.
 					sizes[1] = readStream.Read(readBuffer, 0, readBuffer.Length);
 					System.Runtime.InteropServices.Marshal.Copy(readBuffer, 0, args[1], readBuffer.Length);
 					break;
